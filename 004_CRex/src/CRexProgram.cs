@@ -16,7 +16,7 @@ namespace CRex
         /// such as spaces appear literally. It is restored as the working directory when the tool
         /// ends.
         /// </summary>
-        internal static string CurrentPath = System.Uri.UnescapeDataString(new System.Uri(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase)).AbsolutePath);
+        internal static string CurrentPath = System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath);
 
         /// <summary>
         /// The COM calculation object is created on this single-threaded apartment thread.
@@ -37,7 +37,7 @@ namespace CRex
             {
                 try
                 {
-                    CRecuInc CRex = (CRecuInc)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("555B20F0-9D1B-4E2A-BEB7-417F9496B805")));
+                    CRecuInc CRex = new CRecuIncClass();
 
                     CRex.Password = "YOUR_PASSWORD";
                     //input1
