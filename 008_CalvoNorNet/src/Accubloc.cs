@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
-using Rekuperatoren;
 
 namespace CalvoNor.Net
 {

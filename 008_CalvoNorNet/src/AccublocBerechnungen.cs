@@ -879,7 +879,7 @@ namespace CalvoNor.Net
 			{
 				return AccublocGrösse.Einmotorig;
 			}
-			else if (accubloc.VentilatorenAnordnung == AccublocTypen.VentilatorenAnordnung.Side_by_side)
+			else if (accubloc.VentilatorenAnordnung == AccublocTypen.VentilatorenAnordnung.SaugseitigSaugseitig)
 			{
 				return AccublocGrösse.Zweimotorig;
 			}

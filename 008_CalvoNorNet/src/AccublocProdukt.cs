@@ -6,7 +6,6 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
-using Valteza.Produktdatenpunkteverwaltung;
 
 #endregion
 

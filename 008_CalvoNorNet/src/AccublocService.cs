@@ -3,17 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml;
-using PolybocSupplyApp.Helper;
-using WinPoly.Service;
-using WinPoly.UI;
-using WinPoly.Config;
-using WinPoly.Performance;
-using WinPoly.Utilities;
-using WinPoly.ReKomponenten;
-using CalvoNor.Net.Service;
-using rekplus.DataProviders;
-using rekplus.Reports;
-using CommonControls.Services;
 
 namespace CalvoNor.Net
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using UnitConversion;
 using CalvoNor.Net;
 
 namespace CalvoNor.Net
@@ -28,7 +27,7 @@ namespace CalvoNor.Net
          */
         public static string HoleAccublocTyp(Accubloc verwendeterTauscher)
         {
-            string Anfang = verwendeterTauscher.SpeicherMaterial == AccublocSpeicherMaterial.AluminiumCel
+            string Anfang = verwendeterTauscher.SpeicherMaterial == AccublocTypen.SpeicherMaterial.Aluminium
                                 ? "AC"
                                 : "AS";
             AccublocTypInfo Infos = AccublocTypInfo.Create(verwendeterTauscher.AccublocTyp, verwendeterTauscher.SpeicherMaterial);
@@ -55,7 +54,7 @@ namespace CalvoNor.Net
         /// </summary>
         public static bool MitGrosserTauscherHinweis(Accubloc accubloc)
         {
-            return AccublocBerechnungen.HoleAccublocGrösse(accubloc) != AccublocBerechnungen.AccublocGrösse.Normal
+            return AccublocBerechnungen.HoleAccublocGrösse(accubloc) != AccublocBerechnungen.AccublocGrösse.Einmotorig
                    && !accubloc.AnordnungLiegend;
         }
 
@@ -72,7 +71,7 @@ namespace CalvoNor.Net
                 ImageName += "_übereinander";
             }
             AccublocBerechnungen.AccublocGrösse grösse = AccublocBerechnungen.HoleAccublocGrösse(verwendeterTauscher);
-            if (grösse != AccublocBerechnungen.AccublocGrösse.Normal)
+            if (grösse != AccublocBerechnungen.AccublocGrösse.Einmotorig)
             {
                 ImageName += "_gross";
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
-using Midelor.Thermo.Units;
 
 namespace CalvoNor.Net
 {

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using Rechnung.Dat;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Globalization;

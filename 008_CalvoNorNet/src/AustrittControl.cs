@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Wärmetool.Berechnungen;
 
 namespace CalvoNor.Net
 {
@@ -104,7 +103,7 @@ namespace CalvoNor.Net
             txtVolumenstromAbluft.Value = HoleVolumen(m_Tauscher.Abluft.Austritt.Volumenstrom, m_Tauscher.Abluft.Austritt.Massenstrom);
             // The unit type follows the volume type. In standard mode the box shows the value
             // HoleVolumen derived from the mass flow.
-            txtVolumenstromAbluft.PhysicalQuantityType = (m_VolumenstromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen ? PhysicalQuantityType.AirStandardVolume : PhysicalQuantityType.AirVolume);
+            txtVolumenstromAbluft.PhysicalQuantityType = (m_VolumenstromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen ? PhysicalQuantityType.StandardAirVolume : PhysicalQuantityType.AirVolume);
             txtDichteAbluft.Value = m_Tauscher.Abluft.Austritt.Dichte;
             txtMassenstromAbluft.Value = m_Tauscher.Abluft.Austritt.Massenstrom;
             txtTemperaturAbluft.Value = m_Tauscher.Abluft.Austritt.Temperatur;
@@ -124,7 +123,7 @@ namespace CalvoNor.Net
             txtEnthalpieAbluft.Value = m_Tauscher.Abluft.Austritt.Enthalpie;
 
             txtVolumenstromAussenluft.Value = HoleVolumen(m_Tauscher.Aussenluft.Austritt.Volumenstrom, m_Tauscher.Aussenluft.Austritt.Massenstrom);
-            txtVolumenstromAussenluft.PhysicalQuantityType = (m_VolumenstromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen ? PhysicalQuantityType.AirStandardVolume : PhysicalQuantityType.AirVolume);
+            txtVolumenstromAussenluft.PhysicalQuantityType = (m_VolumenstromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen ? PhysicalQuantityType.StandardAirVolume : PhysicalQuantityType.AirVolume);
             txtDichteAussenluft.Value = m_Tauscher.Aussenluft.Austritt.Dichte;
             txtMassenstromAussenluft.Value = m_Tauscher.Aussenluft.Austritt.Massenstrom;
             txtTemperaturAussenluft.Value = m_Tauscher.Aussenluft.Austritt.Temperatur;

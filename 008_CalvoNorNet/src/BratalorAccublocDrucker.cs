@@ -307,15 +307,15 @@ namespace CalvoNor.Net
 
 			// Empty project values print as "---"; the number of superblocks defaults to "1"
 			// instead.
-			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("ProjectName"), projektDaten.Projekt, m_LinkeSpalteX, y, fallBreite, m_LinkeSpalteLabelBreite, defaultWert: "---");
-			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("OurReference"), projektDaten.Referenz, m_RechteSpalteX, y, fallBreite, m_RechteSpalteLabelBreite, defaultWert: "---");
+			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("ProjectName"), projektDaten.Projekt, m_LinkeSpalteX, y, fallBreite, m_LinkeSpalteLabelBreite, fallbackWert: "---");
+			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("OurReference"), projektDaten.Referenz, m_RechteSpalteX, y, fallBreite, m_RechteSpalteLabelBreite, fallbackWert: "---");
 			y += m_Zeilenhöhe;
-			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("UnitTag"), projektDaten.ExtensionFeld1, m_LinkeSpalteX, y, fallBreite, m_LinkeSpalteLabelBreite, defaultWert: "---");
-			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("ApplicationEngineer"), projektDaten.SachbearbeiterEvbeto, m_RechteSpalteX, y, fallBreite, m_RechteSpalteLabelBreite, defaultWert: "---");
+			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("UnitTag"), projektDaten.ExtensionFeld1, m_LinkeSpalteX, y, fallBreite, m_LinkeSpalteLabelBreite, fallbackWert: "---");
+			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("ApplicationEngineer"), projektDaten.SachbearbeiterEvbeto, m_RechteSpalteX, y, fallBreite, m_RechteSpalteLabelBreite, fallbackWert: "---");
 			y += m_Zeilenhöhe;
 			// The date is the time of printing, not a stored project date.
-			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("Date"), DateTime.Now.ToShortDateString(), m_LinkeSpalteX, y, fallBreite, m_LinkeSpalteLabelBreite, defaultWert: "---");
-			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("NumberOfSuperblocks"), projektDaten.ExtensionFeld2, m_RechteSpalteX, y, fallBreite, m_RechteSpalteLabelBreite, defaultWert: "1");
+			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("Date"), DateTime.Now.ToShortDateString(), m_LinkeSpalteX, y, fallBreite, m_LinkeSpalteLabelBreite, fallbackWert: "---");
+			BratalorPrintingHelper.NameWertAusgeben(m_Graphics, GetPrjText("NumberOfSuperblocks"), projektDaten.ExtensionFeld2, m_RechteSpalteX, y, fallBreite, m_RechteSpalteLabelBreite, fallbackWert: "1");
 		}
 
 		private void DimensionenAusgeben(RectangleF rect)
@@ -699,7 +699,7 @@ namespace CalvoNor.Net
 				UIUtilities.HoleErgebnisZeilenWert(UnitSystemManager, null, fall1Tauscher, beschreibung, LuftTyp.Aussenluft, out fall1Aussenluft);
 				// Only Standard rows have a separate exhaust value. For other row types, the
 				// single outside-air value is drawn across the whole case width.
-				if (beschreibung.ErgebnisZeilenTyp == ErgebnisZeilenTyp.Standard) {
+				if (beschreibung.ErgebnisZeilenTyp == ErgebnisZeilenTyp.WertProLuftTyp) {
 					UIUtilities.HoleErgebnisZeilenWert(UnitSystemManager, null, fall1Tauscher, beschreibung, LuftTyp.Abluft, out fall1Abluft);
 				}
 			}
@@ -707,7 +707,7 @@ namespace CalvoNor.Net
 			string fall2Abluft = null;
 			if (fall2Tauscher != null) {
 				UIUtilities.HoleErgebnisZeilenWert(UnitSystemManager, null, fall2Tauscher, beschreibung, LuftTyp.Aussenluft, out fall2Aussenluft);
-				if (beschreibung.ErgebnisZeilenTyp == ErgebnisZeilenTyp.Standard) {
+				if (beschreibung.ErgebnisZeilenTyp == ErgebnisZeilenTyp.WertProLuftTyp) {
 					UIUtilities.HoleErgebnisZeilenWert(UnitSystemManager, null, fall2Tauscher, beschreibung, LuftTyp.Abluft, out fall2Abluft);
 				}
 			}

@@ -321,7 +321,7 @@ namespace CalvoNor.Net
 			// Validierung je nach Abhängigkeit.
 			if (OhneBlech && !OhneKlappe)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 
 			Validieren();
@@ -793,25 +793,25 @@ namespace CalvoNor.Net
 			// u20 Analog Original
 			if (Klappenmaterial != BypassTypen.BypassKlappenmaterial.undef && !m_BypassMöglichkeiten.WirdKlappenmaterialUnterstützt(Klappenmaterial))
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 
 			// u21 Analog Original wird bei Bedarf zurückgenommen.
 			if (!m_BypassMöglichkeiten.IstAntriebAuswählbar && Antriebsposition != BypassTypen.BypassAntriebsposition.undef)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 
 			// u22 Analog Original
 			if (m_BypassMöglichkeiten.IstAntriebAuswählbar && !OhneKlappe && Antriebsposition == BypassTypen.BypassAntriebsposition.undef)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 
 			// u23 Analog Original. In CalvoNor noch ohne "BypassPosition == BypassPosition.TypUndefiert"
 			if (m_BypassMöglichkeiten.IstPositionAuswählbar && !Mittig && BypassPosition == BypassTypen.BypassPosition.undef)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 
 			// u24 Analog Original
@@ -825,7 +825,7 @@ namespace CalvoNor.Net
 
 				if (!erlaubteWellen.Contains(Antriebswelle))
 				{
-					throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+					throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 				}
 			}
 		}
@@ -841,11 +841,11 @@ namespace CalvoNor.Net
 			{
 				if (OhneKlappe && !m_BypassMöglichkeiten.IstOhneKlappeMöglich)
 				{
-					throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+					throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 				}
 				if (!OhneKlappe && !m_BypassMöglichkeiten.IstMitKlappeMöglich)
 				{
-					throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+					throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 				}
 			}
 		}
@@ -858,13 +858,13 @@ namespace CalvoNor.Net
 			// bestimmten Bedingungen korrigiert.
 			if (!m_BypassMöglichkeiten.IstAbluftBypassMöglich && BypassTyp == BypassTypen.BypassTyp.BypassInAbluft)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 
 			// u5 Analog Original, Original in u5: in the Typ "gibt es keinen Bypass"
 			if (BypassTyp != BypassTypen.BypassTyp.OhneBypass && BypassTyp == BypassTypen.BypassTyp.MitBypass && !m_BypassMöglichkeiten.IstMitBlechMöglich && !OhneBlech)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 		}
 
@@ -874,7 +874,7 @@ namespace CalvoNor.Net
 			// u9 Es wird von Original nicht berücksichtigt, welche Korrekturen in 4 und 5 vorgokommen sind.
 			if (BypassTyp != BypassTypen.BypassTyp.OhneBypass && !m_BypassMöglichkeiten.IstOhneBlechMöglich && OhneBlech)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 		}
 
@@ -883,7 +883,7 @@ namespace CalvoNor.Net
 			// u14
 			if (BypassTyp != BypassTypen.BypassTyp.OhneBypass && !m_BypassMöglichkeiten.IstMitUmluftKlappeMöglich && MitUmluftKlappe)
 			{
-				throw new CalvonorException(CalvonorExceptionType.BypassNichtMöglich, null, false);
+				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
 		}
 

@@ -1,4 +1,3 @@
-using CalvoNorCore;
 
 // ReSharper disable once CheckNamespace
 namespace CalvoNor.Net

@@ -1,6 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using WärmeübertragerCalc.WinPoly;
-using WärmeübertragerCalc.WinPoly.Contract;
 
 namespace CalvoNor.Net
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using Internationalisierung;
 
 namespace CalvoNor.Net
 {

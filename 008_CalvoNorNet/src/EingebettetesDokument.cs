@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
-using AllgemeineTypen;
-using rekplus;
+using static CalvoNor.Net.AllgemeineTypen;
 
 namespace CalvoNor.Net
 {

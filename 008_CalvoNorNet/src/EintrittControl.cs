@@ -498,11 +498,11 @@ namespace CalvoNor.Net
             try
             {
                 // Computes the relative humidity for the proposed value without writing it. A
-                // CalvonorException leaves e.IsValid unset and shows the message.
+                // WinpolyException leaves e.IsValid unset and shows the message.
                 AktualisiereAlternativeFeuchteUndEnthalpie(m_Tauscher, txtTemperaturFortluft, txtRelFeuchteFortluft, e.NewValue, LuftTyp.Fortluft, true);
                 e.IsValid = true;
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -528,7 +528,7 @@ namespace CalvoNor.Net
                     AktualisiereAlternativeFeuchteUndEnthalpie(m_Tauscher, txtTemperaturFortluft, txtRelFeuchteFortluft, txtAbsFeuchteFortluft.ValueOrNull, LuftTyp.Fortluft, false);
                 }
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -548,7 +548,7 @@ namespace CalvoNor.Net
                 e.IsValid = true;
 
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -570,7 +570,7 @@ namespace CalvoNor.Net
                     AktualisiereAbsoluteFeuchteUndEnthalpie(m_Tauscher, txtTemperaturFortluft, txtAbsFeuchteFortluft, m_Tauscher.Abluft.Eintritt.RelativeFeuchte, LuftTyp.Fortluft, false);
                 }
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -601,7 +601,7 @@ namespace CalvoNor.Net
 
                     e.IsValid = true;
                 }
-                catch (CalvonorException ex)
+                catch (WinpolyException ex)
                 {
                     // e.IsValid stays unset, so the new temperature is rejected.
                     MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -647,7 +647,7 @@ namespace CalvoNor.Net
                     txtAbsFeuchteFortluft.SetInvalid();
                 }
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -680,11 +680,11 @@ namespace CalvoNor.Net
             try
             {
                 // Computes the relative humidity for the proposed value without writing it. A
-                // CalvonorException leaves e.IsValid unset and shows the message.
+                // WinpolyException leaves e.IsValid unset and shows the message.
                 AktualisiereAlternativeFeuchteUndEnthalpie(m_Tauscher, txtTemperaturAussenluft, txtRelFeuchteAussenluft, e.NewValue, LuftTyp.Aussenluft, true);
                 e.IsValid = true;
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -706,7 +706,7 @@ namespace CalvoNor.Net
                     AktualisiereAlternativeFeuchteUndEnthalpie(m_Tauscher, txtTemperaturAussenluft, txtRelFeuchteAussenluft, txtAbsFeuchteAussenluft.ValueOrNull, LuftTyp.Aussenluft, false);
                 }
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -723,7 +723,7 @@ namespace CalvoNor.Net
                 e.IsValid = true;
 
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -745,7 +745,7 @@ namespace CalvoNor.Net
                     AktualisiereAbsoluteFeuchteUndEnthalpie(m_Tauscher, txtTemperaturAussenluft, txtAbsFeuchteAussenluft, m_Tauscher.Aussenluft.Eintritt.RelativeFeuchte, LuftTyp.Aussenluft, false);
                 }
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -774,7 +774,7 @@ namespace CalvoNor.Net
 
                     e.IsValid = true;
                 }
-                catch (CalvonorException ex)
+                catch (WinpolyException ex)
                 {
                     MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -815,7 +815,7 @@ namespace CalvoNor.Net
                     txtAbsFeuchteAussenluft.SetInvalid();
                 }
             }
-            catch (CalvonorException ex)
+            catch (WinpolyException ex)
             {
                 MessageBox.Show(ex.GetSpecificMessage(m_UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

@@ -297,18 +297,18 @@ namespace CalvoNor.Net
                 wAussenluft.SetBounds(
                     UIUtilities.GetScaledX(TextboxX_AussenluftLinks),
                     UIUtilities.GetScaledY(MaskY_ZeileWert),
-                    UIUtilities.GetScaledX(zeilenTyp == ErgebnisZeilenTyp.Aussenluft ? TextBoxBreite : TextBoxBreite + (TextBoxAbluftLinks - TextBoxAussenluftLinks)),
+                    UIUtilities.GetScaledX(zeilenTyp == ErgebnisZeilenTyp.WertProLuftTyp ? TextBoxBreite : TextBoxBreite + (TextBoxAbluftLinks - TextBoxAussenluftLinks)),
                     UIUtilities.GetScaledY(TextBoxHöhe)
                     );
 
-                wAussenluft.TextAlign = (zeilenTyp == ErgebnisZeilenTyp.Aussenluft ? HorizontalAlignment.Right : HorizontalAlignment.Center);
+                wAussenluft.TextAlign = (zeilenTyp == ErgebnisZeilenTyp.WertProLuftTyp ? HorizontalAlignment.Right : HorizontalAlignment.Center);
                 wAussenluft.Visible = true;
 
                 // Abluft
                 wAbluft.Location = new Point(
                     UIUtilities.GetScaledX(TextboxX_AbluftLinks),
                     UIUtilities.GetScaledY(MaskY_ZeileWert));
-                wAbluft.Visible = zeilenTyp == ErgebnisZeilenTyp.Aussenluft;
+                wAbluft.Visible = zeilenTyp == ErgebnisZeilenTyp.WertProLuftTyp;
 
                 // Every row advances by one row height, whether or not a section gap came before
                 // it.

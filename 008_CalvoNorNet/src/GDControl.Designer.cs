@@ -4,7 +4,7 @@ namespace CalvoNor.Net
     using System.Windows.Forms;
     using System.ComponentModel;
     using System.Drawing;
-    using GDTypen;
+    using static CalvoNor.Net.GDTypen;
 
     partial class GDControl
     {

@@ -6,7 +6,7 @@ namespace CalvoNor.Net
     using System.Windows.Forms;
     using System.ComponentModel;
     using System.Globalization;
-    using GDTypen;
+    using static CalvoNor.Net.GDTypen;
 
     internal partial class GDControl : UserControl, IProduktControl, ILanguageInvariantControlsSupport
     {
@@ -640,7 +640,7 @@ namespace CalvoNor.Net
                     GDBerechnungen.Berechnen(tauscher);
                     berechnetErfolgreich = true;
                 }
-                catch (CalvonorException ex)
+                catch (WinpolyException ex)
                 {
                     meldung = new FehlerMeldung(ex);
                     tauscher.ErgebnisBasisTyp = null;

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using rekplus.FeuchteFunktions;
 using System.Drawing;
-using AllgemeineTypen;
+using static CalvoNor.Net.AllgemeineTypen;
 using System.Security.Permissions;
 using System.Drawing.Imaging;
 using System.Windows.Forms.Design;

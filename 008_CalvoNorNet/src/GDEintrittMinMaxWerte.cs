@@ -1,4 +1,4 @@
-using AllgemeineTypen;
+using static CalvoNor.Net.AllgemeineTypen;
 
 namespace CalvoNor.Net
 {

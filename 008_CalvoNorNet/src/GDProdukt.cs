@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using rekplus;
-using AllgemeineTypen;
+using static CalvoNor.Net.AllgemeineTypen;
 using System.Windows.Forms;
 
 namespace CalvoNor.Net

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using AllgemeineTypen;
+using static CalvoNor.Net.AllgemeineTypen;
 
 namespace CalvoNor.Net
 {	

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using rekplus.Berechnungen;
-using rekplus.Berechnungen.ProjektDateien;
-using rekplus.Berechnungen.Systemfragment;
-using rekplus.GeneralLibraries;
 
 namespace CalvoNor.Net
 {
@@ -112,7 +108,7 @@ namespace CalvoNor.Net
 
 		public static String HolePlattenanordnung( GD tauscher )
 		{
-			if( tauscher.m_Plattenanordnung == Plattenanordnung3000.Stehend )
+			if( tauscher.m_Plattenanordnung == GDTypen.Plattenanordnung.Stehend )
 			{
 				return TextService.Get( "Plattentauscher.Ausdruck.PlattenanordnungStehend" );
 			}
@@ -152,7 +148,7 @@ namespace CalvoNor.Net
 			{
 				art = "2fach";
 			}
-			if( tauscher.m_Plattenanordnung == Plattenanordnung3000.Stehend )
+			if( tauscher.m_Plattenanordnung == GDTypen.Plattenanordnung.Stehend )
 			{
 				richtung = "stehend";
 			}

@@ -1205,7 +1205,7 @@ namespace CalvoNor.Net
                     // Flap materials other than the three listed are looked up under "UNBEKANNT".
                     string klappenmaterial = "UNBEKANNT";
                     if (bypass.Klappenmaterial == BypassTypen.BypassKlappenmaterial.AluRALbeschichtet
-                        || bypass.Klappenmaterial == BypassTypen.BypassKlappenmaterial.KeinMaterial
+                        || bypass.Klappenmaterial == BypassTypen.BypassKlappenmaterial.Alu
                         || bypass.Klappenmaterial == BypassTypen.BypassKlappenmaterial.AluSilikonVerdichtet)
                     {
                         klappenmaterial = "ALU";

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 
 using CalvoNor.Net.Properties;
 
-using rekplus;
-using rekplus.DatenHalter;
 
 using System.Linq;
 

@@ -374,13 +374,13 @@ namespace CalvoNor.Net
             /// <param name="breite">Breite des Gegenstromtyps, für den diese Kurven arbeiten</param>
             /// <param name="messpunkte">Liste der ungefilterten Messpunkte zu diesem Gegenstromtyp</param>
             /// <param name="druckverlustKorrekturFaktor">Der für diese Gegenstromplatte bestimmte Druckverlustkorrekturfaktor</param>
-            public GegenstromTypKurven(string gegenstromTyp, double breite, List<GegenstromMesspunkt> messpunkte, double? druckverlustKorrekturFaktor)
+            public GegenstromTypKurven(string gegenstromTyp, double breite, List<GegenstromMesspunkt2> messpunkte, double? druckverlustKorrekturFaktor)
             {
                 TypFilter = new GegenstromTypFilter(gegenstromTyp, false);
                 Breite = breite;
 
                 // Die Messwerte an den Geometriepunkt dieser Klasse setzen
-                foreach (GegenstromMesspunkt aktMesspunkt in messpunkte)
+                foreach (GegenstromMesspunkt2 aktMesspunkt in messpunkte)
                 {
                     // The points must get this instance as their Aufbau before correction, because
                     // HoleKorrigierteMesspunkte copies aktMesspunkt.GegenstromAufbau onto each
@@ -389,7 +389,7 @@ namespace CalvoNor.Net
                 }
 
                 // Standard Messpunkte für die Berechnung
-                List<GegenstromMesspunkt> korrigierteMesspunkteStandard = HoleKorrigierteMesspunkte(messpunkte, GegenstromKonstantenKorrekturen.Standard, gegenstromTyp);
+                List<GegenstromMesspunkt2> korrigierteMesspunkteStandard = HoleKorrigierteMesspunkte(messpunkte, GegenstromKonstantenKorrekturen.Standard, gegenstromTyp);
                 // Both curve sets come from the same raw points with different correction sets.
                 // The raw points are not changed, because the corrections create new point
                 // objects. A missing pKorrekturFaktor is passed on as null.
@@ -397,7 +397,7 @@ namespace CalvoNor.Net
                 KWertKurveStandard = new GegenstromkWertKurve(korrigierteMesspunkteStandard);
 
                 // Die Ahri-Datenpunkte
-                List<GegenstromMesspunkt> korrigierteMesspunkteAhri = HoleKorrigierteMesspunkte(messpunkte, GegenstromKonstantenKorrekturen.Ahri, gegenstromTyp);
+                List<GegenstromMesspunkt2> korrigierteMesspunkteAhri = HoleKorrigierteMesspunkte(messpunkte, GegenstromKonstantenKorrekturen.Ahri, gegenstromTyp);
 
                 DruckverlustKurveAhri = new GegenstromDruckverlustKurve(korrigierteMesspunkteAhri, druckverlustKorrekturFaktor);
                 KWertKurveAhri = new GegenstromkWertKurve(korrigierteMesspunkteAhri);
@@ -544,7 +544,7 @@ namespace CalvoNor.Net
                                 korrekturFaktor = double.Parse(korrekturFaktorSTR, CultureInfo.InvariantCulture);
                             }
 
-                            List<GegenstromMesspunkt> messpunkte = new List<GegenstromMesspunkt>();
+                            List<GegenstromMesspunkt2> messpunkte = new List<GegenstromMesspunkt2>();
 
                             // Wir hören auf bei fehlenden Datenpunkten
                             int index = 1;
@@ -557,7 +557,7 @@ namespace CalvoNor.Net
                                 double dichteDruckverlust = double.Parse(eltön.GetAttribute("pDichte" + indexSTR), CultureInfo.InvariantCulture);
                                 double druckverlust = double.Parse(eltön.GetAttribute("pDruckverlust" + indexSTR), CultureInfo.InvariantCulture);
 
-                                DruckverlustMesspunkt druckverlustMesspunkt = new DruckverlustMesspunkt(masseDruckverlust, dichteDruckverlust, druckverlust);
+                                DruckverlustMesspunkt2 druckverlustMesspunkt = new DruckverlustMesspunkt2(masseDruckverlust, dichteDruckverlust, druckverlust);
 
                                 // Both air streams get the same per-hour to per-second conversion
                                 // as the pressure-loss mass.
@@ -572,7 +572,7 @@ namespace CalvoNor.Net
                                                                                                         dichteAbluftWirkung,
                                                                                                         wirkungsgradAussenluft);
 
-                                GegenstromMesspunkt messpunkt = new GegenstromMesspunkt(druckverlustMesspunkt, wirkungsgradMesspunkt);
+                                GegenstromMesspunkt2 messpunkt = new GegenstromMesspunkt2(druckverlustMesspunkt, wirkungsgradMesspunkt);
                                 messpunkte.Add(messpunkt);
 
                                 index++;
@@ -624,18 +624,18 @@ namespace CalvoNor.Net
         /// <param name="korrekturWerte">Die Korrekturwerte, die verwendet werden sollen</param>
         /// <param name="gegenstromTyp">Den anzufragenden Gegenstromtyp</param>
         /// <returns>Die korrigierten X-Achsen Messdaten für den angeforderten Typ</returns>
-        static private List<GegenstromMesspunkt> HoleKorrigierteMesspunkte(List<GegenstromMesspunkt> messpunkte,
+        static private List<GegenstromMesspunkt2> HoleKorrigierteMesspunkte(List<GegenstromMesspunkt2> messpunkte,
                                                                                  KonstantenKorrekturen korrekturWerte,
                                                                                  string gegenstromTyp)
         {
-            List<GegenstromMesspunkt> korrigierteMesspunkte = new List<GegenstromMesspunkt>();
+            List<GegenstromMesspunkt2> korrigierteMesspunkte = new List<GegenstromMesspunkt2>();
             
             int messNummer = 1;
 
             // Only three points per type are supported. A fourth point makes
             // HoleDruckverlustFaktor throw NotSupportedException, and during LadeTypKurven that
             // empties the curves of every type, not just this one.
-            foreach (GegenstromMesspunkt aktMesspunkt in messpunkte)
+            foreach (GegenstromMesspunkt2 aktMesspunkt in messpunkte)
             {
                 KonstantenTypKorrektur egWerte = korrekturWerte.HoleTypKorrektur(gegenstromTyp);
 
@@ -646,7 +646,7 @@ namespace CalvoNor.Net
                 double druckverlustFaktor = HoleDruckverlustFaktor(messNummer, egWerte);
                 double wirkungsgradOffset = HoleWirkungsgradOffset(messNummer, egWerte);
 
-                DruckverlustMesspunkt druckverlust = new DruckverlustMesspunkt(
+                DruckverlustMesspunkt2 druckverlust = new DruckverlustMesspunkt2(
                                                                                   aktMesspunkt.Druckverlust.Masse,
                                                                                   aktMesspunkt.Druckverlust.Dichte,
                                                                                   aktMesspunkt.Druckverlust.Druckverlust * druckverlustFaktor
@@ -660,7 +660,7 @@ namespace CalvoNor.Net
                                                                                   aktMesspunkt.Wirkungsgrad.WirkungsgradAussenluft + wirkungsgradOffset
                                                                                );
 
-                GegenstromMesspunkt korrigierterMesspunkt = new GegenstromMesspunkt(druckverlust, wirkungsgrad);
+                GegenstromMesspunkt2 korrigierterMesspunkt = new GegenstromMesspunkt2(druckverlust, wirkungsgrad);
                 // The corrected point takes the Aufbau of its raw point, which was set in the
                 // GegenstromTypKurven constructor.
                 korrigierterMesspunkt.SetzeAufbau(aktMesspunkt.GegenstromAufbau);

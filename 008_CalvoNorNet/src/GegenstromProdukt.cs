@@ -154,12 +154,12 @@ namespace CalvoNor.Net
       {
          var erg = new List<AllgemeineTypen.VolumenstromTyp>();
 
-         // AHRI offers only standard volume and Eurovent offers three flow types. Any other mode
+         // AHRI offers only standard volume and Standard offers three flow types. Any other mode
          // yields an empty list.
          if (m_EnvironmentMode == EnvironmentMode.AHRI)
             erg.Add(AllgemeineTypen.VolumenstromTyp.StandardVolumen);
 
-         if (m_EnvironmentMode == EnvironmentMode.Eurovent)
+         if (m_EnvironmentMode == EnvironmentMode.Standard)
          {
             erg.Add(AllgemeineTypen.VolumenstromTyp.EffektivesVolumen);
             erg.Add(AllgemeineTypen.VolumenstromTyp.Massenstrom);
@@ -237,9 +237,9 @@ namespace CalvoNor.Net
 
             GegenstromSerializer.Serialize(m_Fall1Tauscher, dateipfad);
          }
-         catch (CalvonorException x)
+         catch (WinpolyException x)
          {
-            // Only CalvonorException is reported here. Other exceptions propagate to the caller.
+            // Only WinpolyException is reported here. Other exceptions propagate to the caller.
             MessageBox.Show(x.GetSpecificMessage(m_Context.UnitSystemManager), "Calvonor.Net", MessageBoxButtons.OK, MessageBoxIcon.Warning);
          }
       }

@@ -40,7 +40,7 @@ namespace CalvoNor.Net
         /// <param name="stream">The source steam.</param>
         /// <returns>The deserialized <see cref="Gegenstrom"/>.</returns>
         /// <exception cref="InvalidOperationException"></exception>
-        /// <exception cref="CalvonorException"></exception>
+        /// <exception cref="WinpolyException"></exception>
         /// <exception cref="ArgumentNullException"></exception>
         public IProduktDatenObjekt Deserialize(Stream stream)
         {
@@ -187,7 +187,7 @@ namespace CalvoNor.Net
             var constructionElement = UIUtilities.CreateChildElement(deviceElement, "Construction");
 
             constructionElement.SetAttribute("widthDivided", tauscher.BreiteGeteilt.ToString(CultureInfo.InvariantCulture));
-            if (tauscher.Plattenanordnung != PlattentauscherTypen.Plattenanordnung.Undefiniert)
+            if (tauscher.Plattenanordnung != PlattentauscherTypen.Plattenanordnung.undef)
                 constructionElement.SetAttribute("platesLayoutType", XmlUtilities.GetEnumValueEN(tauscher.Plattenanordnung));
             constructionElement.SetAttribute("casingMaterial", XmlUtilities.GetEnumValueEN(tauscher.Gehäusematerial));
             constructionElement.SetAttribute("blocMaterialType", XmlUtilities.GetEnumValueEN(tauscher.Blockmaterial));
@@ -398,10 +398,10 @@ namespace CalvoNor.Net
             // and 26 on the other passes. Serialize writes both attributes from the same
             // PlattenabstandTyp, so its own output always agrees here.
             if (plattenAbstandsTypZuluft != plattenAbstandsTypAbluft && !fehlerIgnorieren)
-                throw new CalvonorException(CalvonorExceptionType.PlattenabstandUngültig, null);
+                throw new WinpolyException(WinpolyExceptionType.PlattenabstandUngültig, null);
             // For device search the type need not exist in the data points.
             if (!fürSuche && !GegenstromDatenpunkte.IstTypVorhanden(baureihe, höhenTyp, plattenAbstandsTypAbluft)&& !fehlerIgnorieren)
-                throw new CalvonorException(CalvonorExceptionType.PlattenabstandUngültig, null);
+                throw new WinpolyException(WinpolyExceptionType.PlattenabstandUngültig, null);
 
             // Only the exhaust value goes into the type description. The supply value is still
             // used below for material defaults and differs from it only when fehlerIgnorieren let
@@ -486,7 +486,7 @@ namespace CalvoNor.Net
                 if (constructionElement.HasAttribute("inSeries"))
                 {
                     if (XmlUtilities.GetAttributeAsBoolean(constructionElement, "inSeries") == true)
-                        throw new CalvonorException(CalvonorExceptionType.InSerieUngültig, null);
+                        throw new WinpolyException(WinpolyExceptionType.InSerieUngültig, null);
                 }
                 if (constructionElement.HasAttribute("sealingType"))
                     throw new NotSupportedException("Attribute 'sealingType' not supported for counter-cross heatexchangers");
@@ -496,7 +496,7 @@ namespace CalvoNor.Net
                 {
                     PlattentauscherTypen.Gehäusetyp geht = XmlUtilities.GetAttributeAsEnum<PlattentauscherTypen.Gehäusetyp>(constructionElement, "casingType");
                     if (geht != PlattentauscherTypen.Gehäusetyp.Einbautyp)
-                        throw new CalvonorException(CalvonorExceptionType.GehäusetypUngültig, null);
+                        throw new WinpolyException(WinpolyExceptionType.GehäusetypUngültig, null);
                 }
             }
             else

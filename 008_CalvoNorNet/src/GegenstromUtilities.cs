@@ -4,8 +4,6 @@ using System;
 using System.Text;
 using System.Globalization;
 using System.Drawing;
-using CalvoNor.Net.WindowsFormStuff;
-using Winpoly;
 
 namespace CalvoNor.Net
 {
@@ -60,14 +58,14 @@ namespace CalvoNor.Net
 			else
 			{
 				WinpolyExceptionType type;
-				double rlf = hx.RLFAusTempUndFeuchte(t, x, bFlagBeruecksichtigung: false, type: out type);
-				// Too much humidity is also reported as 100 %. Every type other than Undefiniert
+				double rlf = hx.RLFAusTempUndFeuchte(t, x, throwException: false, errorResult: out type);
+				// Too much humidity is also reported as 100 %. Every type other than noError
 				// is treated as an error and thrown.
 				if (type == WinpolyExceptionType.AbsFeuchteZuGross)
 				{
 					rlf = 100;
 				}
-				else if (type != WinpolyExceptionType.Undefiniert)
+				else if (type != WinpolyExceptionType.noError)
 				{
 					throw new WinpolyException(type);
 				}

@@ -5,9 +5,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Soap;
-using Rekplus.Wp.EnvironmentsData;
-using CalvoNor.Net.Kern.Berechnungen;
-using CalvoNor.Net.Kern.Bypass;
 
 namespace CalvoNor.Net
 {
@@ -621,7 +618,7 @@ namespace CalvoNor.Net
         [Obsolete]
         public bool m_IstVapobloc;
         [OptionalField]
-        private PlattentauscherTypen.PlattentauscherUnterTyp m_UnterTyp = PlattentauscherTypen.PlattentauscherUnterTyp.undef;
+        private PlattentauscherTypen.PlattentauscherUnterTyp m_UnterTyp = PlattentauscherTypen.PlattentauscherUnterTyp.Standard;
 
         internal PlattentauscherTypen.PlattentauscherUnterTyp UnterTyp
         {
@@ -1076,7 +1073,7 @@ namespace CalvoNor.Net
         internal static BypassBeschreibung ErzeugeBypassBeschreibungOhneBypass(PlattentauscherTypen.Gehäusetyp gehäusetyp, PlattentauscherTypen.Blockmaterial blockmaterial, bool istSoftcoolProdukt)
         {
             bool klappeOhneStellmotor = (gehäusetyp != PlattentauscherTypen.Gehäusetyp.Anflanschtyp || PlattentauscherTypen.IstKunststoffBlock(blockmaterial)) && !istSoftcoolProdukt;
-            var klappenMöglichkeiten = klappeOhneStellmotor ? BypassMöglichkeiten.KlappenMöglichkeitenTyp.MitOderOhneKlappenstellmotor : BypassMöglichkeiten.KlappenMöglichkeitenTyp.OhneKlappenstellmotor;
+            var klappenMöglichkeiten = klappeOhneStellmotor ? BypassMöglichkeiten.KlappenMöglichkeitenTyp.KeineEinschränkung : BypassMöglichkeiten.KlappenMöglichkeitenTyp.NurMitKlappe;
             var bypass = new BypassBeschreibung(!istSoftcoolProdukt, true,
                   gehäusetyp != PlattentauscherTypen.Gehäusetyp.Anflanschtyp && !istSoftcoolProdukt, klappenMöglichkeiten,
                   !istSoftcoolProdukt && !(gehäusetyp == PlattentauscherTypen.Gehäusetyp.Anflanschtyp),
@@ -1090,7 +1087,7 @@ namespace CalvoNor.Net
         {
             bool klappeOhneStellmotor = (Gehäusetyp != PlattentauscherTypen.Gehäusetyp.Anflanschtyp || PlattentauscherTypen.IstKunststoffBlock(Blockmaterial)) && !IstSoftcoolProdukt;
 
-            var klappenMöglichkeiten = klappeOhneStellmotor ? BypassMöglichkeiten.KlappenMöglichkeitenTyp.MitOderOhneKlappenstellmotor : BypassMöglichkeiten.KlappenMöglichkeitenTyp.OhneKlappenstellmotor;
+            var klappenMöglichkeiten = klappeOhneStellmotor ? BypassMöglichkeiten.KlappenMöglichkeitenTyp.KeineEinschränkung : BypassMöglichkeiten.KlappenMöglichkeitenTyp.NurMitKlappe;
             List<BypassTypen.BypassKlappenmaterial> materialien = BypassMöglichkeiten.AlleKlappenmaterialien;
 
             if (IstSoftcoolProdukt)
@@ -1124,7 +1121,7 @@ namespace CalvoNor.Net
             {
                 bypass.SetzeBypass(BypassTyp, BypassOhneBlech, BypassOhneKlappe, MitUmluftklappe,
                       BypassKlappenmaterial, BypassTypen.BypassAntriebsposition.undef, BypassTypen.BypassAntriebswelle.undef,
-                      BypassMitte ? BypassTypen.BypassPosition.Mittig : BypassTypen.BypassPosition.Endlage,
+                      BypassMitte ? BypassTypen.BypassPosition.Mittig : BypassTypen.BypassPosition.Seitlich,
                      BypasslängeErfasst ? ErfassteBypasslänge : (double?)null);
             }
             return bypass;

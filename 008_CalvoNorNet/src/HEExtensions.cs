@@ -1,5 +1,4 @@
-using GehäuseTypen;
-using PlattentauscherTypen;
+using static CalvoNor.Net.PlattentauscherTypen;
 using System;
 
 namespace CalvoNor.Net

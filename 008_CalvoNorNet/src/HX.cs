@@ -456,7 +456,7 @@ namespace CalvoNor.Net
             // Only values above 100 are rejected; rlf is in percent.
             if (rlf > 100)
             {
-                throw new CalvonorException(CalvonorExceptionType.RelFeuchteUngültig);
+                throw new WinpolyException(WinpolyExceptionType.RelFeuchteUngültig);
             }
 
             double psd = Sättigungsdruck(t);
@@ -477,7 +477,7 @@ namespace CalvoNor.Net
         {
             if (rlf > 100)
             {
-                throw new CalvonorException(CalvonorExceptionType.RelFeuchteUngültig);
+                throw new WinpolyException(WinpolyExceptionType.RelFeuchteUngültig);
             }
 
             double psT = Sättigungsdruck(t);
@@ -490,7 +490,7 @@ namespace CalvoNor.Net
         ///<summary>relative Feuchte % aus Trockentemperatur und absoluter Feuchte (x= [g/kg])</summary>
         public double RLFAusTempUndFeuchte(double t, double x)
         {
-            CalvonorExceptionType calvonorExceptionType = CalvonorExceptionType.noError;
+            WinpolyExceptionType calvonorExceptionType = WinpolyExceptionType.noError;
             return RLFAusTempUndFeuchte(t, x, true, out calvonorExceptionType);
         }
 
@@ -502,7 +502,7 @@ namespace CalvoNor.Net
                 return 0;
             }
 
-            CalvonorExceptionType calvonorExceptionType = CalvonorExceptionType.noError;
+            WinpolyExceptionType calvonorExceptionType = WinpolyExceptionType.noError;
 
             if (throwException)
             {
@@ -513,16 +513,16 @@ namespace CalvoNor.Net
                 // Without exceptions, too much moisture is reported as 100 %, while negative
                 // moisture still returns -1.
                 double rlf = RLFAusTempUndFeuchte(t, x, false, out calvonorExceptionType);
-                if (calvonorExceptionType == CalvonorExceptionType.AbsFeuchteZuGross)
+                if (calvonorExceptionType == WinpolyExceptionType.AbsFeuchteZuGross)
                     return 100;
                 return rlf;
             }
         }
 
         ///<summary>Rückgabe = rlf ; Mit Fehlerausgabe</summary>
-        public double RLFAusTempUndFeuchte(double t, double x, bool throwException, out CalvonorExceptionType errorResult)
+        public double RLFAusTempUndFeuchte(double t, double x, bool throwException, out WinpolyExceptionType errorResult)
         {
-            errorResult = CalvonorExceptionType.noError;
+            errorResult = WinpolyExceptionType.noError;
 
             if (Math.Abs(x) < 0.0000000000001)
             {
@@ -541,11 +541,11 @@ namespace CalvoNor.Net
             {
                 if (throwException)
                 {
-                    throw new CalvonorException(CalvonorExceptionType.AbsFeuchteUngültig);
+                    throw new WinpolyException(WinpolyExceptionType.AbsFeuchteUngültig);
                 }
                 else
                 {
-                    errorResult = CalvonorExceptionType.AbsFeuchteUngültig;
+                    errorResult = WinpolyExceptionType.AbsFeuchteUngültig;
                     return -1;
                 }
             }
@@ -564,11 +564,11 @@ namespace CalvoNor.Net
             {
                 if (throwException)
                 {
-                    throw new CalvonorException(CalvonorExceptionType.AbsFeuchteZuGross);
+                    throw new WinpolyException(WinpolyExceptionType.AbsFeuchteZuGross);
                 }
                 else
                 {
-                    errorResult = CalvonorExceptionType.AbsFeuchteZuGross;
+                    errorResult = WinpolyExceptionType.AbsFeuchteZuGross;
                     return -1;
                 }
             }
@@ -683,7 +683,7 @@ namespace CalvoNor.Net
                 return double.NaN;
             }
 
-            CalvonorExceptionType err;
+            WinpolyExceptionType err;
 
             double rlf = RLFAusTempUndFeuchte(t, x, false, out err);
             // Returns t for saturated air and for invalid moisture.
@@ -777,7 +777,7 @@ namespace CalvoNor.Net
             {
                 if (throwException)
                 {
-                    throw new CalvonorException(CalvonorExceptionType.TemperaturenUngültig);
+                    throw new WinpolyException(WinpolyExceptionType.TemperaturenUngültig);
                 }
                 else
                 {
@@ -789,7 +789,7 @@ namespace CalvoNor.Net
             {
                 if (throwException)
                 {
-                    throw new CalvonorException(CalvonorExceptionType.TemperaturenUngültig);
+                    throw new WinpolyException(WinpolyExceptionType.TemperaturenUngültig);
                 }
                 else
                 {
@@ -810,7 +810,7 @@ namespace CalvoNor.Net
             {
                 if (throwException)
                 {
-                    throw new CalvonorException(CalvonorExceptionType.TemperaturenUngültig);
+                    throw new WinpolyException(WinpolyExceptionType.TemperaturenUngültig);
                 }
                 else
                 {
@@ -840,14 +840,14 @@ namespace CalvoNor.Net
             }
 
             //'Kontrollieren ob Wert gültig ist:
-            CalvonorExceptionType err;
+            WinpolyExceptionType err;
             // Checked at the wet-bulb temperature. The overload returns -1 for negative moisture.
             double rlf = RLFAusTempUndFeuchte(tFeucht, Kfeucht, false, out err);
             if (rlf < 0)
             {
                 if (throwException)
                 {
-                    throw new CalvonorException(CalvonorExceptionType.TemperaturenUngültig);
+                    throw new WinpolyException(WinpolyExceptionType.TemperaturenUngültig);
                 }
                 else
                 {

@@ -1,4 +1,3 @@
-using rekplus;
 using System;
 using System.Collections.Generic;
 namespace CalvoNor.Net

@@ -6,8 +6,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Xml;
-using static AllgemeineTypen;
-using static PlattentauscherTypen;
+using static CalvoNor.Net.AllgemeineTypen;
+using static CalvoNor.Net.PlattentauscherTypen;
 
 namespace CalvoNor.Net
 {
@@ -885,7 +885,7 @@ namespace CalvoNor.Net
 
             if (IstKunststoffBlock(tauscher.Blockmaterial) || IstVapoblocBlock(tauscher.Blockmaterial))
             {
-                if (tauscher.Dichtstoff != Dichtstoff.Ohne)
+                if (tauscher.Dichtstoff != Dichtstoff.undef)
                 {
                     throw new WinpolyException(WinpolyExceptionType.DichtstoffUngültig);
                 }

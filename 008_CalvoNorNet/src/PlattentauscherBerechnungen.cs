@@ -1137,7 +1137,7 @@ namespace CalvoNor.Net
 			}
 			if (tauscher.MitBypass
 					&& !tauscher.BypassOhneKlappe
-					&& (tauscher.BypassKlappenmaterial != BypassTypen.BypassKlappenmaterial.Aluminium
+					&& (tauscher.BypassKlappenmaterial != BypassTypen.BypassKlappenmaterial.Alu
 						&& tauscher.BypassKlappenmaterial !=
 						BypassTypen.BypassKlappenmaterial.AluRALbeschichtet))
 			{
@@ -1350,7 +1350,7 @@ namespace CalvoNor.Net
 					{
 						bypassKlappenMaterial = "ALUPB";
 					}
-					else if (tauscher.BypassKlappenmaterial == BypassTypen.BypassKlappenmaterial.Aluminium)
+					else if (tauscher.BypassKlappenmaterial == BypassTypen.BypassKlappenmaterial.Alu)
 					{
 						bypassKlappenMaterial = "ALU";
 					}
@@ -1408,7 +1408,7 @@ namespace CalvoNor.Net
 			var preisLochbildTeil = 0d;
 			var preisTeilTorGewindefutter = 0d;
 			if (PlattentauscherTypen.IstNTyp(tauscher.Gehäusetyp) &&
-				tauscher.LochbildTyp != PlattentauscherTypen.LochbildTyp.undef)
+				tauscher.LochbildTyp != PlattentauscherTypen.LochbildTyp.Ohne)
 			{
 				var pLochbildTeil = PWTPreise.HolePosition("N", "ARBEIT LOCHBILD TEIL", "");
 				if (pLochbildTeil == null || !pLochbildTeil.GP.HasValue)

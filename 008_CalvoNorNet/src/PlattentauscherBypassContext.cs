@@ -1,12 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
-using PlattentauscherTypen;
-using GehäuseTypen;
-using WärmeübertragerCalc.WinPoly;
-using WärmeübertragerCalc.WinPoly.Contract;
-using WärmeübertragerCalc.WinPoly.Bilder;
-using WärmeübertragerCalc.WinPoly.Services;
+using static CalvoNor.Net.PlattentauscherTypen;
 
 namespace CalvoNor.Net
 {

@@ -6,21 +6,9 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using WinPoly.WinPolyLib;
 using System;
-using WinPoly.Language;
 using System.Diagnostics.CodeAnalysis;
-using WinPoly.Contracts;
 
-using EnergyPlus;
-using CalvoNor.Net.Language;
-using Winpoly.Net.Units.Physical;
-using CalvoNor.Net.Contracts;
-using EnergyPlus.CumulativeBypass;
-using CalvoNor.Net.Einstellungen;
-using CalvoNor.Net.Units.UnitProvider.Abstractions;
-using CalvoNor.Net.Units.Winpoly.UnitConversions.Physical;
-using CalvoNor.Net.Main;
 using System.ComponentModel.Design;
 
 namespace CalvoNor.Net

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using rekplus.Units;
-using CalvoNor.Net.WinPolyServices.Tools;
-using CalvoNor.Net.WinPolyServices.Validation;
 
 namespace CalvoNor.Net
 {
@@ -71,7 +68,7 @@ namespace CalvoNor.Net
         {
             //AN10 is not a valid type for Euroventtester.CalculateMatrixOperation.
             if(PlattentauscherBerechnungen.ANmit10Spezial
-            && m_Tauscher.UnterTyp == PlattentauscherTypen.Untertyp.BetrSpitzKalte
+            && m_Tauscher.UnterTyp == PlattentauscherTypen.PlattentauscherUnterTyp.SoftcoolKühlBetrieb
             && m_Tauscher.AbluftAbstandTyp == 10
             && m_Tauscher.Baureihe == PlattentauscherTypen.Baureihe.AN)
             {
@@ -87,7 +84,7 @@ namespace CalvoNor.Net
         {
             // Unlike the Eurovent check, this exclusion does not depend on ANmit10Spezial, so this
             // AN type with spacing 10 never gets the TÜV mark.
-            if (m_Tauscher.UnterTyp == PlattentauscherTypen.Untertyp.BetrSpitzKalte
+            if (m_Tauscher.UnterTyp == PlattentauscherTypen.PlattentauscherUnterTyp.SoftcoolKühlBetrieb
             && m_Tauscher.AbluftAbstandTyp == 10
             && m_Tauscher.Baureihe == PlattentauscherTypen.Baureihe.AN)
             {

@@ -1,13 +1,8 @@
-using AppUpdater;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using static CalvoNor.Net.AllgemeineTypen;
-using static CalvoNor.Net.KennlinienPlus;
 using static CalvoNor.Net.PlattentauscherTypen;
-using static CalvoNor.Net.PWTTauscherKonstanten;
-using static CalvoNor.Net.WinPoly_Medien;
-using static CalvoNor.Net.WinPoly_Utilities;
 
 namespace CalvoNor.Net
 {
@@ -180,7 +175,7 @@ namespace CalvoNor.Net
                 list.Add(VolumenstromTyp.StandardVolumen);
             }
 
-            if (m_EnvironmentMode == EnvironmentMode.ECC)
+            if (m_EnvironmentMode == EnvironmentMode.Standard)
             {
                 list.Add(VolumenstromTyp.EffektivesVolumen);
                 list.Add(VolumenstromTyp.Massenstrom);
@@ -791,7 +786,7 @@ namespace CalvoNor.Net
 
                 }
 
-                var blockmaterial = m_Fall1Tauscher.IstVapoblocProdukt? Blockmaterial.Vapobloc : Blockmaterial.Aluminium;
+                var blockmaterial = m_Fall1Tauscher.IstVapoblocProdukt? Blockmaterial.PolymerAlu : Blockmaterial.Aluminium;
 
                 // Softcool overrides the material choice made above, even where IstVapoblocProdukt
                 // is set.
@@ -824,7 +819,7 @@ namespace CalvoNor.Net
 
                 // Softcool gets a steel casing, the other lines aluminium. Both cases always share
                 // casing, block material, sealing and series.
-                var gehäuseMaterial = m_Fall1Tauscher.IstSoftcoolProdukt ? Gehäusematerial.Stahl2mm : Gehäusematerial.Aluminium;
+                var gehäuseMaterial = m_Fall1Tauscher.IstSoftcoolProdukt ? Gehäusematerial.StahlVerzinkt : Gehäusematerial.Aluminium;
                 m_Fall1Tauscher.Gehäusematerial = gehäuseMaterial;
                 m_Fall2Tauscher.Gehäusematerial = m_Fall1Tauscher.Gehäusematerial;
                 m_Fall1Tauscher.Baureihe = Baureihe.AN;

@@ -50,7 +50,7 @@ namespace CalvoNor.Net
 				return false;
 			}
 			var heTauscher = (HE)datenObjekt;
-			if (heTauscher.UnterTyp != HE.HETyp.Plattentauscher)
+			if (heTauscher.UnterTyp != PlattentauscherTypen.PlattentauscherUnterTyp.Standard)
 			{
 				return false;
 			}

@@ -239,7 +239,7 @@ namespace CalvoNor.Net
                     // added instead.
                     if (aggregateMenge != 2 || mitBypass)
                     {
-                        if (tauscher.SoftcoolBauform == Bauformen.SoftcoolBauform.FormA)
+                        if (tauscher.SoftcoolBauform == PlattentauscherTypen.SoftcoolBauform.BauformA)
                         {
                             texte.Add("BauformA");
                         }
@@ -273,8 +273,8 @@ namespace CalvoNor.Net
                     case PlattentauscherTypen.LochbildTyp.Durchgangsbohrung:
                         texte.Add("Loch");
                         break;
-                    case PlattentauscherTypen.LochbildTyp.GewindebohrungZollK2:
-                    case PlattentauscherTypen.LochbildTyp.GewindebohrungZollK3:
+                    case PlattentauscherTypen.LochbildTyp.EinzugsgewindeM8:
+                    case PlattentauscherTypen.LochbildTyp.EinzugsgewindeM10:
                         texte.Add("Gewinde");
                         break;
                 }
@@ -665,7 +665,7 @@ namespace CalvoNor.Net
             var textId = HoleDichtstoffTextId(dichtstoff);
 
             // 110°C Dichtstoff
-            var temp = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, HoleMaximaleDichtstoffTemperatur(dichtstoff), addExttraPrecision: -1);
+            var temp = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, HoleMaximaleDichtstoffTemperatur(dichtstoff), addExtraPrecision: -1);
             return String.Format(TextService.Get(textId), temp);
         }
 
@@ -679,7 +679,7 @@ namespace CalvoNor.Net
         {
             // For undef the base id is null, so the resulting id is just "Kurz".
             var textId = HoleDichtstoffTextId(dichtstoff) + "Kurz";
-            var temp = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, HoleMaximaleDichtstoffTemperatur(dichtstoff), addExttraPrecision: -1);
+            var temp = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, HoleMaximaleDichtstoffTemperatur(dichtstoff), addExtraPrecision: -1);
             return string.Format(TextService.Get(textId), temp);
         }
 
@@ -897,7 +897,7 @@ namespace CalvoNor.Net
 
         public static string HolePlattenanordnung(HE tauscher)
         {
-            if (tauscher.Plattenanordnung == Plattenanordnungen.Stehend)
+            if (tauscher.Plattenanordnung == PlattentauscherTypen.Plattenanordnung.Stehend)
             {
                 return TextService.Get("Plattentauscher.Ausdruck.PlattenanordnungStehend");
             }
@@ -925,7 +925,7 @@ namespace CalvoNor.Net
 
         public static string HoleSoftcoolBauform(HE tauscher)
         {
-            if (tauscher.SoftcoolBauform == Bauformen.SoftcoolBauform.FormA)
+            if (tauscher.SoftcoolBauform == PlattentauscherTypen.SoftcoolBauform.BauformA)
             {
                 return TextService.Get("Plattentauscher.Bauform.BauformA");
             }
@@ -1553,12 +1553,12 @@ namespace CalvoNor.Net
 
                 if (tauscher.IstSoftcoolProdukt)
                 {
-                    var exception = CalvonorExceptionType.noError;
+                    var exception = WinpolyExceptionType.noError;
                     // Collecting warnings has a side effect here: RLF22 on the exchanger is
                     // overwritten every time this branch runs for a Softcool product, so repeated
                     // calls recompute it.
                     tauscher.RLF22 = tauscher.HX.RLFAusTempUndFeuchte(tauscher.t22, tauscher.Feuchte22, false, out exception);
-                    if (exception == CalvonorExceptionType.AbsFeuchteZuGross)
+                    if (exception == WinpolyExceptionType.AbsFeuchteZuGross)
                     {
                         returnValue.Add(new Meldung((int)WarnungTyp.AusgabewerteUngenau, TextService.Get("Fehlermeldungen.AusgabewerteUngenau")));
                     }
@@ -1615,7 +1615,7 @@ namespace CalvoNor.Net
                 // Without a manager the value is printed raw in °C using the current culture. The
                 // precision default is -1 unless the caller gives one, e.g. 0 for the freezing
                 // limit.
-                text = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, temperatur, addExttraPrecision: addExttraPrecision ?? - 1);
+                text = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, temperatur, addExtraPrecision: addExttraPrecision ?? - 1);
             }
             else
             {
@@ -1652,7 +1652,7 @@ namespace CalvoNor.Net
             string druckText;
             if (unitSystemManager != null)
             {
-                druckText = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, druckverlust, addExttraPrecision: -1);
+                druckText = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, druckverlust, addExtraPrecision: -1);
             }
             else
             {
@@ -1662,7 +1662,7 @@ namespace CalvoNor.Net
             string geschwindigkeitText;
             if (unitSystemManager != null)
             {
-                geschwindigkeitText = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.FaceVelocity, geschwindigkeit, addExttraPrecision: -1);
+                geschwindigkeitText = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.FaceVelocity, geschwindigkeit, addExtraPrecision: -1);
             }
             else
             {

@@ -96,7 +96,7 @@ namespace CalvoNor.Net
         }
 
         [OptionalField]
-        public BaureihenFilter BaureihenFilter = null;
+        public BaureihenFilter BaureihenFilter;
 
         #region kundenspezifisch
 

@@ -212,7 +212,7 @@ namespace CalvoNor.Net {
 												// failure. Any other result continues to the normal
 												// start silently.
 												InstallationStepResult result = AppUpdaterUtilities.PerformInstallationStep();
-												if (result == InstallationStepResult.Success) {
+												if (result == InstallationStepResult.Restarted) {
 													return;
 												}
 												else if (result == InstallationStepResult.Canceled) {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using Quadatra.RekPlusCrossFlow;
 
 namespace CalvoNor.Net
 {
@@ -22,12 +21,7 @@ namespace CalvoNor.Net
         static RekPlusUtilities()
         {
             Dictionary<Int32, GegenstromTypDaten> gegenstromTypen = new Dictionary<Int32, GegenstromTypDaten>();
-            // Only this entry uses named arguments. The positional entries below pass the same
-            // values in the same order.
-            gegenstromTypen.Add(17,
-                new GegenstromTypDaten(
-                    höhenTyp: 17, plattenabstandTyp: 5, sichtbareHeizflächeBodenHöhe: 397, schutzleisteAbsaugung: 0, sichtbareHeizflächeMitLeisteHöhe: 172, breite: 246,
-                    rekuLeistungMaxWarm: 21, wasserDruckverlust: 106, druckverlustFaktorRekiplus: 2.2, kühlWandBodenHöheAustrittKammernUeber12: 0));
+            gegenstromTypen.Add(17, new GegenstromTypDaten(17, 5, 397, 0, 172, 246, 21, 106, 2.2, 0));
 
             gegenstromTypen.Add(23, new GegenstromTypDaten(23, 0, 454, 0, 230, 246, 21, 133.8, 2.2, 0));
             gegenstromTypen.Add(27, new GegenstromTypDaten(27, 1, 496, 0, 271, 246, 21, 162.8, 2.2, 0));

@@ -1,4 +1,3 @@
-using CalvoNor.General;
 
 namespace CalvoNor.Net
 {

@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
 using System.Text;
-using Acm;
-using LanguageManagement.Classes;
-using Plattentauscher.Typen;
-using Rekuplan;
-using Rekuplan.DXFWin;
-using Utilities;
 using CalvoNor.Net.Properties;
 
 // ReSharper disable once CheckNamespace

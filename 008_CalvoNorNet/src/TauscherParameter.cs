@@ -1,5 +1,4 @@
-using AllgemeineTypen;
-using rekplus;
+using static CalvoNor.Net.AllgemeineTypen;
 
 namespace CalvoNor.Net
 {

@@ -12,7 +12,6 @@ using System.IO;
 using System.Xml.Serialization;
 using CalvoNor.Net._UI._Main;
 
-using AllgemeineTypen = CalvoNor.Net.AllgemeineParameter.AllgemeineTypen;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace CalvoNor.Net
@@ -725,7 +724,7 @@ namespace CalvoNor.Net
             return ausgabeInfos;
         }
 
-        public static string HoleEffizienz(UnitSystemManager unitSystemManager, TauscherParameter tauscher)
+        public static string HoleHKlasseEffizienz(UnitSystemManager unitSystemManager, TauscherParameter tauscher)
         {
             if (tauscher.Aussenluft.Ergebnis.LeistungsEffizienz == 0)
             {
@@ -1033,7 +1032,7 @@ namespace CalvoNor.Net
 
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
-            formatter.Binder = new UIUtilities.SimpleBinder();
+            formatter.Binder = new SimpleBinder();
             using (MemoryStream ms = new MemoryStream())
             {
                 formatter.Serialize(ms, objectToSerialize);
@@ -1053,7 +1052,7 @@ namespace CalvoNor.Net
             {
                 BinaryFormatter formatter = new BinaryFormatter();
                 formatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
-                formatter.Binder = new UIUtilities.SimpleBinder();
+                formatter.Binder = new SimpleBinder();
                 byte[] buffer = Convert.FromBase64String(utf8Object);
 
                 using (MemoryStream ms = new MemoryStream(buffer))
@@ -1088,7 +1087,7 @@ namespace CalvoNor.Net
             }
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
-            formatter.Binder = new UIUtilities.SimpleBinder();
+            formatter.Binder = new SimpleBinder();
             using (Stream stream = new MemoryStream())
             {
                 formatter.Serialize(stream, source);
@@ -1402,7 +1401,7 @@ namespace CalvoNor.Net
         /// </remarks>
         internal static string HoleTemperaturBasisText(LuftStromSeite seite, AlternativeHumidityInputType alternativeHumidityInputType, AustrittsAngabeTyp austrittsAngabeTyp)
         {
-            if (alternativeHumidityInputType == AlternativeHumidityInputType.Relative_Humidity)
+            if (alternativeHumidityInputType == AlternativeHumidityInputType.RelativeHumidity)
             {
                 if (seite == LuftStromSeite.Eintritt)
                 {
@@ -1439,7 +1438,7 @@ namespace CalvoNor.Net
         /// </remarks>
         internal static string HoleAlternativeFeuchteText(LuftStromSeite seite, AlternativeHumidityInputType alternativeHumidityInputType)
         {
-            if (alternativeHumidityInputType == AlternativeHumidityInputType.Relative_Humidity)
+            if (alternativeHumidityInputType == AlternativeHumidityInputType.RelativeHumidity)
             {
 
                 return TextService.Get("frmMain.lblRelFeuchteEintritt.Text");

@@ -8,10 +8,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Rek;
-using Rek.WaermeUebertrager.Plattentauscher;
-using rekplus;
-using Midelor.Thermo;
 namespace CalvoNor.Net
 {
     internal static class Utilities

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
-using Winpoly.Lib;
-using CalvoNor.Net.UI;
 using CalvoNor.Net;
 
 namespace CalvoNor.Net {
@@ -379,7 +377,7 @@ namespace CalvoNor.Net {
 		private void cbBypassMitte_CheckedChanged(object sender, EventArgs e) {
 			// wenn keine Mitte möglich ist, dann von Seite übernehmen
 			this.m_AktuelleBypassBeschreibung.BypassPosition =
-				cbBypassMitte.Checked ? BypassTypen.BypassPosition.Mitte : BypassTypen.BypassPosition.Seite;
+				cbBypassMitte.Checked ? BypassTypen.BypassPosition.Mittig : BypassTypen.BypassPosition.Seitlich;
 			AktualisiereControls(this.m_AktuelleBypassBeschreibung);
 		}
 

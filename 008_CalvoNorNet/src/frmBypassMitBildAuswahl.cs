@@ -12,7 +12,7 @@ namespace CalvoNor.Net
   /// Dialog that edits a working copy of a BypassBeschreibung. Each change in the controls updates
   /// the copy and then rebuilds the whole form from it.
   /// </summary>
-  internal class frmBypassMitBildAuswahl : CalvonorForm, IUnitSystemMangerSupport
+  internal class frmBypassMitBildAuswahl : WinpolyForm, IUnitSystemMangerSupport
   {
     enum BypassPositionsListenTyp
     {

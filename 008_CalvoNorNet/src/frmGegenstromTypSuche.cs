@@ -71,7 +71,7 @@ namespace CalvoNor.Net
                         {
                             // Without a bypass sheet, the bypass width itself is shown, with unit
                             // and no decimals.
-                            bypassTyp = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Length, (double)tauscher.BypassBreite, mitEinheit: true, stellen: 0);
+                            bypassTyp = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Length, (double)tauscher.BypassBreite, appendUnit: true, addExtraPrecision: 0);
                         }
                         else
                         {
@@ -88,17 +88,17 @@ namespace CalvoNor.Net
                     string rueckfeuchtezahl = m_Gegenstrom.GegenstromTyp.Baureihe == GegenstromTypen.Baureihe.CV ? (tauscher.ErgebnisAussenluftRückfeuchtezahl * 100).ToString("###0.0") : (tauscher.ErgebnisAussenluftRückwärmezahlFeucht * 100).ToString("###0.0");
                     string rueckwaermezahlTrocken = (tauscher.ErgebnisAussenluftRückwärmezahlTrocken * 100).ToString("###0.0");
 
-                    string austrittAussenluftTemperatur = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, tauscher.AustrittAussenluftTemperatur, mitEinheit: false, stellen: 0);
+                    string austrittAussenluftTemperatur = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, tauscher.AustrittAussenluftTemperatur, appendUnit: false, addExtraPrecision: 0);
 
                     bool nennVolumen = tauscher.StromTyp == AllgemeineTypen.VolumenstromTyp.NennVolumen;
 
                     // For nominal volume flow, the standard pressure loss is shown instead of the
                     // one calculated for the actual flow.
-                    string abluftDruckverlust = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, nennVolumen ? tauscher.ErgebnisAbluftStandardDruckverlust : tauscher.ErgebnisAbluftDruckverlust, mitEinheit: false, stellen: 0);
-                    string aussenluftDruckverlust = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, nennVolumen ? tauscher.ErgebnisAussenluftStandardDruckverlust : tauscher.ErgebnisAussenluftDruckverlust, mitEinheit: false, stellen: 0);
+                    string abluftDruckverlust = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, nennVolumen ? tauscher.ErgebnisAbluftStandardDruckverlust : tauscher.ErgebnisAbluftDruckverlust, appendUnit: false, addExtraPrecision: 0);
+                    string aussenluftDruckverlust = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, nennVolumen ? tauscher.ErgebnisAussenluftStandardDruckverlust : tauscher.ErgebnisAussenluftDruckverlust, appendUnit: false, addExtraPrecision: 0);
 
 
-                    string leistung = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Power, tauscher.ErgebnisAussenluftLeistung, mitEinheit: false, stellen: 0);
+                    string leistung = UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Power, tauscher.ErgebnisAussenluftLeistung, appendUnit: false, addExtraPrecision: 0);
 
 
                     string preistext = "";
@@ -113,7 +113,7 @@ namespace CalvoNor.Net
 
                     // ErP mode appends two values and other modes one, so a row has eleven or ten
                     // entries. The columns must follow this order.
-                    if (EnvironmentMode == EnvironmentMode.ErP)
+                    if (EnvironmentMode == EnvironmentMode.Standard)
                     {
                         string thermischeEffizienzErP2018 = HoleFormatierteErPEffizienz(tauscher.ErgebnisAussenluftThermischeEffizienzErp2018, tauscher.ErgebnisAussenluftIstErp2018Erfüllt);
                         string hKlasseEffizienz = HoleFormatierteHKlasseEffizienz(tauscher.ErgebnisAussenluftLeistungsEffizienz, tauscher.ErgebnisAussenluftHKlasse);

@@ -7,19 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using WinPoly.KBF3.DataObjects.AntriebSchrauben;
-using WinPoly.KBF3.DataObjects.EndschalterTyp2;
-using WinPoly.KBF3.DataObjects.EndschalterTyp3;
-using WinPoly.KBF3.DataObjects.FRENnoxPustekuchenauslegung2019;
-using WinPoly.KBF3.DataObjects.Magnetventile;
-using WinPoly.KBF3.DataObjects.SPE2104D;
-using WinPoly.KBF3.DataObjects.SPE2104DNGAR;
-using WinPoly.KBF3.DataObjects.SPE2104DV5;
-using WinPoly.KBF3.DataObjects.SWE2302D;
-using WinPoly.KBF3.DataObjects.SWE2302DV2;
-using WinPoly.KBF3.DataObjects.SWE2302DV4;
-using WinPoly.KBF3.DataObjects.V2302;
-using CalvoNor.Net.Placement;
 
 namespace CalvoNor.Net
 {
@@ -694,7 +681,7 @@ namespace CalvoNor.Net
 					IProdukt produkt = produktBeschreibung.ErzeugeProdukt();
 					produkt.Initialize(m_EnvironmentMode, null, new ProjektDaten() );
 
-					produkt.Laden(datei, bSkalieren:false);
+					produkt.Laden(datei, vorbelegenFürDebugging: false);
 
 					// Calculation failures are ignored so the design is still attached with
 					// whatever values were computed.

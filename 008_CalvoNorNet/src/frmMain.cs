@@ -580,13 +580,13 @@ namespace CalvoNor.Net
 
 		#region IVolumenstromSupport Members
 
-		public ME9102.AllgemeineTypen.VolumenstromTyp VolumenstromTyp
+		public CalvoNor.Net.AllgemeineTypen.VolumenstromTyp VolumenstromTyp
 		{
 			get
 			{
 				if (cbStrom.SelectedItem == null)
 				{
-					return ME9102.AllgemeineTypen.VolumenstromTyp.Massenstrom;
+					return CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.Massenstrom;
 				}
 
 				var result = ((StromEintrag)cbStrom.SelectedItem).TypedValue;
@@ -853,22 +853,22 @@ namespace CalvoNor.Net
 				//HINWEIS: Alle unterstützten Einheiten aktualisieren
 				foreach (StromEintrag item in cbStrom.Items)
 				{
-					if (item.TypedValue == ME9102.AllgemeineTypen.VolumenstromTyp.StandardVolumen)
+					if (item.TypedValue == CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.StandardVolumen)
 					{
 						item.Unit = m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.StandardAirVolume);
 					}
 
-					if (item.TypedValue == ME9102.AllgemeineTypen.VolumenstromTyp.EffektivesVolumen)
+					if (item.TypedValue == CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.EffektivesVolumen)
 					{
 						item.Unit = m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirVolume);
 					}
 
-					if (item.TypedValue == ME9102.AllgemeineTypen.VolumenstromTyp.NennVolumen)
+					if (item.TypedValue == CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.NennVolumen)
 					{
 						item.Unit = m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirVolume);
 					}
 
-					if (item.TypedValue == ME9102.AllgemeineTypen.VolumenstromTyp.Massenstrom)
+					if (item.TypedValue == CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.Massenstrom)
 					{
 						item.Unit = m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirMass);
 					}
@@ -967,7 +967,7 @@ namespace CalvoNor.Net
 
 		void AktualisiereVolumenstromAustritt()
 		{
-			if (this.VolumenstromTyp == ME9102.AllgemeineTypen.VolumenstromTyp.StandardVolumen)
+			if (this.VolumenstromTyp == CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.StandardVolumen)
 			{
 				lblVolumenstromAustritt.AlternativeBaseText = TextService.Get("Plattentauscher.Ausdruck.StandardVolumen");
 				lblVolumenstromAustritt.PhysicalQuantityType = PhysicalQuantityType.StandardAirVolume;
@@ -1839,32 +1839,32 @@ namespace CalvoNor.Net
 		/// <summary>
 		/// Null means all four flow types, always in this fixed order.
 		/// </summary>
-		private List<StromEintrag> HoleStromEinträge(List<ME9102.AllgemeineTypen.VolumenstromTyp> unterstütztemethoden)
+		private List<StromEintrag> HoleStromEinträge(List<CalvoNor.Net.AllgemeineTypen.VolumenstromTyp> unterstütztemethoden)
 		{
 			List<StromEintrag> items = new List<StromEintrag>();
 
 			if (unterstütztemethoden == null ||
-				unterstütztemethoden.Contains(ME9102.AllgemeineTypen.VolumenstromTyp.NennVolumen))
+				unterstütztemethoden.Contains(CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.NennVolumen))
 			{
-				items.Add(new StromEintrag("Menge.NennVolumen", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirVolume), ME9102.AllgemeineTypen.VolumenstromTyp.NennVolumen));
+				items.Add(new StromEintrag("Menge.NennVolumen", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirVolume), CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.NennVolumen));
 			}
 
 			if (unterstütztemethoden == null ||
-				unterstütztemethoden.Contains(ME9102.AllgemeineTypen.VolumenstromTyp.StandardVolumen))
+				unterstütztemethoden.Contains(CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.StandardVolumen))
 			{
-				items.Add(new StromEintrag("Menge.KVolumenstrom", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.StandardAirVolume), ME9102.AllgemeineTypen.VolumenstromTyp.StandardVolumen));
+				items.Add(new StromEintrag("Menge.KVolumenstrom", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.StandardAirVolume), CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.StandardVolumen));
 			}
 
 			if (unterstütztemethoden == null ||
-				unterstütztemethoden.Contains(ME9102.AllgemeineTypen.VolumenstromTyp.EffektivesVolumen))
+				unterstütztemethoden.Contains(CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.EffektivesVolumen))
 			{
-				items.Add(new StromEintrag("Menge.VVolumenstrom", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirVolume), ME9102.AllgemeineTypen.VolumenstromTyp.EffektivesVolumen));
+				items.Add(new StromEintrag("Menge.VVolumenstrom", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirVolume), CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.EffektivesVolumen));
 			}
 
 			if (unterstütztemethoden == null ||
-				unterstütztemethoden.Contains(ME9102.AllgemeineTypen.VolumenstromTyp.Massenstrom))
+				unterstütztemethoden.Contains(CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.Massenstrom))
 			{
-				items.Add(new StromEintrag("Menge.Massenstrom", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirMass), ME9102.AllgemeineTypen.VolumenstromTyp.Massenstrom));
+				items.Add(new StromEintrag("Menge.Massenstrom", m_LocalUnitSystemManager.GetUnit(PhysicalQuantityType.AirMass), CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.Massenstrom));
 			}
 
 			return items;
@@ -2595,9 +2595,9 @@ namespace CalvoNor.Net
 			if (m_Produkt == null || String.IsNullOrEmpty(m_Produkt.Dateipfad) && !vorbelegteWerte)
 			{
 				//Bei neuem Produkt, default setzen
-				ME9102.AllgemeineTypen.VolumenstromTyp stromTyp =
+				CalvoNor.Net.AllgemeineTypen.VolumenstromTyp stromTyp =
 					((StromEintrag)this.cbStrom.SelectedItem)?.TypedValue ??
-					ME9102.AllgemeineTypen.VolumenstromTyp.NennVolumen;
+					CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.NennVolumen;
 
 				m_Fall1Tauscher.StromTyp = stromTyp;
 				m_Fall2Tauscher.StromTyp = stromTyp;
@@ -3296,7 +3296,7 @@ namespace CalvoNor.Net
 				}
 			}
 
-			var accu = eintragTauscher as ME9102.Accubloc;
+			var accu = eintragTauscher as CalvoNor.Net.Accubloc;
 			if (accu != null)
 			{
 				if (accu.Methode == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
@@ -4899,11 +4899,11 @@ namespace CalvoNor.Net
 		/// <summary>
 		/// Displays as "text [unit]". Unit is replaced when the unit system changes.
 		/// </summary>
-		internal sealed class StromEintrag : TypedComboBoxEintrag<ME9102.AllgemeineTypen.VolumenstromTyp>
+		internal sealed class StromEintrag : TypedComboBoxEintrag<CalvoNor.Net.AllgemeineTypen.VolumenstromTyp>
 		{
 			public string Unit { get; set; }
 
-			public StromEintrag(string textId, string unit, ME9102.AllgemeineTypen.VolumenstromTyp berechnungsMethode)
+			public StromEintrag(string textId, string unit, CalvoNor.Net.AllgemeineTypen.VolumenstromTyp berechnungsMethode)
 				: base(textId, berechnungsMethode, false)
 			{
 				Unit = unit;

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using rekplus.utility;
 
 namespace CalvoNor.Net
 {
@@ -27,7 +26,7 @@ namespace CalvoNor.Net
 		/// Liefert den ausgewählten Typ zurück.
 		/// (ohne Kürzel 'W' oder 'N').
 		/// </summary>
-		public string GewählterPolyblocTyp
+		public string GewählterEvbetoTyp
 		{
 			get
 			{
@@ -320,7 +319,7 @@ namespace CalvoNor.Net
 			// this one.
 			m_Tauscher.kanteAUL = 0.0;
 			m_Tauscher.kanteFOL = 0.0;
-			m_Tauscher.Polybloctyp = null;
+			m_Tauscher.Evbetotyp = null;
 			m_Tauscher.Field2 = null;
 			m_Tauscher.Width = einstellungen.Breite.Value;
 			m_Tauscher.ZweiTauscherImGegensinn = einstellungen.InSerieGeschaltet;
@@ -345,9 +344,9 @@ namespace CalvoNor.Net
 			// If no series filter is set, or the series choice is hidden or not possible, both CA
 			// and AN are searched.
 			bool auswahlAN = (einstellungen.BaureihenFilter == BaureihenFilter.AN || 
-				einstellungen.BaureihenFilter == BaureihenFilter.undef || !baureihenAuswahlMöglich);
+				einstellungen.BaureihenFilter == BaureihenFilter.Alle || !baureihenAuswahlMöglich);
 			bool auswahlCA = (einstellungen.BaureihenFilter == BaureihenFilter.CA ||
-				einstellungen.BaureihenFilter == BaureihenFilter.undef || !baureihenAuswahlMöglich);
+				einstellungen.BaureihenFilter == BaureihenFilter.Alle || !baureihenAuswahlMöglich);
 
 			// 1. Suche der CA
 			if (!PlattentauscherTypen.IstKunststoffBlock(m_Tauscher.Blockmaterial) && !m_Tauscher.IstSoftcoolProdukt && auswahlCA)
@@ -478,7 +477,7 @@ namespace CalvoNor.Net
 					eintraege.Add(abkühlungAsText);
 				}
 
-				if (this.EnvironmentMode == EnvironmentMode.Energiesparverordnung)
+				if (this.EnvironmentMode == EnvironmentMode.Standard)
 				{
 					string erp2018 = HoleFormatierteErPEffizienz(lösung.ThermischeEffizienzErp2018, lösung.IstErp2018Erfüllt);
 					eintraege.Add(erp2018);
@@ -507,7 +506,7 @@ namespace CalvoNor.Net
 				// The same cooling exchanger is reused for every row, so the type, the solutions
 				// and the width are reset before each calculation. A failure or a missing solution
 				// shows "---".
-				m_KühlgerätTauscher.Polybloctyp = lösung.Typ;
+				m_KühlgerätTauscher.Evbetotyp = lösung.Typ;
 				m_KühlgerätTauscher.Lösungen.Clear();
 				m_KühlgerätTauscher.Width = einstellungen.Breite.Value;
 				PlattentauscherBerechnungen.Berechnen(m_KühlgerätTauscher, this.EnvironmentMode, null);

@@ -181,7 +181,7 @@ namespace CalvoNor.Net
             Resultate.Columns[8].Text = TextService.Get("Plattentauscher.Suchergebnis.Preis");
             Resultate.Columns[9].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.AULAbkühlung", PhysicalQuantityType.Temperature);
 
-            if (EnvironmentMode == EnvironmentMode.Escape)
+            if (EnvironmentMode == EnvironmentMode.Standard)
             {
                 Resultate.Columns[10].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.ErP", "");
                 Resultate.Columns[11].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.HKlasse", "");
@@ -419,7 +419,7 @@ namespace CalvoNor.Net
             chkInSerieGeschaltet.Checked = InitInSerieGeschaltet && IstInSerieGeschaltetMöglich;
             chkInSerieGeschaltet.Enabled = IstInSerieGeschaltetMöglich;
 
-            if (EnvironmentMode == EnvironmentMode.Escape)
+            if (EnvironmentMode == EnvironmentMode.Standard)
             {
                 chkErP2018.Checked = init.ErPFilter;
             }

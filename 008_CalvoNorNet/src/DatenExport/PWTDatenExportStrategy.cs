@@ -190,7 +190,7 @@ namespace CalvoNor.Net.DatenExport {
         /// </summary>
         private HE ErzeugeTauscher() {
             HE he = null;
-            if (m_Typ == PWTDatenExportTyp.CT) {
+            if (m_Typ == PWTDatenExportTyp.AN) {
                 he = new HE(PlattentauscherTypen.PlattentauscherUnterTyp.Standard);
                 he.Baureihe = PlattentauscherTypen.Baureihe.AN;
                 he.Blockmaterial = PlattentauscherTypen.Blockmaterial.Aluminium;
@@ -227,7 +227,7 @@ namespace CalvoNor.Net.DatenExport {
             string polybloctyp = abstandTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') +
                                  abstandTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + "." +
                                  kantenTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0');
-            he.Polybloctyp = polybloctyp;
+            he.Evbetotyp = polybloctyp;
 
             // Same mass flow as BerechneMassenstrom reports, so the exported mass and the
             // calculated exchanger agree.
