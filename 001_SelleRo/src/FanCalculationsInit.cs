@@ -62,7 +62,7 @@ namespace SelleRo
         private static extern int SET_XML_PATH_PC([MarshalAs(UnmanagedType.LPStr)]string fanDescription);
 
         [DllImport("EbmPapstFan.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        private static extern int GET_TECHNICAL_DATA_PC([MarshalAs(UnmanagedType.AnsiBStr)]string fanDescription, ref string buffer);
+        private static extern int GET_TECHNICAL_DATA_PC([MarshalAs(UnmanagedType.LPStr)]string fanDescription, ref string buffer);
 
         [DllImport("EbmPapstFan.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
         private static extern int GET_STANDARDS_FANMOTOR(
@@ -75,16 +75,16 @@ namespace SelleRo
         );
 
         [DllImport("EbmPapstFan.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        private static extern int GET_CALCULATION_FAN_ALONE_PC([MarshalAs(UnmanagedType.AnsiBStr)]string fanDescription, ref string buffer);
+        private static extern int GET_CALCULATION_FAN_ALONE_PC([MarshalAs(UnmanagedType.LPStr)]string fanDescription, ref string buffer);
 
         [DllImport("EbmPapstFan.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        private static extern int GET_FAN_CURVE([MarshalAs(UnmanagedType.AnsiBStr)]string InputString, ref string OutputString);
+        private static extern int GET_FAN_CURVE([MarshalAs(UnmanagedType.LPStr)]string InputString, ref string OutputString);
 
         [DllImport("EbmPapstFan.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        private static extern int GET_PRODUCTS_PC([MarshalAs(UnmanagedType.AnsiBStr)]ref string fanDescription);
+        private static extern int GET_PRODUCTS_PC([MarshalAs(UnmanagedType.LPStr)]ref string fanDescription);
 
         [DllImport("EbmPapstFan.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        private static extern int GET_GRAPH_PFA_PC([MarshalAs(UnmanagedType.AnsiBStr)]string InputString, ref string OutputString);
+        private static extern int GET_GRAPH_PFA_PC([MarshalAs(UnmanagedType.LPStr)]string InputString, ref string OutputString);
 
         #region Comefri's methods
 
@@ -215,10 +215,10 @@ namespace SelleRo
 
         static FanCalculationsInit()
         {
-            // CodeBase is a file URI, so the directory part is turned back into a Uri and
-            // unescaped; without the unescape a folder name with spaces would keep its %20 and
-            // every path built from CurrentPath would miss.
-            CurrentPath = System.Uri.UnescapeDataString(new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)).AbsolutePath);
+            // CodeBase is a file URI: its path is taken and unescaped, then the directory part
+            // kept; without the unescape a folder name with spaces would keep its %20 and every
+            // path built from CurrentPath would miss.
+            CurrentPath = System.Uri.UnescapeDataString(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath));
             ApplicationPath = AppDomain.CurrentDomain.BaseDirectory;
 
             PathToFenrarixFanDb = CurrentPath + "/FenrarixFan.db3";
@@ -257,12 +257,12 @@ namespace SelleRo
             Environment.SetEnvironmentVariable("PATH", Environment.GetEnvironmentVariable("PATH") + ";" + CurrentPath + "\\x86\\");
             Environment.SetEnvironmentVariable("PATH", Environment.GetEnvironmentVariable("PATH") + ";" + CurrentPath + "\\x64\\");
             Environment.SetEnvironmentVariable("PATH", Environment.GetEnvironmentVariable("PATH") + ";" + ApplicationPath);
-            // The three vendor libraries are started in parallel from the static constructor, so
+            // The four vendor libraries are started in parallel from the static constructor, so
             // the first touch of any static member starts them. Callers that need fan lists or
-            // prices must wait on the matching task; Comefri has a task field but nothing here
-            // starts it.
+            // prices must wait on the matching task.
             ZiehlAbeggInitializeTask = Task.Run(() => InitializeZA());
             EbmInitializeTask = Task.Run(() => InitializeEBM());
+            ComefriInitializeTask = Task.Run(() => InitializeComefri());
             PunkerInitializeTask = Task.Run(() => InitializePunker());
         }
 
@@ -361,7 +361,7 @@ namespace SelleRo
                 // The true argument selects the legacy string format. An empty or missing database
                 // path makes Open or ExecuteReader throw inside this finally, which faults
                 // ZiehlAbeggInitializeTask.
-                using (var connection = new SQLiteConnection("Data Source=" + PathToFenrarixFanDb + " ;Password=DB_PASSWORD;", true))
+                using (var connection = new SQLiteConnection("Data Source=" + PathToFenrarixFanDb + " ;", true))
                 {
                     var cmd = new SQLiteCommand("SELECT DISTINCT FanId, Model, Price FROM ZiehlAbegg", connection);
                     // ReSharper disable once PossibleNullReferenceException
@@ -428,7 +428,7 @@ namespace SelleRo
                                 Calculate.EBMfan.ebmFanNames.Add(splitted[i]);
                             }
                         }
-                        using (var connection = new SQLiteConnection("Data Source=" + PathToFenrarixFanDb + " ;Password=DB_PASSWORD;", true))
+                        using (var connection = new SQLiteConnection("Data Source=" + PathToFenrarixFanDb + " ;", true))
                         {
                             var cmd = new SQLiteCommand("SELECT DISTINCT Model, Price FROM EBM", connection);
                             // ReSharper disable once PossibleNullReferenceException

@@ -66,6 +66,7 @@ namespace SelleRo.Calculate
                     soflato.Add(struConf);
                 }
             }
+            Response = new ComefriFanResponse(roof, soflato);
         }
 
         public override void GetMinMaxCurves()

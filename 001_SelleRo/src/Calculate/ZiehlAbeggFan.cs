@@ -282,8 +282,8 @@ namespace SelleRo.Calculate
 
             MaxCurvePoints = new List<DataPoint>();
 
-            foreach (var p in maxCurve.DATA)
-                MaxCurvePoints.Add(new DataPoint(p.QV, p.PSF - 3));
+            foreach (var pt in maxCurve.DATA)
+                MaxCurvePoints.Add(new DataPoint(pt.QV, pt.PSF - 3));
             
             query_string = "{cmd:'select',cmd_param:'0',psf:'" + StaticPressure + "',qv:'" + ((double)AirFlowrate / FansInSeriesCount) + "',article_no:'" + FanId + "',air_density:'" + AirDensity + "',version:'1'}";
 

@@ -1,0 +1,48 @@
+using System.IO;
+using System.Xml.Linq;
+using System.Linq;
+using SelleRo.Calculate;
+using Xunit;
+
+namespace SelleRo.Tests
+{
+    public class ChartTests
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "SelleRo.Tests");
+
+        public ChartTests() => Culture.Invariant();
+
+        [Theory]
+        [InlineData("svg")]
+        [InlineData("pdf")]
+        [InlineData("png")]
+        public void WritesTheChartOfAZiehlAbeggFan(string extension)
+        {
+            string result = new ZiehlAbeggFan(3000, 500, "116856").GetChart(Path.Combine(folder, "za"), extension);
+
+            Assert.Equal(Path.Combine(folder, "za." + extension), result);
+            Assert.True(new FileInfo(result).Length > 1000);
+        }
+
+        [Fact]
+        public void WritesTheChartsOfEbmAndDorlaniaFans()
+        {
+            string ebm = new EBMfan(3000, 400, "71002").GetChart(Path.Combine(folder, "ebm"));
+            string dorlania = new DorlaniaPmFan(3000, 500, 400, "AZ150-45-D120A").GetChart(Path.Combine(folder, "dorlania"));
+
+            foreach (var svg in new[] { ebm, dorlania })
+            {
+                var title = XDocument.Load(svg).Descendants().First(e => e.Value == "(Pa)");
+                Assert.Equal("translate(12,2.2)", (string)title.Attribute("transform"));   // moved by GetChart
+            }
+        }
+
+        [Fact]
+        public void XamlExportGivesTheErrorResult()
+        {
+            string result = new ZiehlAbeggFan(3000, 500, "116856").GetChart(Path.Combine(folder, "za"), "xaml");
+
+            Assert.StartsWith("Error:System.NotSupportedException", result);
+        }
+    }
+}
