@@ -54,7 +54,7 @@ namespace QuavaVio
                     if (UsageData.heatPumpSelected == 0)
                     { ErrorCode = 1; }
                     else
-                    { return; }
+                    { ErrorCode = 2; return; }
                 }
                 if (ErrorCode == 0)
                 {

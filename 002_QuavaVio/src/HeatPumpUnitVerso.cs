@@ -44,6 +44,7 @@ namespace QuavaVio
                     }
                     else
                     {
+                        ErrorCode = 2;
                         return;
                     }
                 }
@@ -718,8 +719,7 @@ namespace QuavaVio
             {
                 alglib.spline3dbuildtrilinearv(HeatPumpsDB.verso_t_evap, 4, HeatPumpsDB.verso_t_cond, 5, HeatPumpsDB.verso_speed_hz, 3, HeatPumpsDB.verso_f_da250, 3, out s_da_verso);
             }
-            // This call scales MaxSpeed[0] in place on the shared HeatPumpData. Each further call
-            // on the same model data scales it again.
+            // This call scales MaxSpeed[0] of this unit's copy of the model data.
             LimitMaxCompressorSpeed();
         }
 
@@ -760,6 +760,7 @@ namespace QuavaVio
                 k = 0.01 * (x1 * airFlow + x0 + (tAirInDef - UsageData.tAirInExhaust) * curveShift);
                 k = Math.Min(k, kMax);
                 k = k > kMin ? k : 0;
+                HeatPumpData.MaxSpeed = (double[])HeatPumpData.MaxSpeed.Clone();
                 HeatPumpData.MaxSpeed[0] *= k;
                 if (HeatPumpData.MaxSpeed[0] == 0) { ErrorCode = 2; }   //jei oras netinkamas šildymo siurbliui
             }
