@@ -121,7 +121,7 @@ namespace AKompakt
             Log = LogManager.GetLogger(typeof(LibInterface));
             // CodeBase is a file URI, so it is converted to a path and unescaped; for example, %20
             // becomes a space in folder names.
-            CurrentPath = System.Uri.UnescapeDataString(new System.Uri(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase)).AbsolutePath);
+            CurrentPath = System.Uri.UnescapeDataString(System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath));
             var architecture = Environment.Is64BitProcess == true ? "/x64/" : "/x86/";
             // CoolProp is loaded from the x64 or x86 subfolder matching the process bitness.
             // Loading it before anything calls into it lets later P/Invoke calls find the already
@@ -698,7 +698,7 @@ namespace AKompakt
             double winterWaterOutTemperature, double winterSetPointTemperature, double summerOutdoorTemperature, double summerOutdoorRH, double summerIndoorTemperature, double summerIndoorRH, double summerWaterInTemperature, double summerWaterOutTemperature, 
             double summerSetPointTemperature, double dcfCondensingTemperature, double dcfEvaporationTemperature, int fluidTypeWater, double glycolRatio, int freonType)
         {
-            var rpsClass = (int)AhuClass.Rps;
+            var rpsClass = (int)AhuClass.Domekt;
             int ahuType;
             if (isOtk)
             {
@@ -712,10 +712,10 @@ namespace AKompakt
                         ahuType = (int)AhuType.Rhp;
                         break;
                     case 1:
-                        ahuType = (int)AhuType.Rc;
+                        ahuType = (int)AhuType.Rego;
                         break;
                     case 2:
-                        ahuType = humidityFunction ? (int)AhuType.KaRc : (int)AhuType.Ka;
+                        ahuType = humidityFunction ? (int)AhuType.CFER : (int)AhuType.Recu;
                         break;
                     case 3:
                         ahuType = (int)AhuType.Cf;
@@ -727,34 +727,34 @@ namespace AKompakt
             }
 
             // Freon is the default heater; only duct cooler type 1 switches it to water.
-            int ahuHeater = (int)AhuHeater.Freon; //Default
+            int ahuHeater = (int)AhuHeater.DX; //Default
 
             int ahuController;
             switch (ductCoolerType)
             {
                 case 0:
-                    ahuController = (int) AhuController.DcwWatercooler;
+                    ahuController = (int) WebDuctCooler.DcwWatercooler;
                     break;
                 case 1:
                     ahuHeater = (int)AhuHeater.Water;
-                    ahuController = (int)AhuController.DcwWatercooler;
+                    ahuController = (int)WebDuctCooler.DcwWatercooler;
                     break;
                 case 2:
-                    ahuController = (int)AhuController.DcfFreoncooler;
+                    ahuController = (int)WebDuctCooler.DcfFreoncooler;
                     break;
                 case 3:
-                    ahuController = (int)AhuController.DcfFreonheater;
+                    ahuController = (int)WebDuctCooler.DcfFreonheater;
                     break;
                 case 4:
-                    ahuController = (int)AhuController.DcwAirBeforeCoil;
+                    ahuController = (int)WebDuctCooler.DcwAirBeforeCoil;
                     break;
                 default:
-                    ahuController = (int)AhuController.DcwWatercooler;
+                    ahuController = (int)WebDuctCooler.DcwWatercooler;
                     break;
             }
 
-            int ahuMotor = (int) AhuMotor.Standard;
-            int GPRSIndicator = (int) AhuController.AhuControllerGprs;
+            int ahuMotor = (int) AhuMotor.Ec;
+            int GPRSIndicator = (int) AhuController.C6;
             int q3 = q1;
             bool rotorWithPurgeSection = false;
             double compressorTypeRHP = 0;
@@ -846,10 +846,10 @@ namespace AKompakt
                     summerWaterInTemperature, summerWaterOutTemperature, summerSetPointTemperature,
                     summerOutdoorTemperature, summerOutdoorRH, summerIndoorTemperature, summerIndoorRH, 0, 0,
                     ductAirCoolerInletTemp, ductAirCoolerInletRH, 0, 0, 0, 0,
-                    summerSetPointTemperature, 0, 0,
+                    summerSetPointTemperature, 0, 0, 0,
                     ductAirCoolerType, 0, 0, fluidTypeWater, (ductCoolerType == 3) ? freonType : fluidTypeWater,
                     glycolRatio, glycolRatio, glycolRatio,
-                    false, false, false, false, (int) PPUValveType.ThreeWay,
+                    false, false, false, false, (int) AhuValveType.ThreeWay,
                     dcwWithoutPump,
                     ahu.AhuID, false, 0);
                 ahus.Add(_abstractAhu.Clone());

@@ -11,7 +11,12 @@ namespace DomRes.Tests
     public class SketchResourceTests
     {
         [Theory]
-        [InlineData("Sample")]
+        [InlineData("DomektRH")]
+        [InlineData("DomektRV")]
+        [InlineData("DomektCFV")]
+        [InlineData("DomektCFH")]
+        [InlineData("DomektRHPH")]
+        [InlineData("KompaktOTKH")]
         public void CarriesTheSketchUnderTheNameGetResourceAsksFor(string sketch)
         {
             var resources = new ResourceManager("DomRes.g", typeof(DomRes.Resources).Assembly);

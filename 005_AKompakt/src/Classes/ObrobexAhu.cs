@@ -153,16 +153,16 @@ namespace AKompakt.Classes
 		#region DLL Imports
 
 		[DllImport("EbmPapstFan.dll", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-		public static extern int SET_XML_PATH_PC([MarshalAs(UnmanagedType.AnsiBStr)] string fanDescription);
+		public static extern int SET_XML_PATH_PC([MarshalAs(UnmanagedType.LPStr)] string fanDescription);
 
 		[DllImport("EbmPapstFan.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		public static extern int GET_TECHNICAL_DATA_PC([MarshalAs(UnmanagedType.AnsiBStr)] string fanDescription, [In, Out] ref IntPtr buffer);
+		public static extern int GET_TECHNICAL_DATA_PC([MarshalAs(UnmanagedType.LPStr)] string fanDescription, [In, Out] ref IntPtr buffer);
 
 		[DllImport("EbmPapstFan.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		public static extern int GET_CALCULATION_FAN_ALONE_PC([MarshalAs(UnmanagedType.AnsiBStr)] string fanDescription, [In, Out] ref IntPtr buffer);
+		public static extern int GET_CALCULATION_FAN_ALONE_PC([MarshalAs(UnmanagedType.LPStr)] string fanDescription, [In, Out] ref IntPtr buffer);
 
 		[DllImport("EbmPapstFan.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-		public static extern int GET_FAN_CURVE([MarshalAs(UnmanagedType.AnsiBStr)] string InputString, ref string OutputString);
+		public static extern int GET_FAN_CURVE([MarshalAs(UnmanagedType.LPStr)] string InputString, ref string OutputString);
 
 		[DllImport("Heatex32.dll", EntryPoint = "GET_CALCULATION", CallingConvention = CallingConvention.StdCall)]
 		public static extern void GET_CALC_HEATEX(ref byte b1, ref byte b2, ref double heatexin, string x, ref byte b3, ref byte b4, ref double heatexout);
@@ -457,7 +457,7 @@ namespace AKompakt.Classes
 		{
 			// The database is opened by relative path, so the current working directory decides
 			// which file is used.
-			using (var con = new SQLiteConnection("data source=Kompakt2.db3;Password=DB_PASSWORD_PLACEHOLDER;PRAGMA journal_mode=WAL;"))
+			using (var con = new SQLiteConnection("data source=Kompakt2.db3;PRAGMA journal_mode=WAL;"))
 			{
 				con.Open();
 				// Every join is INNER, so a unit is found only if all of its referenced component

@@ -139,7 +139,7 @@ namespace AKompakt.Classes
             whereSql.Append(@"Stopped IS NULL");
             #endregion
 
-            using (var sqliteConnection = new SQLiteConnection("data source=Kompakt2.db3;Password=YOUR_DB_PASSWORD;PRAGMA journal_mode=WAL;"))
+            using (var sqliteConnection = new SQLiteConnection("data source=Kompakt2.db3;PRAGMA journal_mode=WAL;"))
             {
                 sqliteConnection.Open();
                 // These are inner joins, so a unit with no matching row in any joined table

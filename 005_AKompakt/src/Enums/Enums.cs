@@ -47,7 +47,9 @@ namespace AKompakt.Enums
         [Description("Middle L sorption 4a molecular sieve")]
         MLAZ,
         [Description("Middle L hygroscopic")]
-        MLAZM
+        MLAZM,
+        [Description("None")]
+        None
     }
 
     /// <summary>
@@ -195,12 +197,15 @@ namespace AKompakt.Enums
         [Description("Multispeed drive")]
         MultiSpeedDrive,
         [Description("Variable speed drive")]
-        VariableSpeedDrive
+        VariableSpeedDrive,
+        Constant = MultiSpeedDrive,
+        VariableSpeed = VariableSpeedDrive
     }        
 
     public enum RemoteVersion
     {
         NoRemote,
+        None = NoRemote,
         C41,
         C61,
         C62
@@ -278,6 +283,8 @@ namespace AKompakt.Enums
         Unidirectional = 0,
         [Description("Bidirectional")]
         Bidirectional = 1,
+        Ahu = Unidirectional,
+        Total = Bidirectional
     }
 
     public enum ControlTypology
@@ -345,5 +352,37 @@ namespace AKompakt.Enums
         Slovenian,
         Swedish,
         Ukrainian
+    }
+
+    /// <summary>
+    /// The web calculator's heat recovery choice, passed to Search in the rotor wave slot.
+    /// </summary>
+    public enum RecuperatorType
+    {
+        Reserved = RotorWave.L,
+        Humidity = RotorWave.LAZ
+    }
+
+    /// <summary>
+    /// The web calculator's duct cooler choice, passed to Search in the duct cooler slot (0 any, 2
+    /// DHCW, 3 DCF).
+    /// </summary>
+    public enum WebDuctCooler
+    {
+        DcwWatercooler = 0,
+        DcwAirBeforeCoil = 2,
+        DcfFreoncooler = 3,
+        DcfFreonheater = 3
+    }
+
+    /// <summary>
+    /// Duct air cooler of FullCalculate (ductAirCoolerType): 1 water (DCW rows), 2 freon (DCF rows).
+    /// </summary>
+    public enum DuctCoolerType
+    {
+        Disabled = 0,
+        Dcw = 1,
+        Dcf = 2,
+        DcfHeater = 3
     }
 }

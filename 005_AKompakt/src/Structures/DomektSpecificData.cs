@@ -349,14 +349,14 @@ namespace AKompakt.Structures
         // The face velocity uses the larger of the two airflows, converted to m3/s and divided by
         // the filter area. A zero filter area gives infinity.
         FaceVelocityWinter = Math.Max(ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.SupplyFlow,
-          ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.ExhaustFlow) / 3600 /
+          ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.ExhaustFlow) / 3600d /
                              ahu.SelectUnitData.AhuGeneralData.FilterArea;
       }
 
       if (isSummerFlowPressData)
       {
         FaceVelocitySummer = Math.Max(ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.SupplyFlow,
-          ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.ExhaustFlow) / 3600 /
+          ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.ExhaustFlow) / 3600d /
                              ahu.SelectUnitData.AhuGeneralData.FilterArea;
       }
 
@@ -365,13 +365,13 @@ namespace AKompakt.Structures
       {
         if (isWinterFlowPressData)
         {
-          FaceVelocityWinter = ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.SupplyFlow / 3600 /
+          FaceVelocityWinter = ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.SupplyFlow / 3600d /
                                ahu.SelectUnitData.AhuGeneralData.FilterArea;
         }
 
         if (isSummerFlowPressData)
         {
-          FaceVelocitySummer = ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.SupplyFlow / 3600 /
+          FaceVelocitySummer = ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.SupplyFlow / 3600d /
                                ahu.SelectUnitData.AhuGeneralData.FilterArea;
         }
       }
@@ -474,7 +474,7 @@ namespace AKompakt.Structures
           // Otk units only: the limit grows with the log of flow in m3/s times the kW value from
           // AhuSfpV, and is rounded to a whole percent.
           MinimumFanEfficiencyWinter2018 = Math.Round(
-            (0.062 * Math.Log(ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.SupplyFlow / 3600 *
+            (0.062 * Math.Log(ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.SupplyFlow / 3600d *
                                (ahu.CalculationUnitData.WinterVd.AhuSfpV / 1000)) + 0.42) * 100, 0,
             MidpointRounding.AwayFromZero);
 
@@ -521,8 +521,8 @@ namespace AKompakt.Structures
           SfPintWinter = 100 * (VentComponentPdWinterSupply / a2ESupplyStaticEfficiency +
                                 VentComponentPdWinterExhaust / a2EExhaustStaticEfficiency);
 
-          var averageFlowRate = 0.5 * (ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.SupplyFlow / 3600 +
-                                       ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.ExhaustFlow / 3600);
+          var averageFlowRate = 0.5 * (ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.SupplyFlow / 3600d +
+                                       ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.ExhaustFlow / 3600d);
           // Only balanced efficiency above 67 % (73 % for 2018) raises the limit, by 30 per
           // percent point. Example: 80 % gives (0.80 - 0.67) * 3000 = 390.
           double heatRecovLimitAdd = ahu.CalculationUnitData.WinterHed.BalancedEfficiency > 67
@@ -587,7 +587,7 @@ namespace AKompakt.Structures
         if (isUvm)
         {
           MinimumFanEfficiencySummer2018 = Math.Round(
-            (0.062 * Math.Log(ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.SupplyFlow / 3600 *
+            (0.062 * Math.Log(ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.SupplyFlow / 3600d *
                                (ahu.CalculationUnitData.SummerVd.AhuSfpV / 1000)) + 0.42) * 100, 0,
             MidpointRounding.AwayFromZero);
 
@@ -628,8 +628,8 @@ namespace AKompakt.Structures
           SfPintSummer = 100 * (VentComponentPdSummerSupply / a2ESupplyStaticEfficiency +
                                 VentComponentPdSummerExhaust / a2EExhaustStaticEfficiency);
 
-          var averageFlowRate = 0.5 * (ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.SupplyFlow / 3600 +
-                                       ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.ExhaustFlow / 3600);
+          var averageFlowRate = 0.5 * (ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.SupplyFlow / 3600d +
+                                       ahu.CalculationUnitData.UnitOperationData.SummerFlowPressData.ExhaustFlow / 3600d);
 
           double heatRecovLimitAdd2018 = ahu.CalculationUnitData.SummerHed.BalancedEfficiency > 73
             ? (ahu.CalculationUnitData.SummerHed.BalancedEfficiency * 0.01 - 0.73) * 3000

@@ -131,7 +131,7 @@ namespace AKompakt.Structures
         }
 
         /// <summary>
-        /// Parameters named outside and inside are stored as Outdoor and Room. Only the first 13
+        /// Parameters named outside and inside are stored as Outdoor and Room. Only the first 7
         /// are required, and the rest use defaults, so existing calls keep working when new
         /// trailing options are added.
         /// </summary>
@@ -143,12 +143,12 @@ namespace AKompakt.Structures
             double temperatureBeforeCoil,
             double humidityBeforeCoil,
             bool calculateUsingTemperatureBeforeCoil,
-            double coilTempIn,
-            double coilTempOut,
-            double airOutParameterValue,
-            double summerWaterInTemperatureChangeOver,
-            double summerWaterOutTemperatureChangeOver,
-            double summerSetPointTemperatureChangeOver,
+            double coilTempIn = 0,
+            double coilTempOut = 0,
+            double airOutParameterValue = 0,
+            double summerWaterInTemperatureChangeOver = 0,
+            double summerWaterOutTemperatureChangeOver = 0,
+            double summerSetPointTemperatureChangeOver = 0,
             int ductAirCoolerIsUsed = 0,
             double ductAirCoolerInletTemp = 0,
             double ductAirCoolerInletRH = 0,
