@@ -785,6 +785,15 @@ namespace CalvoNor.Net
             }
         }
 
+        /// <summary>
+        /// Speicherlänge in mm aus dem Typcode (erste Ziffer × 100, AccublocTypInfo); das
+        /// Speichermaterial hat darauf keinen Einfluss.
+        /// </summary>
+        public static double HoleSpeicherlänge(string accublocTyp)
+        {
+            return AccublocTypInfo.Create(accublocTyp, AccublocTypen.SpeicherMaterial.Aluminium).SpeicherlängeInMillimeter;
+        }
+
         internal static string NeuenTypCodeErmitteln(string accublocTyp)
         {
             string neuerTyp = accublocTyp;

@@ -78,6 +78,14 @@ namespace CalvoNor.Net
 			// A new serializer is returned on every access.
 			get { return new DefaultSerializer(); }
 		}
+
+		/// <summary>
+		/// This product has no product information sheet.
+		/// </summary>
+		public string HoleProduktInformationsDateiName(string languageId, ProduktKategorie? produktKategorie)
+		{
+			return null;
+		}
 		#endregion // IProduktbeschreibung Members
 	}
 }

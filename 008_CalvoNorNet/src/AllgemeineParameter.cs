@@ -30,6 +30,16 @@ namespace CalvoNor.Net
 
         public static bool IstServiceMode;
 
+        /// <summary>
+        /// Schaltet die Grenzprüfungen der Berechnungen aus (Datenexport).
+        /// </summary>
+        public static bool GrenzenDeaktivieren;
+
+        /// <summary>
+        /// Lässt IstEvbetoBenutzer false liefern, solange gesetzt (Typenliste des Services für Standardbenutzer).
+        /// </summary>
+        public static bool StandardBenutzerErzwingen;
+
         public static MaterialWärmeLeitfähigkeitKonstanten WärmeleitfähigkeitKonstanten;
 
         public static User Benutzer = User.Standard;
@@ -102,7 +112,7 @@ namespace CalvoNor.Net
 
         public static bool IstEvbetoBenutzer()
         {
-            return Benutzer == User.Evbeto;
+            return Benutzer == User.Evbeto && !StandardBenutzerErzwingen;
         }
 
         public static string CurrentUserPath

@@ -66,7 +66,7 @@ namespace CalvoNor.Net
                 string remoteZipFileUrl = remoteDirectoryUrl + Path.GetFileNameWithoutExtension(Application.ExecutablePath) + ".zip";
                 string remoteTextFileUrl = remoteDirectoryUrl + AppUpdaterUtilities.GetTextFileName();
                 using (
-                    WebFileLoader loader = new WebFileLoader(remoteZipFileUrl, remoteTextFileUrl, AppUpdaterUtilities.TempUpdateExePath))
+                    WebFileLoader loader = new WebFileLoader(remoteZipFileUrl, remoteTextFileUrl, null, AppUpdaterUtilities.TempUpdateExePath))
                 {
                     loader.ProgressPercentageChanged += loader_ProgressPercentageChanged;
 

@@ -288,6 +288,14 @@ namespace CalvoNor.Net
 
 		#region Public Methods
 
+		/// <summary>
+		/// Setzt den Bypass ohne weitere Angaben (z.B. OhneBypass).
+		/// </summary>
+		public void SetzeBypass(BypassTypen.BypassTyp typ)
+		{
+			SetzeBypass(typ, false, false, false, BypassTypen.BypassKlappenmaterial.undef, BypassTypen.BypassAntriebsposition.undef, BypassTypen.BypassAntriebswelle.undef, BypassTypen.BypassPosition.undef, null);
+		}
+
 		// u_USER_DOCU "SetBypass" "" public METHOD_ID2084 "0x10,0x38" [836]
 		/// <summary>
 		/// Setzt den Bypass.
@@ -302,8 +310,8 @@ namespace CalvoNor.Net
 			BypassTypen.BypassAntriebswelle antriebswelle,
 			BypassTypen.BypassPosition position,
 			double? erfassteLänge,
-			int? tauscherOrientierung,
-			double? minLänge)
+			int? tauscherOrientierung = null,
+			double? minLänge = null)
 		{
 			// Werte setzen.
 			m_BypassTyp = typ;

@@ -99,7 +99,7 @@ namespace CalvoNor.Net
         /// <param name="text">angegebener Text</param>
         /// <param name="textTyp">Texttyp</param>
         /// <returns>Grösse des Textes</returns>
-        public static SizeF MeasureString(Graphics g, string text, TextTyp textTyp)
+        public static SizeF MeasureString(Graphics g, string text, TextTyp textTyp = TextTyp.Standard)
         {
             // Empty text returns a zero size without creating a font. The size is in g's current
             // page unit.
@@ -123,7 +123,7 @@ namespace CalvoNor.Net
         /// ausrichtung legt die horizontale Ausrichtung fest.
         /// </summary>
         public static int SchreibeText(Graphics g, float x, float y, TextTyp typ, string text, float? maxX,
-            TextAusrichtung ausrichtung, bool ellipses = false, Boolean nurZeilenBerechnen = false) {
+            TextAusrichtung ausrichtung = TextAusrichtung.Links, bool ellipses = false, Boolean nurZeilenBerechnen = false) {
 
             // Returns the number of lines. It is 1 for empty text, for unbounded text and for
             // ellipsis mode. With nurZeilenBerechnen nothing is drawn, but the count is the same.

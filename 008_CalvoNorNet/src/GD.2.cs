@@ -193,6 +193,24 @@ namespace CalvoNor.Net
 				return m_ProduktTyp;
 			}
 		}
+		ProjektDaten IProduktDatenObjekt.ProjektDaten
+		{
+			get { return m_ProjektDaten; }
+		}
+
+		/// <summary>
+		/// GD hat keine Preistabelle; ein Preis wird nur in den Projektdaten von Hand eingetragen.
+		/// </summary>
+		public ProduktPreis BerechnePreis()
+		{
+			return null;
+		}
+
+		public void LöscheEingebettetesDokument()
+		{
+			m_EingebettetesDokument = null;
+		}
+
 		public EingebettetesDokument EingebettetesDokument
 		{
 			get

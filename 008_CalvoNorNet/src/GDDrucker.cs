@@ -29,9 +29,10 @@ namespace CalvoNor.Net
 			AustrittsAngabeTyp austrittsAngabeTyp,
 			System.Collections.Generic.List<Meldung> meldungen,
 			IEnumerable<ErgebnisZeilenBeschreibung> unterstützteErgebnisZeilen,
+            EnvironmentMode mode,
             string datenbankKennung,
             UnitSystemManager unitSystemManager)
-			: base(produkt, projektDaten, fall1Parameter, fall2Parameter, austrittsAngabeTyp, meldungen, unterstützteErgebnisZeilen, datenbankKennung, unitSystemManager, null)
+			: base(produkt, projektDaten, fall1Parameter, fall2Parameter, austrittsAngabeTyp, meldungen, unterstützteErgebnisZeilen, mode, datenbankKennung, unitSystemManager, null)
 		{					
 			// The first case is preferred; the second case is used only when the first case was
 			// not passed, which the product does when case 1 failed. If both are null, every later

@@ -16,6 +16,7 @@ namespace CalvoNor.Net
 		private GD m_Fall2Tauscher;
 		private ProjektDaten m_ProjektDaten;
 		private IProduktContext m_Context;
+		private EnvironmentMode m_EnvironmentMode;
 		
 		private readonly GDEintrittMinMaxWerte m_EintrittMinMaxWerte;
 
@@ -50,8 +51,9 @@ namespace CalvoNor.Net
 			get { return GDProduktBeschreibung.Instance; }
 		}		
 
-		public bool Initialize(IProduktContext context, ProjektDaten projektDaten)
+		public bool Initialize(EnvironmentMode environmentMode, IProduktContext context, ProjektDaten projektDaten)
 		{
+			m_EnvironmentMode = environmentMode;
 			m_Context = context;
 			m_ProjektDaten = projektDaten;
 			// Creates the default winter/summer pair; the false return is passed back to the
@@ -243,7 +245,7 @@ namespace CalvoNor.Net
                     this, tauscherFall1, tauscherFall2,
                     parameterFall1, parameterFall2, m_ProjektDaten, this.AustrittsAngabeTyp,
                     UIUtilities.HoleAlleMeldungen(HoleProduktControl()),
-                    ErgebnisZeilen, m_Context.DatenbankKennung, m_Context.UnitSystemManager);
+                    ErgebnisZeilen, m_EnvironmentMode, m_Context.DatenbankKennung, m_Context.UnitSystemManager);
 			return drucker;
 		}
 

@@ -75,6 +75,14 @@ namespace CalvoNor.Net
 		{
 			get { return this; }
 		}
+
+		/// <summary>
+		/// This product has no product information sheet.
+		/// </summary>
+		public string HoleProduktInformationsDateiName(string languageId, ProduktKategorie? produktKategorie)
+		{
+			return null;
+		}
 				
 		public void Serialize(Stream stream, IProduktDatenObjekt datenObjekt)
 		{

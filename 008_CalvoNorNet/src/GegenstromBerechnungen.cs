@@ -765,7 +765,7 @@ namespace CalvoNor.Net
             }
 
             GegenstromTypBeschreibung typ = gegenstrom.GegenstromTyp;
-            foreach (int höhe in GegenstromUtilities.HoleMöglicheHöhenTypen(typ.Baureihe))
+            foreach (int höhe in GegenstromUtilities.HoleMöglicheHöhenTypen(typ.Baureihe, null))
             {
                 foreach (int abstand in GegenstromUtilities.HoleMöglichePlattenabstandTypen(typ.Baureihe, höhe))
                 {

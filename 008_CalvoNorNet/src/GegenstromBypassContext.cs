@@ -9,10 +9,11 @@ namespace CalvoNor.Net {
 		private readonly Gegenstrom m_RechterTauscher;
 		private readonly bool m_SindFall1WerteVorhanden;
 		private readonly bool m_SindFall2WerteVorhanden;
+		private readonly EnvironmentMode m_EnvironmentMode;
 
 		#region Konstruktoren
 
-		public GegenstromBypassContext (Gegenstrom linkerTauscher, Gegenstrom rechterTauscher,
+		public GegenstromBypassContext (Gegenstrom linkerTauscher, Gegenstrom rechterTauscher, EnvironmentMode environmentMode,
 			bool sindFall1WerteVorhanden, bool sindFall2WerteVorhanden) {
 				// Both exchangers are cloned so that setting the bypass and running the
 				// calculation in HoleBypassInfos never changes the caller's objects.
@@ -20,6 +21,7 @@ namespace CalvoNor.Net {
 				m_RechterTauscher = rechterTauscher.Clone ();
 				m_SindFall1WerteVorhanden = sindFall1WerteVorhanden;
 				m_SindFall2WerteVorhanden = sindFall2WerteVorhanden;
+				m_EnvironmentMode = environmentMode;
 		}
 
 		#endregion Konstruktoren
@@ -44,7 +46,7 @@ namespace CalvoNor.Net {
 				// A failed calculation is swallowed; the case then counts as not computed through
 				// Berechnet and gets no bypass width.
 				try {
-					GegenstromBerechnungen.BerechneTauscher (m_LinkerTauscher, true);
+					GegenstromBerechnungen.BerechneTauscher (m_LinkerTauscher, m_EnvironmentMode);
 				}
 				catch {
 					// Der Tauscher wird nicht bercksichtigt.
@@ -59,7 +61,7 @@ namespace CalvoNor.Net {
 			// Wurden fr den zweiten Fall Werte bergeben, soll er berechnet werden.
 			if (m_SindFall2WerteVorhanden && tauscherFr == null) {
 				try {
-					GegenstromBerechnungen.BerechneTauscher (m_RechterTauscher, true);
+					GegenstromBerechnungen.BerechneTauscher (m_RechterTauscher, m_EnvironmentMode);
 				}
 				catch {
 					// Der Tauscher wird nicht bercksichtigt.
@@ -81,7 +83,7 @@ namespace CalvoNor.Net {
 
 			// With no computed exchanger the picture still comes from the first exchanger, while
 			// the width stays null.
-			bild = GegenstromUtilities.HoleTauscherBild (tauscherFr != null ? tauscherFr : m_LinkerTauscher);
+			bild = GegenstromUtilities.HoleTauscherBild (tauscherFr != null ? tauscherFr : m_LinkerTauscher).Bild;
 		}
 
 		/// <summary>

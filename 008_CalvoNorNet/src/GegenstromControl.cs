@@ -376,7 +376,7 @@ namespace CalvoNor.Net
 				if (fall1Meldung == null)
 					// Meldung gibt es nicht für diesen Fall, also wird die übermittelt.
 					kombiniert.Add(fall2Meldung);
-				else if (fall2Meldung.MeldungsId == (int)RechenFlags.MusterTempMax
+				else if (fall2Meldung.MeldungsId == (int)Gegenstrom.MeldungsId.Einfriergrenze
 					&& (double)fall1Meldung.Daten < (double)fall2Meldung.Daten)
 				{
 					// Maximum ist im zweiten Fall höher, deshalb wird die Meldung
@@ -425,12 +425,12 @@ namespace CalvoNor.Net
 
 		private static bool IstAhriHinweisMeldung(Meldung meldung)
 		{
-			if (meldung.MeldungsId == (int)RechenFlags.AhriUmrechnungAuf50HzEmpfohlenUndEmpfohlenen60HzDrehzahlenAngewendet)
+			if (meldung.MeldungsId == (int)Gegenstrom.MeldungsId.AhriZertifiziert)
 			{
 				return true;
 			}
 
-			if (meldung.MeldungsId == (int)RechenFlags.AhriUmrechnungAuf60HzEmpfohlenUndEmpfohlenen50HzDrehzahlenAngewendet)
+			if (meldung.MeldungsId == (int)Gegenstrom.MeldungsId.AusserhalbAhriAnwendungsbereich)
 			{
 				return true;
 			}

@@ -162,7 +162,7 @@ namespace CalvoNor.Net
             // Half a line separates the weight from the dimensions, and a full line ends the
             // section.
             SchreibeZeile(0.5f);
-            SchreibeSpalte1(TextService.Get("frmMain.lblGewicht.Text"), GegenstromUtilities.HoleGewicht(this.UnitSystemManager, m_Tauscher, false), true);
+            SchreibeSpalte1(TextService.Get("frmMain.lblGewicht.Text"), GegenstromUtilities.HoleGewicht(this.UnitSystemManager, m_Tauscher, false, "---"), true);
             SchreibeZeile(1f);
         }
 

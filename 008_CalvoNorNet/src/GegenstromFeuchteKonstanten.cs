@@ -52,14 +52,14 @@ namespace CalvoNor.Net
 			/// <summary>
 			/// The given width is always passed through BerechneAktiveBreite before use.
 			/// </summary>
-			public double BerechneRWZFaktor(object typObjekt, double breiteOderAktiveBreite, double masseAUL, double dichteAUL, double masseABL, double dichteABL, bool istWinterfall)
+			public double BerechneRWZFaktor(object typObjekt, double breiteOderAktiveBreite, double masseAUL, double dichteAUL, double masseABL, double dichteABL, bool istWinterfall, EnvironmentMode environmentMode)
 			{
 				var typStr = typObjekt as string;
 				var typ = new GegenstromTypFilter(typStr);
 				GegenstromTypBeschreibung typBeschreibung = new GegenstromTypBeschreibung(typ.Baureihe.Value, typ.HöhenTyp.Value, typ.PlattenabstandTyp.Value);
 				var aktiveBreite = GegenstromBerechnungen.BerechneAktiveBreite(typBeschreibung, breiteOderAktiveBreite);
 				// The last argument is always true, whatever istWinterfall holds.
-				double rwzFaktor = GegenstromFeuchteKonstanten.BerechneRWZFaktor(typBeschreibung, aktiveBreite, masseAUL, dichteAUL, masseABL, dichteABL, true);
+				double rwzFaktor = GegenstromFeuchteKonstanten.BerechneRWZFaktor(typBeschreibung, aktiveBreite, masseAUL, dichteAUL, masseABL, dichteABL, true, environmentMode);
 				return rwzFaktor;
 			}
 
@@ -71,7 +71,7 @@ namespace CalvoNor.Net
 		#region Fields
 
 		/// <summary>
-		/// Filled on first access to TypKurven and kept for the life of the process.
+		/// Filled on first access to TypKurven and kept until Reset.
 		/// </summary>
 		private static List<RfzKurve> m_TypKurven = null;
 
@@ -103,7 +103,7 @@ namespace CalvoNor.Net
 		/// </summary>
 		public static double BerechneRückfeuchtzahl(GegenstromTypBeschreibung typ, double aktiveBreite,
 			double t11, double masse11, double dichte11,
-			double t21, double masse21, double dichte21)
+			double t21, double masse21, double dichte21, EnvironmentMode environmentMode)
 		{
 			// HoleTyp returns null when no curve matches, and the curve call below then throws.
 			var kurve = HoleTyp(typ);
@@ -113,21 +113,21 @@ namespace CalvoNor.Net
 			var spalt211 = spalt21 * 2;
 			var spalt212 = GegenstromBerechnungen.BerechneAnströmGeschwindigkeit(typ, aktiveBreite, masse21, dichte21);
 			var spalt2122 = spalt212 * 2;
-			var rfzRawValue = kurve.BerechneRückfeuchtzahl(t11, t21, spalt211, spalt2122);
+			var rfzRawValue = kurve.BerechneRückfeuchtzahl(t11, t21, spalt211, spalt2122, environmentMode);
 			// The flows are passed in the order 2 then 1, so the factor's "AUL" side here is flow
 			// 2.
-			var rwzFactor = BerechneRWZFaktor(typ, aktiveBreite, masse21, dichte21, masse11, dichte11, true);
+			var rwzFactor = BerechneRWZFaktor(typ, aktiveBreite, masse21, dichte21, masse11, dichte11, true, environmentMode);
 			var wertSommer = rfzRawValue / rwzFactor;
 			return wertSommer;
 		}
 
-		internal static double BerechneRückfeuchtzahlKurvenwert(int abstandTyp, int kantenlängeTyp, double aktiveBreite, double spaltGeschwindigkeit, bool istSommerfall)
+		internal static double BerechneRückfeuchtzahlKurvenwert(int abstandTyp, int kantenlängeTyp, double aktiveBreite, double spaltGeschwindigkeit, bool istSommerfall, EnvironmentMode environmentMode)
 		{
 			// Curves are looked up for the CV series only; the edge length and plate spacing come
 			// from the caller.
 			GegenstromTypBeschreibung typ = new GegenstromTypBeschreibung(GegenstromTypen.Baureihe.CV, kantenlängeTyp, abstandTyp);
 			var kurve = HoleTyp(typ);
-			return kurve.BerechneRückfeuchtzahl(spaltGeschwindigkeit, spaltGeschwindigkeit, istSommerfall);
+			return kurve.BerechneRückfeuchtzahl(spaltGeschwindigkeit, spaltGeschwindigkeit, istSommerfall, environmentMode);
 		}
 
 		private static double BerechneRWZFaktor(GegenstromTypBeschreibung typ,
@@ -136,7 +136,8 @@ namespace CalvoNor.Net
 			double dichteAUL,
 			double masseABL,
 			double dichteABL,
-			bool berechneAULWirkungsgrad)
+			bool berechneAULWirkungsgrad,
+			EnvironmentMode environmentMode)
 		{
 			// Balanced flows (difference under 0.0001) give a factor of exactly 1, so the division
 			// below is skipped and the curve value is used unchanged.
@@ -147,8 +148,8 @@ namespace CalvoNor.Net
 
 			// Reference point: the AUL mass on both sides. The factor is the reference efficiency
 			// divided by the efficiency at the actual ABL mass. For example, 0.80 / 0.75 ≈ 1.067.
-			var wirkungsgradMesspunkt1 = GegenstromBerechnungen.BerechneTrockenWirkungsgrad(typ, aktiveBreite, masseAUL, dichteAUL, masseAUL, dichteABL, true);
-			var wirkungsgradMesspunkt2 = GegenstromBerechnungen.BerechneTrockenWirkungsgrad(typ, aktiveBreite, masseAUL, dichteAUL, masseABL, dichteABL, berechneAULWirkungsgrad);
+			var wirkungsgradMesspunkt1 = GegenstromBerechnungen.BerechneTrockenWirkungsgrad(typ, aktiveBreite, masseAUL, dichteAUL, masseAUL, dichteABL, true, environmentMode);
+			var wirkungsgradMesspunkt2 = GegenstromBerechnungen.BerechneTrockenWirkungsgrad(typ, aktiveBreite, masseAUL, dichteAUL, masseABL, dichteABL, berechneAULWirkungsgrad, environmentMode);
 			var wert = wirkungsgradMesspunkt1 / wirkungsgradMesspunkt2;
 			return wert;
 		}
@@ -218,11 +219,20 @@ namespace CalvoNor.Net
 							}
 						}
 					}
-					RfzKurve typKurve = new RfzKurve(typBezeichner, breite, typWinterMesspunkte, typSommerMesspunkte, berechnung);
+					RfzKurve typKurve = new RfzKurve(typBezeichner, breite, typWinterMesspunkte, typSommerMesspunkte, berechnung,
+						GegenstromKonstantenKorrekturen.Standard, GegenstromKonstantenKorrekturen.Ahri);
 					kurven.Add(typKurve);
 				}
 				return kurven;
 			}
+		}
+
+		/// <summary>
+		/// Verwirft die geladenen Kurven, damit sie beim nächsten Zugriff neu gelesen werden.
+		/// </summary>
+		public static void Reset()
+		{
+			m_TypKurven = null;
 		}
 
 		#endregion Methods

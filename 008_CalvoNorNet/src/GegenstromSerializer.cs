@@ -262,7 +262,7 @@ namespace CalvoNor.Net
             else
             {
                 var pressure = XmlUtilities.GetAttributeAsDouble(environmentElement, "pressure");
-                var hx = new HX();
+                var hx = new HX(0);
                 hx.P0 = pressure;
                 tauscher.Level = hx.Level;
             }

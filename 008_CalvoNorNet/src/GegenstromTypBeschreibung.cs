@@ -50,6 +50,13 @@ namespace CalvoNor.Net {
 		}
 
 		/// <summary>
+		/// Ruft ab, ob der Tauscher aus zwei Teiltypen kombiniert ist (Höhentypen ab 106).
+		/// </summary>
+		public bool IstKombi {
+			get { return CRUtilities.IstTauscherKombiniert (this); }
+		}
+
+		/// <summary>
 		/// Initialisiert die Struktur <see cref="GegenstromTypBeschreibung"/>.
 		/// </summary>
 		/// <param name="baureihe">Der Baureihentyp des Tauschers.</param>
@@ -100,6 +107,10 @@ namespace CalvoNor.Net {
 			// Aufsplitten, erstmal anhand der Bindestriche.
 			string[] typBestandteile = produktTyp.Split ('-');
 			string baureihe = typBestandteile[0];
+			// "CB" ist die Baureihe CR mit Epoxy-Block (siehe HoleProduktTyp mit Materialien).
+			if (baureihe == "CB") {
+				baureihe = "CR";
+			}
 			m_Baureihe = (GegenstromTypen.Baureihe) Enum.Parse (typeof (GegenstromTypen.Baureihe), baureihe);
 
 			// "X" stands for middle part type 0, the same value HoleProduktTyp writes back as "X".
@@ -187,6 +198,30 @@ namespace CalvoNor.Net {
 			}
 
 			return produktTyp;
+		}
+
+		/// <summary>
+		/// Ermittelt den Produkttyp mit den Materialien: die Baureihe CR mit Epoxy-Block heißt "CB",
+		/// der zweite Teil ist der Gehäusecode (1 PP, 2 Aluminium, 3 Aluminium RAL-beschichtet,
+		/// 4 Stahl verzinkt, 0 sonst), wie GegenstromControl ihn aus dem Produkttyp liest. Das Format
+		/// für den Typfilter bleibt unverändert.
+		/// </summary>
+		public string HoleProduktTyp(double breiteB, bool istGeteilt, BypassBeschreibung bypass, double? bypassBreite,
+			PlattentauscherTypen.Plattenanordnung plattenanordnung, PlattentauscherTypen.Blockmaterial blockMaterial,
+			PlattentauscherTypen.Gehäusematerial gehäuseMaterial, bool fürTypFilter) {
+			string produktTyp = HoleProduktTyp (breiteB, istGeteilt, bypass, bypassBreite, plattenanordnung, fürTypFilter);
+			if (fürTypFilter) {
+				return produktTyp;
+			}
+
+			string[] teile = produktTyp.Split ('-');
+			if (m_Baureihe == GegenstromTypen.Baureihe.CR && blockMaterial == PlattentauscherTypen.Blockmaterial.AluminiumEpoxy) {
+				teile[0] = "CB";
+			}
+			int gehäuseCode = Array.IndexOf (new[] { PlattentauscherTypen.Gehäusematerial.PP, PlattentauscherTypen.Gehäusematerial.Aluminium,
+				PlattentauscherTypen.Gehäusematerial.AluRALbeschichtet, PlattentauscherTypen.Gehäusematerial.StahlVerzinkt }, gehäuseMaterial) + 1;
+			teile[1] = gehäuseCode.ToString (NumberFormatInfo.InvariantInfo);
+			return String.Join ("-", teile);
 		}
 	}
 }

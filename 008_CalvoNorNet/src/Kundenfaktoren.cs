@@ -17,6 +17,9 @@ namespace CalvoNor.Net
 		private DataColumn columnPOSNO;
 		private DataColumn columnTTP;
 		private DataColumn columnF;
+		private DataColumn columnWaehrung;
+		private DataColumn columnCHFFaktor;
+		private DataColumn columnEURFaktor;
 
         private string name = "";
         private string f0 = "";
@@ -148,6 +151,30 @@ namespace CalvoNor.Net
 			}
 		}
 		
+		public DataColumn WaehrungColumn
+		{
+			get
+			{
+				return this.columnWaehrung;
+			}
+		}
+
+		public DataColumn CHFFaktorColumn
+		{
+			get
+			{
+				return this.columnCHFFaktor;
+			}
+		}
+
+		public DataColumn EURFaktorColumn
+		{
+			get
+			{
+				return this.columnEURFaktor;
+			}
+		}
+
 		public int Count
 		{
 			get
@@ -218,6 +245,9 @@ namespace CalvoNor.Net
 			this.columnPOSNO = base.Columns["POSNO"];
 			this.columnTTP = base.Columns["TTP"];
 			this.columnF = base.Columns["F"];
+			this.columnWaehrung = base.Columns["Waehrung"];
+			this.columnCHFFaktor = base.Columns["CHFFaktor"];
+			this.columnEURFaktor = base.Columns["EURFaktor"];
 		}
 		
 		private void InitClass()
@@ -229,6 +259,13 @@ namespace CalvoNor.Net
 			this.columnF = new DataColumn("F", typeof(double), null, System.Data.MappingType.Element);
 			base.Columns.Add(this.columnF);
 			this.columnTTP.MaxLength = 40;
+			// Optional per-row currency and currency factors; they override those of the table.
+			this.columnWaehrung = new DataColumn("Waehrung", typeof(string), null, System.Data.MappingType.Element);
+			base.Columns.Add(this.columnWaehrung);
+			this.columnCHFFaktor = new DataColumn("CHFFaktor", typeof(double), null, System.Data.MappingType.Element);
+			base.Columns.Add(this.columnCHFFaktor);
+			this.columnEURFaktor = new DataColumn("EURFaktor", typeof(double), null, System.Data.MappingType.Element);
+			base.Columns.Add(this.columnEURFaktor);
 		}
 		
 		public KundenfaktorenRow NewKundenfaktorenRow()
@@ -348,7 +385,10 @@ namespace CalvoNor.Net
                 for (int i = 0; i < kfe.recs.Count; i++)
                 {
                     KFER kfer = ((KFER)kfe.recs[i]);
-                    tmp.AddKundenfaktorenRow(kfer.POSNO, kfer.TTP, kfer.F);
+                    KundenfaktorenRow row = tmp.AddKundenfaktorenRow(kfer.POSNO, kfer.TTP, kfer.F);
+                    row.Waehrung = kfer.Waehrung;
+                    row.CHFFaktor = kfer.CHFFaktor;
+                    row.EURFaktor = kfer.EURFaktor;
                 }
                 return tmp;
             }
@@ -449,6 +489,42 @@ namespace CalvoNor.Net
 			}
 		}
 		
+		public string Waehrung
+		{
+			get
+			{
+				return this.IsNull(this.tableKundenfaktoren.WaehrungColumn) ? null : (string)this[this.tableKundenfaktoren.WaehrungColumn];
+			}
+			set
+			{
+				this[this.tableKundenfaktoren.WaehrungColumn] = (object)value ?? System.Convert.DBNull;
+			}
+		}
+
+		public double? CHFFaktor
+		{
+			get
+			{
+				return this.IsNull(this.tableKundenfaktoren.CHFFaktorColumn) ? (double?)null : (double)this[this.tableKundenfaktoren.CHFFaktorColumn];
+			}
+			set
+			{
+				this[this.tableKundenfaktoren.CHFFaktorColumn] = (object)value ?? System.Convert.DBNull;
+			}
+		}
+
+		public double? EURFaktor
+		{
+			get
+			{
+				return this.IsNull(this.tableKundenfaktoren.EURFaktorColumn) ? (double?)null : (double)this[this.tableKundenfaktoren.EURFaktorColumn];
+			}
+			set
+			{
+				this[this.tableKundenfaktoren.EURFaktorColumn] = (object)value ?? System.Convert.DBNull;
+			}
+		}
+
 		public bool IsPOSNONull()
 		{
 			return this.IsNull(this.tableKundenfaktoren.POSNOColumn);
@@ -677,6 +753,9 @@ namespace CalvoNor.Net
             r.POSNO = row.POSNO;
             r.TTP = row.TTP;
             r.F = row.F;
+            r.Waehrung = row.Waehrung;
+            r.CHFFaktor = row.CHFFaktor;
+            r.EURFaktor = row.EURFaktor;
             recs.Add(r);
         }
         public static void Serialize(KundenfaktorenDataTable t, string Zielpfad)
@@ -722,6 +801,12 @@ namespace CalvoNor.Net
         public int f0;
         public string f3 = "";
         public double f4;
+        [OptionalField]
+        public string Waehrung;
+        [OptionalField]
+        public double? CHFFaktor;
+        [OptionalField]
+        public double? EURFaktor;
         public KFER()
         {
             

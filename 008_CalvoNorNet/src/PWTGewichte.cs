@@ -169,6 +169,11 @@ namespace CalvoNor.Net
 			}
 		}
 
+		public static void Reset()
+		{
+			m_Gewichtpositionen = null;
+		}
+
 		#endregion PWTGewichte Class
 	}
 }

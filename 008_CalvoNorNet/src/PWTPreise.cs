@@ -169,7 +169,7 @@ namespace CalvoNor.Net
 		/// <param name="material"></param>
 		/// <param name="benötigteKL">Die Mindest-Kantenlänge des Überträgers.</param>
 		/// <returns></returns>
-		public static PWTKostenPosition HolePosition(String typ, String gruppe, String material, int? benötigteKL)
+		public static PWTKostenPosition HolePosition(String typ, String gruppe, String material, int? benötigteKL = null)
 		{
 			// A null or empty type always yields null.
 			if (String.IsNullOrEmpty(typ))
@@ -226,6 +226,11 @@ namespace CalvoNor.Net
 				return null;
 			}
 			return position;
+		}
+
+		public static void Reset()
+		{
+			m_Kostenpositionen = null;
 		}
 
 		/// <summary>

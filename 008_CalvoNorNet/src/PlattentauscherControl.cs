@@ -2621,7 +2621,7 @@ namespace CalvoNor.Net
 
 				// For this id the larger value wins. Daten must be a boxed double, or the cast
 				// throws.
-				if (fall2Meldung.MeldungsId == MeldungsIds.TemperaturbezogeneLeistung && (double)meldungFall1.Daten < (double)fall2Meldung.Daten)
+				if (fall2Meldung.MeldungsId == (int)PlattentauscherUtilities.WarnungTyp.Einfriergrenze && (double)meldungFall1.Daten < (double)fall2Meldung.Daten)
 				{
 					result.Remove(meldungFall1);
 					result.Add(fall2Meldung);
@@ -2668,12 +2668,12 @@ namespace CalvoNor.Net
 		}
 		private static bool IstAhriHinweisMeldung(Meldung meldung)
 		{
-			if (meldung.MeldungsId == MeldungsIds.TempHinweis_Contempo_AHRI25)
+			if (meldung.MeldungsId == (int)PlattentauscherUtilities.WarnungTyp.AhriZertifiziert)
 			{
 				return true;
 			}
 
-			if (meldung.MeldungsId == MeldungsIds.TempHinweis_Termostek_Niro_AHRI24)
+			if (meldung.MeldungsId == (int)PlattentauscherUtilities.WarnungTyp.AusserhalbAhriAnwendungsbereich)
 			{
 				return true;
 			}

@@ -76,5 +76,13 @@ namespace CalvoNor.Net
 				return new DefaultSerializer();
 			}
 		}
+
+		/// <summary>
+		/// The plate heat exchanger has no product information sheet.
+		/// </summary>
+		public string HoleProduktInformationsDateiName(string languageId, ProduktKategorie? produktKategorie)
+		{
+			return null;
+		}
 	}
 }

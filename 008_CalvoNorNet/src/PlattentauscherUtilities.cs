@@ -960,7 +960,7 @@ namespace CalvoNor.Net
         /// <param name="tauscher">Plattentauscher.</param>
         /// <param name="kante">Kante.</param>
         /// <returns>Mögliche Abstände.</returns>
-        public static List<int> HoleAbstände(HE tauscher, int? kante)
+        public static List<int> HoleAbstände(HE tauscher, int? kante = null)
         {
             return HoleAbstände(tauscher.UnterTyp, tauscher.Blockmaterial, tauscher.Baureihe, kante);
         }
@@ -1108,7 +1108,7 @@ namespace CalvoNor.Net
         /// <param name="abstand1">Abstand 1.</param>
         /// <param name="abstand2">Abstand 2.</param>
         /// <returns>Liste von Kanten.</returns>
-        public static List<int> HoleKanten(PlattentauscherTypen.PlattentauscherUnterTyp unterTyp, PlattentauscherTypen.Blockmaterial blockMaterial, PlattentauscherTypen.Gehäusetyp gehäusetyp, PlattentauscherTypen.Baureihe baureihe, int? abstand1, int? abstand2)
+        public static List<int> HoleKanten(PlattentauscherTypen.PlattentauscherUnterTyp unterTyp, PlattentauscherTypen.Blockmaterial blockMaterial, PlattentauscherTypen.Gehäusetyp gehäusetyp, PlattentauscherTypen.Baureihe baureihe, int? abstand1 = null, int? abstand2 = null)
         {
             List<int> kanten = HE.HoleMöglicheTypKanten(unterTyp, blockMaterial, gehäusetyp);
 

@@ -110,6 +110,14 @@ namespace CalvoNor.Net
             get { return new DefaultSerializer(); }
         }
 
+        /// <summary>
+        /// This product has no product information sheet.
+        /// </summary>
+        public string HoleProduktInformationsDateiName(string languageId, ProduktKategorie? produktKategorie)
+        {
+            return null;
+        }
+
         #endregion
     }
 }

@@ -45,6 +45,8 @@ namespace CalvoNor.Net
             m_AbluftAusslüsse.Add(ErgebnisZeile.LatenteEffektivität);
             m_AbluftAusslüsse.Add(ErgebnisZeile.Rückfeuchtzahl);
             m_AbluftAusslüsse.Add(ErgebnisZeile.AussenluftAbkühlung);
+            m_AbluftAusslüsse.Add(ErgebnisZeile.TotalEffektivität);
+            m_AbluftAusslüsse.Add(ErgebnisZeile.NettoZuluftVolumen);
         }
 
         #region Konvertierung der Spectrum Steuerparameter in Dezimalwerte
@@ -78,6 +80,11 @@ namespace CalvoNor.Net
         /// <param name="comboBox"></param>
         /// <param name="einträge"></param>
         /// <param name="clearSelectionIfDeleted">Clears the selection of the ComboBoxEintrag if previsualselection was deleted.</param>
+        public static void FülleComboBox<T>(ComboBox comboBox, IEnumerable<T> einträge, bool clearSelectionIfDeleted = false) where T : class
+        {
+            FülleComboBox<T>(comboBox, (IEnumerable)einträge, clearSelectionIfDeleted);
+        }
+
         public static void FülleComboBox<T>(ComboBox comboBox, IEnumerable einträge, bool clearSelectionIfDeleted = false) where T : class
         {
             if (comboBox == null)
@@ -317,22 +324,24 @@ namespace CalvoNor.Net
 
         #region Hilfsfunktionen zur Effizienz
 
-        public static IEnumerable<string> HoleAlleMeldungen(IProduktControl control, Fall? fall = null)
+        public static IEnumerable<Meldung> HoleAlleMeldungen(IProduktControl control, Fall? fall = null)
         {
-            List<string> warnungen = new List<string>(HoleAlleMeldungen(control, MeldungsTyp.Warnung, fall));
+            List<Meldung> warnungen = new List<Meldung>(HoleAlleMeldungen(control, MeldungsTyp.Warnung, fall));
             warnungen.AddRange(HoleAlleMeldungen(control, MeldungsTyp.Hinweis, fall));
             return warnungen;
         }
 
-        private static List<string> HoleAlleMeldungen(IProduktControl control, MeldungsTyp typ, Fall? fall = null)
+        private static List<Meldung> HoleAlleMeldungen(IProduktControl control, MeldungsTyp typ, Fall? fall = null)
         {
             bool fall1PlausiPrüfungDurchführen = ((!fall.HasValue) || (fall.Value == Fall.Fall1) || (fall.Value == Fall.Beide)) && control.IstFall1Erfolgreich;
             bool fall2PlausiPrüfungDurchführen = ((!fall.HasValue) || (fall.Value == Fall.Fall2) || (fall.Value == Fall.Beide)) && control.IstFall2Erfolgreich;
 
-            IEnumerable<string> plausiFall1 = fall1PlausiPrüfungDurchführen ? HoleMeldungsTexte(control.HoleAktuelleMeldungen(Fall.Fall1, typ)) : new List<String>();
-            IEnumerable<string> plausiFall2 = fall2PlausiPrüfungDurchführen ? HoleMeldungsTexte(control.HoleAktuelleMeldungen(Fall.Fall2, typ)) : new List<String>();
+            List<Meldung> plausiFall1 = fall1PlausiPrüfungDurchführen ? new List<Meldung>(control.HoleAktuelleMeldungen(Fall.Fall1, typ)) : new List<Meldung>();
+            IEnumerable<Meldung> plausiFall2 = fall2PlausiPrüfungDurchführen ? control.HoleAktuelleMeldungen(Fall.Fall2, typ) : new List<Meldung>();
 
-            return VereinigeListen(new List<string>(plausiFall1), new List<string>(plausiFall2));
+            // Meldungen von Fall 2 nur anfügen, wenn ihr Text nicht schon vorhanden ist (wie VereinigeListen).
+            plausiFall1.AddRange(plausiFall2.Where(m => !plausiFall1.Any(a => a.Text == m.Text)).ToList());
+            return plausiFall1;
         }
 
         internal static List<Meldung> HoleAlleMeldungen(IProduktControl control)
@@ -446,6 +455,55 @@ namespace CalvoNor.Net
             double Vkh = Math.Abs(leistungTrocken) * 1000 / e_F;
             leistungsEffizienz = rwzTrocken * (1 - 1 / Vkh) * 100;
             hKlasse = HoleHKlasse(leistungsEffizienz);
+        }
+
+        /// <summary>
+        /// ErP 2018 nur nach der thermischen Effizienz (mindestens 73 %), ohne Druckverlustprüfung.
+        /// </summary>
+        public static void BerechneErpWerte(double rückwärmzahl, out bool istErp2018Erfüllt, out double thermischeEffizienzErp2018)
+        {
+            thermischeEffizienzErp2018 = rückwärmzahl;
+            istErp2018Erfüllt = thermischeEffizienzErp2018 >= 0.73;
+        }
+
+        /// <summary>
+        /// Effektivität bezogen auf den kleineren Massenstrom: grösserer / kleinerer Massenstrom mal
+        /// Wirkungsgrad (VDI 6022), z.B. 1.2 kg/s zu 1.0 kg/s bei 0.6 gibt 0.72.
+        /// </summary>
+        public static double BerechneSensibleEffektivität(double masse1, double masse2, double wirkungsgrad)
+        {
+            return Math.Max(masse1, masse2) / Math.Min(masse1, masse2) * wirkungsgrad;
+        }
+
+        /// <summary>
+        /// Gleiche Umrechnung wie die sensible Effektivität, mit der Rückfeuchtzahl.
+        /// </summary>
+        public static double BerechneLatenteEffektivität(double masse1, double masse2, double rückfeuchtzahl)
+        {
+            return BerechneSensibleEffektivität(masse1, masse2, rückfeuchtzahl);
+        }
+
+        /// <summary>
+        /// Totale Effektivität (Enthalpie) nach AHRI 1060 als Anteil: Enthalpieänderung der Aussenluft
+        /// mal ihrem Massenstrom, bezogen auf den kleineren Massenstrom mal der Enthalpiedifferenz der
+        /// Eintritte. Strom 1 ist die Abluft (11 Eintritt, 12 Austritt), Strom 2 die Aussenluft (21, 22);
+        /// Feuchten in g/kg.
+        /// </summary>
+        public static double BerechneTotalEffektivität(double masse1, double t11, double x11, double t12, double x12, double masse2, double t21, double x21, double t22, double x22)
+        {
+            double h11 = GegenstromUtilities.BerechneEnthalpieAusTempUndFeuchte(t11, x11);
+            double h21 = GegenstromUtilities.BerechneEnthalpieAusTempUndFeuchte(t21, x21);
+            double h22 = GegenstromUtilities.BerechneEnthalpieAusTempUndFeuchte(t22, x22);
+            return masse2 * (h21 - h22) / (Math.Min(masse1, masse2) * (h21 - h11));
+        }
+
+        /// <summary>
+        /// Nettozuluftvolumen nach AHRI 1060: Zuluftvolumen ohne den Anteil übertragener Abluft
+        /// (EATR in %).
+        /// </summary>
+        public static double NettoZuluftVolumen(double zuluftVolumen, double eatrInProzent)
+        {
+            return zuluftVolumen * (1 - eatrInProzent / 100.0);
         }
 
         public static void BerechneErpWerte(double rückwärmzahl, double gesamtTauscherDruckverlust, double q, out bool istErp2018Erfüllt, out double thermischeEffizienzErp2018)
@@ -697,6 +755,15 @@ namespace CalvoNor.Net
                     secondInfo = new ErgebniszeilenAusgabeInfo(null, 1, null, "DichtigkeitOACF", AlternativAusgabeTyp.Zusatz, "Allgemein.Ausdruck.DichtigkeitOACF");
                     break;
 
+                case ErgebnisZeile.TotalEffektivität:
+                    einheitString = "%";
+                    genauigkeitEinheitString = 1;
+                    break;
+
+                case ErgebnisZeile.NettoZuluftVolumen:
+                    typ = PhysicalQuantityType.StandardAirVolume;
+                    break;
+
                 case ErgebnisZeile.Druckverlusterhöhung:
                     einheitString = "%";
                     genauigkeitEinheitString = 1;
@@ -844,6 +911,8 @@ namespace CalvoNor.Net
                 case ErgebnisZeile.Wasserbedarf: return "frmMain.lblWasserbedarf.Text";
                 case ErgebnisZeile.TempWirkungsgradTrocken: return "frmMain.lblTempWirkungsgradTrocken.Text";
                 case ErgebnisZeile.TempWirkungsgradFeucht: return "frmMain.lblTempWirkungsgradFeucht.Text";
+                case ErgebnisZeile.TotalEffektivität: return "Plattentauscher.Suchergebnis.TotaleEffektivität";
+                case ErgebnisZeile.NettoZuluftVolumen: return "Allgemein.Ausdruck.NettoZuluftVolumen";
                 default: return "0";
             }
         }
@@ -869,6 +938,8 @@ namespace CalvoNor.Net
                 case ErgebnisZeile.Druckverlusterhöhung:
                 case ErgebnisZeile.Wasserbedarf:
                 case ErgebnisZeile.DichtigkeitOACFUndEATR:
+                case ErgebnisZeile.TotalEffektivität:
+                case ErgebnisZeile.NettoZuluftVolumen:
                     return ErgebnisZeilenTyp.WertProFall;
 
                 case ErgebnisZeile.LeistungsEffizienz:
@@ -898,9 +969,60 @@ namespace CalvoNor.Net
         }
 
         [SuppressMessage("Microsoft.Globalization", "CA1305:SpecifyIFormatProvider", MessageId = "System.String.Format(System.String,System.Object,System.Object)")]
-        public static string HoleApplikationsNameMitVersion()
+        public static string HoleApplikationsNameMitVersion(EnvironmentMode environmentMode = EnvironmentMode.Standard)
         {
-            return "Winpoly.Net V" + Utilities.GetWinpolyVersion();
+            return (environmentMode == EnvironmentMode.AHRI ? "Winpoly.Net AHRI V" : "Winpoly.Net V") + Utilities.GetWinpolyVersion();
+        }
+
+        /// <summary>
+        /// Dateiname (ohne Pfad) der geladenen Auslegung, oder null, wenn sie aus keiner Datei stammt.
+        /// </summary>
+        public static string HoleGeladeneDatei(IProdukt produkt)
+        {
+            return String.IsNullOrEmpty(produkt.Dateipfad) ? null : Path.GetFileName(produkt.Dateipfad);
+        }
+
+        /// <summary>
+        /// Beim Nennvolumen wird der Standard-Druckverlust statt des Druckverlusts angezeigt.
+        /// </summary>
+        public static bool IstVolumentstromMitStandardDruckverlust(AllgemeineTypen.VolumenstromTyp stromTyp)
+        {
+            return stromTyp == AllgemeineTypen.VolumenstromTyp.NennVolumen;
+        }
+
+        /// <summary>
+        /// Lieferbestandteile einer Zeile, z.B. "3 Wärmetauscher + Bypass + 2 x Bypassklappe".
+        /// Bypass und Klappen zählen nur bei einem Bypass mit Blech.
+        /// </summary>
+        public static string HoleLieferbestandteile(int anzahlWärmetauscher, bool mitBypass, bool bypassOhneBlech, int anzahlKlappen, int anzahlSprühaggregate)
+        {
+            List<string> teile = new List<string>();
+            teile.Add(String.Format(TextService.Get("Lieferbestandteile.AnzahlWärmetauscher"), anzahlWärmetauscher));
+            if (mitBypass && !bypassOhneBlech)
+            {
+                teile.Add(TextService.Get("Lieferbestandteile.Bypass"));
+                if (anzahlKlappen > 0)
+                {
+                    teile.Add((anzahlKlappen > 1 ? anzahlKlappen + " x " : "") + TextService.Get("Lieferbestandteile.Bypassklappe"));
+                }
+            }
+            if (anzahlSprühaggregate > 0)
+            {
+                teile.Add((anzahlSprühaggregate > 1 ? anzahlSprühaggregate + " x " : "") + TextService.Get("Lieferbestandteile.Sprühaggregat"));
+            }
+            return String.Join(" + ", teile);
+        }
+
+        /// <summary>
+        /// Mehrere Zeilen werden geklammert und mit " + " verbunden: "(a + b) + (c)".
+        /// </summary>
+        public static string HoleLieferbestandteile(List<string> zeilen)
+        {
+            if (zeilen.Count == 1)
+            {
+                return zeilen[0];
+            }
+            return String.Join(" + ", zeilen.Select(a => "(" + a + ")"));
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace CalvoNor.Net
 
 		public abstract UnitSystem UnitSystem { get; set;}
 
-		public string ConvertToDisplayText(PhysicalQuantityType type, double defaultValue, bool appendUnit, int addExtraPrecision = 0, object converterParameter = null)
+		public string ConvertToDisplayText(PhysicalQuantityType type, double defaultValue, bool appendUnit = true, int addExtraPrecision = 0, object converterParameter = null)
 		{
 			var physicalQuantity = UnitSystem[type];
 			var convertedValue = physicalQuantity.Converter.ConvertFromDefault(defaultValue, converterParameter);

@@ -108,6 +108,14 @@ namespace CalvoNor.Net
             return 5 * (int)Math.Round(number / 5.0);
         }
 
+        /// <summary>
+        /// Rounds up to the next multiple of 5: 12.1 gives 15, 15 stays 15.
+        /// </summary>
+        public static double RoundNearest5Ceiling(double number)
+        {
+            return 5 * Math.Ceiling(number / 5.0);
+        }
+
         public static string HoleProduktIdVonObjekt(IProduktDatenObjekt datenObjekt)
         {
             if (datenObjekt == null)

@@ -88,6 +88,15 @@ namespace CalvoNor.Net
 			return ergebnis;
 		}
 
+		/// <summary>
+		/// Liest die Tabelle neu ein, z. B. nachdem die externe Datei geändert wurde.
+		/// </summary>
+		public static void Reset()
+		{
+			m_MaxTemperatur = Double.MinValue;
+			m_Einfriergrenzen = LadeEinfriergrenzen();
+		}
+
 		private static List<VapoblocEinfriergrenze> LadeEinfriergrenzen()
 		{
 			using (Stream xmlStream = Utilities.HoleEingebetteDatei(Properties.Resources.VapoblocEinfriergrenzen, DatenbankDateiName))

@@ -225,11 +225,11 @@ namespace CalvoNor.Net
 				int[] kanten = PlattentauscherUtilities.HoleKanten(PlattentauscherTypen.PlattentauscherUnterTyp.Vapobloc,
 																			  PlattentauscherTypen.Blockmaterial.PolymerAlu,
 																			  PlattentauscherTypen.Gehäusetyp.Einbautyp,
-																			  PlattentauscherTypen.Baureihe.AN, null, null);
+																			  PlattentauscherTypen.Baureihe.AN, null, null).ToArray();
 				foreach (int kantenLänge in kanten)
 				{
 					int[] abstaende = PlattentauscherUtilities.HoleAbstände(PlattentauscherTypen.PlattentauscherUnterTyp.Vapobloc,
-																		   PlattentauscherTypen.Blockmaterial.PolymerAlu, PlattentauscherTypen.Baureihe.AN, kantenLänge);
+																		   PlattentauscherTypen.Blockmaterial.PolymerAlu, PlattentauscherTypen.Baureihe.AN, kantenLänge).ToArray();
 
 					foreach (int plattenAbstand in abstaende)
 					{

@@ -190,7 +190,7 @@ namespace CalvoNor.Net
         /// <summary>
         /// Uses the full edge, not the part edge, plus the surcharge. Example: 24 gives 2400 + 4s.
         /// </summary>
-        public static double HoleKantenlängeInMillimeter(int kantenlänge, PlattentauscherTypen.Gehäusematerial? gehäusematerial)
+        public static double HoleKantenlängeInMillimeter(int kantenlänge, PlattentauscherTypen.Gehäusematerial? gehäusematerial = null)
         {
             int num = PlattentauscherBerechnungen.GehäuseKantenlängenAufschlag(gehäusematerial);
             double num2 = VapoblocTypen.HoleKantenlängeFürBerechnung(kantenlänge, true);

@@ -38,7 +38,7 @@ namespace CalvoNor.Net
             return element;
         }
 
-        public static string GetAttributeAsString(XmlElement element, string attributeName, string defaultValue)
+        public static string GetAttributeAsString(this XmlElement element, string attributeName, string defaultValue)
         {
             if (element == null)
             {
@@ -55,7 +55,7 @@ namespace CalvoNor.Net
             return result;
         }
 
-        public static double GetAttributeAsDouble(XmlElement element, string attributeName, double defaultValue)
+        public static double GetAttributeAsDouble(this XmlElement element, string attributeName, double defaultValue)
         {
             if (element == null)
             {
@@ -79,7 +79,7 @@ namespace CalvoNor.Net
             return result;
         }
 
-        public static double GetAttributeAsDouble(XmlElement element, string attributeName)
+        public static double GetAttributeAsDouble(this XmlElement element, string attributeName)
         {
             double result = GetAttributeAsDouble(element, attributeName, Double.NaN);
             if (double.IsNaN(result))
@@ -90,7 +90,7 @@ namespace CalvoNor.Net
             return result;
         }
 
-        public static int GetAttributeAsInt32(XmlElement element, string attributeName, int defaultValue)
+        public static int GetAttributeAsInt32(this XmlElement element, string attributeName, int defaultValue)
         {
             string attributeValue = element.GetAttribute(attributeName);
             if (string.IsNullOrEmpty(attributeValue))
@@ -108,7 +108,7 @@ namespace CalvoNor.Net
             }
         }
 
-        public static int GetAttributeAsInt32(XmlElement element, string attributeName)
+        public static int GetAttributeAsInt32(this XmlElement element, string attributeName)
         {
             int result = GetAttributeAsInt32(element, attributeName, Int32.MaxValue);
             if (Int32.MaxValue == result)
@@ -119,7 +119,7 @@ namespace CalvoNor.Net
             return result;
         }
 
-        public static bool GetAttributeAsBoolean(XmlElement element, string attributeName)
+        public static bool GetAttributeAsBoolean(this XmlElement element, string attributeName)
         {
             string attributeValue = element.GetAttribute(attributeName);
             if (!string.IsNullOrEmpty(attributeValue))
@@ -130,7 +130,7 @@ namespace CalvoNor.Net
             throw new ArgumentException("Missing attribute '" + attributeName + "' at element '" + element.Name + "'");
         }
 
-        public static bool GetAttributeAsBoolean(XmlElement element, string attributeName, bool defaultValue)
+        public static bool GetAttributeAsBoolean(this XmlElement element, string attributeName, bool defaultValue)
         {
             if (element == null)
             {
@@ -146,7 +146,7 @@ namespace CalvoNor.Net
             return defaultValue;
         }
 
-        public static T GetAttributeAsEnum<T>(XmlElement element, string attributeName, T defaultValue)
+        public static T GetAttributeAsEnum<T>(this XmlElement element, string attributeName, T defaultValue)
             where T : IConvertible
         {
             if (element == null)
@@ -178,7 +178,7 @@ namespace CalvoNor.Net
             return result;
         }
 
-        public static T GetAttributeAsEnum<T>(XmlElement element, string attributeName)
+        public static T GetAttributeAsEnum<T>(this XmlElement element, string attributeName)
             where T : IConvertible
         {
             if (!typeof(T).IsEnum)

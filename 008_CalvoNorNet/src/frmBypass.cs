@@ -344,7 +344,7 @@ namespace CalvoNor.Net {
 			} else {
 				var groupBoxTitle = TextService.Get("Plattentauscher.Bypass.GewälterBypass") + " TODO";
 				this.groupBoxBild.Text = groupBoxTitle;
-				this.tauscherBildControl.AktualisiereBild(null);
+				this.tauscherBildControl.AktualisiereBild((Image)null);
 			}
 		}
 

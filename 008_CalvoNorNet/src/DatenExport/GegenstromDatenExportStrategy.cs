@@ -64,7 +64,7 @@ namespace CalvoNor.Net.DatenExport {
         /// </summary>
         public override List<string> HoleMöglicheKanten(int aktuellerAbstand) {
             var result = new List<string>();
-            foreach (int typ in GegenstromUtilities.HoleMöglicheHöhenTypen(this.m_Baureihe)) {
+            foreach (int typ in GegenstromUtilities.HoleMöglicheHöhenTypen(this.m_Baureihe, null)) {
                 result.Add(typ.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0'));
             }
             return result;

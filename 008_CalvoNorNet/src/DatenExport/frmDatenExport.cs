@@ -577,12 +577,12 @@ namespace CalvoNor.Net.DatenExport
                     return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, x);
                 case DatenExportGrösseTypen.Nennvolumen:
                     {
-                        double luftstromDichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
+                        double nennLuftstromDichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                         double standardDichte = HXFormeln.BerechneNennvolumenDichte(m_DatenExportStrategy.HöheÜberMeer);
 
                         // Turns the nominal volume into the operating volume for the same mass
                         // flow, using the ratio of standard to actual density.
-                        double nennvolumen = x * (standardDichte / luftstromDichte);
+                        double nennvolumen = x * (standardDichte / nennLuftstromDichte);
 
                         double p = m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, nennvolumen);
                         return p;

@@ -1414,5 +1414,61 @@ namespace CalvoNor.Net.Properties {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap AHRI_Zertifikat {
+            get {
+                object obj = ResourceManager.GetObject("AHRI_Zertifikat", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ausdruck_adresse {
+            get {
+                object obj = ResourceManager.GetObject("ausdruck_adresse", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ausdruck_logo {
+            get {
+                object obj = ResourceManager.GetObject("ausdruck_logo", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static byte[] CVKonstantenKorrekturAhri {
+            get {
+                object obj = ResourceManager.GetObject("CVKonstantenKorrekturAhri", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        internal static byte[] CVKonstantenKorrekturStandard {
+            get {
+                object obj = ResourceManager.GetObject("CVKonstantenKorrekturStandard", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Succeeded_Large {
+            get {
+                object obj = ResourceManager.GetObject("Succeeded_Large", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static byte[] VBKonstantenKorrekturAhri {
+            get {
+                object obj = ResourceManager.GetObject("VBKonstantenKorrekturAhri", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        internal static byte[] VBKonstantenKorrekturStandard {
+            get {
+                object obj = ResourceManager.GetObject("VBKonstantenKorrekturStandard", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
     }
 }
