@@ -1526,7 +1526,7 @@ namespace CalvoNor.Net
 			}
 
 			preis =
-				(preisEquipGP +
+				(preisEquipMitTeilung +
 				preisDichtung +
 				gehäusePreis +
 				bypassMenge +

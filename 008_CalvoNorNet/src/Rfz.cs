@@ -208,7 +208,7 @@ namespace CalvoNor.Net
 
 				double v = v1AUL + v1ABL;
 
-				double korrekturFaktor = m_TauscherTyp.RfzBerechnung.BerechneRWZFaktor(m_TauscherTyp.Typ, m_TauscherTyp.Breite, messpunkt.MasseAUL, messpunkt.DichteAUL, messpunkt.MasseABL, messpunkt.MasseABL, messpunkt.IstWinterfall, m_EnvironmentMode);
+				double korrekturFaktor = m_TauscherTyp.RfzBerechnung.BerechneRWZFaktor(m_TauscherTyp.Typ, m_TauscherTyp.Breite, messpunkt.MasseAUL, messpunkt.DichteAUL, messpunkt.MasseABL, messpunkt.DichteABL, messpunkt.IstWinterfall, m_EnvironmentMode);
 				// The measured Rfz is scaled by a factor from IRfzBerechnung for this case and
 				// mode.
 				double rfz = messpunkt.Rfz * korrekturFaktor;
