@@ -26,6 +26,12 @@ namespace CalvoNor.Net
 
 
         /// <summary>
+        /// Adresse des Update-Servers (endet mit "/"); null = fest eingetragene Adresse (WebUtilities).
+        /// </summary>
+        public string UpdateServerUrl { get; set; }
+
+
+        /// <summary>
         /// In service mode nothing is read, so IstServerBetrieb stays false and DatenbankPfad stays
         /// null until set.
         /// </summary>
@@ -85,7 +91,7 @@ namespace CalvoNor.Net
 
                     XmlElement rootElement = doc.DocumentElement;
 
-                    // Only DatabaseDirectory is read, and other entries are ignored. A non-element
+                    // Only DatabaseDirectory and UpdateServerUrl are read, and other entries are ignored. A non-element
                     // child such as a comment fails the XmlElement cast and aborts loading.
                     foreach (XmlElement element in rootElement.ChildNodes)
                     {
@@ -95,6 +101,10 @@ namespace CalvoNor.Net
                         if (name == "DatabaseDirectory")
                         {
                             this.DatenbankPfad = value;
+                        }
+                        else if (name == "UpdateServerUrl")
+                        {
+                            this.UpdateServerUrl = value;
                         }
                     }
 
@@ -145,6 +155,10 @@ namespace CalvoNor.Net
 
                     // Datenbankpfad für den Client-Zugriff
                     this.SchreibeSetting(rootElement, "DatabaseDirectory", this.DatenbankPfad);
+                    if (!String.IsNullOrEmpty(this.UpdateServerUrl))
+                    {
+                        this.SchreibeSetting(rootElement, "UpdateServerUrl", this.UpdateServerUrl);
+                    }
 
                     // Datei erstellen, diese dann lokal privilegiert kopieren
                     string tempFilePath = Path.GetTempFileName();

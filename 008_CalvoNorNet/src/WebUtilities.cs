@@ -20,15 +20,28 @@ namespace CalvoNor.Net
             }
         }
 
+        /// <summary>
+        /// Die Adresse aus GlobalSettings.xml (UpdateServerUrl), sonst die fest eingetragene.
+        /// </summary>
+        private static string HoleUpdateServerUrl()
+        {
+            GlobalSettings settings = AllgemeineParameter.GlobalSettings;
+            if (settings != null && !string.IsNullOrEmpty(settings.UpdateServerUrl))
+            {
+                return settings.UpdateServerUrl;
+            }
+            return "https://download.example/";
+        }
+
         private static string HoleÖffentlichenProgrammUpdateUrl()
         {
             if (Program.GetStartupEnvironmentMode() == EnvironmentMode.AHRI)
             {
-                return "https://download.example/programmupdate_ahri/";
+                return HoleUpdateServerUrl() + "programmupdate_ahri/";
             }
             else
             {
-                return "https://download.example/programmupdate/";
+                return HoleUpdateServerUrl() + "programmupdate/";
             }
         }
 
@@ -36,11 +49,11 @@ namespace CalvoNor.Net
         {
             if (Program.GetStartupEnvironmentMode() == EnvironmentMode.AHRI)
             {
-                return "https://download.example/internerprogrammupdate_ahri/";
+                return HoleUpdateServerUrl() + "internerprogrammupdate_ahri/";
             }
             else
             {
-                return "https://download.example/internerprogrammupdate/";
+                return HoleUpdateServerUrl() + "internerprogrammupdate/";
             }
         }
     }
