@@ -84,7 +84,8 @@ namespace CalvoNor.Net
 
 		private void buttonDateienErzeugen_Click(object sender, EventArgs e)
 		{
-			KonstantenUtilities.ErzeugeKonstantenDateien(true);
+			// Den Ordner im Explorer zeigen gibt es nur unter Windows.
+			KonstantenUtilities.ErzeugeKonstantenDateien(Environment.OSVersion.Platform == PlatformID.Win32NT);
 		}
 
 		private void buttonDateienEinlesen_Click(object sender, EventArgs e)
