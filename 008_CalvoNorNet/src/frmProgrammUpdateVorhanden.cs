@@ -33,7 +33,7 @@ namespace CalvoNor.Net
             InitializeComponent();
 
             groupBoxUpdateDurchführen.Text = TextService.Get("frmProgrammUpdateVorhanden.groupBoxUpdateDurchführen.Text");
-            lblMeldung.Text = TextService.Get("frmProgrammUpdateVorhanden.lblMeldung.Text ");
+            lblMeldung.Text = TextService.Get("frmProgrammUpdateVorhanden.lblMeldung.Text");
             buttonJa.Text = TextService.Get("frmProgrammUpdateVorhanden.buttonJa.Text");
             buttonNein.Text = TextService.Get("frmProgrammUpdateVorhanden.buttonNein.Text");
             this.Text = TextService.Get("frmProgrammUpdateVorhanden.Text");
