@@ -414,10 +414,8 @@ namespace CalvoNor.Net
 			parameter.Aussenluft.Eintritt.Menge = tauscher.Menge2;
 			parameter.Abluft.Eintritt.Temperatur = tauscher.temp11;
 			parameter.Aussenluft.Eintritt.Temperatur = tauscher.temp21;			
-			// GD works with absolute humidity only; relative humidity and enthalpy are set to 0 at
-			// the inlet.
-			parameter.Abluft.Eintritt.RelativeFeuchte = 0;
-			parameter.Aussenluft.Eintritt.RelativeFeuchte = 0;
+			// GD stores absolute humidity only; the inlet relative humidity is derived from it, as
+			// the inlet boxes show the humidity from the relative one. Enthalpy is set to 0.
 			parameter.Abluft.Eintritt.AbsoluteFeuchte = tauscher.nX1;
 			parameter.Aussenluft.Eintritt.AbsoluteFeuchte = tauscher.nX2;
 			parameter.Abluft.Eintritt.Enthalpie = 0;
@@ -425,6 +423,8 @@ namespace CalvoNor.Net
 			HX hx = new HX(0);
 			// nP1 is kept in thousandths of the ambient pressure unit; e.g. 1.013 becomes 1013.
 			hx.P0 = tauscher.nP1 * 1000;
+			parameter.Abluft.Eintritt.RelativeFeuchte = hx.RLFAusTempUndFeuchte(tauscher.temp11, tauscher.nX1, false);
+			parameter.Aussenluft.Eintritt.RelativeFeuchte = hx.RLFAusTempUndFeuchte(tauscher.temp21, tauscher.nX2, false);
 			parameter.Umgebung.Init(tauscher.level, hx.P0);
 			parameter.Umgebung.DifferenzDruck = tauscher.DifferenzDruck;			
 		}

@@ -870,12 +870,12 @@ namespace CalvoNor.Net
 					if (!istMittig)
 						return "AntriebAussenBypassseite";
 					else
-						return "AntriebAussenhinten";
+						return "AntriebAussenHinten";
 				case BypassTypen.BypassAntriebsposition.AussenliegendeAntriebswelleTauscherseiteOderVorne:
 					if (!istMittig)
 						return "AntriebAussenTauscherseite";
 					else
-						return "AntriebAussenvorne";
+						return "AntriebAussenVorne";
 				case BypassTypen.BypassAntriebsposition.InnenliegendeAntriebswelle:
 					return "AntriebInnen";
 

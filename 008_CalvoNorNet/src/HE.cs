@@ -888,6 +888,7 @@ namespace CalvoNor.Net
                 sof.TypeFormat = FormatterTypeStyle.XsdString;
                 sof.AssemblyFormat = FormatterAssemblyStyle.Simple;   // echte Assemblynamen im XML
                 sof.Binder = new SimpleBinder();
+                sof.SurrogateSelector = DatumSurrogat.HoleSelector();
                 file = (HE)sof.Deserialize(s);
                 s.Close();
             }

@@ -244,8 +244,8 @@ namespace CalvoNor.Net
 
     /// <summary>
     /// Renders the page into an in-memory EMF+ metafile and returns it as Base64 with the format
-    /// name "Emf". The embedding flag suppresses the header logos and certificate logos in this
-    /// output.
+    /// name "Emf" (a PNG named "Png" where no EMF is recorded). The embedding flag suppresses the
+    /// header logos and certificate logos in this output.
     /// </summary>
     public void HoleStringVonBild(out string daten, out string format)
     {
@@ -284,8 +284,27 @@ namespace CalvoNor.Net
         PrintContent();
       }
 
-      daten = System.Convert.ToBase64String(stream.ToArray());
       format = ImageFormat.Emf.ToString();
+      if (stream.Length == 0)
+      {
+        // Where GDI+ records no EMF (libgdiplus under Mono) the page is stored as a PNG at 100 dpi:
+        // one pixel per 1/100 inch, the unit in which the preview draws it (HoleBildVonString).
+        using (var bitmap = new Bitmap((int)(rect.Width / 0.254F), (int)(rect.Height / 0.254F)))
+        {
+          bitmap.SetResolution(100F, 100F);
+          using (Graphics graphics = Graphics.FromImage(bitmap))
+          {
+            graphics.PageUnit = GraphicsUnit.Millimeter;
+            graphics.Clear(System.Drawing.Color.White);
+            PreparePrint(graphics, rect);
+            PrintContent();
+          }
+          bitmap.Save(stream, ImageFormat.Png);
+        }
+        format = ImageFormat.Png.ToString();
+      }
+
+      daten = System.Convert.ToBase64String(stream.ToArray());
       stream.Dispose();
       newMetafile.Dispose();
       m_SchreibeEingebettetesDokument = false;
