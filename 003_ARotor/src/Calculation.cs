@@ -149,22 +149,13 @@ namespace ARotor
             double performance = tempEff * cs * 20 / fanPower;
             double energyEff = 100 * tempEff * (1 - 1 / performance);
 
-            var price = new ElementsPrice
-            {
-                // Sample prices.
-                WheelPrice = 14 * matrixMass,
-                HousingPrice = 6 * casingMass * (housing.IsCoated ? 1.25 : 1),
-                DrivePrice = 120 + 1.2 * DriveInfo.Power,
-                BeltPrice = 6 * (Math.PI * d + 0.3),
-                PurgePrice = housing.HasHousing && housing.PurgeType != PurgeType.NoPurge ? 80 : 0
-            };
-
             var r = RotorOutputData;
             r.Nomenclature = waveFoil.FoilType + "-" + waveFoil.WaveType + "-" + diameter + "-" + depth * 1000;
             r.RotatingSpeed = NominalSpeed;
             r.WaveHeight = waveFoil.WaveHeight;
-            r.Price = pricePassword.PriceCoefficient
-                * (price.WheelPrice + price.HousingPrice + price.DrivePrice + price.BeltPrice + price.PurgePrice);
+            // The price code (PricePassword) is checked against price data this code base does not
+            // hold: no code can be verified here, so no price is released.
+            r.Price = 0;
             r.Mass = matrixMass * (1 + HubMassShare) + casingMass + DriveInfo.Mass;
             r.EN13053Efficiency = energyEff;
             r.EN13053EfficiencyClass = energyEff >= 71 ? "H1" : energyEff >= 64 ? "H2" : energyEff >= 55 ? "H3"
