@@ -121,7 +121,7 @@ namespace AKompakt
             Log = LogManager.GetLogger(typeof(LibInterface));
             // CodeBase is a file URI, so it is converted to a path and unescaped; for example, %20
             // becomes a space in folder names.
-            CurrentPath = System.Uri.UnescapeDataString(System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath));
+            CurrentPath = System.Uri.UnescapeDataString(System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath));
             var architecture = Environment.Is64BitProcess == true ? "/x64/" : "/x86/";
             // CoolProp is loaded from the x64 or x86 subfolder matching the process bitness.
             // Loading it before anything calls into it lets later P/Invoke calls find the already

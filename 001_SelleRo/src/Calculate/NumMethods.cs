@@ -11,7 +11,7 @@ namespace SelleRo.Calculate
         /// Root of f, starting from the two points a and b, which need not bracket it: secant steps until
         /// a sign change is found, then regula falsi (Illinois) inside the bracket. Ends when a step is
         /// smaller than tol; throws when no root is found (flat or non-finite function, or no convergence
-        /// within 100 steps).
+        /// within 200 steps).
         /// </summary>
         public static double RootFinding(Func<double, double> f, double a, double b, double tol)
         {

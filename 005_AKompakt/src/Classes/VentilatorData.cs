@@ -87,7 +87,7 @@ namespace AKompakt.Classes
             FilterPdSupply = filterSupply[0] * qs * qs + filterSupply[1] * qs;
             FilterPdExhaust = filterExhaust[0] * qe * qe + filterExhaust[1] * qe;
 
-            double ductDiameter = double.Parse(new string(("0" + ductConnection).Where(char.IsDigit).ToArray())) / 1000;
+            double ductDiameter = double.Parse("0" + System.Text.RegularExpressions.Regex.Match(ductConnection ?? "", @"\d+").Value) / 1000;
             Func<double, double> silencerPd = q => ductDiameter > 0 ? SilencerZeta * 1.2 / 2 * Math.Pow(q / 3600 / (Math.PI * ductDiameter * ductDiameter / 4), 2) : 0;
             if (thd.SoundAbsorberSupplyInlet && !string.IsNullOrEmpty(silencers[0]))
             {
