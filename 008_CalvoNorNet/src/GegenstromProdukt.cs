@@ -154,8 +154,7 @@ namespace CalvoNor.Net
       {
          var erg = new List<AllgemeineTypen.VolumenstromTyp>();
 
-         // AHRI offers only standard volume and Standard offers three flow types. Any other mode
-         // yields an empty list.
+         // AHRI offers only standard volume and Standard offers three flow types.
          if (m_EnvironmentMode == EnvironmentMode.AHRI)
             erg.Add(AllgemeineTypen.VolumenstromTyp.StandardVolumen);
 

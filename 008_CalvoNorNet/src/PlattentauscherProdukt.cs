@@ -169,7 +169,7 @@ namespace CalvoNor.Net
         {
             List<VolumenstromTyp> list=new List<VolumenstromTyp>();
 
-            // Any other environment mode gets an empty list.
+            // AHRI offers only standard volume and Standard three flow types.
             if (m_EnvironmentMode == EnvironmentMode.AHRI)
             {
                 list.Add(VolumenstromTyp.StandardVolumen);

@@ -111,7 +111,7 @@ namespace CalvoNor.Net
 
                     var elemente = new List<string> { typ, bypassTyp, rueckfeuchtezahl, rueckwaermezahlTrocken, austrittAussenluftTemperatur, abluftDruckverlust, aussenluftDruckverlust, leistung, preistext };
 
-                    // ErP mode appends two values and other modes one, so a row has eleven or ten
+                    // Standard mode appends two values and AHRI one, so a row has eleven or ten
                     // entries. The columns must follow this order.
                     if (EnvironmentMode == EnvironmentMode.Standard)
                     {

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using CalvoNor.Net;
 using CalvoNor.Net.DatenExport;
+using CalvoNor.Net.KonstantenErmittlung;
 using CalvoNor.Net.TextEditor;
 using Xunit;
 

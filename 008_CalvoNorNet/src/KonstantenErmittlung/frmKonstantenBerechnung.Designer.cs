@@ -1,4 +1,4 @@
-namespace CalvoNor.Net
+namespace CalvoNor.Net.KonstantenErmittlung
 {
 	partial class frmKonstantenBerechnung
 	{

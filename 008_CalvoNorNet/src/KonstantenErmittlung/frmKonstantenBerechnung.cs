@@ -1,9 +1,8 @@
 using System;
 using System.Globalization;
 using System.Windows.Forms;
-using CalvoNor.Net.KonstantenErmittlung;
 
-namespace CalvoNor.Net
+namespace CalvoNor.Net.KonstantenErmittlung
 {
 	/// <summary>
 	/// Ermittlung der Rückwärmzahl- und Druckkonstanten eines Plattentauschertyps aus drei
