@@ -11,6 +11,8 @@ using System.Windows.Forms;
 using CalvoNor.Net;
 using Xunit;
 
+using static Winpoly.Net.Tests.Bedienung;
+
 namespace Winpoly.Net.Tests
 {
 	/// <summary>
@@ -36,25 +38,6 @@ namespace Winpoly.Net.Tests
 		{
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_AlterConfigOrdner);
 			Directory.Delete(m_Ordner, true);
-		}
-
-		static T Feld<T>(object objekt, string name)
-		{
-			const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-			Type typ = objekt.GetType();
-			while (typ.GetField(name, flags) == null)
-			{
-				typ = typ.BaseType;
-			}
-			return (T)typ.GetField(name, flags).GetValue(objekt);
-		}
-
-		static void Warten()
-		{
-			for (int i = 0; i < 5; i++)
-			{
-				Application.DoEvents();
-			}
 		}
 
 		/// <summary>
@@ -180,12 +163,6 @@ namespace Winpoly.Net.Tests
 		static void Klicke(Control control)
 		{
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-			Warten();
-		}
-
-		static void Eingeben(NumberInputTextBox box, double wert)
-		{
-			box.Value = wert;
 			Warten();
 		}
 

@@ -12,6 +12,8 @@ using CalvoNor.Net.KonstantenErmittlung;
 using CalvoNor.Net.TextEditor;
 using Xunit;
 
+using static Winpoly.Net.Tests.Bedienung;
+
 namespace Winpoly.Net.Tests
 {
 	/// <summary>
@@ -78,11 +80,6 @@ namespace Winpoly.Net.Tests
 			form.Show();
 			Application.DoEvents();
 			return form;
-		}
-
-		static T Feld<T>(object objekt, string name)
-		{
-			return (T)objekt.GetType().GetField(name, Privat).GetValue(objekt);
 		}
 
 		static Control Finde(Control control, string name)

@@ -10,6 +10,8 @@ using System.Windows.Forms;
 using CalvoNor.Net;
 using Xunit;
 
+using static Winpoly.Net.Tests.Bedienung;
+
 namespace Winpoly.Net.Tests
 {
 	/// <summary>
@@ -38,19 +40,6 @@ namespace Winpoly.Net.Tests
 			Directory.Delete(m_Ordner, true);
 			// The other tests' calculations read these settings.
 			AllgemeineParameter.Einstellungen = m_AlteEinstellungen;
-		}
-
-		static T Feld<T>(object objekt, string name)
-		{
-			return (T)objekt.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(objekt);
-		}
-
-		static void Warten()
-		{
-			for (int i = 0; i < 5; i++)
-			{
-				Application.DoEvents();
-			}
 		}
 
 		/// <summary>
@@ -131,12 +120,6 @@ namespace Winpoly.Net.Tests
 			{
 				ExceptionDispatchInfo.Capture(fehler).Throw();
 			}
-		}
-
-		static void Eingeben(NumberInputTextBox box, double wert)
-		{
-			box.Value = wert;
-			Warten();
 		}
 
 		static void WähleProdukt(frmMain fenster, object eintrag)
