@@ -40,68 +40,7 @@ namespace Winpoly.Net.Tests
 			Directory.Delete(m_Ordner, true);
 		}
 
-		/// <summary>
-		/// Runs the program with <paramref name="argumente"/> and, in its message loop, <paramref name="aktion"/>
-		/// with the first main window; then closes every main window, which ends the program. Message boxes
-		/// are closed and kept in m_Meldungen.
-		/// </summary>
-		void Starte(string[] argumente, Action<frmMain> aktion)
-		{
-			Exception fehler = null;
-			var meldungsTimer = new System.Windows.Forms.Timer { Interval = 50 };
-			meldungsTimer.Tick += delegate
-			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-				{
-					m_Meldungen.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-					form.Close();
-				}
-			};
-			// The window is driven once the program's message loop runs (not in a message box of its start).
-			var kontext = typeof(Program).GetField("m_ApplicationContext", BindingFlags.Static | BindingFlags.NonPublic);
-			object alterKontext = kontext.GetValue(null);
-			var startTimer = new System.Windows.Forms.Timer { Interval = 50 };
-			startTimer.Tick += delegate
-			{
-				var fenster = Application.OpenForms.OfType<frmMain>().FirstOrDefault();
-				if (fenster == null || !fenster.Visible || kontext.GetValue(null) == alterKontext)
-				{
-					return;
-				}
-
-				startTimer.Stop();
-				try
-				{
-					Warten();
-					aktion(fenster);
-				}
-				catch (Exception ex)
-				{
-					fehler = ex;
-				}
-
-				foreach (frmMain form in Application.OpenForms.OfType<frmMain>().ToList())
-				{
-					form.Close();
-				}
-			};
-			meldungsTimer.Start();
-			startTimer.Start();
-			try
-			{
-				typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { argumente });
-			}
-			finally
-			{
-				meldungsTimer.Dispose();
-				startTimer.Dispose();
-			}
-
-			if (fehler != null)
-			{
-				ExceptionDispatchInfo.Capture(fehler).Throw();
-			}
-		}
+		void Starte(string[] argumente, Action<frmMain> aktion) => StarteProgramm(argumente, m_Meldungen, aktion);
 
 		/// <summary>
 		/// Runs <paramref name="öffnen"/>, which shows a modal dialog of type T, and <paramref name="aktion"/>

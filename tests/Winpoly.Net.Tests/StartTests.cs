@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using CalvoNor.Net;
@@ -42,85 +41,7 @@ namespace Winpoly.Net.Tests
 			AllgemeineParameter.Einstellungen = m_AlteEinstellungen;
 		}
 
-		/// <summary>
-		/// Runs the program and, in its message loop, <paramref name="aktion"/> with the first main window;
-		/// then closes every main window, which ends the program. With <paramref name="fehlerImProgramm"/>
-		/// that error is thrown into the loop instead. Message boxes are closed and kept in m_Meldungen, the
-		/// critical error box as "CriticalErrorBox: text" (the main windows are closed with it).
-		/// </summary>
-		void Starte(Action<frmMain> aktion, Exception fehlerImProgramm = null)
-		{
-			Exception fehler = null;
-			var meldungsTimer = new System.Windows.Forms.Timer { Interval = 50 };
-			meldungsTimer.Tick += delegate
-			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-				{
-					if (form.GetType().Name == "MessageBoxForm")
-					{
-						m_Meldungen.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-						form.Close();
-					}
-					else if (form is CriticalErrorBox)
-					{
-						m_Meldungen.Add("CriticalErrorBox: " + Feld<TextBox>(form, "txtFehler").Text);
-						form.Close();
-						foreach (frmMain fenster in Application.OpenForms.OfType<frmMain>().ToList())
-						{
-							fenster.Close();
-						}
-					}
-				}
-			};
-
-			// A timer of its own: under Mono a timer whose Tick threw ticks no more, and one does not
-			// tick again while its Tick runs.
-			var startTimer = new System.Windows.Forms.Timer { Interval = 50 };
-			startTimer.Tick += delegate
-			{
-				var fenster = Application.OpenForms.OfType<frmMain>().FirstOrDefault();
-				if (fenster == null || !fenster.Visible)
-				{
-					return;
-				}
-
-				startTimer.Stop();
-				if (fehlerImProgramm != null)
-				{
-					throw fehlerImProgramm;
-				}
-
-				try
-				{
-					aktion(fenster);
-				}
-				catch (Exception ex)
-				{
-					fehler = ex;
-				}
-
-				foreach (frmMain form in Application.OpenForms.OfType<frmMain>().ToList())
-				{
-					form.Close();
-				}
-			};
-			meldungsTimer.Start();
-			startTimer.Start();
-			try
-			{
-				typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
-			}
-			finally
-			{
-				meldungsTimer.Dispose();
-				startTimer.Dispose();
-			}
-
-			if (fehler != null)
-			{
-				ExceptionDispatchInfo.Capture(fehler).Throw();
-			}
-		}
+		void Starte(Action<frmMain> aktion, Exception fehlerImProgramm = null) => StarteProgramm(new string[0], m_Meldungen, aktion, fehlerImProgramm);
 
 		static void WähleProdukt(frmMain fenster, object eintrag)
 		{
