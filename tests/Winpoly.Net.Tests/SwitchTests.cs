@@ -251,6 +251,9 @@ namespace Winpoly.Net.Tests
 
 					var angeboten = new ManualResetEvent(false);
 					var beendet = new ManualResetEvent(false);
+					// The download's events come on pool threads: the last progress may follow its end.
+					var ganzGeladen = new ManualResetEvent(false);
+					updater.ProgressPercentageChanged += delegate { if (updater.ProgressPercentage == 100) ganzGeladen.Set(); };
 					updater.InstallUpdateRequested += delegate { angeboten.Set(); };
 					updater.InstallationSucceeded += delegate { beendet.Set(); };
 					updater.InstallationFailed += delegate { beendet.Set(); };
@@ -270,7 +273,7 @@ namespace Winpoly.Net.Tests
 
 					Assert.True(beendet.WaitOne(30000), "the download did not end");
 					Assert.True(server.WarteAufAnfrage("GET /" + ordner + name + ".zip 200", 1000));
-					Assert.Equal(100, updater.ProgressPercentage);
+					Assert.True(ganzGeladen.WaitOne(30000), "no progress of 100 %");
 				}
 				finally
 				{
