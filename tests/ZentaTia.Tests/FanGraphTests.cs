@@ -55,5 +55,21 @@ namespace ZentaTia.Tests
                 Assert.True(CountPixels(chart, Color.DarkViolet) > 50);
             }
         }
+
+        [Fact]
+        public void LeavesOutTheWorkingPointAndItsToleranceBoxWhenNotShown()
+        {
+            CalculatedFanData fan = FanSetCalculation.Calculate(new FanInputData
+            {
+                airVolume = 4000, pressure = 880, temperature = 20, overloadFactor = 0.1, enabledModels = new[] { "SR-FS-400-A-EC-25" },
+            }).calculatedFanData.Single();
+
+            using (Bitmap shown = new Interface.FanGraph().GetDrawingCustom(fan, true, 800, GraphType.StaticPressure))
+            using (Bitmap hidden = new Interface.FanGraph().GetDrawingCustom(fan, false, 800, GraphType.StaticPressure))
+            {
+                Assert.True(CountPixels(shown, Color.Crimson) > 50 && CountPixels(shown, Color.DarkViolet) > 50);
+                Assert.Equal(0, CountPixels(hidden, Color.Crimson) + CountPixels(hidden, Color.DarkViolet));
+            }
+        }
     }
 }

@@ -330,7 +330,7 @@ namespace ZentaTia.Interface
         {
             List<PointF> curvePoints = new List<PointF>();
 
-            if (overloadSolution == null || !overloadSolution.ovarloaded || !gc.showTolerancesBox){
+            if (overloadSolution == null || !overloadSolution.ovarloaded || !gc.showTolerancesBox || !gc.showWorkingPoint){
                 return;
             }            
 
@@ -361,6 +361,8 @@ namespace ZentaTia.Interface
         
         protected virtual void DrawWorkingPoint(Graphics g, double x, double y, GraphControl gc, CurveType workingPointLinesType, CurveType workingPointType, Value xVal, Value yVal)
         {
+            if (!gc.showWorkingPoint)
+                return;
             List<PointF> curvePoints = new List<PointF>();
 
             if (gc.calculationUnits == CalculationUnits.Imperial)
