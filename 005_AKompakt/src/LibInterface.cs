@@ -873,6 +873,7 @@ namespace AKompakt
         public static void GetReport(ObrobexAhu obrobexAhu, PrintoutData printoutData, RemoteVersion remoteVersion, PrintoutLanguage language = PrintoutLanguage.English, bool showSpecifications = true)
         {
             var _ = printoutData.Date;
+            System.IO.File.WriteAllText("tmpchart.xaml", OxyPlot.Wpf.XamlExporter.ExportToString(new AhuPlotGenerator(obrobexAhu).AhuPlotModel, 608, 300));
             Report.GenerateReport(obrobexAhu, printoutData, remoteVersion, language, showSpecifications);
         }
     }

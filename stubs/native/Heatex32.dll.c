@@ -71,10 +71,11 @@ void GET_CALCULATION(unsigned char *units, unsigned char *mode, const double *in
     }
     else if (xeo > xof(teo, 100, p))
     {
-        /* Exhaust cooled below its dew point: the surplus condenses and its heat goes to the supply. */
+        /* Exhaust cooled below its dew point: the surplus condenses and its heat goes to the supply,
+           at most up to the exhaust inlet temperature. */
         double x2 = xof(teo, 100, p);
         cond = me * (xeo - x2);
-        tso += cond * 2.5e6 / cs;
+        tso = fmin(tso + cond * 2.5e6 / cs, te);
         xeo = x2;
     }
     face = width * stack / 2;

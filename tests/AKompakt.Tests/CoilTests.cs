@@ -95,6 +95,13 @@ namespace AKompakt.Tests
         }
 
         [Fact]
+        public void ReportDataOfAUnitWithoutAWaterCoilHasCoilData()
+        {
+            // The report reads the heater/cooler's coil data of each season, also of a DX unit's.
+            Assert.Equal(JTokenType.Object, Host.Calculation(6)["SummerHcd"]["CoilData"].Type);
+        }
+
+        [Fact]
         public void MixingPointGetsAValveOrReportsThatNothingFlows()
         {
             var calculation = Host.Calculation(1, valveType: 0);

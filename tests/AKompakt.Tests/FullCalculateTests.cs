@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Reflection;
 using AKompakt.Classes;
+using AKompakt.Enums;
 using AKompakt.Structures;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -46,6 +48,23 @@ namespace AKompakt.Tests
                 Assert.True(double.Parse((string)hed["SupplyAirOutTemperatureRHP"]) > D(hed["SupplyOutletTemperature"]));
                 Assert.True(double.Parse((string)hed["CopRHP"]) > 1);
             }
+        }
+
+        [Fact]
+        public void PlateWhoseExhaustCondensesWarmsTheSupplyNoFurtherThanTheExhaustInlet()
+        {
+            // −15 °C / 85 % outdoor against a 22 °C / 40 % room at 600 m³/h: much of the exhaust's moisture condenses.
+            Assert.Contains(6, Host.Search(flow: 600));
+            Assert.InRange(D(Host.Calculate(6)[1]["WinterHed"]["SupplyOutletTemperature"]), 20, 22);
+        }
+
+        [Fact]
+        public void RatesARotorAtANonIntegralFlow()
+        {
+            // The rotor engine reads whole m³/h: the join hands it the flows rounded.
+            var calcRotor = typeof(HeatExchangerData).GetMethod("CalcRotor", BindingFlags.NonPublic | BindingFlags.Static);
+            var r = (string[])calcRotor.Invoke(null, new object[] { "500;0", RotorWave.L, 700.4, -15.0, 85.0, 699.6, 22.0, 40.0 });
+            Assert.Equal("0", r[0]);
         }
 
         [Fact]

@@ -6,6 +6,8 @@ using System.Resources;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using AKompakt.Enums;
+using OxyPlot;
+using OxyPlot.Series;
 using Xunit;
 
 namespace AKompakt.Tests
@@ -70,6 +72,19 @@ namespace AKompakt.Tests
             var merged = root.Descendants().Where(e => e.Name.LocalName == "ResourceDictionary" && e.Attribute("Source") != null)
                 .SelectMany(e => Keys(((string)e.Attribute("Source")).Split(new[] { ";component/" }, StringSplitOptions.None)[1]));
             return own.Concat(merged).ToList();
+        }
+
+        [Fact]
+        public void TheReportsChartHoldsTheUnitsDutyPoint()
+        {
+            Host.Prepare();
+            var unit = LibInterface.CalculateWeb(false, 1, false, 0, 1, 1, 1, 1, 700, 150, 700, 150, true, -15, 85, 22, 40, 60, 40, 20,
+                28, 50, 24, 50, 7, 12, 18, 45, 5, 0, 0, 0).Single();
+            // GetReport writes this generator's chart as tmpchart.xaml, which only WPF can: its model is checked here.
+            var generator = Activator.CreateInstance(typeof(LibInterface).Assembly.GetType("AKompakt.Helpers.AhuPlotGenerator"), unit);
+            var model = (PlotModel)generator.GetType().GetField("AhuPlotModel").GetValue(generator);
+            var point = ((ScatterSeries)model.Series[0]).Points.Single();
+            Assert.Equal((700.0, 150.0), (point.X, point.Y));
         }
     }
 }

@@ -173,7 +173,7 @@ namespace AKompakt.Classes
                 }
             }
             var c = calcString.Split(';');
-            string input = FormattableString.Invariant($"{foil};;0;{c[0]};{wave};{supplyFlow};{supplyT};{supplyRh};{exhaustFlow};{exhaustT};{exhaustRh};PN-A1;SZ;0;101325;{c[1]}");
+            string input = FormattableString.Invariant($"{foil};;0;{c[0]};{wave};{Math.Round(supplyFlow)};{supplyT};{supplyRh};{Math.Round(exhaustFlow)};{exhaustT};{exhaustRh};PN-A1;SZ;0;101325;{c[1]}");
             string output = "";
             ARotor.ExportInterface.CalcRotor(input, ref output);
             return output.Split(';');

@@ -78,7 +78,7 @@ namespace AKompakt.Classes
         public double AirVelocity { get; private set; } // Oro greitis
 
         [JsonProperty("CoilData")]
-        public CoilData CoilData { get; private set; } // Aploko duomenys
+        public CoilData CoilData { get; private set; } = new CoilData(0, 0, 0, 0, 0, null, 0, 0, 0, null); // Aploko duomenys
 
         [JsonProperty("AccountingCode")]
         public string AccountingCode { get; private set; }

@@ -10,6 +10,8 @@ namespace AKompakt.Helpers
     {
         public PlotModel AhuPlotModel;
 
+        public AhuPlotGenerator(ObrobexAhu ahu) => SetUpAhuPlotModel(ahu);
+
         private void SetUpAhuPlotModel(ObrobexAhu ahu)
         {
             AhuPlotModel = new PlotModel { Background = OxyColors.Transparent, IsLegendVisible = false };
