@@ -106,13 +106,14 @@ namespace CalvoNor.Net
                 // If the current case is not supported, both fields of the row are blanked.
                 bool istUnterstützt = zeile.IstFallUnterstützt(m_Fall);
 
-                // wert-Ausgabe für Aussenluft
+                // wert-Ausgabe für Aussenluft; eine Zeile mit einem Wert pro Fall nur für Abluft
+                // (Wasserbedarf) zeigt ihren Abluftwert hier, da das Abluftfeld verborgen ist.
                 double wert;
                 double? zweiter;
 
                 zweiter = null;
                 NumberOutputTextBox ausw = HoleAussenluftTextBox(zeile.ErgebnisZeile);
-                if (istUnterstützt && HoleZeilenWert(zeile, LuftTyp.Aussenluft, out wert, out zweiter))
+                if (istUnterstützt && HoleZeilenWert(zeile, zeile.ErgebnisZeilenTyp == ErgebnisZeilenTyp.WertProFall && zeile.UnterstützteLuftTypen == LuftTyp.Abluft ? LuftTyp.Abluft : LuftTyp.Aussenluft, out wert, out zweiter))
                 {
                     ausw.Precision = zeile.AusgabeInfos[0].Genauigkeit;
                     ausw.PhysicalQuantityType = zeile.AusgabeInfos[0].Grösse;

@@ -128,6 +128,8 @@ namespace CalvoNor.Net
 				liste.Remove(ErgebnisZeile.Druckverlusterhöhung);
 				liste.Remove(ErgebnisZeile.DichtigkeitOACFUndEATR);
 				liste.Remove(ErgebnisZeile.StandardDruckverlust);
+				liste.Remove(ErgebnisZeile.TotalEffektivität);
+				liste.Remove(ErgebnisZeile.NettoZuluftVolumen);
 
 				List<ErgebnisZeilenBeschreibung> beschreibungen =
 					new List<ErgebnisZeilenBeschreibung>();

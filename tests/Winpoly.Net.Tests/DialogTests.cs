@@ -17,8 +17,8 @@ namespace Winpoly.Net.Tests
 {
 	/// <summary>
 	/// The dialogs and documents of the main window as a user reaches them: type search, bypass, print
-	/// preview, save and open, info, messages, extended results, project data. The program runs through
-	/// Program.Main; Pref.dat and the saved designs go to a folder of the test.
+	/// preview, save and open, info, messages, extended results, project data, result rows. The program
+	/// runs through Program.Main; Pref.dat and the saved designs go to a folder of the test.
 	/// </summary>
 	[Collection("WinForms")]
 	public class DialogTests : IDisposable
@@ -510,6 +510,40 @@ namespace Winpoly.Net.Tests
 				var projektDaten = Feld<ProjektDaten>(fenster, "m_ProjektDaten");
 				Assert.Equal("Halle 3", projektDaten.Projekt);
 				Assert.Equal("R-17", projektDaten.Referenz);
+			});
+			Assert.Empty(m_Meldungen);
+		}
+
+		[Fact]
+		public void TheWaterDemandOfTheSoftcoolCoolingCaseShowsInItsRow()
+		{
+			Starte(new string[0], fenster =>
+			{
+				BerechneFall1(fenster, "wpsc", null);
+				Feld<Button>(fenster, "buttonMengeNachFall2").PerformClick();
+				Warten();
+				double wasserbedarf = Feld<HE>(Feld<IProdukt>(fenster, "m_Produkt"), "m_Fall2Tauscher").Wasserbedarf;
+				var ergebnis = Feld<ErgebnisControl>(fenster, "ergebnisControlFall2");
+				int nr = Feld<List<ErgebnisZeilenBeschreibung>>(ergebnis, "m_Zeilen").FindIndex(z => z.ErgebnisZeile == ErgebnisZeile.Wasserbedarf);
+				var felder = new[] { Feld<List<NumberOutputTextBox>>(ergebnis, "m_AussenluftTextBoxes")[nr], Feld<List<NumberOutputTextBox>>(ergebnis, "m_AbluftTextBoxes")[nr] };
+				Assert.True(wasserbedarf > 0);
+				Assert.Equal(new double?[] { wasserbedarf }, felder.Where(f => f.Visible).Select(f => f.Value));
+			});
+			Assert.Empty(m_Meldungen);
+		}
+
+		[Fact]
+		public void GdInIpUnitsOffersNoRowsItDoesNotCompute()
+		{
+			Starte(new string[0], fenster =>
+			{
+				Feld<ToolStripButton>(fenster, "toolStripButtonIP").PerformClick();
+				WähleProdukt(fenster, "wpgd", null);
+				var zeilen = Feld<List<ErgebnisZeilenBeschreibung>>(Feld<ErgebnisControl>(fenster, "ergebnisControlFall1"), "m_Zeilen").Select(z => z.ErgebnisZeile).ToList();
+				// Back to SI: the unit system stays the program's for the tests that follow.
+				Feld<ToolStripButton>(fenster, "toolStripButtonSI").PerformClick();
+				Assert.DoesNotContain(ErgebnisZeile.TotalEffektivität, zeilen);
+				Assert.DoesNotContain(ErgebnisZeile.NettoZuluftVolumen, zeilen);
 			});
 			Assert.Empty(m_Meldungen);
 		}
