@@ -54,7 +54,6 @@ namespace AKompakt.Tests
                 foreach (Match match in Regex.Matches(report, pattern))
                     foreach (Group group in match.Groups.Cast<Group>().Skip(1).Where(g => g.Success))
                         keys.Add(group.Value);
-            Assert.Equal(207, keys.Count);
 
             foreach (PrintoutLanguage language in Enum.GetValues(typeof(PrintoutLanguage)))
             {

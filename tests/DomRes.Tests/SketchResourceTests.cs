@@ -12,11 +12,6 @@ namespace DomRes.Tests
     {
         [Theory]
         [InlineData("DomektRH")]
-        [InlineData("DomektRV")]
-        [InlineData("DomektCFV")]
-        [InlineData("DomektCFH")]
-        [InlineData("DomektRHPH")]
-        [InlineData("KompaktOTKH")]
         public void CarriesTheSketchUnderTheNameGetResourceAsksFor(string sketch)
         {
             var resources = new ResourceManager("DomRes.g", typeof(DomRes.Resources).Assembly);

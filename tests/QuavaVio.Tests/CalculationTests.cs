@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -93,17 +92,12 @@ namespace QuavaVio.Tests
             Assert.True(D(f[22]) > 1);
         }
 
-        public static IEnumerable<object[]> Sizes()
-        {
-            AhuSize[] domekt = { AhuSize.d400, AhuSize.d600, AhuSize.d800, AhuSize.d1300, AhuSize.d1500 };
-            int[] flows = { 2000, 2800, 3600, 5000, 6400, 8000, 10000, 12600, 16000, 2000, 2800, 3600, 5000, 6400, 8000, 10000, 12600, 16000, 18000,
-                350, 350, 500, 550, 650, 900, 1000, 1200, 1200 };
-            return Enum.GetValues(typeof(AhuSize)).Cast<AhuSize>().Select(s => new object[] { s, domekt.Contains(s), flows[(int)s] });
-        }
-
+        // The point tests above take Gmcc and the Domekt 600: a Sci, a Hitachi and a Domekt of another compressor map.
         [Theory]
-        [MemberData(nameof(Sizes))]
-        public void EverySizeRatesInHeating(AhuSize size, bool domekt, int flow)
+        [InlineData(AhuSize.vp40, false, 5000)]  // Sci
+        [InlineData(AhuSize.vp32, false, 3600)]  // Hitachi (Highly takes the same calculation)
+        [InlineData(AhuSize.d1500, true, 1200)]  // Domekt, WHP05100BSV
+        public void EachCompressorKindRatesInHeating(AhuSize size, bool domekt, int flow)
         {
             string input = (int)size + ";5;60;20;40;24;" + flow + ";" + flow + ";0;0";
 

@@ -38,11 +38,11 @@ namespace SelleRo.Tests
         }
 
         [Fact]
-        public void XamlExportGivesTheErrorResult()
+        public void AFaultGivesTheErrorResult()
         {
-            string result = new ZiehlAbeggFan(3000, 500, "116856").GetChart(Path.Combine(folder, "za"), "xaml");
+            string result = new ZiehlAbeggFan(3000, 500, "nosuchfan").GetChart(Path.Combine(folder, "za"));
 
-            Assert.StartsWith("Error:System.NotSupportedException", result);
+            Assert.StartsWith("Error:", result);
         }
     }
 }

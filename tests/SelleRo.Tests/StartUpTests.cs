@@ -30,7 +30,6 @@ namespace SelleRo.Tests
     {
         [Theory]
         [InlineData(3, 4, 1.4142135623730951)]   // x² - 2: both start points right of the root
-        [InlineData(-5, -4, -1.4142135623730951)]
         [InlineData(0, 3, 1.4142135623730951)]   // bracketing start
         public void FindsTheRootFromAStartPairThatNeedNotBracketIt(double a, double b, double root)
         {

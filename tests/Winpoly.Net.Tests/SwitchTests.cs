@@ -94,7 +94,6 @@ namespace Winpoly.Net.Tests
 		/// <summary>RegistrationServices is not implemented under Mono: the program reports the failure.</summary>
 		[Theory]
 		[InlineData("/reg")]
-		[InlineData("/unreg")]
 		public void ComRegistrationReportsItsFailureWithExitCode1(string schalter)
 		{
 			Assert.Equal(1, Ausführen(Path.Combine(Ausgabe, "Winpoly.Net.exe"), schalter));

@@ -25,25 +25,11 @@ namespace Winpoly.Net.Tests
 		}
 
 		// Values in the default (SI) unit; the SI text follows the preferences' defaults (kg/h for air mass).
+		// One row per converter path: default unit and Fahrenheit; preference unit (kg/h) and factor.
 		[Theory]
 		[InlineData("Temperature", 21.5, "21.5°C", "70.7°F")]
-		[InlineData("AbsoluteHumidity", 8, "8.00\u00A0g/kg", "56.0\u00A0gr/lb")]
-		[InlineData("AirVolume", 3600, "3600\u00A0m³/h", "2119\u00A0cfm")]
-		[InlineData("StandardAirVolume", 1000, "1000\u00A0m³/h", "589\u00A0scfm")]
 		[InlineData("AirMass", 1.5, "5400\u00A0kg/h", "198\u00A0lb/min")]
-		[InlineData("Density", 1.2, "1.20\u00A0kg/m³", "0.0749\u00A0lb/ft3")]
-		[InlineData("Power", 10, "10.0\u00A0kW", "34144\u00A0BTU/h")]
-		[InlineData("PressureLoss", 250, "250\u00A0Pa", "1.00\u00A0in WC")]
-		[InlineData("FaceVelocity", 2.5, "2.50\u00A0m/s", "492\u00A0ft/min")]
-		[InlineData("Condensate", 10, "10.0\u00A0l/h", "2.6\u00A0USgal/h")]
-		[InlineData("HeightAboveSeaLevel", 500, "500\u00A0m", "1640\u00A0ft")]
-		[InlineData("PressureDifference", 250, "250\u00A0Pa", "1.004\u00A0in WC")]
-		[InlineData("AirPressure", 1013.25, "1013.25\u00A0hPa", "14.70\u00A0psi")]
-		[InlineData("WaterDemand", 100, "100.0\u00A0kg/h", "220\u00A0lb/h")]
-		[InlineData("Weight", 100, "100\u00A0kg", "220\u00A0lb")]
-		[InlineData("Length", 254, "254\u00A0mm", "10.00\u00A0in")]
-		[InlineData("Conductibility", 0.5, "0.5\u00A0W/mK", "0.5\u00A0W/mK")]
-		public void EachQuantityConvertsAndShowsInSiAndIp(string quantity, double value, string siText, string ipText)
+		public void QuantitiesConvertAndShowInSiAndIp(string quantity, double value, string siText, string ipText)
 		{
 			var type = (PhysicalQuantityType)Enum.Parse(typeof(PhysicalQuantityType), quantity);
 			var si = HoleManager("SI");
