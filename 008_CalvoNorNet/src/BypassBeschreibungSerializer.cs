@@ -59,11 +59,11 @@ namespace CalvoNor.Net
                 throw new ArgumentNullException("bypassBeschreibung");
 
             BypassTypen.BypassTyp bypassTyp = bypassElement.GetAttributeAsEnum("bypassType", BypassTypen.BypassTyp.MitBypass);
-            bool ohneBlech = bypassElement.GetAttributeAsBoolean("withoutCasing");
+            bool ohneBlech = bypassElement.GetAttributeAsBoolean("withoutCasing", false);
             // A missing withoutDamper defaults to true when there is no casing or the product
             // cannot have a damper.
             bool ohneKlappe = bypassElement.GetAttributeAsBoolean("withoutDamper", ohneBlech || !bypassBeschreibung.BypassMöglichkeiten.IstMitKlappeMöglich);
-            bool mitUmluftKlappe = bypassElement.GetAttributeAsBoolean("withRecirculatingDamper");
+            bool mitUmluftKlappe = bypassElement.GetAttributeAsBoolean("withRecirculatingDamper", false);
             BypassTypen.BypassKlappenmaterial klappenmaterial = bypassElement.GetAttributeAsEnum("damperMaterialType", BypassTypen.BypassKlappenmaterial.Alu);
             // An explicit damper material forces a damper. It is rejected together with
             // withoutCasing, or with withoutDamper present and true.

@@ -84,6 +84,9 @@ namespace CalvoNor.Net
             m_InDrucken = true;
             try
             {
+                // Mono's PrintPreviewControl leaves its preview controller on the document; this one sends
+                // the job to the printer again (also in Drucken).
+                m_PrintDocument.PrintController = new StandardPrintController();
                 if( m_PrintDialog.ShowDialog(previewForm) == DialogResult.OK )
                 {
                     m_PrintDocument.PrinterSettings = m_PrintDialog.PrinterSettings;
@@ -131,6 +134,7 @@ namespace CalvoNor.Net
                 // Seeds the dialog with the document's settings, so the printer chosen last time
                 // is preselected.
                 m_PrintDialog.PrinterSettings = m_PrintDocument.PrinterSettings;
+                m_PrintDocument.PrintController = new StandardPrintController();
                 if( m_PrintDialog.ShowDialog() == DialogResult.OK )
                 {
                     // Wird benötigt, da ansonsten wenn der User auf einem neuen Drucker umschwenkt bei p

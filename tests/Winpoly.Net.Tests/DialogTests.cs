@@ -181,10 +181,10 @@ namespace Winpoly.Net.Tests
 			}
 		}
 
-		/// <summary>What the window shows of inputs and results: the text of each visible box and choice.</summary>
+		/// <summary>What the window shows of inputs and results: the text of each visible box and choice (and the counterflow type).</summary>
 		static Dictionary<string, string> Anzeige(frmMain fenster)
 		{
-			var anzeige = new Dictionary<string, string>();
+			var anzeige = new Dictionary<string, string> { ["Typ"] = (Feld<IProdukt>(fenster, "m_Produkt").HoleDatenObjekt(false) as Gegenstrom)?.ProduktTyp };
 			foreach (Control control in AlleControls(fenster).Where(c => c.Visible && (c is TextBoxBase || c is ComboBox || c is CheckBox || c is RadioButton)))
 			{
 				string pfad = control.Name;
@@ -211,6 +211,16 @@ namespace Winpoly.Net.Tests
 			Starte(new string[0], fenster =>
 			{
 				BerechneFall1(fenster, produktId, kategorie);
+				if (produktId == "wpcx")
+				{
+					// The counterflow design with a central bypass (its defaults are not written).
+					ImDialog<frmBypassMitBildAuswahl>(() => Feld<Button>((Control)ProduktControl(fenster), "buttonBypass").PerformClick(), bypass =>
+					{
+						Klicke(Feld<BypassItemContainer>(bypass, "bypassItemsBypassPosition").Controls.OfType<BypassItem>().Single(p => p.Id.Contains("Mittig")));
+						Feld<Button>(bypass, "buttonÜbernehmen").PerformClick();
+					});
+					Assert.True(((Gegenstrom)Feld<IProdukt>(fenster, "m_Produkt").HoleDatenObjekt(false)).Bypass.Mittig);
+				}
 				Feld<TextBox>(Projekt(fenster), "txtProjekt").Text = "Halle 3";
 				InDateiDialog(() => Feld<ToolStripButton>(fenster, "saveAsToolStripButton").PerformClick(), Path.Combine(m_Ordner, "Auslegung"));
 				Assert.True(File.Exists(datei));
@@ -346,6 +356,35 @@ namespace Winpoly.Net.Tests
 			Assert.Equal(new Size(827, 1169), gespeichert.Size);
 			Assert.InRange(Bedruckt(gespeichert), 0.02, 0.5);
 			Assert.InRange(bedruckt, 0.02, 0.5);
+		}
+
+		/// <summary>Confirms the print dialog that <paramref name="öffnen"/> shows.</summary>
+		static void Drucke(Action öffnen)
+		{
+			ImDialog<Form>(öffnen, dialog => Feld<Button>(Feld<PrintDialog>(dialog, "owner"), "accept_button").PerformClick(), f => f.GetType().Name == "DialogForm");
+		}
+
+		[Fact]
+		public void APrintAfterThePreviewGoesToThePrinter()
+		{
+			DruckerVorhanden();
+			var controller = new List<string>();
+			Starte(new string[0], fenster =>
+			{
+				BerechneFall1(fenster, "wca", null);
+				var dokument = Feld<DokumentenDrucker>(fenster, "m_Drucker").PrintDocument;
+				// The preview's Print, then the window's Print.
+				ImDialog<frmDruckvorschau>(() => Feld<ToolStripButton>(fenster, "printPreviewToolStripButton").PerformClick(), vorschau =>
+				{
+					VorschauSeite(vorschau);
+					dokument.BeginPrint += (s, e) => controller.Add(dokument.PrintController.GetType().Name);
+					Drucke(() => Feld<Button>(vorschau, "buttonDrucken").PerformClick());
+				});
+				Drucke(() => Feld<ToolStripButton>(fenster, "printToolStripButton").PerformClick());
+			});
+
+			Assert.Empty(m_Meldungen);
+			Assert.Equal(new[] { "StandardPrintController", "StandardPrintController" }, controller);
 		}
 
 		/// <summary>Type search: the types found for the entered air flows and width; the picked one becomes the product's type.</summary>
