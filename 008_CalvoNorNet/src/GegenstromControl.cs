@@ -1910,7 +1910,7 @@ namespace CalvoNor.Net
                 filename = @"Typenschluessel_CR2.pdf";
 			}
 
-			PdfFileOpener.ShowInfoFile(filename, @"https://download.example/info");
+			PdfFileOpener.ShowInfoFile(filename, WebUtilities.HoleInfoUrl(@"https://download.example/info"));
 		}
 
 		/// <summary>

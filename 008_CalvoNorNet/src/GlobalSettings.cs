@@ -32,6 +32,12 @@ namespace CalvoNor.Net
 
 
         /// <summary>
+        /// Adresse der Infodateien (ohne "/" am Ende); null = fest eingetragene Adresse des Aufrufers.
+        /// </summary>
+        public string InfoServerUrl { get; set; }
+
+
+        /// <summary>
         /// In service mode nothing is read, so IstServerBetrieb stays false and DatenbankPfad stays
         /// null until set.
         /// </summary>
@@ -91,7 +97,7 @@ namespace CalvoNor.Net
 
                     XmlElement rootElement = doc.DocumentElement;
 
-                    // Only DatabaseDirectory and UpdateServerUrl are read, and other entries are ignored. A non-element
+                    // Only DatabaseDirectory, UpdateServerUrl and InfoServerUrl are read, and other entries are ignored. A non-element
                     // child such as a comment fails the XmlElement cast and aborts loading.
                     foreach (XmlElement element in rootElement.ChildNodes)
                     {
@@ -105,6 +111,10 @@ namespace CalvoNor.Net
                         else if (name == "UpdateServerUrl")
                         {
                             this.UpdateServerUrl = value;
+                        }
+                        else if (name == "InfoServerUrl")
+                        {
+                            this.InfoServerUrl = value;
                         }
                     }
 
@@ -158,6 +168,10 @@ namespace CalvoNor.Net
                     if (!String.IsNullOrEmpty(this.UpdateServerUrl))
                     {
                         this.SchreibeSetting(rootElement, "UpdateServerUrl", this.UpdateServerUrl);
+                    }
+                    if (!String.IsNullOrEmpty(this.InfoServerUrl))
+                    {
+                        this.SchreibeSetting(rootElement, "InfoServerUrl", this.InfoServerUrl);
                     }
 
                     // Datei erstellen, diese dann lokal privilegiert kopieren

@@ -33,6 +33,19 @@ namespace CalvoNor.Net
             return "https://download.example/";
         }
 
+        /// <summary>
+        /// Die Adresse der Infodateien aus GlobalSettings.xml (InfoServerUrl), sonst die fest eingetragene.
+        /// </summary>
+        public static string HoleInfoUrl(string festeUrl)
+        {
+            GlobalSettings settings = AllgemeineParameter.GlobalSettings;
+            if (settings != null && !string.IsNullOrEmpty(settings.InfoServerUrl))
+            {
+                return settings.InfoServerUrl;
+            }
+            return festeUrl;
+        }
+
         private static string HoleÖffentlichenProgrammUpdateUrl()
         {
             if (Program.GetStartupEnvironmentMode() == EnvironmentMode.AHRI)

@@ -3552,7 +3552,7 @@ namespace CalvoNor.Net
 
 			if (String.IsNullOrEmpty(filename) == false)
 			{
-				PdfFileOpener.ShowInfoFile(filename, "https://download.evbeto.example/info");
+				PdfFileOpener.ShowInfoFile(filename, WebUtilities.HoleInfoUrl("https://download.evbeto.example/info"));
 			}
 		}
 

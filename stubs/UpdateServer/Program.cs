@@ -5,6 +5,8 @@
 // new exe) and NewsFeed[-Ahri]-de|en.pdf; update folders: programmupdate, programmupdate_ahri,
 // internerprogrammupdate, internerprogrammupdate_ahri. The program reaches it through
 // <GlobalSetting name="UpdateServerUrl" value="http://127.0.0.1:<port>/"/> in GlobalSettings.xml.
+// It serves the info files too (PdfFileLoader: product info sheet, counterflow type key), e.g.
+// <folder>/info/02_vapobloc-eng.pdf, through <GlobalSetting name="InfoServerUrl" value="http://127.0.0.1:<port>/info"/>.
 // Usage: UpdateServer <folder> [port]; without a port a free one is taken. Prints the address, then one
 // line per request; runs until the process is ended.
 using System;

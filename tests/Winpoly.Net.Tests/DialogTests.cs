@@ -461,8 +461,17 @@ namespace Winpoly.Net.Tests
 				ImDialog<frmInfo>(() => Feld<ToolStripButton>(fenster, "infoToolStripButton").PerformClick(),
 					info => Assert.Equal(UIUtilities.HoleApplikationsNameMitVersion(EnvironmentMode.Standard), Feld<Label>(info, "lblApplikation").Text));
 
-				// The product info sheet of the counterflow enthalpy exchanger cannot be downloaded here.
-				Klicke(Feld<PictureBox>(fenster, "pictureBoxProduktInfos"));
+				// The product info sheet of the counterflow enthalpy exchanger comes from the info server of the
+				// settings and is handed to the shell, whose Process.Start under Mono 6.8 runs no xdg-open.
+				using (var server = new SwitchTests.UpdateServer(m_Ordner))
+				{
+					var blatt = new byte[] { 37, 80, 68, 70 };
+					server.Lege("info/02_vapobloc-eng.pdf", blatt);
+					AllgemeineParameter.GlobalSettings.InfoServerUrl = server.Url + "info";
+					Klicke(Feld<PictureBox>(fenster, "pictureBoxProduktInfos"));
+					Assert.True(server.WarteAufAnfrage("GET /info/02_vapobloc-eng.pdf 200", 5000));
+					Assert.Equal(blatt, File.ReadAllBytes(Path.Combine(AllgemeineParameter.CurrentUserPath, "DownloadedInfoFiles", "02_vapobloc-eng.pdf")));
+				}
 				Assert.Equal(new[] { TextService.Get("Allgemein.FehlerBeimLaden") }, m_Meldungen);
 				m_Meldungen.Clear();
 

@@ -134,7 +134,7 @@ namespace Winpoly.Net.Tests
 		}
 
 		/// <summary>The update server stand-in (stubs/UpdateServer) on a free port, serving one folder.</summary>
-		sealed class UpdateServer : IDisposable
+		internal sealed class UpdateServer : IDisposable
 		{
 			readonly Process m_Process;
 			readonly List<string> m_Anfragen = new List<string>();
@@ -142,9 +142,9 @@ namespace Winpoly.Net.Tests
 			public string Url;
 			public readonly string Ordner;
 
-			public UpdateServer(SwitchTests test)
+			public UpdateServer(string testOrdner)
 			{
-				Ordner = Directory.CreateDirectory(Path.Combine(test.m_Ordner, "server")).FullName;
+				Ordner = Directory.CreateDirectory(Path.Combine(testOrdner, "server")).FullName;
 				string exe = Path.Combine(Ausgabe, "UpdateServer.exe");
 				var info = UnterMono ? new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Ordner + "\"") : new ProcessStartInfo(exe, "\"" + Ordner + "\"");
 				info.UseShellExecute = false;
@@ -201,7 +201,7 @@ namespace Winpoly.Net.Tests
 		[InlineData("AHRI.txt")]
 		public void AhriModeSearchesItsUpdatesInTheAhriFolderOfTheConfiguredServer(string ahri)
 		{
-			using (var server = new UpdateServer(this))
+			using (var server = new UpdateServer(m_Ordner))
 			{
 				string exe = KopiereProgramm();
 				string programmOrdner = Path.GetDirectoryName(exe);
@@ -236,7 +236,7 @@ namespace Winpoly.Net.Tests
 		public void UpdaterOffersANewerVersionAndDownloadsIt()
 		{
 			GlobalSettings vorher = AllgemeineParameter.GlobalSettings;
-			using (var server = new UpdateServer(this))
+			using (var server = new UpdateServer(m_Ordner))
 			using (var updater = new AppUpdater())
 			{
 				try
@@ -289,7 +289,7 @@ namespace Winpoly.Net.Tests
 		[Fact]
 		public void UpdateCheckOffersNothingForTheRunningVersion()
 		{
-			using (var server = new UpdateServer(this))
+			using (var server = new UpdateServer(m_Ordner))
 			{
 				server.Lege("Version.txt", Encoding.ASCII.GetBytes(AppUpdaterUtilities.GetApplicationVersion() + Environment.NewLine));
 				using (var loader = new WebFileLoader(server.Url + "x.zip", server.Url + "Version.txt", null, Path.Combine(m_Ordner, "x.exe")))
