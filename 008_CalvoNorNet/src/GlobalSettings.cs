@@ -32,6 +32,12 @@ namespace CalvoNor.Net
 
 
         /// <summary>
+        /// Klasse der Kunden-Erweiterung ("Namespace.Klasse, Assembly", UiCustomization); null = keine.
+        /// </summary>
+        public string CustomServiceProvider { get; set; }
+
+
+        /// <summary>
         /// In service mode nothing is read, so IstServerBetrieb stays false and DatenbankPfad stays
         /// null until set.
         /// </summary>
@@ -91,7 +97,7 @@ namespace CalvoNor.Net
 
                     XmlElement rootElement = doc.DocumentElement;
 
-                    // Only DatabaseDirectory and UpdateServerUrl are read, and other entries are ignored. A non-element
+                    // Only the names below are read, and other entries are ignored. A non-element
                     // child such as a comment fails the XmlElement cast and aborts loading.
                     foreach (XmlElement element in rootElement.ChildNodes)
                     {
@@ -105,6 +111,10 @@ namespace CalvoNor.Net
                         else if (name == "UpdateServerUrl")
                         {
                             this.UpdateServerUrl = value;
+                        }
+                        else if (name == "CustomServiceProvider")
+                        {
+                            this.CustomServiceProvider = value;
                         }
                     }
 
@@ -158,6 +168,10 @@ namespace CalvoNor.Net
                     if (!String.IsNullOrEmpty(this.UpdateServerUrl))
                     {
                         this.SchreibeSetting(rootElement, "UpdateServerUrl", this.UpdateServerUrl);
+                    }
+                    if (!String.IsNullOrEmpty(this.CustomServiceProvider))
+                    {
+                        this.SchreibeSetting(rootElement, "CustomServiceProvider", this.CustomServiceProvider);
                     }
 
                     // Datei erstellen, diese dann lokal privilegiert kopieren

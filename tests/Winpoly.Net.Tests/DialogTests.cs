@@ -514,6 +514,41 @@ namespace Winpoly.Net.Tests
 			Assert.Empty(m_Meldungen);
 		}
 
+		/// <summary>
+		/// Without an extension the program's project panel; with the stand-in extension named in GlobalSettings
+		/// (stubs/BratalorExtension), an Accubloc shows its panel, details dialog and printout. The entry is set on
+		/// the loaded settings: the test host's start folder, where GlobalSettings.xml is read, is not the program's.
+		/// </summary>
+		[Fact]
+		public void AnInstalledExtensionShowsItsProjectPanelDetailsDialogAndAccublocPrintout()
+		{
+			DruckerVorhanden();
+			double bedruckt = 0;
+			try
+			{
+				Starte(new string[0], fenster =>
+				{
+					Projekt(fenster); // the program's own panel, as long as no extension is named
+					AllgemeineParameter.GlobalSettings.CustomServiceProvider = "BratalorExtension.BratalorServiceProvider, BratalorExtension";
+					BerechneFall1(fenster, "wpab", null);
+					var projekt = Feld<GroupBox>(fenster, "groupBoxProjekt").Controls.OfType<BratalorProjektControl>().Single();
+					Assert.Equal("Unit Tag", Feld<Label>(projekt, "lblUnitTag").Text);
+					ImDialog<frmBratalorProjektDaten>(() => Feld<Button>(projekt, "buttonDetails").PerformClick(),
+						daten => Assert.Equal("Customer Name", Feld<Label>(daten, "lblCustomerName").Text));
+					ImDialog<frmDruckvorschau>(() => Feld<ToolStripButton>(fenster, "printPreviewToolStripButton").PerformClick(),
+						vorschau => bedruckt = Bedruckt(VorschauSeite(vorschau)));
+					Assert.IsType<BratalorAccublocDrucker>(Feld<IProdukt>(fenster, "m_Produkt").ErzeugeTauscherDrucker());
+				});
+			}
+			finally
+			{
+				AllgemeineParameter.GlobalSettings.CustomServiceProvider = null;
+			}
+
+			Assert.Empty(m_Meldungen);
+			Assert.InRange(bedruckt, 0.02, 0.5);
+		}
+
 		static ProjektControl Projekt(frmMain fenster)
 		{
 			return Feld<GroupBox>(fenster, "groupBoxProjekt").Controls.OfType<ProjektControl>().Single();
