@@ -38,6 +38,12 @@ namespace CalvoNor.Net
 
 
         /// <summary>
+        /// Klasse der Kunden-Erweiterung ("Namespace.Klasse, Assembly", UiCustomization); null = keine.
+        /// </summary>
+        public string CustomServiceProvider { get; set; }
+
+
+        /// <summary>
         /// In service mode nothing is read, so IstServerBetrieb stays false and DatenbankPfad stays
         /// null until set.
         /// </summary>
@@ -97,7 +103,7 @@ namespace CalvoNor.Net
 
                     XmlElement rootElement = doc.DocumentElement;
 
-                    // Only DatabaseDirectory, UpdateServerUrl and InfoServerUrl are read, and other entries are ignored. A non-element
+                    // Only the names below are read, and other entries are ignored. A non-element
                     // child such as a comment fails the XmlElement cast and aborts loading.
                     foreach (XmlElement element in rootElement.ChildNodes)
                     {
@@ -115,6 +121,10 @@ namespace CalvoNor.Net
                         else if (name == "InfoServerUrl")
                         {
                             this.InfoServerUrl = value;
+                        }
+                        else if (name == "CustomServiceProvider")
+                        {
+                            this.CustomServiceProvider = value;
                         }
                     }
 
@@ -172,6 +182,10 @@ namespace CalvoNor.Net
                     if (!String.IsNullOrEmpty(this.InfoServerUrl))
                     {
                         this.SchreibeSetting(rootElement, "InfoServerUrl", this.InfoServerUrl);
+                    }
+                    if (!String.IsNullOrEmpty(this.CustomServiceProvider))
+                    {
+                        this.SchreibeSetting(rootElement, "CustomServiceProvider", this.CustomServiceProvider);
                     }
 
                     // Datei erstellen, diese dann lokal privilegiert kopieren
