@@ -25,7 +25,11 @@ namespace CalvoNor.Net
 
                 if (!string.IsNullOrEmpty(filePath))
                 {
-                    Process.Start(filePath);
+                    // Mono runs no handler for a document; the desktop's is xdg-open.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        Process.Start("xdg-open", "\"" + filePath + "\"");
+                    else
+                        Process.Start(filePath);
                 }
                 else
                 {

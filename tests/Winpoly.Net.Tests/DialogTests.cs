@@ -501,7 +501,13 @@ namespace Winpoly.Net.Tests
 					info => Assert.Equal(UIUtilities.HoleApplikationsNameMitVersion(EnvironmentMode.Standard), Feld<Label>(info, "lblApplikation").Text));
 
 				// The product info sheet of the counterflow enthalpy exchanger comes from the info server of the
-				// settings and is handed to the shell, whose Process.Start under Mono 6.8 runs no xdg-open.
+				// settings and is handed to the desktop's handler, here a script on PATH that notes its argument.
+				string pfad = Environment.GetEnvironmentVariable("PATH");
+				string geöffnet = Path.Combine(m_Ordner, "geöffnet.txt");
+				Directory.CreateDirectory(Path.Combine(m_Ordner, "bin"));
+				File.WriteAllText(Path.Combine(m_Ordner, "bin", "xdg-open"), "#!/bin/sh\necho \"$1\" > \"" + geöffnet + "\"\n");
+				System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(m_Ordner, "bin", "xdg-open") + "\"").WaitForExit();
+				Environment.SetEnvironmentVariable("PATH", Path.Combine(m_Ordner, "bin") + ":" + pfad);
 				using (var server = new SwitchTests.UpdateServer(m_Ordner))
 				{
 					var blatt = new byte[] { 37, 80, 68, 70 };
@@ -509,10 +515,14 @@ namespace Winpoly.Net.Tests
 					AllgemeineParameter.GlobalSettings.InfoServerUrl = server.Url + "info";
 					Klicke(Feld<PictureBox>(fenster, "pictureBoxProduktInfos"));
 					Assert.True(server.WarteAufAnfrage("GET /info/02_vapobloc-eng.pdf 200", 5000));
-					Assert.Equal(blatt, File.ReadAllBytes(Path.Combine(AllgemeineParameter.CurrentUserPath, "DownloadedInfoFiles", "02_vapobloc-eng.pdf")));
+					string datei = Path.Combine(AllgemeineParameter.CurrentUserPath, "DownloadedInfoFiles", "02_vapobloc-eng.pdf");
+					Assert.Equal(blatt, File.ReadAllBytes(datei));
+					for (int i = 0; i < 50 && !File.Exists(geöffnet); i++)
+						Thread.Sleep(100);
+					Assert.Equal(datei, File.ReadAllText(geöffnet).Trim());
 				}
-				Assert.Equal(new[] { TextService.Get("Allgemein.FehlerBeimLaden") }, m_Meldungen);
-				m_Meldungen.Clear();
+				Environment.SetEnvironmentVariable("PATH", pfad);
+				Assert.Empty(m_Meldungen);
 
 				// Messages of both cases, as the hint lines show them; Softcool with its cooling case.
 				BerechneFall1(fenster, "wpsc", null);
