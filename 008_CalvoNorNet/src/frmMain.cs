@@ -237,6 +237,8 @@ namespace CalvoNor.Net
 
 		private PictureBox pictureBoxErpErfüllt;
 
+		private Label lblInfosLink;
+
 		private ToolStripMenuItem programmUpdateToolStripMenuItem;
 
 		private RadioButton optProduktOption2;
@@ -395,6 +397,7 @@ namespace CalvoNor.Net
 				lblErpEffizienz.Visible = false;
 				lblErpNorm.Visible = false;
 				pictureBoxErpErfüllt.Visible = false;
+				lblInfosLink.Visible = false;
 				lblHKlasseEffizienz.Visible = false;
 				lblHKlasseNorm.Visible = false;
 				lblEffizienz.Visible = false;
@@ -436,11 +439,13 @@ namespace CalvoNor.Net
 				{
 					lblErpNorm.Visible = false;
 					pictureBoxErpErfüllt.Visible = false;
+					lblInfosLink.Visible = false;
 				}
 				else
 				{
 					// The check mark appears only for true; null counts as not fulfilled.
 					pictureBoxErpErfüllt.Visible = erpErfüllt == true;
+					lblInfosLink.Visible = true;
 
 					lblErpNorm.Text = "1253/2014:";
 					lblErpNorm.Visible = true;
@@ -696,6 +701,7 @@ namespace CalvoNor.Net
 			lblHKlasseEffizienz.BackColor = UIUtilities.HoleEvbetoOrangeHell();
 			lblEffizienz.BackColor = UIUtilities.HoleEvbetoOrangeHell();
 			pictureBoxErpErfüllt.BackColor = UIUtilities.HoleEvbetoOrangeHell();
+			lblInfosLink.BackColor = UIUtilities.HoleEvbetoOrangeHell();
 				
 			if (this.DesignMode == false)
 			{
@@ -3390,6 +3396,12 @@ namespace CalvoNor.Net
 			dlgUpdate.Dispose();
 		}
 
+		private void lblInfosLink_Click(object sender, EventArgs e)
+		{
+			frmErpBezugskonfiguration frmErpBezugskonfiguration = new frmErpBezugskonfiguration();
+			frmErpBezugskonfiguration.ShowDialog(this);
+		}
+
 		/// <summary>
 		/// CheckedChanged fires for the button losing the check too, so only the newly checked one
 		/// acts. The choice is stored in the group entry so that reselecting the group returns to
@@ -3809,6 +3821,7 @@ namespace CalvoNor.Net
 			this.lblLevel = new NumberLabel();
 			this.groupBoxErgebnis = new System.Windows.Forms.GroupBox();
 			this.pictureBoxErpErfüllt = new System.Windows.Forms.PictureBox();
+			this.lblInfosLink = new System.Windows.Forms.Label();
 			this.lblHKlasseNorm = new System.Windows.Forms.Label();
 			this.lblErpNorm = new System.Windows.Forms.Label();
 			this.lblHKlasseEffizienz = new System.Windows.Forms.Label();
@@ -4548,6 +4561,7 @@ namespace CalvoNor.Net
 			// groupBoxErgebnis
 			// 
 			this.groupBoxErgebnis.Controls.Add(this.pictureBoxErpErfüllt);
+			this.groupBoxErgebnis.Controls.Add(this.lblInfosLink);
 			this.groupBoxErgebnis.Controls.Add(this.lblHKlasseNorm);
 			this.groupBoxErgebnis.Controls.Add(this.lblErpNorm);
 			this.groupBoxErgebnis.Controls.Add(this.lblHKlasseEffizienz);
@@ -4584,6 +4598,21 @@ namespace CalvoNor.Net
 			this.pictureBoxErpErfüllt.TabIndex = 46;
 			this.pictureBoxErpErfüllt.TabStop = false;
 			this.pictureBoxErpErfüllt.Visible = false;
+			// 
+			// lblInfosLink
+			// 
+			this.lblInfosLink.AutoSize = true;
+			this.lblInfosLink.BackColor = System.Drawing.Color.Red;
+			this.lblInfosLink.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.lblInfosLink.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblInfosLink.ForeColor = System.Drawing.Color.Blue;
+			this.lblInfosLink.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+			this.lblInfosLink.Location = new System.Drawing.Point(219, 27);
+			this.lblInfosLink.Name = "lblInfosLink";
+			this.lblInfosLink.Size = new System.Drawing.Size(26, 12);
+			this.lblInfosLink.TabIndex = 41;
+			this.lblInfosLink.Text = "Infos";
+			this.lblInfosLink.Click += new System.EventHandler(this.lblInfosLink_Click);
 			// 
 			// lblHKlasseNorm
 			// 

@@ -17,8 +17,8 @@ namespace Winpoly.Net.Tests
 {
 	/// <summary>
 	/// The dialogs and documents of the main window as a user reaches them: type search, bypass, print
-	/// preview, save and open, info, messages, extended results, project data. The program runs through
-	/// Program.Main; Pref.dat and the saved designs go to a folder of the test.
+	/// preview, save and open, info, messages, ErP reference configuration, extended results, project data.
+	/// The program runs through Program.Main; Pref.dat and the saved designs go to a folder of the test.
 	/// </summary>
 	[Collection("WinForms")]
 	public class DialogTests : IDisposable
@@ -478,6 +478,15 @@ namespace Winpoly.Net.Tests
 					Assert.Equal(Feld<TextBox>(fenster, "txtHinweisFall1").Text, Feld<TextBox>(meldungen, "txtFall1").Text);
 					Assert.Equal(Feld<TextBox>(fenster, "txtHinweisFall2").Text, Feld<TextBox>(meldungen, "txtFall2").Text);
 					Assert.NotNull(Feld<PictureBox>(meldungen, "pictureBoxFall1").Image);
+				});
+
+				// The info link of the ErP line: the reference configuration the ErP value is calculated for.
+				var erpInfos = Feld<Label>(fenster, "lblInfosLink");
+				Assert.True(erpInfos.Visible);
+				ImDialog<frmErpBezugskonfiguration>(() => Klicke(erpInfos), erp =>
+				{
+					Assert.Equal(TextService.Get("frmErpBezugskonfiguration.Text"), erp.Text);
+					Assert.Contains("1253/2014", Feld<RichTextBox>(erp, "richTextBox").Text);
 				});
 
 				// Extended results of the cooling case, for in-house users.
