@@ -25,12 +25,7 @@ namespace CalvoNor.Net
         /// </summary>
         private static string HoleUpdateServerUrl()
         {
-            GlobalSettings settings = AllgemeineParameter.GlobalSettings;
-            if (settings != null && !string.IsNullOrEmpty(settings.UpdateServerUrl))
-            {
-                return settings.UpdateServerUrl;
-            }
-            return "https://download.example/";
+            return EinstellungOderFesteUrl(AllgemeineParameter.GlobalSettings?.UpdateServerUrl, "https://download.example/");
         }
 
         /// <summary>
@@ -38,12 +33,12 @@ namespace CalvoNor.Net
         /// </summary>
         public static string HoleInfoUrl(string festeUrl)
         {
-            GlobalSettings settings = AllgemeineParameter.GlobalSettings;
-            if (settings != null && !string.IsNullOrEmpty(settings.InfoServerUrl))
-            {
-                return settings.InfoServerUrl;
-            }
-            return festeUrl;
+            return EinstellungOderFesteUrl(AllgemeineParameter.GlobalSettings?.InfoServerUrl, festeUrl);
+        }
+
+        private static string EinstellungOderFesteUrl(string einstellung, string festeUrl)
+        {
+            return string.IsNullOrEmpty(einstellung) ? festeUrl : einstellung;
         }
 
         private static string HoleÖffentlichenProgrammUpdateUrl()
