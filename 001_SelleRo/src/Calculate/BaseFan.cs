@@ -251,15 +251,14 @@ namespace SelleRo.Calculate
                         try
                         {
                             // The background is made white only for the PNG export and then set to
-                            // transparent; an exception here is swallowed, which can leave an
-                            // empty file.
+                            // transparent; an exception here is passed on to the error result.
                             pl.Background = OxyColors.White;
                             var pngExporter = new OxyPlot.Wpf.PngExporter { Width = 600, Height = 400 };
                             pngExporter.Export(pl, stream);
-                            pl.Background = OxyColors.Transparent;
                         }
-                        catch (Exception)
-                        {                         
+                        finally
+                        {
+                            pl.Background = OxyColors.Transparent;
                         }
                 }
 
