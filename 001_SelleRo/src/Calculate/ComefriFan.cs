@@ -26,7 +26,16 @@ namespace SelleRo.Calculate
             // Blocks until the shared initialization finishes; if it faulted the method returns
             // without producing results.
             if (!FanCalculationsInit.ComefriInitializeTask.IsCompleted)
-                FanCalculationsInit.ComefriInitializeTask.Wait();
+            {
+                try
+                {
+                    FanCalculationsInit.ComefriInitializeTask.Wait();
+                }
+                catch (System.AggregateException)
+                {
+                    return;
+                }
+            }
             if (FanCalculationsInit.ComefriInitializeTask.IsFaulted)
                 return;
 
