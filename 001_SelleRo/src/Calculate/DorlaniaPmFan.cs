@@ -258,7 +258,7 @@ namespace SelleRo.Calculate
             if ((RPM > MaxMotorRPM || Torque > MaxMotorTorque || PShaft == 0)) //overheat
             {
                 q = 0;
-                return new DorlaniaPmFanResponse(-1);
+                return null;
             }
             // CalcDomel fills q through the ref argument before this line, so the step order
             // matters; motor efficiency in percent is shaft power over q.
@@ -363,6 +363,7 @@ namespace SelleRo.Calculate
                 );
         }
 
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         public override void GetMinMaxCurves()
         {
             if (!FanCalculationsInit.ZiehlAbeggInitializeTask.IsCompleted)
@@ -381,7 +382,7 @@ namespace SelleRo.Calculate
 
             // The selection asks for the speed limit of this impeller at the duty point per fan;
             // the smaller of it and the motor's synchronous speed caps the upper curve.
-            string request = $"{{cmd:'select',cmd_param:'0',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+            string request = FormattableString.Invariant($"{{cmd:'select',cmd_param:'0',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
             string jsonString = FanCalculationsInit.ZARequest(request);
 
             ZaSelectJsonStruct Responce = Newtonsoft.Json.JsonConvert.DeserializeObject<ZaSelectJsonStruct>(jsonString);
@@ -393,7 +394,7 @@ namespace SelleRo.Calculate
             // working pressure.
             if (Responce.ZA_NMAX < rpmmax)
             {
-                request = $"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+                request = FormattableString.Invariant($"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
                 try
                 {
                     jsonString = FanCalculationsInit.ZARequest(request);
@@ -415,7 +416,7 @@ namespace SelleRo.Calculate
             }
             else
             {
-                request = $"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+                request = FormattableString.Invariant($"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
                 try
                 {
                     jsonString = FanCalculationsInit.ZARequest(request);
@@ -428,13 +429,13 @@ namespace SelleRo.Calculate
                 ResponceChart = Newtonsoft.Json.JsonConvert.DeserializeObject<ZaGetChartJsonStruct>(jsonString);
                 ZaCurve BPCurve = ResponceChart.CHART_DATA.CURVES.Where(c => c.ID == "MAX").FirstOrDefault();
                 int pointsCount = (int)(BPCurve.DATA.Count * 0.5);
-                request = $"{{cmd:'select',cmd_param:'0',psf:'{BPCurve.DATA[pointsCount].PSF}',qv:'{BPCurve.DATA[pointsCount].QV}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+                request = FormattableString.Invariant($"{{cmd:'select',cmd_param:'0',psf:'{BPCurve.DATA[pointsCount].PSF}',qv:'{BPCurve.DATA[pointsCount].QV}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
                 jsonString = FanCalculationsInit.ZARequest(request);
                 Responce = Newtonsoft.Json.JsonConvert.DeserializeObject<ZaSelectJsonStruct>(jsonString);
                 maxAllowedRpm = Math.Min(maxAllowedRpm, Responce.ZA_N);
                 double q = (double)AirFlowrate / FansInSeriesCount;
                 double maxpsf = NumMethods.RootFinding(p => zaRPM(q, p, fanId) - maxAllowedRpm, StaticPressure - 30, StaticPressure, 0.5);
-                request = $"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{maxpsf}',qv:'{q}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+                request = FormattableString.Invariant($"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{maxpsf}',qv:'{q}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
                 try
                 {
                     jsonString = FanCalculationsInit.ZARequest(request);
@@ -516,8 +517,8 @@ namespace SelleRo.Calculate
             // Points lost to the torque limit are replaced by evenly spaced flows up to 20 m³/h
             // past the largest kept flow, each starting from at least 100 Pa; the search range is
             // widened twice before giving up.
-            int pointsToAdd = MaxCurvePoints.Count - suitablePoints.Count;
-            double maxPointQ = suitablePoints.Max(point => point.X) + 20;
+            int pointsToAdd = suitablePoints.Any() ? MaxCurvePoints.Count - suitablePoints.Count : 0;
+            double maxPointQ = suitablePoints.Select(point => point.X).DefaultIfEmpty(0).Max() + 20;
             for (int i = 1; i <= pointsToAdd; i++)
             {
                 double q_n = (maxPointQ / pointsToAdd) * i;
@@ -574,7 +575,7 @@ namespace SelleRo.Calculate
             MaxCurvePoints = suitablePoints.OrderBy(point => point.X).ToList();
 
             //Вычисление минимальной кривой
-            request = $"{{cmd:'select',cmd_param:'0',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+            request = FormattableString.Invariant($"{{cmd:'select',cmd_param:'0',psf:'{StaticPressure}',qv:'{(double)AirFlowrate / FansInSeriesCount}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
             try
             {
                 jsonString = FanCalculationsInit.ZARequest(request);
@@ -592,7 +593,7 @@ namespace SelleRo.Calculate
             double minqm3h = ResponceChart.CHART_DATA.CURVES.Where(c => c.ID == "MIN").FirstOrDefault().DATA[3].QV;
             double minpsf = ResponceChart.CHART_DATA.CURVES.Where(c => c.ID == "MIN").FirstOrDefault().DATA[3].PSF + 3;
 
-            request = $"{{cmd:'select',cmd_param:'0',psf:'{minpsf}',qv:'{minqm3h}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+            request = FormattableString.Invariant($"{{cmd:'select',cmd_param:'0',psf:'{minpsf}',qv:'{minqm3h}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
             try
             {
                 jsonString = FanCalculationsInit.ZARequest(request);
@@ -622,7 +623,7 @@ namespace SelleRo.Calculate
                 double min_q = ResponceChart.CHART_DATA.CURVES.Where(c => c.ID == "MIN").FirstOrDefault().DATA.Last().QV * 0.5;
                 double new_psf_n = NumMethods.RootFinding(psf => zaRPM(min_q, psf, fanId) - minFanRPM, 150, 200, 0.1);
 
-                request = $"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{new_psf_n}',qv:'{min_q}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+                request = FormattableString.Invariant($"{{cmd:'get_chart_data',cmd_param:'air_performance',psf:'{new_psf_n}',qv:'{min_q}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
                 try
                 {
                     jsonString = FanCalculationsInit.ZARequest(request);
@@ -643,9 +644,10 @@ namespace SelleRo.Calculate
             }
         }
 
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         private double zaRPM(double q, double p, string fanId)
         {
-            string request = $"{{cmd:'select',cmd_param:'0',psf:'{p}',qv:'{q}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}";
+            string request = FormattableString.Invariant($"{{cmd:'select',cmd_param:'0',psf:'{p}',qv:'{q}',article_no:'{fanId}',air_density:'{AirDensity}',version:'1'}}");
             string jsonString;
             try
             {
