@@ -18,10 +18,13 @@ namespace SelleRo.Calculate
         // Кэш для имен и id вентиляторов.
         public static List<string> ebmFanIds = new List<string>();
         /// <summary>
-        /// Entries are removed from both lists by the same index, so adding to only one of them
-        /// breaks the id lookup.
+        /// Each instance copies both lists and removes entries from the copies by the same index,
+        /// so adding to only one of them breaks the id lookup.
         /// </summary>
         public static List<string> ebmFanNames = new List<string>();
+        // Имена и id вентиляторов для этого расчёта.
+        private List<string> fanIds = new List<string>();
+        private List<string> fanNames = new List<string>();
         /// <summary>
         /// Ответы запросов к API по вентиляторам модели EBM.
         /// </summary>
@@ -66,6 +69,8 @@ namespace SelleRo.Calculate
             if (fansCount < 0)
                 fansCount = 1;
             FansInSeriesCount = fansCount;
+            fanNames = new List<string>(ebmFanNames);
+            fanIds = new List<string>(ebmFanIds);
 
             // Фильтрация ограниченного ассортимента вентиляторов.
             if (limitedOffer)
@@ -92,16 +97,15 @@ namespace SelleRo.Calculate
                 models.Add("R3G400PA2702");
                 models.Add("R3G400PA2703");
 
-                // Models in this list are removed from the static cache for the rest of the
-                // process, not just for this instance.
+                // Models in this list are removed from this instance's copy of the cache only.
                 int index = 0;
                 foreach (var m in models)
                 {
-                    index = ebmFanNames.IndexOf(m);
+                    index = fanNames.IndexOf(m);
                     if (index > -1)
                     {
-                        ebmFanNames.RemoveAt(index);
-                        ebmFanIds.RemoveAt(index);
+                        fanNames.RemoveAt(index);
+                        fanIds.RemoveAt(index);
                     }
                 }
             }
@@ -126,14 +130,14 @@ namespace SelleRo.Calculate
                 return;
             int d = 0;
             int i = -1;
-            foreach (string fan in ebmFanNames)
+            foreach (string fan in fanNames)
             {
                 i++;
                 d = GetImpellerDiameter(fan);
                 if (d >= dmin && d <= dmax)
                 {
-                    // Relies on ebmFanIds being aligned with ebmFanNames by index.
-                    FanId = ebmFanIds[i];
+                    // Relies on fanIds being aligned with fanNames by index.
+                    FanId = fanIds[i];
 
                     if (FansInSeriesCount == 0)
                     {
@@ -155,7 +159,6 @@ namespace SelleRo.Calculate
         /// <summary>
         /// Запросы для расчётов.
         /// </summary>
-        [HandleProcessCorruptedStateExceptions]
         public void Calculate()
         {
             Responses = new List<EBMFanResponse>();
@@ -165,6 +168,7 @@ namespace SelleRo.Calculate
         /// <summary>
         /// Осуществление расчётов по EBM-вентиляторам.
         /// </summary>        
+        [HandleProcessCorruptedStateExceptions]
         private EBMFanResponse EbmFanCalculate()
         {
             if (!FanCalculationsInit.EbmInitializeTask.IsCompleted)
@@ -172,19 +176,20 @@ namespace SelleRo.Calculate
             if (FanCalculationsInit.EbmInitializeTask.IsFaulted)
                 return null;
 
-            // If the library returns a nonzero code, data stays empty and the data[1] access below
-            // throws.
+            // If the library returns a nonzero code, the fan is skipped.
             string[] data = Array.Empty<string>();
             try
             {
                 var answer = FanCalculationsInit.GetEbmTechnicalData(FanId);
                 if (answer.Item1 == 0)
                     data = answer.Item2.Split(';');
+                else
+                    return null;
             }
             catch (AccessViolationException)
             {
-                // The retry result is discarded and execution continues with whatever data holds.
-                EbmFanCalculate();
+                // The fan is skipped.
+                return null;
             }
 
             double heigth = 0, width = 0, depth = 0;
@@ -214,7 +219,7 @@ namespace SelleRo.Calculate
             }
             catch (AccessViolationException)
             {
-                EbmFanCalculate();
+                return null;
             }
 
             int fanCalcResult = 0;
@@ -231,7 +236,7 @@ namespace SelleRo.Calculate
             }
             catch (AccessViolationException)
             {
-                EbmFanCalculate();
+                return null;
             }
 
             // Field positions in the semicolon-separated reply are fixed. The reply must have at
@@ -397,7 +402,7 @@ namespace SelleRo.Calculate
         }
         private double GetEbmControlVoltage(string fanId, double q, double p)
         {
-            Marshal.StringToHGlobalUni(new string('\0', 4000));
+            Marshal.FreeHGlobal(Marshal.StringToHGlobalUni(new string('\0', 4000)));
             string id_params = fanId + ";0;0;" + 1.2 + ";;;" + p + ";" + (q / 3600) + ";;";
 
             GC.GetTotalMemory(false);
