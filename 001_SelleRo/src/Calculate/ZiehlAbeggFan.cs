@@ -12,7 +12,7 @@ namespace SelleRo.Calculate
 {
     /// <summary>
     /// One selection run against the Ziehl-Abegg calculation service; ZaFans is a static shared
-    /// list, so hiding fans here affects every later instance in the process.
+    /// list, so fans are hidden for one instance only, never in that list.
     /// </summary>
     public sealed class ZiehlAbeggFan : BaseFan
     {
@@ -20,6 +20,8 @@ namespace SelleRo.Calculate
         /// Вентиляторы ZA.  
         /// </summary>
         public static List<ZaFanData> ZaFans = new List<ZaFanData>();
+        // Fans this instance leaves out (limited offer).
+        private readonly List<ZaFanData> hiddenFans = new List<ZaFanData>();
         /// <summary>
         /// Ответы запросов к API по вентиляторам модели Ziehl-Abegg.
         /// </summary>
@@ -66,8 +68,7 @@ namespace SelleRo.Calculate
             FansInSeriesCount = fansCount;
 
 
-            // Hidden fans stay hidden for the rest of the process because ZaFans is static;
-            // nothing shown here makes them visible again.
+            // The limited offer hides fans for this instance only; ZaFans stays as loaded.
             if (limitedOffer)
                 foreach (var f in ZaFans)
                 {
@@ -75,7 +76,7 @@ namespace SelleRo.Calculate
                     // fan id has to be numeric when limitedOffer is true.
                     int id = Int32.Parse(f.FanId);
                     if (id >= 116854 && id <= 116881)
-                        f.Hide();
+                        hiddenFans.Add(f);
                 }
         }
 
@@ -108,7 +109,7 @@ namespace SelleRo.Calculate
                 return;
             foreach (var f in ZaFans)
             {
-                if (!f.IsVisible)
+                if (hiddenFans.Contains(f))
                     continue;
                 int d = GetImpellerDiameter(f.Model);
                 if (d >= dmin && d <= dmax)
@@ -147,6 +148,7 @@ namespace SelleRo.Calculate
         /// <summary>
         /// Осуществление расчётов по вентиляторам модели Ziehl-Abegg.
         /// </summary>
+        [HandleProcessCorruptedStateExceptions]
         public ZiehlAbeggFanResponse ZaFanCalculate()
         {
             if (!FanCalculationsInit.ZiehlAbeggInitializeTask.IsCompleted)
@@ -162,9 +164,9 @@ namespace SelleRo.Calculate
             if (FansInSeriesCount > 1)
                 air_vol = (double)AirFlowrate / FansInSeriesCount;
             
-            // Numbers are concatenated with the current culture, so a comma decimal separator in
-            // air_vol or AirDensity reaches the service as written.
-            string query_string = "{username:'<ZA_USERNAME>',password:'<ZA_PASSWORD>',cmd:'select',cmd_param:'0',psf:'" + StaticPressure + "',qv:'" + air_vol + "',article_no:'" + FanId + "',air_density:'" + AirDensity + "',version:'1'}";
+            // air_vol and AirDensity are written with the invariant culture, so the service always
+            // receives a dot as the decimal separator.
+            string query_string = "{username:'<ZA_USERNAME>',password:'<ZA_PASSWORD>',cmd:'select',cmd_param:'0',psf:'" + StaticPressure + "',qv:'" + air_vol.ToString(CultureInfo.InvariantCulture) + "',article_no:'" + FanId + "',air_density:'" + AirDensity.ToString(CultureInfo.InvariantCulture) + "',version:'1'}";
             
             try
             {
@@ -172,8 +174,7 @@ namespace SelleRo.Calculate
             }
             catch (AccessViolationException)
             {
-                Calculate();
-                return null;
+                return ZaFanCalculate();
             }
            
             ZaSelectJsonStruct vd = JsonConvert.DeserializeObject<ZaSelectJsonStruct>(result);
@@ -252,6 +253,7 @@ namespace SelleRo.Calculate
         /// searched at 21% of maximum speed, and the service's MIN curve raised by 3 Pa is used if
         /// anything in that search throws.
         /// </summary>
+        [HandleProcessCorruptedStateExceptions]
         public override void GetMinMaxCurves()
         {
             if (!FanCalculationsInit.ZiehlAbeggInitializeTask.IsCompleted)
@@ -263,7 +265,7 @@ namespace SelleRo.Calculate
 
             // Divides by FansInSeriesCount without a guard, so a count of 0 gives an infinite flow
             // in the request.
-            string query_string = "{cmd:'get_chart_data',cmd_param:'air_performance',psf:'" + StaticPressure + "',qv:'" + ((double)AirFlowrate / FansInSeriesCount) + "',article_no:'" + FanId + "',air_density:'" + AirDensity + "',version:'1'}";
+            string query_string = "{cmd:'get_chart_data',cmd_param:'air_performance',psf:'" + StaticPressure + "',qv:'" + ((double)AirFlowrate / FansInSeriesCount).ToString(CultureInfo.InvariantCulture) + "',article_no:'" + FanId + "',air_density:'" + AirDensity.ToString(CultureInfo.InvariantCulture) + "',version:'1'}";
 
             try
             {
@@ -285,7 +287,7 @@ namespace SelleRo.Calculate
             foreach (var pt in maxCurve.DATA)
                 MaxCurvePoints.Add(new DataPoint(pt.QV, pt.PSF - 3));
             
-            query_string = "{cmd:'select',cmd_param:'0',psf:'" + StaticPressure + "',qv:'" + ((double)AirFlowrate / FansInSeriesCount) + "',article_no:'" + FanId + "',air_density:'" + AirDensity + "',version:'1'}";
+            query_string = "{cmd:'select',cmd_param:'0',psf:'" + StaticPressure + "',qv:'" + ((double)AirFlowrate / FansInSeriesCount).ToString(CultureInfo.InvariantCulture) + "',article_no:'" + FanId + "',air_density:'" + AirDensity.ToString(CultureInfo.InvariantCulture) + "',version:'1'}";
 
             try
             {
@@ -307,7 +309,7 @@ namespace SelleRo.Calculate
 
             double p = vd.CHART_DATA.CURVES.FirstOrDefault(c => c.ID == "MIN").DATA[3].PSF + 3;
 
-            query_string = "{cmd:'select',cmd_param:'0',psf:'" + p + "',qv:'" + q + "',article_no:'" + FanId + "',air_density:'" + AirDensity + "',version:'1'}";
+            query_string = "{cmd:'select',cmd_param:'0',psf:'" + p.ToString(CultureInfo.InvariantCulture) + "',qv:'" + q.ToString(CultureInfo.InvariantCulture) + "',article_no:'" + FanId + "',air_density:'" + AirDensity.ToString(CultureInfo.InvariantCulture) + "',version:'1'}";
 
             try
             {
@@ -334,7 +336,7 @@ namespace SelleRo.Calculate
                 double minP = NumMethods.RootFinding(p1 => zaRPM(min_q, p1, FanId) - minFanRPM, 100, 150, 0.1);
 
 
-                query_string = "{cmd:'get_chart_data',cmd_param:'air_performance',psf:'" + minP + "',qv:'" + min_q + "',article_no:'" + FanId + "',air_density:'" + AirDensity + "',version:'1'}";
+                query_string = "{cmd:'get_chart_data',cmd_param:'air_performance',psf:'" + minP.ToString(CultureInfo.InvariantCulture) + "',qv:'" + min_q.ToString(CultureInfo.InvariantCulture) + "',article_no:'" + FanId + "',air_density:'" + AirDensity.ToString(CultureInfo.InvariantCulture) + "',version:'1'}";
 
                 try
                 {
@@ -367,9 +369,10 @@ namespace SelleRo.Calculate
 
         }
 
+        [HandleProcessCorruptedStateExceptions]
         private double zaRPM(double q, double p, string fanId)
         {
-            var query_string = "{cmd:'select',cmd_param:'0',psf:'" + p + "',qv:'" + q + "',article_no:'" + fanId + "',air_density:'" + AirDensity + "',version:'1'}";
+            var query_string = "{cmd:'select',cmd_param:'0',psf:'" + p.ToString(CultureInfo.InvariantCulture) + "',qv:'" + q.ToString(CultureInfo.InvariantCulture) + "',article_no:'" + fanId + "',air_density:'" + AirDensity.ToString(CultureInfo.InvariantCulture) + "',version:'1'}";
             
             string result;
             try
