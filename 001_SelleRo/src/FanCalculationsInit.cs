@@ -575,10 +575,10 @@ namespace SelleRo
             
             var input = new StringBuilder();
             var outKey = new StringBuilder();
-            var outSize = new StringBuilder();
-            var outTyp = new StringBuilder();
-            var outIsoclass = new StringBuilder();
-            var outProtection = new StringBuilder();
+            var outSize = new StringBuilder(4000);
+            var outTyp = new StringBuilder(4000);
+            var outIsoclass = new StringBuilder(4000);
+            var outProtection = new StringBuilder(4000);
 
             const int z1 = 0;
             const int z2 = 0;
@@ -590,8 +590,8 @@ namespace SelleRo
             input.Append(fanId);
             GC.GetTotalMemory(false);
             GC.GetTotalMemory(true);
-            // Only five of the six StringBuilders are passed and fanId goes in as KEY; the input
-            // builders have no preset capacity.
+            // Only five of the six StringBuilders are passed and fanId goes in as KEY; the output
+            // builders are preset to the same 4000 characters as the other EBM buffers.
             intRes = GET_STANDARDS_FANMOTOR(input,
             outSize, outTyp, outIsoclass, outProtection,
             z1, z2, output);
@@ -754,7 +754,7 @@ namespace SelleRo
                 Lw6 = Ywerte.Skip(2).ToArray(),
                 Lw5 = lw5,
                 LwA5 = AcousticCalculations.TotalLwx(lw5, WeightingType.dBA),
-                LwA6 = outLpA,
+                LwA6 = outLwA,
                 RPM = outN,
                 ShaftPower = outPwe,
                 MaxShaftPower = outPweMax,
