@@ -280,7 +280,7 @@ namespace QuavaVio
 
             string cp1 = winterString.Split(';')[25];
             string cp2 = summerString.Split(';')[25];
-            string configSelected = "1";
+            string configSelected = cp1 == "2" && cp2 == "2" ? "2" : "1";
             // When the two modes chose different configurations, the mode that chose 1 is run
             // again with 2. Both results then describe the same unit, and configSelected passes
             // that choice to the seasonal calculation.
@@ -311,7 +311,8 @@ namespace QuavaVio
 
             // Input field 10 turns on the seasonal figures. Fields 11 to 15 are read only here, so
             // plain calls may send just 10 fields when both flags are not "1".
-            if (winterStringBackup.Split(';')[10] == "1" && summerStringBackup.Split(';')[10] == "1")
+            if (winterStringBackup.Split(';').Length > 10 && winterStringBackup.Split(';')[10] == "1"
+                && summerStringBackup.Split(';').Length > 10 && summerStringBackup.Split(';')[10] == "1")
             {
                 string nCurrencySeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
                 winterStringBackup = winterStringBackup.Replace(",", nCurrencySeparator).Replace(".", nCurrencySeparator);
