@@ -222,6 +222,7 @@ namespace AKompakt.Classes
         /// exception text if the engine throws. Field positions in both strings are fixed and must
         /// stay in step with the engine.
         /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         private string FillWaterHeaterCoolerData(string[] splittedCalcString, string _dhCode, FlowPressData _fpd, TempHumidData _thd, double inletTemperature, double inletRelHumidity, bool isMaxCalculation, bool isChangeOverAndSummer, bool _winterMode, int ahuInspSide)
         {
             InletTemperature = inletTemperature;
