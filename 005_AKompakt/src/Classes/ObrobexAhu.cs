@@ -680,11 +680,10 @@ namespace AKompakt.Classes
 
 		public ObrobexAhu DeepCopy1()
 		{
-			// The constructor call overwrites the static rotor wave, purge section and compressor
-			// type with L, false and 0. It also runs a lookup with ID 0 before the initializer
-			// replaces SelectUnitData, and ErrorCode in the initializer cannot override a code
-			// already latched by that lookup.
-			return new ObrobexAhu(_winterFlowPressData, _summerFlowPressData, _reserve, _overflow, RotorWave.L, false, 0, _filterClassSupply, _filterClassExhaust, 0, _coolerType)
+			// The constructor call passes this unit's rotor wave, purge section, compressor type
+			// and ID, so the shared values stay the same and the lookup reloads this unit before
+			// the initializer replaces SelectUnitData.
+			return new ObrobexAhu(_winterFlowPressData, _summerFlowPressData, _reserve, _overflow, _rotorWave, _rotorWithPurgeSection, _compressorTypeRHP, _filterClassSupply, _filterClassExhaust, _ahuId, _coolerType)
 			{
 				CalculationUnitData = CalculationUnitData,
 				ErrorCode = ErrorCode,
