@@ -334,7 +334,7 @@ namespace AKompakt.Classes
                                            "_" + _kRot +
                                            "_" + string.Join(";", _kFilterExhaust) +// Ivedimo
                                            "_" + string.Join(";", _fanMinPerformance) +
-                                           "^" + flowOut + "^" + _maxFlow + "^" + description + "^" + maxFlowForPlot + "^" + Math.Max(_maxFlowIsLipduko, flowOut) * 0.2 + "^" + _maxPressure);
+                                           "^" + flowOut + "^" + _maxFlow + "^" + description + "^" + maxFlowForPlot + "^" + Math.Max(_maxFlowIsLipduko, Convert.ToInt32(dr["NominalFlow"])) * 0.2 + "^" + _maxPressure);
                             }
                         }
                     }
