@@ -671,8 +671,8 @@ namespace AKompakt.Helpers
 			// The warning footnotes are exclusive, and the most specific combination wins. Duct
 			// cooler with a DH coil comes first, then duct cooler alone, then DH alone, then
 			// silencers only. Each has a variant for when silencers are also fitted.
-			if (isDuctAirCoolerUsed && (isWinter && obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.WaterDh) 
-				|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd.HeaterCoolerType == AhuHeaterCooler.WaterDh))
+			if (isDuctAirCoolerUsed && ((isWinter && obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.WaterDh) 
+				|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd?.HeaterCoolerType == AhuHeaterCooler.WaterDh)))
 			{
 				WriteTextOneColumn(genTable, "* " + repDict[silencerIsUsed ? "dhDcwSlopWarning" : "dhDcwWarning"], "", false, true);
 			}
@@ -681,7 +681,7 @@ namespace AKompakt.Helpers
 				WriteTextOneColumn(genTable, "* " + repDict[silencerIsUsed ? "dcwSlopWarning" : "dcwWarning"], "", false, true);
 			}
 			else if (isWinter && obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.WaterDh
-				|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd.HeaterCoolerType == AhuHeaterCooler.WaterDh))
+				|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd?.HeaterCoolerType == AhuHeaterCooler.WaterDh))
 			{
 				WriteTextOneColumn(genTable, "* " + repDict[silencerIsUsed ? "dhSlopWarning" : "dhWarning"], "", false, true);
 			}
@@ -1480,7 +1480,7 @@ namespace AKompakt.Helpers
 				WriteTextWinterSummerSixColumns(selectTable, repDict["HeaterCoolerRefrigerant"].ToString(), repDict["repFreon"].ToString(), "", "", ((RefrigerantType)obrobexAhu.CalculationUnitData.UnitOperationData.SummerTempHumidData.FluidTypeCoolerOrRefrigerant).ToString(), "", isWinter, isSummer, isOtk);
 				WriteTextWinterSummerSixColumns(selectTable, RemoveSubstring(repDict["HeaterCoolerSuperheatingK"].ToString()), KELVIN, "", "", obrobexAhu.CalculationUnitData.UnitOperationData.SummerTempHumidData.Superheating.ToString(CultureInfo.CurrentCulture), "", isWinter, isSummer, isOtk);
 				WriteTextWinterSummerSixColumns(selectTable, RemoveSubstring(repDict["HeaterCoolerSubcoolingK"].ToString()), KELVIN, obrobexAhu.CalculationUnitData.UnitOperationData.WinterTempHumidData.Supercooling.ToString(CultureInfo.CurrentCulture), "", obrobexAhu.CalculationUnitData.UnitOperationData.SummerTempHumidData.Supercooling.ToString(CultureInfo.CurrentCulture), "", isWinter, isSummer, isOtk);
-				WriteTextWinterSummerSixColumns(selectTable, RemoveSubstring(repDict["HeaterCoolerCondensingTemperature"].ToString()), TEMPERATURE, RoundAndConvertToString(obrobexAhu.CalculationUnitData.UnitOperationData.SummerTempHumidData.CoilTempIn, 1), "", RoundAndConvertToString(obrobexAhu.CalculationUnitData.UnitOperationData.SummerTempHumidData.CoilTempIn, 1), "", isWinter, isSummer, isOtk);
+				WriteTextWinterSummerSixColumns(selectTable, RemoveSubstring(repDict["HeaterCoolerCondensingTemperature"].ToString()), TEMPERATURE, RoundAndConvertToString(obrobexAhu.CalculationUnitData.UnitOperationData.WinterTempHumidData.WinterCondensingTemperature, 1), "", RoundAndConvertToString(obrobexAhu.CalculationUnitData.UnitOperationData.SummerTempHumidData.CoilTempIn, 1), "", isWinter, isSummer, isOtk);
 				WriteTextWinterSummerSixColumns(selectTable, RemoveSubstring(repDict["HeaterCoolerEvaporativeTemperatur"].ToString()), TEMPERATURE, "", "", RoundAndConvertToString(obrobexAhu.CalculationUnitData.UnitOperationData.SummerTempHumidData.CoilTempOut, 1), "", isWinter, isSummer, isOtk);
 				WriteTextWinterSummerSixColumns(selectTable, repDict["repAirPressDrop"].ToString(), KPA, RoundAndConvertToString(obrobexAhu.CalculationUnitData.WinterDX.HydrPressDrop, 2), "", RoundAndConvertToString(obrobexAhu.CalculationUnitData.SummerDX.HydrPressDrop, 2), "", isWinter, isSummer, isOtk);
 				WriteTextWinterSummerSixColumns(selectTable, repDict["repFlowRate"].ToString(), KG_S, RoundAndConvertToString(obrobexAhu.CalculationUnitData.WinterDX.WaterFlowRate, 3), "", RoundAndConvertToString(obrobexAhu.CalculationUnitData.SummerDX.WaterFlowRate, 3), "", isWinter, isSummer, isOtk);
