@@ -353,7 +353,7 @@ namespace AKompakt
                 }
                 lastAhuDataFromSearch = new List<AhuDataFromSearch>();
                 var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
-                if (strtempc != null)
+                if (extraInfo && strtempc != null)
                 {
                     var arrAhuCodes = JsonConvert.DeserializeObject<string[]>(strtempc[0]);
                     var arrAhuData = JsonConvert.DeserializeObject<string[]>(strtempc[1]);
@@ -368,7 +368,7 @@ namespace AKompakt
                 Log.Error("Fatal error", e);
                 // Same pattern as the unhandled exception handler: load the log text first, then
                 // log Fatal.
-                GlobalContext.Properties["logfile"] = System.IO.File.ReadAllText("libinfo.log");
+                GlobalContext.Properties["logfile"] = System.IO.File.Exists("libinfo.log") ? System.IO.File.ReadAllText("libinfo.log") : "";
                 Log.Fatal("Search exception.", e);
                 // Clearing the ids makes any later SelectUnit for this search return error 200
                 // rather than reuse ids from an earlier search.
@@ -625,14 +625,14 @@ namespace AKompakt
             catch (AccessViolationException e)
             {
                 Log.Error("Fatal error", e);
-                GlobalContext.Properties["logfile"] = System.IO.File.ReadAllText("libinfo.log");
+                GlobalContext.Properties["logfile"] = System.IO.File.Exists("libinfo.log") ? System.IO.File.ReadAllText("libinfo.log") : "";
                 Log.Fatal("FullCalculate AccessViolationException", e);
                 _abstractAhu.ErrorCode = 201;
             }
             catch (Exception e)
             {
                 Log.Error("Fatal error", e);
-                GlobalContext.Properties["logfile"] = System.IO.File.ReadAllText("libinfo.log");
+                GlobalContext.Properties["logfile"] = System.IO.File.Exists("libinfo.log") ? System.IO.File.ReadAllText("libinfo.log") : "";
                 Log.Fatal("FullCalculate Exception", e);
                 _abstractAhu.ErrorCode = 202;
             }
