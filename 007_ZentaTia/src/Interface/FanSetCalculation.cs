@@ -364,10 +364,10 @@ namespace ZentaTia.Interface
                 calculatedFanData.isOverloaded = true;
                 // The scaled airflow is multiplied by 3600, e.g. 0.5 becomes 1800 per hour.
                 calculatedFanData.airFlow = overloadData.scaledToMaxRpmAirFlow * 3600;
-                // Actual pressure stays uncorrected, while static pressure is multiplied by the
-                // density ratio.
-                calculatedFanData.staticAirPress = overloadData.scaledToMaxRpmPressure * calculatedFanData.densityRatio;
-                calculatedFanData.actualPressure = overloadData.scaledToMaxRpmPressure;
+                // Static pressure stays in the corrected domain, while actual pressure is multiplied
+                // by the density ratio.
+                calculatedFanData.staticAirPress = overloadData.scaledToMaxRpmPressure;
+                calculatedFanData.actualPressure = overloadData.scaledToMaxRpmPressure * calculatedFanData.densityRatio;
                 calculatedFanData.overloadSolution = overloadData;
             }
 
@@ -585,7 +585,7 @@ namespace ZentaTia.Interface
         }
 
         /// <summary>
-        /// Multifan and other types are left unsorted, so the first calculated entry is returned.
+        /// Multifan and other types are sorted by inlet A-weighted acoustic power.
         /// </summary>
         private FanOutputData ReturnLowNoise(FanOutputData output)
         {
@@ -616,6 +616,16 @@ namespace ZentaTia.Interface
                     );
                     break;
                 default:
+                    output.calculatedFanData.Sort(delegate (CalculatedFanData x, CalculatedFanData y)
+                    {
+                        if (x.acousticPowerInletA < y.acousticPowerInletA)
+                            return -1;
+                        else if (x.acousticPowerInletA > y.acousticPowerInletA)
+                            return 1;
+                        else
+                            return 0;
+                    }
+                    );
                     break;
             }
             CalculatedFanData top = output.calculatedFanData.FirstOrDefault();
@@ -625,8 +635,8 @@ namespace ZentaTia.Interface
         }
 
         /// <summary>
-        /// Picks the lowest power. For calculation types other than fan or fanArray the list is not
-        /// sorted, and the first entry wins.
+        /// Picks the lowest power. For calculation types other than fan or fanArray the list is
+        /// sorted by set power plus shaft power.
         /// </summary>
         private FanOutputData ReturnEconomic(FanOutputData output)
         {
@@ -657,6 +667,16 @@ namespace ZentaTia.Interface
                     );
                     break;
                 default:
+                    output.calculatedFanData.Sort(delegate (CalculatedFanData x, CalculatedFanData y)
+                    {
+                        if (x.fanSetPower + x.shaftPower < y.fanSetPower + y.shaftPower)
+                            return -1;
+                        else if (x.fanSetPower + x.shaftPower > y.fanSetPower + y.shaftPower)
+                            return 1;
+                        else
+                            return 0;
+                    }
+                    );
                     break;
             }
             CalculatedFanData top = output.calculatedFanData.FirstOrDefault();
