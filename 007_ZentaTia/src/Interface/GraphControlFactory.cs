@@ -12,6 +12,11 @@ namespace ZentaTia.Interface
             // Loads a fresh GraphControl on every call, so the layout fields set below never leak
             // between callers. Returns null for any units value other than Metric or Imperial.
             GraphControl graph = FanDataFactory.getInstance.GetFanDataFactory(calculationUnits);
+            if (graph == null)
+            {
+                return null;
+            }
+
             foreach (GraphFixedData graphControl in graph.grapData)
             {
                 // The first entry matching both model and graph type wins; if none matches,
