@@ -47,7 +47,7 @@ namespace CalvoNor.Net
                             dateiInhalt.XmlResolver = null;
                             dateiInhalt.Load(daten);
 
-                            foreach (XmlElement element in dateiInhalt.DocumentElement.ChildNodes)
+                            foreach (XmlElement element in dateiInhalt.DocumentElement.SelectNodes("*"))
                             {
                                 string typ = element.GetAttribute("Typ");
                                 string gruppe = element.GetAttribute("Gruppe");
