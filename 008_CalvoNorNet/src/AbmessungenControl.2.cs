@@ -170,6 +170,14 @@ namespace CalvoNor.Net {
       }
       base.Dispose(disposing);
     }
+
+    protected override void OnVisibleChanged(System.EventArgs e) {
+      base.OnVisibleChanged(e);
+      // Rows report their own visibility only while the panel is shown, so restack on showing.
+      if (Visible) {
+        LayoutControls();
+      }
+    }
     #endregion Methods 
 
     #region Component Designer generated code
