@@ -162,7 +162,7 @@ namespace CalvoNor.Net
 				tauscher.h12 = HXFormeln.h(tauscher.x12 / 1000, tauscher.t12);
 				tauscher.h22 = HXFormeln.h(tauscher.x22 / 1000, tauscher.t22);
 				// RFZ
-				tauscher.RFZ = (tauscher.x22 - tauscher.x21) / (tauscher.x11 - tauscher.x21);
+				tauscher.RFZ = (tauscher.x11 - tauscher.x21) != 0 ? (tauscher.x22 - tauscher.x21) / (tauscher.x11 - tauscher.x21) : 0;
 				BerechneKondensation(tauscher);
 				// Leistung
 				tauscher.Leistung = System.Math.Abs(tauscher.M21 * (tauscher.h22 - tauscher.h21));
@@ -833,6 +833,9 @@ namespace CalvoNor.Net
 		{
 			gewicht = 0;
 
+			if (accubloc.Höhe <= 2400 && m_UnterstützteSpeicherlängen.Contains(Convert.ToInt32(accubloc.L)) == false)
+				return false;
+
 			bool istGeteilt = IstGeteilt(accubloc);
 			string position = "GG 2 Speicher";
 			if (istGeteilt)
@@ -958,6 +961,8 @@ namespace CalvoNor.Net
 			{
 				tauscher.LeistungsEffizienz = 0;
 				tauscher.HKlasse = -1;
+				tauscher.IstErp2018Erfüllt = false;
+				tauscher.ThermischeEffizienzErp2018 = 0;
 			}
 		}
 
