@@ -212,9 +212,7 @@ namespace CalvoNor.Net
 				tauscher.h12 = HXFormeln.h(tauscher.x12 / 1000.0, tauscher.t12);
 				tauscher.h22 = HXFormeln.h(tauscher.x22 / 1000.0, tauscher.t22);
 
-				// Equal inlet humidities make the divisor zero; double division then gives
-				// infinity or NaN without throwing.
-				tauscher.RFZ = (tauscher.x22 - tauscher.x21) / (tauscher.x11 - tauscher.x21);
+				tauscher.RFZ = (tauscher.x11 - tauscher.x21) != 0 ? (tauscher.x22 - tauscher.x21) / (tauscher.x11 - tauscher.x21) : 0;
 
 				BerechneKondensation(tauscher);
 				//übertragene Leistung
@@ -354,7 +352,7 @@ namespace CalvoNor.Net
 				feuchteTransportMax = ausAussenluftMax;
 			}
 			accubloc.x22 = feuchteTransportMax;
-			double ausFortluftMax = accubloc.x11 - ((feuchteTransportMax - feuchteTransport) / massenverhältnis);
+			double ausFortluftMax = accubloc.x11 - ((feuchteTransportMax - accubloc.x21) * massenverhältnis);
 			double maxFeuchteBeiSättigungFortluft = MaxFeuchteBeiSättigung(accubloc.p, accubloc.t12);
 			if (ausFortluftMax > maxFeuchteBeiSättigungFortluft)
 			{//cannot be more than sat. max
@@ -899,6 +897,10 @@ namespace CalvoNor.Net
 			gewicht = 0.0;
 
 			string produktTyp = accubloc.AccublocTyp;
+			if (accubloc.Höhe <= 2400 && !m_UnterstützteSpeicherlängen.Contains(System.Convert.ToInt32(accubloc.L)))
+			{
+				return false;
+			}
 			bool istGeteilt = IstGeteilt(accubloc);
 			string posNameGewicht = "GG 2 Speicher";
 			if (istGeteilt)
@@ -1018,6 +1020,8 @@ namespace CalvoNor.Net
 			{
 				tauscher.LeistungsEffizienz = 0;
 				tauscher.HKlasse = -1;
+				tauscher.IstErp2018Erfüllt = false;
+				tauscher.ThermischeEffizienzErp2018 = 0;
 			}
 		}
 			  
