@@ -97,11 +97,11 @@ namespace CalvoNor.Net
                 try {
                     if(File.Exists(UpdateExePath))
                         File.Delete(UpdateExePath);
+                    File.Move(TempUpdateExePath, UpdateExePath);
                 } catch(Exception ex) {
-                    MessageBox.Show("Error while copying Update.exe: " + ex.Message, "Winpoly.Net");
+                    MessageBox.Show("Error while moving Update.exe: " + ex.Message, "Winpoly.Net");
+                    return InstallationStepResult.Canceled;
                 }
-
-                File.Move(TempUpdateExePath, UpdateExePath);
                 
                 try {
                     Process.Start(new ProcessStartInfo(UpdateExePath, GetCommandLineArgs()));
