@@ -258,7 +258,7 @@ namespace CalvoNor.Net
 			const int spezifikationenHöhe = 35;
 
 			//Abschnitt Spezifikationen - benötigt spezielle Anmerkungen => rechnet die Höhe beider Abschnitte aus
-			RectangleF abschnitt4 = new RectangleF(linkerRand, abschnitt3.Bottom + m_AbschnittAbstandX, breite, höhe - abschnitt3.Bottom);
+			RectangleF abschnitt4 = new RectangleF(linkerRand, abschnitt3.Bottom + m_AbschnittAbstandX, breite, höhe - abschnitt3.Bottom - m_AbschnittAbstandX);
 			SpezifikationenAusgeben(abschnitt4, spezifikationenHöhe);
 
 			// This box sits in the lower right part of the specification box and is drawn after
