@@ -870,7 +870,7 @@ namespace CalvoNor.Net
 			}
 
 			// u5 Analog Original, Original in u5: in the Typ "gibt es keinen Bypass"
-			if (BypassTyp != BypassTypen.BypassTyp.OhneBypass && BypassTyp == BypassTypen.BypassTyp.MitBypass && !m_BypassMöglichkeiten.IstMitBlechMöglich && !OhneBlech)
+			if (BypassTyp != BypassTypen.BypassTyp.OhneBypass && !m_BypassMöglichkeiten.IstMitBlechMöglich && !OhneBlech)
 			{
 				throw new WinpolyException(WinpolyExceptionType.BypassNichtMöglich, null, false);
 			}
@@ -946,8 +946,8 @@ namespace CalvoNor.Net
 			if (!m_BypassMöglichkeiten.IstMitBlechMöglich)
 			{
 				// Both flags are set because without a sheet the flap is implied anyway.
-				OhneKlappe = true;
 				OhneBlech = true;
+				OhneKlappe = true;
 			}
 		}
 
