@@ -265,9 +265,19 @@ namespace CalvoNor.Net
 
 		private static string ErzeugeSuchErgebnisXml(Gegenstrom gegenstrom, SearchCriteria searchCriteria)
 		{
-			// Validation errors here are not caught, so they propagate to the caller rather than
-			// becoming error XML.
-			Validieren(gegenstrom, true);
+			// Validation errors here are returned as error XML, as in the single-unit path.
+			try
+			{
+				Validieren(gegenstrom, true);
+			}
+			catch (Exception ex)
+			{
+				WinpolyException winpolyException = ex as WinpolyException;
+				if (winpolyException != null)
+					return PlateHeatExchangerHelper.GetErrorXml(winpolyException.Message, ErrorCode.CalculationError, winpolyException.ExceptionTypeAsInt32);
+				else
+					return PlateHeatExchangerHelper.GetErrorXml(ex.Message, ErrorCode.CalculationError, (int)WinpolyExceptionType.UnbehandelterFehler);
+			}
 
 			SuchEinstellungen suchEinstellungen = new SuchEinstellungen();
 			suchEinstellungen.Breite = gegenstrom.Breite;
