@@ -345,7 +345,19 @@ namespace CalvoNor.Net
 		private static string ErzeugeSuchErgebnisXml(Gegenstrom gegenstrom, EnvironmentMode environmentMode, SearchCriteria searchCriteria)
 		{
 			// Vorberechnen/Prüfen auf Gültigkeit
-			Validieren(gegenstrom, true);
+			try
+			{
+				Validieren(gegenstrom, true);
+			}
+			catch (Exception ex)
+			{
+				WinpolyException winpolyEx = ex as WinpolyException;
+				if (winpolyEx != null)
+				{
+					return PlateHeatExchangerHelper.GetErrorXml(winpolyEx.Message, ErrorCode.CalculationError, winpolyEx.ExceptionTypeAsInt32);
+				}
+				return PlateHeatExchangerHelper.GetErrorXml(ex.Message, ErrorCode.CalculationError, 1);
+			}
 
 			// The search keeps the input width and does not filter by customer type.
 			SuchEinstellungen suchEinstellungen = new SuchEinstellungen();
