@@ -172,7 +172,7 @@ namespace CalvoNor.Net.DatenExport
             foreach (var xWert in xWerte)
             {
                 int nachkommastellen = HoleNachkommastellen(aktuellerEintrag.TypedValue);
-                xLine.Add(Math.Round(xWert, nachkommastellen).ToString(CultureInfo.InvariantCulture));
+                xLine.Add(Math.Round(xWert, nachkommastellen).ToString(CultureInfo.CurrentCulture));
             }
             alle.Add(xLine);
 
@@ -551,7 +551,7 @@ namespace CalvoNor.Net.DatenExport
             double next = von + schrittweite;
             // The small tolerance keeps the last point despite accumulated rounding. Example: 0.5
             // to 9 with step 0.5 gives 18 values ending at 9.
-            while (next <= bis + 0.0000001)
+            while (schrittweite >= 0 && next <= bis + 0.0000001)
             {
                 result.Add(next);
                 next += schrittweite;
