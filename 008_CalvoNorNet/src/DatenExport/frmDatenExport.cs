@@ -233,8 +233,7 @@ namespace CalvoNor.Net.DatenExport
             foreach (var xWert in xWerte)
             {
                 int nachkommastellen = HoleNachkommastellen(grösseEintrag.TypedValue);
-                // Header x values are always written with a decimal point, whatever the culture.
-                zeile0.Add(Math.Round(xWert, nachkommastellen).ToString(CultureInfo.InvariantCulture));
+                zeile0.Add(Math.Round(xWert, nachkommastellen).ToString(CultureInfo.CurrentCulture));
             }
 
             datenreihen.Add(zeile0);
@@ -679,7 +678,7 @@ namespace CalvoNor.Net.DatenExport
             double xWert = von+shittweite;
             // The small tolerance keeps bis despite accumulated rounding: 0.5 to 9 in steps of 0.5
             // gives all 18 values.
-            while (xWert <= bis + (1.0E-7))
+            while (shittweite >= 0.0 && xWert <= bis + (1.0E-7))
             {
                 result.Add(xWert);
                 xWert += shittweite;
