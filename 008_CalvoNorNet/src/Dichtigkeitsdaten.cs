@@ -112,7 +112,7 @@ namespace CalvoNor.Net
 				{
 					if (positionenMitFlächenBindung.Count != 1)
 					{
-						positionenMitFlächenBindung = HolePositionen(positionen, basisTyp, plattenabstandTyp, null, false, true);
+						positionenMitFlächenBindung = HolePositionen(positionen, basisTyp, plattenabstandTyp, null, true, false);
 						if (positionenMitFlächenBindung.Count != 1)
 						{
 							throw new NotSupportedException("Dichtigkeitsdaten.xml fehlerhaft: " + basisTyp);
