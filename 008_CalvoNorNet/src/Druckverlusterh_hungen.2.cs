@@ -28,7 +28,7 @@ namespace CalvoNor.Net
     /// <summary>
     /// Search order: first by base type and plate spacing. If that finds nothing, exactly one entry
     /// must exist for the base type. If several entries match, the area type is used to narrow them
-    /// down, and then the plate spacing alone is tried again. Exactly one entry must remain.
+    /// down, and then the entry without area binding is taken. Exactly one entry must remain.
     /// </summary>
     private static DruckverlusterhöhungKurve HoleDruckverlusterhöhungKurve(string basisTyp, int plattenabstandTyp, int flächenTyp)
     {
@@ -45,7 +45,7 @@ namespace CalvoNor.Net
         druckverlusterhöhungen = HolePositionen(indezierteDruckverlusthöhungsblätter, basisTyp, plattenabstandTyp, flächenTyp, true, false);
         if (druckverlusterhöhungen.Count != 1)
         {
-          druckverlusterhöhungen = HolePositionen(indezierteDruckverlusthöhungsblätter, basisTyp, plattenabstandTyp, null, false, true);
+          druckverlusterhöhungen = HolePositionen(indezierteDruckverlusthöhungsblätter, basisTyp, plattenabstandTyp, null, false, false);
           if (druckverlusterhöhungen.Count != 1)
           {
             throw new NotSupportedException("Druckverlusterhöhungen.xml fehlerhaft: " + basisTyp);
