@@ -71,7 +71,7 @@ namespace CalvoNor.Net
 					else
 					{
 						// falls es keine Position mit Flächenbindung gibt kann nun derjenige ohne Flächen Bindung gefundne werden
-                        positionenMitFlächenBindung = HolePositionen(positionen, basisTyp,  plattenabstandTyp, null, false, true);
+                        positionenMitFlächenBindung = HolePositionen(positionen, basisTyp,  plattenabstandTyp, null, false, false);
                         if (positionenMitFlächenBindung.Count != 1)
 						{
 							throw new NotSupportedException("Druckverlusterhöhungen.xml fehlerhaft: " + basisTyp);
