@@ -427,9 +427,11 @@ namespace CalvoNor.Net
 			tauscher.m_ProduktTyp = root.GetAttribute("productType");
 			// Eingabedaten
 			XmlElement entry = (XmlElement)root.SelectSingleNode("EntryParameters");
-			// DichteDefiniert is always true on a freshly constructed GD, so level is never read
-			// back. The writer stores level only when DichteDefiniert is false and humidity and
+			// DichteDefiniert is true on a freshly constructed GD and is cleared when level is
+			// present. The writer stores level only when DichteDefiniert is false and humidity and
 			// pressure only when it is true, so these two branches are mutually exclusive.
+			if (entry.HasAttribute("level"))
+				tauscher.DichteDefiniert = false;
 			if (!tauscher.DichteDefiniert)
 			{
 				string szlevel = entry.GetAttribute("level");
@@ -451,7 +453,7 @@ namespace CalvoNor.Net
 			XmlElement med1 = (XmlElement)case1.SelectSingleNode("Medium1");
 			tauscher.temp11 = double.Parse(med1.GetAttribute("temperature"), CultureInfo.InvariantCulture);
 			tauscher.Menge1 = double.Parse(med1.GetAttribute("flow"), CultureInfo.InvariantCulture);
-			// Because DichteDefiniert is true here, absoluteHumidity and pressure must be present
+			// When DichteDefiniert is true here, absoluteHumidity and pressure must be present
 			// in the file. A missing attribute gives an empty string and double.Parse then throws.
 			if (tauscher.DichteDefiniert)
 			{
