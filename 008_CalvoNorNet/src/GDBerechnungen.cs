@@ -179,12 +179,12 @@ namespace CalvoNor.Net
 					kantl == 120
 				)
 				{
+					tauscher.pa1 = (basständ1 + 15) / 10;
 					if (basständ1 == 12)
 					{
 						tauscher.pa1 = 13.5;
 					}
 					tauscher.kantl = kantl * 10;
-					tauscher.pa1 = (basständ1 + 15) / 10;
 					kantltyp1 = 0;
 				}
 				else
@@ -441,6 +441,7 @@ namespace CalvoNor.Net
 			y1 = tauscher.pa1 - tauscher.sr1;
 			y2 = tauscher.pa2 - tauscher.sr2;
 			tauscher.c1 = 0;
+			tauscher.c2 = 0;
 
 			if (tauscher.pa1 == 2)
 			{
@@ -616,10 +617,10 @@ namespace CalvoNor.Net
 			double z4 = 2.1333 * Math.Pow(10, -16);
 			double x = temp1;
 			double x1 = temp2;
-            double w = Math.Sqrt(temp1);
-            double w1 = Math.Sqrt(temp2);
-			tauscher.wlf1 = z + z1 * x - z2 * w - z3 * w*x + z4 * Math.Sqrt(w);
-			tauscher.wlf2 = z + z1 * x1 - z2 * w1 - z3 * w1*x1 + z4 * Math.Sqrt(w1);
+            double w = Math.Pow(temp1, 2);
+            double w1 = Math.Pow(temp2, 2);
+			tauscher.wlf1 = z + z1 * x - z2 * w - z3 * w*x + z4 * w*w;
+			tauscher.wlf2 = z + z1 * x1 - z2 * w1 - z3 * w1*x1 + z4 * w1*w1;
 			tauscher.prandtl1 = tauscher.dynvisc1 * tauscher.cp1 / tauscher.wlf1;
 			tauscher.prandtl2 = tauscher.dynvisc2 * tauscher.cp2 / tauscher.wlf2;
 			double y5 = Math.Pow(tauscher.prandtl1, .66);
