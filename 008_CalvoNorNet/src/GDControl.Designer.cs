@@ -37,10 +37,11 @@ namespace CalvoNor.Net
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (this.components != null))
+            if (disposing)
             {
                 m_Context.EinstellungenGeändert -= new EventHandler(m_Context_EinstellungenGeändert);
-                components.Dispose();
+                if (this.components != null)
+                    components.Dispose();
             }
             if (m_UnitSystemManager != null)
             {
