@@ -784,6 +784,7 @@ namespace CalvoNor.Net
                 txtLagenanzahl.Value = null;
                 txtLänge.Value = null;
                 txtPreis.Text = null;
+                txtGewicht.Text = null;
             }
             // The drawing is updated even when nothing was calculated.
             tauscherBildControl.AktualisiereBild(GDUtilities.HoleTauscherBild(tauscher));
