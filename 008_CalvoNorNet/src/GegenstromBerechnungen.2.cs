@@ -1276,6 +1276,13 @@ namespace CalvoNor.Net
 					{
 						rwzFeuchtErwärmendeSeite = rwzTrockenErwärmendeSeite;
 						BerechneAustrittsWerte(typ, absoluteFeuchte11, masse11, t11, absoluteFeuchte21, masse21, t21, ref rwzFeuchtErwärmendeSeite, rwzTrockenErwärmendeSeite, höheÜberMeer, aktiveBreite, stromTyp, out absoluteFeuchte12, out kondensatMenge12, out t12, out t12Trocken, out absoluteFeuchte22, out kondensatMenge22, out t22, out t22Trocken);
+						if (istVertauscht)
+						{
+							Swap(ref absoluteFeuchte12, ref absoluteFeuchte22);
+							Swap(ref kondensatMenge12, ref kondensatMenge22);
+							Swap(ref t12, ref t22);
+							Swap(ref t12Trocken, ref t22Trocken);
+						}
 						return;
 					}
 					// Kein BAK
@@ -1640,7 +1647,7 @@ namespace CalvoNor.Net
 			{
 				if (tauscher.GegenstromTyp.Baureihe == GegenstromTypen.Baureihe.CR)
 				{
-					basis = Utilities.HoleKundenFaktorBasis(AllgemeineParameter.KundenfaktorenRP, GegenstromUtilities.HoleAltenRekPlusProduktTyp(tauscher.GegenstromTyp, tauscher.NettoBreite, false, tauscher.Bypass, tauscher.BypassBreite, tauscher.Plattenanordnung), out währung, out kundenWährungsfaktorEUR, out kundenWährungsfaktorCHF);
+					basis = Utilities.HoleKundenFaktorBasis(faktorenTabelle, GegenstromUtilities.HoleAltenRekPlusProduktTyp(tauscher.GegenstromTyp, tauscher.NettoBreite, false, tauscher.Bypass, tauscher.BypassBreite, tauscher.Plattenanordnung), out währung, out kundenWährungsfaktorEUR, out kundenWährungsfaktorCHF);
 				}
 			}
 			return basis;
