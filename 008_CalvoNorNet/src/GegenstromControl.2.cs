@@ -559,10 +559,12 @@ namespace CalvoNor.Net
       }
 
       // A width of zero or less marks the field invalid instead of showing 0.
+      txtBreite.ValueChanged -= txtBreite_ValueChanged;
       if (m_Fall1Tauscher.Breite <= 0)
         txtBreite.SetInvalid();
       else
         txtBreite.Value = m_Fall1Tauscher.Breite;
+      txtBreite.ValueChanged += txtBreite_ValueChanged;
 
       chkBreiteGeteilt.Checked = m_Fall1Tauscher.BreiteGeteilt;
       optStehend.Checked = (m_Fall1Tauscher.Plattenanordnung == PlattentauscherTypen.Plattenanordnung.Stehend);
@@ -1061,6 +1063,10 @@ namespace CalvoNor.Net
         // from the UI.
         int? plattenabstandTyp = m_Fall1Tauscher.GegenstromTyp.PlattenabstandTyp;
 
+        // Setzen der Werte für den Typ und den Plattenabstand -> das löst das Füllen und setzen der Blockmaterialien aus
+        UIUtilities.SetzeComboBoxSelektion(cbTyp, m_Fall1Tauscher.GegenstromTyp.HöhenTyp);
+        UIUtilities.SetzeComboBoxSelektion(cbPlattenabstand, plattenabstandTyp);
+
         if (!String.IsNullOrEmpty(frmGegenstromSuche.VerwendeteSuchEinstellungen.Kundentyp))
         {
           m_Fall1Tauscher.DimensionenVomGerätetyp = frmGegenstromSuche.VerwendeteSuchEinstellungen.Kundentyp;
@@ -1075,10 +1081,6 @@ namespace CalvoNor.Net
           m_Fall2Tauscher.DimensionenVomGerätetyp = null;
           lblGrundtyp.Visible = false;
         }
-
-        // Setzen der Werte für den Typ und den Plattenabstand -> das löst das Füllen und setzen der Blockmaterialien aus
-        UIUtilities.SetzeComboBoxSelektion(cbTyp, m_Fall1Tauscher.GegenstromTyp.HöhenTyp);
-        UIUtilities.SetzeComboBoxSelektion(cbPlattenabstand, plattenabstandTyp);
 
         ProdukteigenschaftenGeändert();
       }
