@@ -526,6 +526,7 @@ namespace CalvoNor.Net
 			}
 
 			// A width of zero or below marks the input invalid instead of showing 0.
+			txtBreite.ValueChanged -= txtBreite_ValueChanged;
 			if (m_Fall1Tauscher.Breite <= 0)
 			{
 				txtBreite.SetInvalid();
@@ -534,6 +535,7 @@ namespace CalvoNor.Net
 			{
 				txtBreite.Value = m_Fall1Tauscher.Breite;
 			}
+			txtBreite.ValueChanged += txtBreite_ValueChanged;
 
 			this.chkBreiteGeteilt.Checked = m_Fall1Tauscher.BreiteGeteilt;
 
@@ -1442,6 +1444,12 @@ namespace CalvoNor.Net
 				m_Fall2Tauscher.GegenstromTyp = m_Fall1Tauscher.GegenstromTyp;
 				int plattenabstand = m_Fall1Tauscher.GegenstromTyp.PlattenabstandTyp;
 
+				// Die Ausgabe in die Felder schreiben
+				UIUtilities.SetzeComboBoxSelektion(cbTyp, m_Fall1Tauscher.GegenstromTyp.HöhenTyp);
+				UIUtilities.SetzeComboBoxSelektion(cbPlattenabstand, plattenabstand);
+				UIUtilities.SetzeComboBoxSelektion(cbBlockMaterial, (int)HoleBlockMaterialVonProduktTyp(produktTyp));
+				UIUtilities.SetzeComboBoxSelektion(cbGehäuseMaterial, (int)HoleGehäuseMaterialVonTyp(produktTyp));
+
 				if (!String.IsNullOrEmpty(frm.VerwendeteSuchEinstellungen.Kundentyp))
 				{
 					m_Fall1Tauscher.DimensionenVomGerätetyp = frm.VerwendeteSuchEinstellungen.Kundentyp;
@@ -1456,11 +1464,6 @@ namespace CalvoNor.Net
 					lblGrundtyp.Visible = false;
 				}
 
-				// Die Ausgabe in die Felder schreiben
-				UIUtilities.SetzeComboBoxSelektion(cbTyp, m_Fall1Tauscher.GegenstromTyp.HöhenTyp);
-				UIUtilities.SetzeComboBoxSelektion(cbPlattenabstand, plattenabstand);
-				UIUtilities.SetzeComboBoxSelektion(cbBlockMaterial, (int)HoleBlockMaterialVonProduktTyp(produktTyp));
-				UIUtilities.SetzeComboBoxSelektion(cbGehäuseMaterial, (int)HoleGehäuseMaterialVonTyp(produktTyp));
 				AktualisiereBypassBeschreibung();
 
 				ProdukteigenschaftenGeändert();
@@ -1922,8 +1925,6 @@ namespace CalvoNor.Net
 			KorrigierePlattenanordnung();
 			AktualisiereGegenstromTyp(HoleGewähltenTyp(), HoleGewähltenPlattenabstand(), HoleGewählteBaureihe());
 
-			//Abt. 3837
-			cbBlockMaterial.Enabled = cbBlockMaterial.Items.Count > 1;
 			// Detached so that refilling cbTyp does not run the type handler and recalculate part
 			// way through.
 			cbTyp.SelectedValueChanged -= cbTyp_SelectedValueChanged;
@@ -1932,6 +1933,8 @@ namespace CalvoNor.Net
 			AktualisierePlattenabstandEinträge(m_Fall1Tauscher.GegenstromTyp.Baureihe, HoleGewähltenTyp());
 			AktualisiereGehäuseMaterialien();
 			AktualisiereBlockMaterialien();
+			//Abt. 3837
+			cbBlockMaterial.Enabled = cbBlockMaterial.Items.Count > 1;
 			if (BlockUndGehäuseMaterialienSynchronisieren())
 			{
 				switch (m_Fall1Tauscher.Gehäusematerial)
