@@ -302,6 +302,7 @@ namespace CalvoNor.Net
 			if (tauscher.ProjektDaten.IstAlternativGewichtGesetzt() && !berechnetesGewicht)
 			{
 				gewicht = tauscher.ProjektDaten.AlternativGewicht;
+				gewichtVorhanden = true;
 			}
 			else if (gewicht == 0)
 			{
