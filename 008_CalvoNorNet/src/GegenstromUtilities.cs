@@ -442,6 +442,7 @@ namespace CalvoNor.Net
 			if (tauscher.ProjektDaten.IstAlternativGewichtGesetzt() && !berechnetesGewicht)
 			{
 				gewWertKg = tauscher.ProjektDaten.AlternativGewicht;
+				istGewichtVorhanden = true;
 			}
 			else if (gewWertKg == 0)
 			{
