@@ -95,7 +95,7 @@ namespace CalvoNor.Net
 				this.Field2 = value;
 				if (!string.IsNullOrEmpty(Field2) && Field2.Length >= 7) //Enough length to contain abluftAbstandTyp, zuluftAbstandTyp and kantenlängenTyp
 				{
-					SetzeEvbetoTypFelder(this.Field2.Substring(0, 2), this.Field2.Substring(2, 2), this.Field2.Substring(5, 2));
+					SetzeEvbetoTypFelder(this.Field2.Substring(0, 2), this.Field2.Substring(2, 2), this.Field2.Substring(5, 2) == "##" ? null : this.Field2.Substring(5, 2));
 				}
 				this.Field1 = "";
 			}
@@ -1179,6 +1179,7 @@ namespace CalvoNor.Net
 
 		public void CopyTo(HE nT)
 		{
+			nT.Field00 = this.Field00;
 			nT.Field0 = this.Field0;
 			nT.Field1 = this.Field1;
 			nT.Field2 = this.Field2;
@@ -1407,9 +1408,9 @@ namespace CalvoNor.Net
 		{
 			InitializeAfterLoad(this);
 
-			if (!string.IsNullOrEmpty(this.Evbetotyp))
+			if (!string.IsNullOrEmpty(this.Evbetotyp) && this.Evbetotyp.Length >= 7)
 			{
-				SetzeEvbetoTypFelder(this.Evbetotyp.Substring(0, 2), this.Evbetotyp.Substring(2, 2), this.Evbetotyp.Substring(5, 2));
+				SetzeEvbetoTypFelder(this.Evbetotyp.Substring(0, 2), this.Evbetotyp.Substring(2, 2), this.Evbetotyp.Substring(5, 2) == "##" ? null : this.Evbetotyp.Substring(5, 2));
 			}
 
 			if (m_IstVapobloc)
