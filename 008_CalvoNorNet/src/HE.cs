@@ -65,7 +65,7 @@ namespace CalvoNor.Net
             {
                 Field2 = value;
                 if (!String.IsNullOrEmpty(Field2) && Field2.Length >= 7)
-                    SetzeEvbetoTypFelder(Field2.Substring(0, 2), Field2.Substring(2, 2), Field2.Substring(5, 2));
+                    SetzeEvbetoTypFelder(Field2.Substring(0, 2), Field2.Substring(2, 2), Field2.Substring(5, 2) == "##" ? "" : Field2.Substring(5, 2));
                 Field1 = "";
             }
         }
@@ -1132,6 +1132,7 @@ namespace CalvoNor.Net
 
         public void CopyTo(HE nT)
         {
+            nT.Field00 = Field00;
             nT.Field0 = Field0;
             nT.Field1 = Field1;
             nT.Field2 = Field2;
@@ -1416,7 +1417,7 @@ namespace CalvoNor.Net
         {
             InitializeAfterLoad(this);
             if (!String.IsNullOrEmpty(Evbetotyp) && Evbetotyp.Length >= 7)
-                SetzeEvbetoTypFelder(Evbetotyp.Substring(0, 2), Evbetotyp.Substring(2, 2), Evbetotyp.Substring(5, 2));
+                SetzeEvbetoTypFelder(Evbetotyp.Substring(0, 2), Evbetotyp.Substring(2, 2), Evbetotyp.Substring(5, 2) == "##" ? "" : Evbetotyp.Substring(5, 2));
             if (m_IstVapobloc)
             {
                 m_UnterTyp = PlattentauscherTypen.PlattentauscherUnterTyp.Vapobloc;
