@@ -373,10 +373,11 @@ namespace CalvoNor.Net
                 }
             }
             // No bracket is found when the input is at or above the second-to-last table
-            // temperature. The line through the entries at indices 110 and 111 is then used.
+            // temperature. The line through the last two table entries is then used.
             if (psTemperatur == 0)
             {
-                psTemperatur = ps_arr[110] + (temperatur - ts_arr[110]) / (ts_arr[111] - ts_arr[110]) * (ps_arr[111] - ps_arr[110]);
+                int n = ps_arr.Length - 2;
+                psTemperatur = ps_arr[n] + (temperatur - ts_arr[n]) / (ts_arr[n + 1] - ts_arr[n]) * (ps_arr[n + 1] - ps_arr[n]);
             }
             return psTemperatur;
         }
