@@ -297,6 +297,10 @@ namespace CalvoNor.Net
             }
             catch (Exception)
             {
+                if (File.Exists(zielpfad))
+                {
+                    throw;
+                }
                 return new KundentypenDataTable();
             }
             return dataTable;
@@ -328,9 +332,11 @@ namespace CalvoNor.Net
                 }
                 doc.Save(zielpfad);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Es ist ein Fehler aufgetreten.
+                ex.Data["File"] = zielpfad;
+                throw;
             }
         }
 
