@@ -358,12 +358,16 @@ namespace CalvoNor.Net
                 }
 
                 // Jetzt die einzelnen Zeilen holen.
-                foreach (XmlElement element in xmldoc.DocumentElement.ChildNodes)
+                foreach (XmlElement element in xmldoc.DocumentElement.ChildNodes.OfType<XmlElement>())
                 {
                     ErzeugeKundenTypTableRow(element, result);
                 }
             }
-            catch (Exception)
+            catch (FileNotFoundException)
+            {
+                return new KundentypenDataTable();
+            }
+            catch (DirectoryNotFoundException)
             {
                 return new KundentypenDataTable();
             }
@@ -402,8 +406,10 @@ namespace CalvoNor.Net
 
                 xmldoc.Save(zielpfad);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ex.Data["File"] = zielpfad;
+                throw;
             }
         }
 
@@ -544,7 +550,7 @@ namespace CalvoNor.Net
             XmlElement strukturElement = deviceTypeElement.SelectSingleNode("Dimensionings") as XmlElement;
             if (strukturElement != null)
             {
-                foreach (XmlElement tauscherElement in strukturElement.ChildNodes)
+                foreach (XmlElement tauscherElement in strukturElement.ChildNodes.OfType<XmlElement>())
                 {
                     taucherDataNodes.Add(tauscherElement);
                 }

@@ -1496,7 +1496,15 @@ namespace CalvoNor.Net
 				kundentypenDateiname = Path.Combine(kundentypenDateiname, kundenEintrag.KD_KENNER + "GT.DAT");
 				if (File.Exists(kundentypenDateiname))
 				{
-					AllgemeineParameter.Kundentypen = KundentypenDataTable.Deserialize(kundentypenDateiname);
+					try
+					{
+						AllgemeineParameter.Kundentypen = KundentypenDataTable.Deserialize(kundentypenDateiname);
+					}
+					catch (Exception)
+					{
+						// An unreadable file leaves the device types off, so no save overwrites it.
+						AllgemeineParameter.Kundentypen = null;
+					}
 				}
 				else
 				{
@@ -1506,7 +1514,7 @@ namespace CalvoNor.Net
 				}
 
 				AllgemeineParameter.KundentypenFilename = kundentypenDateiname;
-				AllgemeineParameter.KundentypenVorhanden = true;
+				AllgemeineParameter.KundentypenVorhanden = AllgemeineParameter.Kundentypen != null;
 			}
 			else
 			{
