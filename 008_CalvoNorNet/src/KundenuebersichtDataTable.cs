@@ -472,6 +472,7 @@ namespace CalvoNor.Net {
                 this.columnWÄHRUNGSFAKTOR_CHF = new DataColumn("WÄHRUNGSFAKTOR_CHF", typeof(float), null, System.Data.MappingType.Element);
                 base.Columns.Add(this.columnWÄHRUNGSFAKTOR_CHF);
             }
+            this.SetNewColumns(context);
         }
         
         internal void InitVars() {
