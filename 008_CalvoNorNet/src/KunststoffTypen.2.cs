@@ -323,11 +323,16 @@ namespace CalvoNor.Net
                 return false;
             }
 
-            // Int32.Parse throws FormatException on non-digit characters, so a seven-character key
-            // that is not numeric throws instead of returning false.
-            int plattenAbstand1 = Int32.Parse(typenSchlüssel.Substring(0, 2));
-            int plattenAbstand2 = Int32.Parse(typenSchlüssel.Substring(2, 2));
-            int kantenlänge = Int32.Parse(typenSchlüssel.Substring(5, 2));
+            // A seven-character key that is not numeric is not a plastic type and returns false.
+            int plattenAbstand1;
+            int plattenAbstand2;
+            int kantenlänge;
+            if (!Int32.TryParse(typenSchlüssel.Substring(0, 2), out plattenAbstand1)
+                || !Int32.TryParse(typenSchlüssel.Substring(2, 2), out plattenAbstand2)
+                || !Int32.TryParse(typenSchlüssel.Substring(5, 2), out kantenlänge))
+            {
+                return false;
+            }
 
             if (plattenAbstand1 != plattenAbstand2)
             {
