@@ -71,8 +71,14 @@ namespace CalvoNor.Net
                     dateiInhalt.Load(dateiStream);
 
                     int items = 0;
-                    foreach (XmlElement element in dateiInhalt.DocumentElement.ChildNodes)
+                    foreach (XmlNode knoten in dateiInhalt.DocumentElement.ChildNodes)
                     {
+                        XmlElement element = knoten as XmlElement;
+                        if (element == null)
+                        {
+                            continue;
+                        }
+
                         string nameDE = element.GetAttribute("nameDE");
                         string nameEN = element.GetAttribute("nameEN");
 
