@@ -191,6 +191,7 @@ namespace CalvoNor.Net
 				if (m_IsValid && m_Value < m_MinValue)
 				{
 					m_Value = m_MinValue;
+					UpdateText();
 					OnValueChanged();
 				}
 			}
@@ -231,6 +232,7 @@ namespace CalvoNor.Net
 				if (m_IsValid && m_Value > m_MaxValue)
 				{
 					m_Value = m_MaxValue;
+					UpdateText();
 					OnValueChanged();
 				}
 			}
