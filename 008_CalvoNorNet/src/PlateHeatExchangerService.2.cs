@@ -933,7 +933,7 @@ namespace CalvoNor.Net
                     GetPossiblePlateLengthTypesInternal(
                         (int)tauscher.Blockmaterial,
                         (int)tauscher.Gehäusetyp,
-                        (int)tauscher.Baureihe));
+                        (int)HoleConstructionType(tauscher)));
                 if (!possiblePlateLenghts.Contains(tauscher.KantenLängeTyp))
                 {
                     throw new WinpolyException(WinpolyExceptionType.KantenlängeUngültig);
@@ -1459,8 +1459,8 @@ namespace CalvoNor.Net
 
         /// <summary>
         /// This is the reverse of the mapping used when building the exchanger, and it returns only
-        /// SCCooling, SCPHE, AN or CA. Because of this, Validieren looks up distances for these
-        /// types only.
+        /// SCCooling, SCPHE, AN or CA. Because of this, Validieren looks up lengths and distances
+        /// for these types only.
         /// </summary>
         private static PlattentauscherTypen.KonstruktionsTyp HoleConstructionType(HE tauscher)
         {
