@@ -829,7 +829,7 @@ namespace CalvoNor.Net
 
             if (!suchen)
             {
-                List<int> polySizes = Utilities.ConvertStringToInt32List(GetPossiblePlateLengthTypesInternal((int)tauscher.Blockmaterial, (int)tauscher.Gehäusetyp, (int)tauscher.Baureihe));
+                List<int> polySizes = Utilities.ConvertStringToInt32List(GetPossiblePlateLengthTypesInternal((int)tauscher.Blockmaterial, (int)tauscher.Gehäusetyp, (int)HoleConstructionType(tauscher)));
                 if (!polySizes.Contains(tauscher.KantenLängeTyp))
                 {
                     throw new WinpolyException(WinpolyExceptionType.KantenlängeUngültig);
@@ -1308,8 +1308,8 @@ namespace CalvoNor.Net
         }
 
         /// <summary>
-        /// Reverse of the mapping above, used for the spacing lookup during validation. A Vapobloc
-        /// unit maps to AN or CA by its series.
+        /// Reverse of the mapping above, used for the length and spacing lookups during
+        /// validation. A Vapobloc unit maps to AN or CA by its series.
         /// </summary>
         private static PlattentauscherTypen.KonstruktionsTyp HoleConstructionType(HE tauscher)
         {
