@@ -127,7 +127,20 @@ namespace CalvoNor.Net
 
                     tauscher.kantl = HoleKantenlängeFürBerechnung(tauscher, zzKL);
                     tauscher.FlanschBreite = BerechneHauptFlanschbreite(tauscher);
-                    BerechneAktiveBreiteMitBypassUndTeilung(tauscher, konstantenFL, konstantenAL, zzKL, false);
+                    try
+                    {
+                        BerechneAktiveBreiteMitBypassUndTeilung(tauscher, konstantenFL, konstantenAL, zzKL, false);
+                    }
+                    catch (WinpolyException)
+                    {
+                        bhb = true;
+                        if (vorkalkulation)
+                        {
+                            v200m_s = true;
+                            continue;
+                        }
+                        break;
+                    }
                     // Each failed check moves on to the next edge in the pre-selection. In the
                     // final pass it ends the search for this type.
                     if (!BerechneSpaltgeschwindigkeit(tauscher, false))
@@ -2983,7 +2996,10 @@ namespace CalvoNor.Net
             // The split is decided with the bypass already deducted. If a split happens and the
             // bypass length is calculated, the bypass is added back and searched again on the
             // reduced width.
-            BerechneTeilung(tauscher, nKl, p3, throwException);
+            if (!BerechneTeilung(tauscher, nKl, p3, throwException))
+            {
+                throw new WinpolyException(WinpolyExceptionType.BreiteUngültig);
+            }
             if (tauscher.MitBypass && tauscher.mx > 0 && !tauscher.BypasslängeErfasst)
             {
                 tauscher.AktiveBreite = tauscher.AktiveBreite + tauscher.Bypassbreite;
