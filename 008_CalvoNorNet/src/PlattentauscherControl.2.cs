@@ -1730,9 +1730,8 @@ namespace CalvoNor.Net
 				abstandZuluftTyp = HoleGewähltenPlattenabstand(cbZuluftAbstand);
 			}
 
-			// Argument order here is abluft, zuluft, while the spacing handlers pass zuluft,
-			// abluft.
-			UIUtilities.FülleComboBox(cbKantenlänge, PlattentauscherUtilities.HoleKantenAsString(m_Fall1Tauscher, abstandAbluftTyp, abstandZuluftTyp), false);
+			// Argument order here is zuluft, abluft, as in the spacing handlers.
+			UIUtilities.FülleComboBox(cbKantenlänge, PlattentauscherUtilities.HoleKantenAsString(m_Fall1Tauscher, abstandZuluftTyp, abstandAbluftTyp), false);
 		}
 
 		/// <summary>
