@@ -275,7 +275,7 @@ namespace CalvoNor.Net
 
             // Copy the case 2 inputs into case 1 before serializing, otherwise they would be lost
             // on reload.
-            this.KopierePartnerEingaben(m_Fall1Tauscher, m_Fall2Tauscher);
+            KopierePartnerEingaben(m_Fall1Tauscher, m_Fall2Tauscher);
             this.m_Fall1Tauscher.m_EingebettetesDokument = this.m_Context.ErzeugeEingebettetesDokument();
             this.m_Fall1Tauscher.m_ApplikationsVersion = AppUpdaterUtilities.GetApplicationVersion().ToString();
             // Keeps the subtype of case 1 when it has one. Otherwise the subtype of case 2 is
@@ -304,9 +304,9 @@ namespace CalvoNor.Net
         public void SchreibeTauscherParameter(Fall fall, TauscherParameter parameter)
         {
             if (fall == Fall.Fall1)
-                this.SchreibeTauscherParameter(parameter, m_Fall1Tauscher);
+                SchreibeTauscherParameter(parameter, m_Fall1Tauscher);
             else
-                this.SchreibeTauscherParameter(parameter, m_Fall2Tauscher);
+                SchreibeTauscherParameter(parameter, m_Fall2Tauscher);
         }
 
         /// <summary>
