@@ -379,8 +379,7 @@ namespace CalvoNor.Net
 			// requested. The currency then comes from the project data, so price and currency
 			// always come from the same source.
 			var ladeAlternativPreis = ((tauscher.ProjektDaten.AlternativPreis > 0) && !berechneterPreis);
-			// lösung is used here without a null check, and only the alternative price path would
-			// avoid needing it.
+			// lösung is needed only when no alternative price is used.
 			var preis = ladeAlternativPreis ? tauscher.ProjektDaten.AlternativPreis : lösung.Preis;
 			var währung = ladeAlternativPreis ? tauscher.ProjektDaten.Währung : lösung.Waehrung;
 
@@ -394,7 +393,7 @@ namespace CalvoNor.Net
 
 			// The counterflow total is twice the unit price, for example 1200.00 gives "2400.00"
 			// with the currency and the Total text.
-			if (preis > 0 && lösung.Gegenstrom) {
+			if (preis > 0 && lösung != null && lösung.Gegenstrom) {
 				totalPreis = (2 * preis).ToString("###0.00") + " " + währung + " " + TextService.Get("Allgemein.Ausdruck.Total");
 			} else {
 				totalPreis = null;
