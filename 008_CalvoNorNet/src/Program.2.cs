@@ -466,15 +466,21 @@ namespace CalvoNor.Net
         /// </summary>
         static void updater_InstallUpdateRequested(Object sender, InstallUpdateRequestedEventArgs e)
         {
+            SynchronizationContext context = null;
             lock (_LockObject)
             {
                 // This will happen on the background updater thread.
                 if (!_InFinishing)
                 {
-                    // Send blocks the updater thread until the user answers, so the confirm or
-                    // cancel call happens before the updater continues.
-                    m_SynchronizationContext.Send(InstallUpdateRequested, e.NewsFeedRtf);
+                    context = m_SynchronizationContext;
                 }
+            }
+
+            if (context != null)
+            {
+                // Send blocks the updater thread until the user answers, so the confirm or
+                // cancel call happens before the updater continues.
+                context.Send(InstallUpdateRequested, e.NewsFeedRtf);
             }
         }
 
