@@ -446,9 +446,9 @@ namespace CalvoNor.Net {
 			lock (_LockObject) {
 				// FormClosing have to complete before dialog (form's MessageBox) is displayed; Otherwise application may hangpending forms still opening.
 				if (!_InFinishing) {
-					// Send, not Post, blocks the updater thread until the user confirms or
-					// cancels, so the updater has its answer before it continues.
-					m_SynchronizationContext.Send(InstallUpdateRequested, null);
+					// Post, not Send, so the lock is not held while the user answers; the updater
+					// itself waits for the confirm or cancel call before it continues.
+					m_SynchronizationContext.Post(InstallUpdateRequested, null);
 				}
 			}
 		}
