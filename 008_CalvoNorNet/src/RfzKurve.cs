@@ -111,9 +111,9 @@ namespace CalvoNor.Net {
                 // Both speeds use MasseAUL, each with its own density.
                 double v21 = BerechneAnströmgeschwindigkeit(position.MasseAUL, position.DichteABL);
                 double v = (v11 + v21) / 2.0;
-                // Measured ratio is scaled by the type-specific factor before fitting; the same
-                // MasseABL is passed twice.
-                double rfz_h = position.Rfz * m_TauscherTyp.RfzBerechnung.BerechneRWZFaktor(m_TauscherTyp.Typ, m_TauscherTyp.Breite, position.MasseAUL, position.DichteAUL, position.MasseABL, position.MasseABL, position.IstWinterfall);
+                // Measured ratio is scaled by the type-specific factor before fitting; the
+                // masses and densities of both streams are passed.
+                double rfz_h = position.Rfz * m_TauscherTyp.RfzBerechnung.BerechneRWZFaktor(m_TauscherTyp.Typ, m_TauscherTyp.Breite, position.MasseAUL, position.DichteAUL, position.MasseABL, position.DichteABL, position.IstWinterfall);
                 punkte.Add(new VorgabePunkt(v, rfz_h));
             }
             m_HauptkurvenPunkte = punkte;
