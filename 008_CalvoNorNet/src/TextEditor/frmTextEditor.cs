@@ -793,8 +793,8 @@ namespace CalvoNor.Net.TextEditor
         }               
 
         /// <summary>
-        /// Returns false only when the user picks Cancel. No discards the changes. With no edit
-        /// file or no changes, nothing is asked.
+        /// Returns false when the user picks Cancel or when saving fails. No discards the changes.
+        /// With no edit file or no changes, nothing is asked.
         /// </summary>
         private bool SaveChanges()
         {
@@ -810,6 +810,10 @@ namespace CalvoNor.Net.TextEditor
                     else if (res == DialogResult.Yes)
                     {
                         Save();
+                        if (m_IsChanged)
+                        {
+                            return false; // Saving failed.
+                        }
                     }
                 }
             }
@@ -863,6 +867,7 @@ namespace CalvoNor.Net.TextEditor
             {
                 return; // Too few columns.
             }
+            CloseInlineEdit(true);
             foreach (List<string> row in valuesTable)
             {
                 string id = (row.Count > 0) ? row[0] : null;
