@@ -162,8 +162,14 @@ namespace CalvoNor.Net
                 foreach (XmlElement group in textGroups)
                 {
                     string groupPrefix = group.GetAttribute("name") + ".";
-                    foreach (XmlElement child in group.ChildNodes)
+                    foreach (XmlNode childNode in group.ChildNodes)
                     {
+                        XmlElement child = childNode as XmlElement;
+                        if (child == null)
+                        {
+                            continue;
+                        }
+
                         // Example: group "MainForm" with text "btnOk.Text" gives
                         // "MainForm.btnOk.Text".
                         string textId = groupPrefix + child.GetAttribute("name");
