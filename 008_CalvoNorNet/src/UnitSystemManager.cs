@@ -72,9 +72,9 @@ namespace CalvoNor.Net
 		public double? ConvertFromDisplayText(PhysicalQuantityType type, string text)
 		{
 			double result;
-			// Text is read with the invariant culture. Unparsable text returns null before the
-			// unit system is used.
-			if (!Double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
+			// Text is read with the current culture, matching ConvertToDisplayText. Unparsable text
+			// returns null before the unit system is used.
+			if (!Double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out result))
 			{
 				return null;
 			}
