@@ -217,7 +217,7 @@ namespace CalvoNor.Net
             // Throws if nothing was extracted in time; the temp directory is then left behind.
             System.IO.File.Move(dir[0], targetFile);
 
-            System.IO.Directory.Delete(tempDir);
+            System.IO.Directory.Delete(tempDir, true);
         }
 
         public static string CreateTempDirectory()
