@@ -31,9 +31,10 @@ namespace CalvoNor.Net
             RfzKurve typ = HoleTyp(kantenlängeTyp, plattenabstand);
 
             // The halved velocity from BerechneAnströmGeschwindigkeit is doubled back here, so the
-            // curve gets the full velocity through the active half of the block.
-            var aussenAnströmGeschwindigkeit = BerechneAnströmGeschwindigkeit(kantenlängeTyp, plattenabstand, aktiveBreite, aussenLuftstrom.MasseInKgProSekunde, abLuftstrom.Dichte) * 2;
-            var abAnströmGeschwindigkeit = BerechneAnströmGeschwindigkeit(kantenlängeTyp, plattenabstand, aktiveBreite, aussenLuftstrom.MasseInKgProSekunde, aussenLuftstrom.Dichte) * 2;
+            // curve gets the full velocity through the active half of the block. Both use the
+            // outside-air mass, as the curve's measured points do.
+            var aussenAnströmGeschwindigkeit = BerechneAnströmGeschwindigkeit(kantenlängeTyp, plattenabstand, aktiveBreite, aussenLuftstrom.MasseInKgProSekunde, aussenLuftstrom.Dichte) * 2;
+            var abAnströmGeschwindigkeit = BerechneAnströmGeschwindigkeit(kantenlängeTyp, plattenabstand, aktiveBreite, aussenLuftstrom.MasseInKgProSekunde, abLuftstrom.Dichte) * 2;
 
             // The measured curve gives the humidity recovery ratio for balanced flows. The
             // correction factor below then adjusts it for unequal mass flows.
@@ -79,9 +80,9 @@ namespace CalvoNor.Net
                 return 1;
             }
 
-            // This hypothetical exhaust stream keeps the humidity, temperature and altitude of the
-            // real one and changes only the mass flow.
-            var abLuftHypo = new VapoblocLuftstrom(aussenLuftstrom.MasseInKgProSekunde, abLuftstrom.RelativeFeuchte, abLuftstrom.Temperatur, abLuftstrom.HöheÜberMeer);
+            // This hypothetical exhaust stream keeps the density of the real one and changes only
+            // the mass flow, so streams built from mass and density work as well.
+            var abLuftHypo = new VapoblocLuftstrom(aussenLuftstrom.MasseInKgProSekunde, abLuftstrom.Dichte);
 
             var wtAußenluftHypo = BerechneTrockenWirkungsgrad(abstandTyp, kantenlängeTyp, aktiveBreite, aussenLuftstrom, abLuftHypo, istWinterfall);
             var wt = BerechneTrockenWirkungsgrad(abstandTyp, kantenlängeTyp, aktiveBreite, aussenLuftstrom, abLuftstrom, istWinterfall);
