@@ -70,10 +70,10 @@ namespace CalvoNor.Net
 				return 1;
 			}
 
-			// The reference stream keeps the outside-air mass but takes the exhaust humidity,
-			// temperature and altitude. Reading abLuftstrom.Temperatur requires that abLuftstrom
-			// was built with a temperature. Otherwise the getter throws NotSupportedException.
-			VapoblocLuftstrom aussenLuftstromMitAblufteinstellungen = new VapoblocLuftstrom(aussenLuftstrom.MasseInKgProSekunde, abLuftstrom.RelativeFeuchte, abLuftstrom.Temperatur, abLuftstrom.HöheÜberMeer);
+			// The reference stream keeps the outside-air mass but takes the exhaust density,
+			// which follows from the exhaust humidity, temperature and altitude. Only mass and
+			// density are needed, so streams built from mass and density work as well.
+			VapoblocLuftstrom aussenLuftstromMitAblufteinstellungen = new VapoblocLuftstrom(aussenLuftstrom.MasseInKgProSekunde, abLuftstrom.Dichte);
 			double trockenWirkungsgradStandard = BerechneTrockenWirkungsgrad(abstandTyp, kantenlängeTyp, aktiveBreite, aussenLuftstrom, aussenLuftstromMitAblufteinstellungen, istWinterfall);
             double trockenWirkungsgrad = BerechneTrockenWirkungsgrad(abstandTyp, kantenlängeTyp, aktiveBreite, aussenLuftstrom, abLuftstrom, istWinterfall);
 			double rwzFaktor = trockenWirkungsgradStandard / trockenWirkungsgrad;
