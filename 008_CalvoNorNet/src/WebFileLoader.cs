@@ -114,6 +114,7 @@ namespace CalvoNor.Net
 				}
 				catch (Exception) //Fehler: 248544
 				{
+					m_CheckForFileUpdateFinishedEvent.Set();
 					return false;
 				}
 			}
@@ -199,7 +200,9 @@ namespace CalvoNor.Net
 					m_WebClient.DownloadFileAsync(uri, m_DownloadTempFile);
 				}
 				catch (Exception) //Fehler: 248544
-				{ }
+				{
+					m_UpdateFileDownloadFinishedEvent.Set();
+				}
 			}
 		}
 
