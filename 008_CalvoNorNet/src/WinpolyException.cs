@@ -177,7 +177,7 @@ namespace CalvoNor.Net
 				case WinpolyExceptionType.FeuchtigkeitFortluftNichtDefiniert:
 					return "Fehlermeldungen.WederRLFnochFeuchteFortluft";
 				case WinpolyExceptionType.FeuchtigkeitAussenluftNichtDefiniert:
-					return "Fehlermeldungen.WederRLFnochFeuchteFortluft";
+					return "Fehlermeldungen.WederRLFnochFeuchteAussenluft";
 				case WinpolyExceptionType.RLFFortluftUngültig:
 					return "Fehlermeldungen.RLFFortlulftUngültig";
 				case WinpolyExceptionType.RLFAussenluftUngültig:
