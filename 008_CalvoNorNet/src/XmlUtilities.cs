@@ -68,7 +68,7 @@ namespace CalvoNor.Net
             {
                 try
                 {
-                    result = float.Parse(attributeValue, CultureInfo.InvariantCulture);
+                    result = double.Parse(attributeValue, CultureInfo.InvariantCulture);
                 }
                 catch (Exception)
                 {
