@@ -219,6 +219,11 @@ namespace CalvoNor.Net {
 			Unadvise();
 			UIUtilities.SetzeComboBoxSelektion(cbBypass, (int)beschreibung.BypassTyp);
 			if (beschreibung.MitBypass) {
+				// Without plate is not offered in the centre of a divided width, so it is cleared
+				// before the limits and the other options are worked out.
+				if (beschreibung.Mittig && m_IstManuelleBreiteGeteilt) {
+					beschreibung.OhneBlech = false;
+				}
 				this.inpBypassLänge.MinValue = HoleMinBypassBreite(beschreibung);
 				if (this.m_Breite != null) {
 					// The upper bound is the smaller of the absolute maximum and the room left
