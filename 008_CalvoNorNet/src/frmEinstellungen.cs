@@ -187,7 +187,8 @@ namespace CalvoNor.Net
             this.AlternativeFeuchteUmschalten();
             // Stored settings hold relative humidity. With a wet-bulb preview each value is
             // converted together with its own stored dry-bulb temperature, not with the text box
-            // content.
+            // content, and with the stored altitude, which is therefore filled first.
+            this.txtLevel.Value = AllgemeineParameter.Einstellungen.Level;
             bool feuchtTemperaturBerechnen = this.m_UnitSystemManager.UnitSystem.AlternativeHumidityInputType == AlternativeHumidityInputType.WetBulbTemperature;
             this.txtAussenluftRelFeuchteWinter.ValueOrNull = this.HoleAlternativeFeuchte(
                 AllgemeineParameter.Einstellungen.WinterAussenluftRelativeFeuchte,
@@ -211,7 +212,6 @@ namespace CalvoNor.Net
             this.txtAbluftTemperaturSommer.Value = AllgemeineParameter.Einstellungen.SommerAbluftTemperatur;
 
             this.txtMaxDruckverlust.Value = AllgemeineParameter.Einstellungen.MaximalerDruckverlust;
-            this.txtLevel.Value = AllgemeineParameter.Einstellungen.Level;
             this.txtPreisfaktor.Value = AllgemeineParameter.Einstellungen.Faktor;
 
             switch (AllgemeineParameter.Einstellungen.BaureihenFilter)
