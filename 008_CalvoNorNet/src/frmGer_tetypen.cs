@@ -233,14 +233,14 @@ namespace CalvoNor.Net
 			if (e.KeyCode.Equals(Keys.Up) && e.Control)
 			{
 				MoveUp();
+				e.Handled = true;
 			}
 
 			if (e.KeyCode.Equals(Keys.Down) && e.Control)
 			{
 				MoveDown();
+				e.Handled = true;
 			}
-
-			e.Handled = true;
 		}
 
 		private void MoveUp()
@@ -250,7 +250,7 @@ namespace CalvoNor.Net
 			{
 				var iIndex = dataGridViewGeräteTypen.SelectedCells[0].OwningRow.Index;
 
-				if (iIndex == 0)
+				if (iIndex == 0 || dataGridViewGeräteTypen.SelectedCells[0].OwningRow.IsNewRow)
 				{
 					return;
 				}
@@ -291,7 +291,7 @@ namespace CalvoNor.Net
 
 				// The grid's final row is the placeholder for new entries, so Count - 2 is the
 				// last data row and cannot move further down.
-				if (iIndex == iIndex0 - 2)
+				if (iIndex >= iIndex0 - 2)
 				{
 					return;
 				}
@@ -386,7 +386,12 @@ namespace CalvoNor.Net
 				if (result == DialogResult.Yes)
 				{
 					Speichern();
-					m_Changed = false;
+					// A failed save keeps the dialog open and drops the chosen design, as Cancel does.
+					if (m_Changed)
+					{
+						e.Cancel         = true;
+						m_GewählerTauscher = null;
+					}
 				}
 			}
 		}
