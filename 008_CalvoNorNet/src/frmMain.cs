@@ -1483,7 +1483,7 @@ namespace CalvoNor.Net
 			
 			// Index 0 is the "no customer" entry; it and a missing database path clear price
 			// factors and device types.
-			if (this.toolStripComboBoxKunden.SelectedIndex != 0 && AllgemeineParameter.IstDatenbankPfadVorhanden)
+			if (this.toolStripComboBoxKunden.SelectedIndex > 0 && AllgemeineParameter.IstDatenbankPfadVorhanden)
 			{
 				//Preiswerte aktualisieren
 				AllgemeineParameter.PreisfaktorenEinlesen(kundenEintrag == null ? null : kundenEintrag.KD_KENNER, Path.Combine(AllgemeineParameter.DatenbankPfad, @"Preisfaktoren"));
