@@ -91,14 +91,17 @@ namespace CalvoNor.Net
 			// this value, so a limit applied to one width does not carry over to the next search.
 			m_UrsprünglicheBypassLänge = m_Tauscher.ErfassteBypasslänge;
 			m_KühlgerätTauscher = kühlgerätTauscher;
-			// Product-specific headers are only set for columns 4, 5, 6 and 10. Column 10 only
+			// Product-specific headers are only set for columns 4, 5, 6 and 9. Column 9 only
 			// gets a value in the rows when a cooling unit exchanger was passed in.
 			if (tauscher.IstDatacenterSoftcoolProdukt)
 			{
 				Resultate.Columns[4].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.ULAustrittTemperatur", PhysicalQuantityType.Temperature);
 				Resultate.Columns[5].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.DruckverlustAussenluft", PhysicalQuantityType.PressureLoss);
 				Resultate.Columns[6].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.ULDruckverlust", PhysicalQuantityType.PressureLoss);
-				Resultate.Columns[10].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.ULAbkühlung", PhysicalQuantityType.Temperature);
+				if (Resultate.Columns.Count > 9)
+				{
+					Resultate.Columns[9].Text = HoleTextMitEinheit("Plattentauscher.Suchergebnis.ULAbkühlung", PhysicalQuantityType.Temperature);
+				}
 			}
 		}
 
