@@ -36,6 +36,10 @@ namespace SelleRo.Tests
             Assert.All(fan.Responses.GroupBy(r => r.FanId), g => Assert.Equal(new[] { 1, 2, 3, 4 }, g.Select(r => r.FansInSeries)));
             var gr50 = fan.Responses.Where(r => r.FanId == "116890").ToList();
             Assert.True(gr50[1].WorkPointRPM < gr50[0].WorkPointRPM);   // half the flow for each of two fans
+
+            var all = new ZiehlAbeggFan(6000, 300, ImpellerMaterial.Any, fansCount: 1, limitedOffer: false);
+            all.CalculateByImpellerDiam(300, 600);
+            Assert.Contains(all.Responses, r => r.FanId == "116856");   // hidden for the limited selection only
         }
 
         [Fact]
@@ -62,6 +66,10 @@ namespace SelleRo.Tests
             Assert.Equal(new[] { "R3G400AQ3101", "R3G450AZ3001", "R3G500AQ3301", "R3G560AQ0401" }, fan.Responses.Select(r => r.Model));
             Assert.All(fan.Responses, r => Assert.Equal(0, r.ErrorCode));
 
+            var all = new EBMfan(3000, 400, ImpellerMaterial.Metal, fansCount: 1, limitedOffer: false);
+            all.CalculateByImpellerDiam(400, 700);
+            Assert.Contains(all.Responses, r => r.Model == "K3G630AR0201");   // left out for the limited selection only
+
             var composite = new EBMfan(3000, 400, ImpellerMaterial.Composite);
             composite.CalculateByImpellerDiam(0, 2000);
             Assert.Empty(composite.Responses);
@@ -84,6 +92,15 @@ namespace SelleRo.Tests
         }
 
         [Fact]
+        public void EbmSkipsAFanTheLibraryHasNoDataFor()
+        {
+            var fan = new EBMfan(3000, 400, "nosuchfan");
+            fan.Calculate();
+
+            Assert.Equal(-1, fan.Response.ErrorCode);
+        }
+
+        [Fact]
         public void DorlaniaCalculatesImpellerMotorAndInverter()
         {
             var fan = new DorlaniaPmFan(3000, 500, 400, "AZ150-45-D120A");
@@ -102,14 +119,24 @@ namespace SelleRo.Tests
         [Theory]
         [InlineData(3000, 500, 400, "AZ220-55-P140A")]   // sleeve 28 does not fit the RH40C
         [InlineData(3000, 500, 400, "no motor")]
-        [InlineData(6000, 800, 450, "AZ108-30-S120A")]   // needs more torque than the motor gives
-        [InlineData(2000, 700, 250, "AZ108-30-S120A")]   // needs more speed than the motor allows
-        public void DorlaniaRejectsACombinationThatDoesNotFitOrCannotRun(int q, int p, int impeller, string motor)
+        public void DorlaniaRejectsACombinationThatDoesNotFit(int q, int p, int impeller, string motor)
         {
             var fan = new DorlaniaPmFan(q, p, impeller, motor);
             fan.CalculateByImpellerMotor(impeller, motor);
 
             Assert.Equal(-1, Assert.Single(fan.Responses).ErrorCode);
+        }
+
+        [Theory]
+        [InlineData(6000, 800, 450)]   // needs more torque than the motor gives
+        [InlineData(2000, 700, 250)]   // needs more speed than the motor allows
+        public void DorlaniaDropsACombinationThatCannotRun(int q, int p, int impeller)
+        {
+            var fan = new DorlaniaPmFan(q, p, impeller, "AZ108-30-S120A");
+            fan.CalculateByImpellerMotor(impeller, "AZ108-30-S120A");
+
+            Assert.Empty(fan.Responses);
+            Assert.Equal(-1, fan.Response.ErrorCode);
         }
 
         [Fact]
