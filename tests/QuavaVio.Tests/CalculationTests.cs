@@ -130,14 +130,20 @@ namespace QuavaVio.Tests
             Assert.Equal("0", w[31]);
             Assert.Equal(new[] { "0", "0", "0" }, s.Skip(28).Take(3));
             Assert.InRange(D(s[31]), 1, 15);
+
+            // Winter on 1, summer on 2: winter runs again with 2, so the records match, SCOP and SEER too.
+            string winter1 = "9;5;60;20;40;24;2000;2000;0;1;1;20;-10;DN16;5;0.8";
+            string summer2 = "9;28;50;26;45;20;2000;2000;1;2;1;20;-10;DN16;5;0.8";
+            Calculation.ExtCalculateRHPBothModes(ref winter1, ref summer2);
+            Assert.Equal(winter, winter1);
+            Assert.Equal(summer, summer2);
         }
 
-        [Fact]
-        public void BothModesWithoutTheSeasonalFlagAppendZeros()
+        [Theory]
+        [InlineData("0;5;60;20;40;24;2000;2000;0;0;0", "0;28;50;26;45;20;2000;2000;1;0;0")]
+        [InlineData("0;5;60;20;40;24;2000;2000;0;0", "0;28;50;26;45;20;2000;2000;1;0")]   // the plain 10 fields
+        public void BothModesWithoutTheSeasonalFlagAppendZeros(string winter, string summer)
         {
-            string winter = "0;5;60;20;40;24;2000;2000;0;0;0";
-            string summer = "0;28;50;26;45;20;2000;2000;1;0;0";
-
             Calculation.ExtCalculateRHPBothModes(ref winter, ref summer);
 
             Assert.EndsWith(";;0;0;0;0;", winter);
