@@ -3,6 +3,7 @@ using System.Reflection;
 using AKompakt.Classes;
 using AKompakt.Enums;
 using AKompakt.Structures;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -74,6 +75,25 @@ namespace AKompakt.Tests
             JObject[] results = Host.Calculate(1);
             Assert.Equal(200, (int)results[0]["ErrorCode"]);
             Assert.Null(results[1]);
+        }
+
+        [Fact]
+        public void TakesAUnitFoundByASearchWithoutExtraInfo()
+        {
+            Host.Prepare();
+            string codes = LibInterface.Search(0, 1, 0, 0, 0, 0, 0, 0, 8, false, 0, 1, 1, 700, 150, 700, 150, true, 700, 150, 700, 150, true, extraInfo: false);
+            Assert.Equal(new[] { "1_DOMEKT-R-700-H-L1-M5/M5-C6-L/A", "5_DOMEKT-R-700-V-R1-M5/M5-C5.1-L/A" }, JsonConvert.DeserializeObject<string[]>(codes));
+            Assert.Equal(0, (int)Host.Calculate(1)[0]["ErrorCode"]);
+        }
+
+        [Fact]
+        public void DeepCopy1CopiesTheUnitAndKeepsTheSharedOptions()
+        {
+            Host.Prepare();
+            var flows = new FlowPressData(700, 150, 700, 150, true);
+            ObrobexAhu copy = new ObrobexAhu(flows, flows, 0, 0, RotorWave.XL, true, 0, FilterClass.M5, FilterClass.M5, 1, 0).DeepCopy1();
+            Assert.Equal(0, copy.ErrorCode);
+            Assert.Equal(RotorWave.XL, typeof(ObrobexAhu).GetField("_rotorWave", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
         }
 
         [Fact]
