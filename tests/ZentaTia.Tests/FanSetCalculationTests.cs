@@ -56,6 +56,20 @@ namespace ZentaTia.Tests
             Assert.Equal(all.OrderBy(key).First().fanCode, best[0].fanCode);
         }
 
+        [Theory]
+        [InlineData(SelectionType.Economic)]
+        [InlineData(SelectionType.LowNoise)]
+        public void ReturnsTheBestMultifanSetForTheSelectionType(SelectionType selection)
+        {
+            // SR-FS-400 is calculated first; the SR-FS-500 set needs less power and is quieter.
+            CalculatedFanData best = FanSetCalculation.Calculate(new FanInputData
+            {
+                airVolume = 16000, pressure = 500, temperature = 20, calculationType = CalculationType.multifan, numberx = 2, numbery = 2, selectionType = selection,
+            }).calculatedFanData.Single();
+
+            Assert.Equal("4 x SR-FS-500-A-EC-40", best.productCode);
+        }
+
         [Fact]
         public void FanImpellerSelectsOnlyImpellersAndReportsShaftPower()
         {
@@ -142,6 +156,19 @@ namespace ZentaTia.Tests
             Assert.True(fan.isOverloaded);
             Assert.Equal(3000, fan.rpmWorking);
             Assert.InRange(fan.airFlow, 4000 * 0.9, 4000);
+        }
+
+        [Fact]
+        public void OverloadAtAltitudeGivesTheSitePressureAsTheDensityRatioOfTheSeaLevelOne()
+        {
+            FanOutputData output = FanSetCalculation.Calculate(new FanInputData
+            {
+                airVolume = 4000, pressure = 730, temperature = 20, altitude = 1500, overloadFactor = 0.1, enabledModels = new[] { "SR-FS-400-A-EC-25" },
+            });
+            CalculatedFanData fan = output.calculatedFanData.Single();
+
+            Assert.True(fan.isOverloaded);
+            Assert.Equal(fan.staticAirPress * output.densityRatio, fan.actualPressure, 6);
         }
 
         [Theory]
