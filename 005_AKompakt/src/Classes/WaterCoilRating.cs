@@ -33,6 +33,7 @@ namespace AKompakt.Classes
             return null;
         }
 
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         private static string Calc(string[] s, double flow, double tIn, double rhIn, double target, int mode, double waterIn, double waterOut,
             int fluid, double glycol, int? inspSide)
         {
