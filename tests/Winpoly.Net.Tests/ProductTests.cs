@@ -166,6 +166,20 @@ namespace Winpoly.Net.Tests
 		}
 
 		[Fact]
+		public void AccublocSorptionInSummerKeepsTheMoistureBalance()
+		{
+			Accubloc accubloc = ErzeugeAccubloc(2000);
+			accubloc.SpeicherMaterial = AccublocTypen.SpeicherMaterial.AluminiumSorption;
+			accubloc.V21 = 8000;
+			accubloc.t21 = 30;
+			accubloc.x21 = new HX(0).FeuchteBerechnenAusTempUndRLF(30, 50);
+			AccublocBerechnungen.Berechnen(accubloc);
+
+			Assert.True(accubloc.x22 < accubloc.x21);
+			Assert.Equal(accubloc.M21 * (accubloc.x21 - accubloc.x22), accubloc.M11 * (accubloc.x12 - accubloc.x11), 6);
+		}
+
+		[Fact]
 		public void AccublocRatingRejectsAHeightBelowItsRange()
 		{
 			var ex = Assert.Throws<WinpolyException>(() => AccublocBerechnungen.Berechnen(ErzeugeAccubloc(900)));
