@@ -192,18 +192,15 @@ namespace CalvoNor.Net
 				{
 					if(File.Exists(UpdateExePath))
 					{
-						// In very seldom cases Winpoly.Net.Update.exe threw an exception in the next instruction
-						// Catch this exception if Winpoly.Net.Update.exe removal does not success as well as 
-						// other cases like in these cases this stage can be skipped.
 						File.Delete(UpdateExePath);
 					}
+					File.Move(TempUpdateExePath, UpdateExePath);
 				}
 				catch(Exception)
 				{
-					// Catch this exception if Winpoly.Net.Update.exe removal does not success as well as 
-					// other cases like in these cases this stage can be skipped.
+					// Winpoly.Net.Update.exe could not be replaced (in very seldom cases it could not be removed).
+					return InstallationStepResult.Canceled;
 				}
-				File.Move(TempUpdateExePath, UpdateExePath);
 
 				// Winpoly.Net.Update.exe starten.
 				try
