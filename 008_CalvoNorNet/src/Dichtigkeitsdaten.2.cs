@@ -67,12 +67,12 @@ namespace CalvoNor.Net {
             }
             List<TypDichtigkeitsdaten> train;
             // With several candidates, narrow by exact area type (any plate spacing), then fall
-            // back to exact plate spacing with any area type; anything but exactly one hit is
-            // treated as a broken table.
+            // back to the entry without area binding; anything but exactly one hit is treated as
+            // a broken table.
             if (daten.Count > 1) {
                 train = HolePositionen(daten, basisTyp, plattenabstandTyp, flächenTyp, true, false);
                 if (train.Count != 1) {
-                    train = HolePositionen(daten, basisTyp, plattenabstandTyp, null, false, true);
+                    train = HolePositionen(daten, basisTyp, plattenabstandTyp, null, true, false);
                     if (train.Count != 1) {
                         throw new NotSupportedException("Dichtigkeitsdaten.xml fehlerhaft: " + basisTyp);
                     }
