@@ -297,6 +297,7 @@ namespace CalvoNor.Net
 			double z = tauscher.pa2 - tauscher.sr2;
 
 			tauscher.c1 = 0.0;
+			tauscher.c2 = 0.0;
 
 			// Steg unterschiedlicher Zahndicken
 			if ( tauscher.pa1 == 2 ) tauscher.c1 = 5.0;
@@ -408,12 +409,12 @@ namespace CalvoNor.Net
 			double e = 0.00000000000000021333;
 			double dtm1 = tm1;
 			double dtm2 = tm2;
-			double htm1 = Math.Sqrt( tm1 );
-			double htm2 = Math.Sqrt( tm2 );
+			double htm1 = Math.Pow( tm1, 2 );
+			double htm2 = Math.Pow( tm2, 2 );
 
-			// Thermal conductivity of air in W/(m·K), as a polynomial in T and √T.
-			tauscher.wlf1 = a + b * dtm1 - c * htm1 - d * htm1 * dtm1 + e * Math.Sqrt( htm1 );
-			tauscher.wlf2 = a + b * dtm2 - c * htm2 - d * htm2 * dtm2 + e * Math.Sqrt( htm2 );
+			// Thermal conductivity of air in W/(m·K), as a polynomial in T up to T⁴.
+			tauscher.wlf1 = a + b * dtm1 - c * htm1 - d * htm1 * dtm1 + e * htm1 * htm1;
+			tauscher.wlf2 = a + b * dtm2 - c * htm2 - d * htm2 * dtm2 + e * htm2 * htm2;
 
 			tauscher.prandtl1 = tauscher.dynvisc1 * tauscher.cp1 / tauscher.wlf1;
 			tauscher.prandtl2 = tauscher.dynvisc2 * tauscher.cp1 / tauscher.wlf2;
