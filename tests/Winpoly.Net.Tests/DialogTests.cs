@@ -358,6 +358,27 @@ namespace Winpoly.Net.Tests
 			Assert.InRange(bedruckt, 0.02, 0.5);
 		}
 
+		[Fact]
+		public void ACounterflowDesignOpensWithItsBaseType()
+		{
+			string datei = Path.Combine(m_Ordner, "Auslegung.wpcx");
+			Starte(new string[0], fenster =>
+			{
+				BerechneFall1(fenster, "wpcx", ProduktKategorie.Enthalpie);
+				// As the type search sets it for a device type of the customer.
+				((Gegenstrom)Feld<IProdukt>(fenster, "m_Produkt").HoleDatenObjekt(false)).DimensionenVomGerätetyp = "Sample device type 1";
+				InDateiDialog(() => Feld<ToolStripButton>(fenster, "saveAsToolStripButton").PerformClick(), Path.Combine(m_Ordner, "Auslegung"));
+				Eingeben(Feld<NumberInputTextBox>(ProduktControl(fenster), "txtBreite"), 800);
+
+				InDateiDialog(() => Feld<ToolStripButton>(fenster, "openToolStripButton").PerformClick(), datei);
+				Warten();
+				Assert.Equal("Sample device type 1", ((Gegenstrom)Feld<IProdukt>(fenster, "m_Produkt").HoleDatenObjekt(false)).DimensionenVomGerätetyp);
+				var grundtyp = Feld<Label>(ProduktControl(fenster), "lblGrundtyp");
+				Assert.True(grundtyp.Visible && grundtyp.Text == "Sample device type 1");
+			});
+			Assert.Empty(m_Meldungen);
+		}
+
 		/// <summary>Confirms the print dialog that <paramref name="öffnen"/> shows.</summary>
 		static void Drucke(Action öffnen)
 		{

@@ -245,6 +245,14 @@ namespace Winpoly.Net.Tests
 		}
 
 		[Fact]
+		public void ADeviceTypeFileWithACommentKeepsItsTypes()
+		{
+			string datei = Path.Combine(m_Datenbank, "Gerätetypen", "MUSTER1GT.DAT");
+			File.WriteAllText(datei, File.ReadAllText(datei).Replace("<DeviceType>", "<!-- Sample --><DeviceType>"));
+			Assert.Equal(new[] { "Sample device type 1" }, KundentypenDataTable.Deserialize(datei).Rows.Cast<KundentypenRow>().Select(a => a.KUNDTYP));
+		}
+
+		[Fact]
 		public void DatabaseUpdateCopiesTheChosenDatFileIntoTheDatabaseFolderAndLoadsIt()
 		{
 			string kundenDatenbank = Path.Combine(m_Ordner, "Kunde");

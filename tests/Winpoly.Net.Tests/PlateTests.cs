@@ -152,5 +152,12 @@ namespace Winpoly.Net.Tests
 			var ex = Assert.Throws<WinpolyException>(() => PlattentauscherBerechnungen.Berechnen(tauscher, mode));
 			Assert.Equal(fehler, ex.ExceptionType);
 		}
+
+		[Fact]
+		public void SaturationPressurePastTheTableFollowsItsLastEntries()
+		{
+			// The table ends at 180 °C (10027 mbar) and 190 °C (12551 mbar); hot exhaust air may lie there and beyond.
+			Assert.InRange(HX.Sättigungsdruck(185), 10027, 12551);
+		}
 	}
 }

@@ -222,6 +222,17 @@ namespace Winpoly.Net.Tests
 		}
 
 		[Fact]
+		public void GDRatingTakesTheConductivityOfAirAsThePlateCalculationDoes()
+		{
+			GD tauscher = ErzeugeGD("4545.960962.05");
+			GDBerechnungen.Berechnen(tauscher);
+
+			// Stoffwerte.Lamda is the air conductivity of the plate calculation (°C).
+			Assert.InRange(tauscher.wlf1 / Stoffwerte.Lamda(tauscher.mitt_temp1), 0.98, 1.02);
+			Assert.InRange(tauscher.wlf2 / Stoffwerte.Lamda(tauscher.mitt_temp2), 0.98, 1.02);
+		}
+
+		[Fact]
 		public void GDRatingRejectsAnUnknownProfile()
 		{
 			GD tauscher = ErzeugeGD("1111.960962.05");
