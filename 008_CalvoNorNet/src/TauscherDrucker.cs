@@ -1623,19 +1623,15 @@ namespace CalvoNor.Net
       return TextService.Get("Allgemein.Ausdruck.Fall1");
     }
 
-    /// <summary>
-    /// With case representations present, the names always come from case 1, whatever case is
-    /// passed.
-    /// </summary>
     private string HoleFallLuftstrom(Fall fall, LuftTyp luftTyp)
     {
       if (m_FallDarstellungen != null)
       {
         if (luftTyp == LuftTyp.Aussenluft)
         {
-          return m_FallDarstellungen.HoleFallDarstellung(Fall.Fall1).Luftstrom1Bezeichnung;
+          return m_FallDarstellungen.HoleFallDarstellung(fall == Fall.Fall1 ? Fall.Fall1 : Fall.Fall2).Luftstrom1Bezeichnung;
         }
-        return m_FallDarstellungen.HoleFallDarstellung(Fall.Fall1).Luftstrom2Bezeichnung;
+        return m_FallDarstellungen.HoleFallDarstellung(fall == Fall.Fall1 ? Fall.Fall1 : Fall.Fall2).Luftstrom2Bezeichnung;
       }
       if (luftTyp == LuftTyp.Aussenluft)
       {
