@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using Lang = System.Linq.Enumerable;
+using System.Linq;
 
 /// <summary>
 /// Merges two translation files into one list with one item per group.id key.
@@ -110,9 +110,8 @@ internal static class CompareItemCreator
             {
                 string textGroupId = textGroupNode.GetAttribute("name");
 
-                // Every child of a TextGroup must be an element, because foreach casts each node
-                // to XmlElement.
-                foreach (XmlElement textNode in textGroupNode.ChildNodes)
+                // Comments and text between the entries are skipped.
+                foreach (XmlElement textNode in textGroupNode.ChildNodes.OfType<XmlElement>())
                 {
                     string textId = textNode.GetAttribute("name");
                     string text = textNode.InnerText;
