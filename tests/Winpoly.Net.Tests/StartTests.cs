@@ -235,6 +235,31 @@ namespace Winpoly.Net.Tests
 		}
 
 		[Fact]
+		public void WetBulbSettingsAtAnAltitudeKeepTheStoredHumidity()
+		{
+			Preferences.Serialize(new Preferences { AutomatischeUpdateSuche = false, CultureID = "en", SiFeuchtkugelTemperaturAktiv = true, Level = 2000 });
+			Starte(fenster =>
+			{
+				var dialogTimer = new System.Windows.Forms.Timer { Interval = 50 };
+				dialogTimer.Tick += delegate
+				{
+					var dialog = Application.OpenForms.OfType<frmEinstellungen>().FirstOrDefault();
+					if (dialog != null && dialog.Visible)
+					{
+						Feld<Button>(dialog, "buttonÜbernehmen").PerformClick();
+					}
+				};
+				dialogTimer.Start();
+				Feld<ToolStripMenuItem>(fenster, "vorgabenToolStripMenuItem").PerformClick();
+				dialogTimer.Dispose();
+			});
+
+			Preferences gespeichert = Preferences.Deserialize(false);
+			Assert.Equal(2000, gespeichert.Level);
+			Assert.Equal(90, gespeichert.WinterAussenluftRelativeFeuchte, 1);
+		}
+
+		[Fact]
 		public void AnErrorInTheRunningProgramShowsTheCriticalErrorBoxAndEndsIt()
 		{
 			// Thrown from a timer of the window's message loop, as an error of a window handler would be.
