@@ -60,12 +60,12 @@ namespace CalvoNor.Net {
 			}
 		}
 		/// <summary>
-		/// Parses with the invariant culture and returns null for text that does not parse. The
-		/// result is in default units.
+		/// Parses with the current culture, as ConvertToDisplayText writes, and returns null for
+		/// text that does not parse. The result is in default units.
 		/// </summary>
 		public double? ConvertFromDisplayText(PhysicalQuantityType type, string text) {
 			double value;
-			if (!double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out value)) {
+			if (!double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out value)) {
 				return null;
 			}
 			PhysicalQuantityDescription description = UnitSystem[type];
