@@ -1011,7 +1011,7 @@ namespace CalvoNor.Net
             // Index 0 is the "no customer" entry. Any other entry loads that customer's price
             // factors and device-type file from the database folder. If the device-type file is
             // missing, an empty table is used, so the device-type list is simply empty.
-            if (toolStripComboBoxKunden.SelectedIndex != 0 && AllgemeineParameter.IstDatenbankPfadVorhanden)
+            if (toolStripComboBoxKunden.SelectedIndex > 0 && AllgemeineParameter.IstDatenbankPfadVorhanden)
             {
                 AllgemeineParameter.PreisfaktorenEinlesen(wählbarerKunde == null ? null : wählbarerKunde.KD_KENNER, Path.Combine(AllgemeineParameter.DatenbankPfad, "Preisfaktoren"));
                 string path = Path.Combine(AllgemeineParameter.DatenbankPfad, "Gerätetypen");
