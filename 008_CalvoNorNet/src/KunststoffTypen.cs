@@ -263,7 +263,7 @@ namespace CalvoNor.Net
         /// <summary>
         /// A key has exactly 7 characters. Characters 0–1 and 2–3 hold two spacings that must be
         /// equal, and 5–6 hold the edge. Character 4 is not checked. Non-digits in those positions
-        /// make int.Parse throw FormatException instead of returning false.
+        /// return false.
         /// </summary>
         internal static bool IstKunststoffTyp(string typenSchlüssel)
         {
@@ -271,10 +271,11 @@ namespace CalvoNor.Net
             {
                 return false;
             }
-            int abstand = int.Parse(typenSchlüssel.Substring(0, 2));
-            int zweiterAbstand = int.Parse(typenSchlüssel.Substring(2, 2));
-            int kante = int.Parse(typenSchlüssel.Substring(5, 2));
-            if (abstand != zweiterAbstand)
+            int abstand, zweiterAbstand, kante;
+            if (!int.TryParse(typenSchlüssel.Substring(0, 2), out abstand)
+                || !int.TryParse(typenSchlüssel.Substring(2, 2), out zweiterAbstand)
+                || !int.TryParse(typenSchlüssel.Substring(5, 2), out kante)
+                || abstand != zweiterAbstand)
             {
                 return false;
             }
