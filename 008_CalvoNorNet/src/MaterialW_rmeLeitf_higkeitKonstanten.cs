@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Xml;
 
 using WinPoly.Config;
@@ -94,9 +95,7 @@ namespace CalvoNor.Net
 
                     // Lese alle Wärmeleitfähigkeiten ein.
                     int id = 0;
-                    // Every child element is cast to XmlElement; a comment or text node among the
-                    // children throws and triggers the fallback list.
-                    foreach (XmlElement element in xmlDoc.DocumentElement.ChildNodes)
+                    foreach (XmlElement element in xmlDoc.DocumentElement.ChildNodes.OfType<XmlElement>())
                     {
                         string nameDE = element.GetAttribute("nameDE");
                         string nameEN = element.GetAttribute("nameEN");
