@@ -117,7 +117,22 @@ namespace CalvoNor.Net
 					}
 					tauscher.kantl = HoleKantenlängeFürBerechnung(tauscher, nKl);
 					tauscher.FlanschBreite = BerechneHauptFlanschbreite(tauscher);
-					BerechneAktiveBreiteMitBypassUndTeilung(tauscher, konstantenFL, konstantenAL, nKl, environmentMode, false);
+					try
+					{
+						BerechneAktiveBreiteMitBypassUndTeilung(tauscher, konstantenFL, konstantenAL, nKl, environmentMode, false);
+					}
+					catch (WinpolyException)
+					{
+						druckverlustNichtMöglich = true;
+						if (vorkalkulation)
+						{
+							nichtMöglich = true;
+
+							continue;
+						}
+
+						break;
+					}
 					if (!PrüfeLuftmengenVerhältnis(environmentMode, tauscher, false))
 					{
 						druckverlustNichtMöglich = true;
@@ -2921,7 +2936,10 @@ namespace CalvoNor.Net
 				BerechneBypass(tauscher, konstantenFL, konstantenAL, environmentMode);
 			}
 
-			BerechneTeilung(tauscher, nKl, kantlMax, throwException);
+			if (!BerechneTeilung(tauscher, nKl, kantlMax, throwException))
+			{
+				throw new WinpolyException(WinpolyExceptionType.BreiteUngültig);
+			}
 			if (tauscher.MitBypass && tauscher.mx > 0 && !tauscher.BypasslängeErfasst)
 			{
 				tauscher.AktiveBreite += tauscher.Bypassbreite;
