@@ -93,6 +93,29 @@ namespace Winpoly.Net.Tests
 			Assert.All(lösungen, l => Assert.InRange(l.HRFSAdry, 0, 0.9));
 		}
 
+		[Fact]
+		public void TypeSearchListsOnlyTypesThatCanBeBuiltAtTheGivenWidth()
+		{
+			// 6000 mm: the types of the shortest edges would need a third partition, which no unit has.
+			var tauscher = ErzeugeTauscher(PlattentauscherTypen.PlattentauscherUnterTyp.Standard, PlattentauscherTypen.Baureihe.CA,
+				PlattentauscherTypen.Blockmaterial.Aluminium, "", 20000, 22, 40, -5, 80);
+			tauscher.Width = 6000;
+			tauscher.maxPrLossEA = 300;
+			tauscher.minEff = 10;
+			tauscher.maxEff = 95;
+			PlattentauscherBerechnungen.Berechnen(tauscher, EnvironmentMode.Standard);
+
+			Assert.NotEmpty(tauscher.Lösungen);
+			Assert.All(tauscher.Lösungen, l =>
+			{
+				var typ = ErzeugeTauscher(PlattentauscherTypen.PlattentauscherUnterTyp.Standard, PlattentauscherTypen.Baureihe.CA,
+					PlattentauscherTypen.Blockmaterial.Aluminium, l.Typ, 20000, 22, 40, -5, 80);
+				typ.Width = 6000;
+				PlattentauscherBerechnungen.Berechnen(typ, EnvironmentMode.Standard);
+				Assert.InRange(typ.mx, 1, 2);
+			});
+		}
+
 		[Theory]
 		// 800 m³/h lies below the first measured point of the sample Rfz curve (KL 6 / P 2.5): the parabola
 		// through Rfz 0.95 at zero flow and the first two points gives 0.74. 2000 m³/h lies on the main
