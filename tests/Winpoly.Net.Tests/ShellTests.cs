@@ -90,6 +90,35 @@ namespace Winpoly.Net.Tests
 			}
 		}
 
+		[Fact]
+		public void NumberInputTextBoxShowsTheValueItIsClampedToWhenItsLimitsChange()
+		{
+			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+			if (AllgemeineParameter.Einstellungen == null)
+			{
+				AllgemeineParameter.Einstellungen = new Preferences();
+			}
+			var manager = new GlobalUnitSystemManager("IP");
+			manager.UnitSystem = manager["IP"];
+
+			using (var form = new EingabeForm { UnitSystemManager = manager, Name = "frmTest" })
+			{
+				var box = new NumberInputTextBox { Name = "txtTemperatur", PhysicalQuantityType = PhysicalQuantityType.Temperature };
+				form.Controls.Add(box);
+				form.Show();
+				box.Value = 20;
+
+				box.MaxValue = 10;
+				Assert.Equal(10, box.ValueOrNull);
+				Assert.Equal("50.0", box.Text);
+
+				box.MaxValue = 50;
+				box.MinValue = 15;
+				Assert.Equal(15, box.ValueOrNull);
+				Assert.Equal("59.0", box.Text);
+			}
+		}
+
 		class TexteForm : WinpolyForm
 		{
 			public override List<string> GetExcludedControls()
