@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -191,6 +192,44 @@ namespace Winpoly.Net.Tests
 				Assert.False(gerätetypen.Enabled);
 				form.Close();
 			}
+		}
+
+		[Fact]
+		public void CustomerFileOfAnOlderVersionLoadsWithoutTheLaterProductColumns()
+		{
+			var alt = new KundenübersichtDataTable();
+			foreach (string produkt in new[] { "VB", "AC", "RP" })
+			{
+				foreach (string endung in new[] { "", "_VERSION", "_DATUM" })
+				{
+					alt.Columns.Remove(produkt + endung);
+				}
+			}
+			DataRow zeile = alt.NewRow();
+			zeile["KUNDE"] = "Sample customer A";
+			zeile["AN"] = true;
+			alt.Rows.Add(zeile);
+			string datei = Path.Combine(m_Ordner, "Kunden.DAT");
+			KundenübersichtDataTable.Serialize(alt, datei);
+
+			KundenübersichtDataTable kunden = KundenübersichtDataTable.Deserialize(datei);
+			Assert.Equal("Sample customer A", kunden[0].KUNDE);
+			Assert.True(kunden[0].AN);
+			Assert.False(kunden[0].RP);
+		}
+
+		[Fact]
+		public void MaterialFileOfTheDatabaseFolderIsReadWithCommentsAmongTheMaterials()
+		{
+			Starte(m_Datenbank);
+			string ordner = Directory.CreateDirectory(Path.Combine(m_Datenbank, "WärmeleitfähigkeitKonstanten")).FullName;
+			File.WriteAllText(Path.Combine(ordner, MaterialWärmeLeitfähigkeitKonstanten.DatenbankDateiName),
+				"<WaermeleitfaehigkeitKonstanten><!-- metals --><Material nameDE=\"Kupfer\" nameEN=\"Copper\" heatConductivity=\"380\" />"
+				+ "<Material nameDE=\"Messing\" nameEN=\"Brass\" heatConductivity=\"110\" /></WaermeleitfaehigkeitKonstanten>");
+
+			var materialien = new MaterialWärmeLeitfähigkeitKonstanten(false).ToList();
+			Assert.Equal(new[] { "Kupfer", "Messing" }, materialien.Select(m => m.GetName("de")));
+			Assert.Equal(new[] { 0, 1 }, materialien.Select(m => m.Id));
 		}
 
 		[Fact]
