@@ -190,6 +190,15 @@ namespace Winpoly.Net.Tests
 				Assert.NotEqual(preisA, preis.Text);
 				Assert.Null(AllgemeineParameter.KundenfaktorenAN);
 				Assert.False(gerätetypen.Enabled);
+
+				// An unreadable device type file leaves the device types off and the file as it was.
+				string datei = Path.Combine(m_Datenbank, "Gerätetypen", "MUSTER1GT.DAT");
+				File.WriteAllText(datei, "<DeviceTypes><DeviceType>");
+				kunden.SelectedIndex = 1;
+				Application.DoEvents();
+				Assert.False(gerätetypen.Enabled);
+				Assert.False(AllgemeineParameter.KundentypenVorhanden);
+				Assert.Equal("<DeviceTypes><DeviceType>", File.ReadAllText(datei));
 				form.Close();
 			}
 		}
