@@ -1,4 +1,4 @@
-// Stand-in for the Bratalor customer's extension of Winpoly.Net (008_CalvoNorNet), which cannot be had here.
+// Stand-in for the Bratalor customer's extension of Winpoly.Net (CalvoNor.Net), which cannot be had here.
 // It implements the program's ICustomServiceProvider as the program's Bratalor classes ask it: the project
 // panel BratalorProjektControl (with its details dialog frmBratalorProjektDaten) for every product, the
 // Accubloc printout BratalorAccublocDrucker instead of AccublocDrucker, their texts (English and German, the

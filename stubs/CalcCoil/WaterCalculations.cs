@@ -1,5 +1,5 @@
 // Stand-in for the coil library CalcCoil (not to be had): Calculations.ExtWaterReCalc, the string entry
-// that rates a water (or glycol) coil for 005_AKompakt. It uses the air side
+// that rates a water (or glycol) coil for AKompakt. It uses the air side
 // physics of AirPhysics.cs.
 //
 // Input, ';'-separated (decimal ',' or '.'): 0 finned length mm; 1 finned height mm; 2 fin pitch mm;

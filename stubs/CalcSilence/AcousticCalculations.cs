@@ -1,5 +1,5 @@
 // Stand-in for CalcSilence (an acoustics library that is not served here), with the member that
-// 001_SelleRo calls: the total level of an octave-band sound power spectrum, frequency-weighted.
+// SelleRo calls: the total level of an octave-band sound power spectrum, frequency-weighted.
 using System;
 using CalcSilence.Enums;
 

@@ -1,4 +1,4 @@
-// Stand-in for OxyPlot.Wpf (WPF, which Mono lacks), with the exporters that 001_SelleRo and 005_AKompakt use.
+// Stand-in for OxyPlot.Wpf (WPF, which Mono lacks), with the exporters that SelleRo and AKompakt use.
 // PngExporter renders through OxyPlot.SkiaSharp instead of WPF. XamlExporter needs the WPF renderer
 // itself, which cannot run here: it throws NotSupportedException.
 using System;

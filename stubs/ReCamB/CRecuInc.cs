@@ -1,6 +1,6 @@
 // Stand-in for the COM server ReCamB (class CRecuInc, CLSID 555B20F0-9D1B-4E2A-BEB7-417F9496B805),
 // a cross-flow plate recuperator calculation that cannot be had here, and COM does not run under Mono.
-// It carries only the members that 004_CRex uses and rates the recuperator for real from them:
+// It carries only the members that CRex uses and rates the recuperator for real from them:
 // square plates of side LunghezzaEsterna (less the bypass length), a stack of height AltezzaEsterna
 // with channels of pitch Passo, the two streams in alternate channels, both unmixed (epsilon-NTU),
 // laminar flow between parallel plates for heat transfer and pressure drop.

@@ -1,5 +1,5 @@
 // Stand-in for the helper library SelvaLiaHelperFunctions (class Helpers), which cannot be had here.
-// It carries only the members 007_ZentaTia calls and computes them for real: the pressure of the
+// It carries only the members ZentaTia calls and computes them for real: the pressure of the
 // standard atmosphere at an altitude, and the specific volume of moist air (m3 per kg of dry air).
 using System;
 

@@ -1,4 +1,4 @@
-// Stand-in for the program update server of Winpoly.Net (008_CalvoNorNet), which cannot be had here.
+// Stand-in for the program update server of Winpoly.Net (CalvoNor.Net), which cannot be had here.
 // Serves the files of one folder over HTTP on 127.0.0.1, as the updater (AppUpdater, WebFileLoader)
 // and the news-feed link (VersionsverlaufLabel) fetch them: <folder>/<update folder>/Winpoly.Net.Version.txt
 // (one line, the file version, as /createdeploymentfiles writes it), Winpoly.Net.zip (a zip holding the

@@ -1,4 +1,4 @@
-// Stand-in for ALGLIB's 1-D cubic spline members (the ALGLIB library is not served here), as 001_SelleRo
+// Stand-in for ALGLIB's 1-D cubic spline members (the ALGLIB library is not served here), as SelleRo
 // builds and reads its fan curve spline: spline1dbuildcubic(x, y, out s) with ALGLIB's default ends
 // (boundary type 0 at both ends: parabolically terminated) and spline1dcalc(s, x). MathNet.Numerics'
 // cubic spline does the work.

@@ -1,5 +1,5 @@
 // Stand-in for ALGLIB's 2-D and 3-D spline members (the ALGLIB library is not served here): bilinear and
-// trilinear vector-valued interpolants on rectangular grids, as 002_QuavaVio builds and reads its compressor
+// trilinear vector-valued interpolants on rectangular grids, as QuavaVio builds and reads its compressor
 // maps. Values are laid out as ALGLIB does: F[D*(N*J+I)+k] and F[D*(N*(M*K+J)+I)+k]. Outside the grid the
 // nearest cell is extended linearly.
 using System;

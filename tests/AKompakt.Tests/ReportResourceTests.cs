@@ -49,7 +49,7 @@ namespace AKompakt.Tests
         public void EveryLanguageHasEveryKeyTheReportReads()
         {
             string report = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..",
-                "005_AKompakt", "src", "Helpers", "Report.cs"));
+                "AKompakt", "src", "Helpers", "Report.cs"));
             var keys = new HashSet<string>();
             foreach (var pattern in new[] { @"repDict\[""(\w+)""\]", @"repDict\[[^\]]*\?\s*""(\w+)""\s*:\s*""(\w+)""\s*\]",
                 @"(?:ahuTypeStr|numberShortDescr)\s*=\s*""(\w+)""", @"return\s+""(\w+)""" })

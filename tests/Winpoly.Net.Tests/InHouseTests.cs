@@ -18,7 +18,7 @@ using static Winpoly.Net.Tests.Bedienung;
 namespace Winpoly.Net.Tests
 {
 	/// <summary>
-	/// The in-house tools of the main window, on a copy of 008_CalvoNorNet/SampleDatabase: the database path
+	/// The in-house tools of the main window, on a copy of CalvoNor.Net/SampleDatabase: the database path
 	/// is set in the preferences (Pref.dat in a temporary XDG_CONFIG_HOME), and the folder's
 	/// Kundenübersicht\Kunden.DAT makes the user the in-house user.
 	/// </summary>

@@ -112,11 +112,11 @@ namespace Winpoly.Net.Tests
 		static IEnumerable<string> HoleTextIds()
 		{
 			string teil = Path.GetDirectoryName(new Uri(typeof(ResourceTests).Assembly.CodeBase).LocalPath);
-			while (!Directory.Exists(Path.Combine(teil, "008_CalvoNorNet")))
+			while (!Directory.Exists(Path.Combine(teil, "CalvoNor.Net")))
 			{
 				teil = Path.GetDirectoryName(teil);
 			}
-			teil = Path.Combine(teil, "008_CalvoNorNet");
+			teil = Path.Combine(teil, "CalvoNor.Net");
 			var ausgelassen = new HashSet<string>(Regex.Matches(File.ReadAllText(Path.Combine(teil, "CalvoNor.Net.csproj")), "<Compile Remove=\"([^\"]+)\"")
 				.Cast<Match>().Select(m => Path.GetFullPath(Path.Combine(teil, m.Groups[1].Value))));
 			var dateien = Directory.GetFiles(Path.Combine(teil, "src"), "*.cs", SearchOption.AllDirectories).Where(d => !ausgelassen.Contains(Path.GetFullPath(d)));
