@@ -63,7 +63,7 @@ namespace SelleRo.Calculate
             var struOutputMain = new ComefriDllResponse.struOutputMain();
             var struDrawn = new ComefriDllResponse.struDrawn();
             var struConf = new ComefriDllResponse.struConf();
-            var roof = new List<ComefriDllResponse.struOutputMain>();
+            var fans = new List<ComefriDllResponse.struOutputMain>();
             var soflato = new List<ComefriDllResponse.struConf>();
 
             for (int i = 0; i < n; i++)
@@ -71,11 +71,11 @@ namespace SelleRo.Calculate
                 FanCalculationsInit._Get_working_data_w_b(ref struOutputMain, ref struDrawn, ref struConf, i);
                 if (struOutputMain.t_seriev == struInputMain.serie)
                 {
-                    roof.Add(struOutputMain);
+                    fans.Add(struOutputMain);
                     soflato.Add(struConf);
                 }
             }
-            Response = new ComefriFanResponse(roof, soflato);
+            Response = new ComefriFanResponse(fans, soflato);
         }
 
         public override void GetMinMaxCurves()
