@@ -64,7 +64,7 @@ namespace SelleRo.Calculate
             var struDrawn = new ComefriDllResponse.struDrawn();
             var struConf = new ComefriDllResponse.struConf();
             var fans = new List<ComefriDllResponse.struOutputMain>();
-            var soflato = new List<ComefriDllResponse.struConf>();
+            var configurations = new List<ComefriDllResponse.struConf>();
 
             for (int i = 0; i < n; i++)
             {
@@ -72,10 +72,10 @@ namespace SelleRo.Calculate
                 if (struOutputMain.t_seriev == struInputMain.serie)
                 {
                     fans.Add(struOutputMain);
-                    soflato.Add(struConf);
+                    configurations.Add(struConf);
                 }
             }
-            Response = new ComefriFanResponse(fans, soflato);
+            Response = new ComefriFanResponse(fans, configurations);
         }
 
         public override void GetMinMaxCurves()
