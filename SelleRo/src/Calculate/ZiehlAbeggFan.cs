@@ -218,21 +218,21 @@ namespace SelleRo.Calculate
                 elec_cur = 0;
             }
           
-            int impellerModel = 0;
+            int impellerDiameter = 0;
             int fansCountInSeries = 0;
             // When speed is zero the count is 1 and the diameter stays 0; otherwise the diameter
             // is taken from TYPE.
             if (vd.ZA_N == 0.0)
                 fansCountInSeries = 1;
             else if (!String.IsNullOrEmpty(vd.TYPE))
-                impellerModel = GetImpellerDiameter(vd.TYPE);
+                impellerDiameter = GetImpellerDiameter(vd.TYPE);
             double price = 0;
             ZaFanData f = ZaFans.FirstOrDefault(item => item.FanId == FanId);
             if (f != null)
                 price = f.Price;
             // Frame price is added even when the fan has no catalogue price, so the price can
             // consist of the frame alone.
-            double fp = MountingFramePrice(impellerModel, "");
+            double fp = MountingFramePrice(impellerDiameter, "");
             price += fp;
             
             // Reference factor from pressure and flow, e.g. 450 Pa and 3600 m3/h give 1000 * 1 *
@@ -242,7 +242,7 @@ namespace SelleRo.Calculate
                 vd.NOMINAL_VOLTAGE, 1000 * vd.POWER_INPUT_KW, vd.MAX_CURRENT,
                 vd.ZA_NMAX, vd.ZA_N, dv_system, sfp, elec_cur, eff_fan, eff_system, pow_fan, pow_mech, 
                 lw5, lw6, vd.ZA_LWA5, vd.ZA_LWA6, vd.ERP_N_STAT, vd.ZA_PL, vd.ZA_ETAF_L, vd.ZA_ETASF_L,vd.KFACTOR, vd.ZA_WEIGHT,
-                price, FansInSeriesCount, k, impellerModel, ImpellerMaterial.Composite);
+                price, FansInSeriesCount, k, impellerDiameter, ImpellerMaterial.Composite);
      
             return response;
         }
