@@ -219,11 +219,11 @@ namespace SelleRo.Calculate
             }
           
             int impellerDiameter = 0;
-            int fansCountInSeries = 0;
+            int errorCode = 0;
             // When speed is zero the count is 1 and the diameter stays 0; otherwise the diameter
             // is taken from TYPE.
             if (vd.ZA_N == 0.0)
-                fansCountInSeries = 1;
+                errorCode = 1;
             else if (!String.IsNullOrEmpty(vd.TYPE))
                 impellerDiameter = GetImpellerDiameter(vd.TYPE);
             double price = 0;
@@ -238,7 +238,7 @@ namespace SelleRo.Calculate
             // Reference factor from pressure and flow, e.g. 450 Pa and 3600 m3/h give 1000 * 1 *
             // 1.08^0.95, about 1076. It uses total flow, not flow per fan.
             double k = 1000 * Math.Pow(StaticPressure / 450d, 0.925) * Math.Pow(AirFlowrate / 3600d + 0.08, 0.95) ;
-            ZiehlAbeggFanResponse response = new ZiehlAbeggFanResponse(fansCountInSeries, FanId, vd.TYPE,
+            ZiehlAbeggFanResponse response = new ZiehlAbeggFanResponse(errorCode, FanId, vd.TYPE,
                 vd.NOMINAL_VOLTAGE, 1000 * vd.POWER_INPUT_KW, vd.MAX_CURRENT,
                 vd.ZA_NMAX, vd.ZA_N, dv_system, sfp, elec_cur, eff_fan, eff_system, pow_fan, pow_mech, 
                 lw5, lw6, vd.ZA_LWA5, vd.ZA_LWA6, vd.ERP_N_STAT, vd.ZA_PL, vd.ZA_ETAF_L, vd.ZA_ETASF_L,vd.KFACTOR, vd.ZA_WEIGHT,
