@@ -220,7 +220,7 @@ namespace SelleRo.Calculate
           
             int impellerDiameter = 0;
             int errorCode = 0;
-            // When speed is zero the count is 1 and the diameter stays 0; otherwise the diameter
+            // When speed is zero the error code is 1 and the diameter stays 0; otherwise the diameter
             // is taken from TYPE.
             if (vd.ZA_N == 0.0)
                 errorCode = 1;
