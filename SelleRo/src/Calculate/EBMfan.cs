@@ -251,7 +251,7 @@ namespace SelleRo.Calculate
             double pow_fan    = Double.Parse(data[3]);
             double elec_cur   = Double.Parse(data[4]);
             double pow_p      = Double.Parse(data[26]);
-            double levelAAAA  = Double.Parse(data[29]);
+            double staticEfficiency  = Double.Parse(data[29]);
             double mass       = Double.Parse(data[8]);
             double price      = Double.Parse(data[9]);
             double[] lw5       = new double[8];
@@ -269,7 +269,7 @@ namespace SelleRo.Calculate
             {
                 dv_system += dv_system * 0.01 * CorrCoef;                       
 
-                levelAAAA = (airVol * StaticPressure) / 36 / dv_system;
+                staticEfficiency = (airVol * StaticPressure) / 36 / dv_system;
 
                 Isf = (3.6 * dv_system) / (airVol);
                 pow_fan = (airVol * pow_p) / dv_system / 3600 * 100;
@@ -293,7 +293,7 @@ namespace SelleRo.Calculate
 
 
             EBMFanResponse response = new EBMFanResponse(fanCalcResult, FanId, impellerModel, current, heigth, width, depth, 
-                eff_system, dv_system, sfp, Isf, eff_fan, pow_fan, elec_cur, pow_p, erpeta, levelAAAA, lw5, lw6, mass, price, fantech_10PaRpmMax,
+                eff_system, dv_system, sfp, Isf, eff_fan, pow_fan, elec_cur, pow_p, erpeta, staticEfficiency, lw5, lw6, mass, price, fantech_10PaRpmMax,
                 kfactor, N, basePrice, FansInSeriesCount, k, impeller_int, ImpellerMaterial.Metal);
             
             return response;
