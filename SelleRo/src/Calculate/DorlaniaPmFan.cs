@@ -265,14 +265,14 @@ namespace SelleRo.Calculate
             double EMotor = PShaft * 100 / q;
             // Flow per fan used for the air power figures; for more than one fan in series it is
             // the total flow divided by the fan count.
-            double FansCount = AirFlowrate;
+            double FlowPerFan = AirFlowrate;
             if (FansInSeriesCount > 1)
             {
-                FansCount = (double)AirFlowrate / FansInSeriesCount;
+                FlowPerFan = (double)AirFlowrate / FansInSeriesCount;
             }
             //mech
-            double Lp = FansCount / 3600 * StaticPressure; // Mech 
-            double Lt = FansCount / 3600 * TotalPressure;
+            double Lp = FlowPerFan / 3600 * StaticPressure; // Mech 
+            double Lt = FlowPerFan / 3600 * TotalPressure;
 
             //Frequency
             double FreqHz = RPM / DomelMotor.RPM;
@@ -302,7 +302,7 @@ namespace SelleRo.Calculate
             double N = RPM / 60 * ((double)DomelMotor.Poles / 2);
 
             // Specific power in kW per m³/s of the flow through one fan.
-            double P = (EAll / (FansCount / 3600)) / 1000; // kWt / (m3 / s)
+            double P = (EAll / (FlowPerFan / 3600)) / 1000; // kWt / (m3 / s)
             double e_eff = 100 * Lp / EAll;
             double e_eff_tot = 100 * Lt / EAll;
 
