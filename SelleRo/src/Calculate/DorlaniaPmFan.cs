@@ -245,11 +245,11 @@ namespace SelleRo.Calculate
             // Torque in N·m from power in W and speed in rpm: T = P / (2π·n/60); for example 1000
             // W at 3000 rpm gives about 3.18 N·m.
             double Torque = PShaft / ((2 * Math.PI) * (RPM / 60));
-            double MaxRPM = 0; //Max slip
-            // MaxRPM is a slip percentage and is 0 here, so the speed limit is the plain
+            double MaxSlip = 0; //Max slip
+            // MaxSlip is a slip percentage and is 0 here, so the speed limit is the plain
             // synchronous speed, MaxFrequency / pole pairs * 60; for example 400 Hz with 8 poles
             // gives 400 / 4 * 60 = 6000 rpm.
-            double MaxMotorRPM = DomelMotor.MaxFrequency * (1 - 0.01 * MaxRPM) / (DomelMotor.Poles / 2) * 60;
+            double MaxMotorRPM = DomelMotor.MaxFrequency * (1 - 0.01 * MaxSlip) / (DomelMotor.Poles / 2) * 60;
             double Gap_D_rappen = 3; // 3% gap
             double MaxMotorTorque = DomelMotor.Torque * (1 - 0.01 * Gap_D_rappen);
             // A combination is rejected when the work point is faster than the motor allows, needs
