@@ -275,12 +275,12 @@ namespace SelleRo.Calculate
             double Lt = FlowPerFan / 3600 * TotalPressure;
 
             //Frequency
-            double FreqHz = RPM / DomelMotor.RPM;
+            double FrequencyRatio = RPM / DomelMotor.RPM;
             double TorqueRatio = Torque / DomelMotor.Torque;
             //RPM instead of frequency and load instead of torque
             //Invertor
-            double EInverter = 100 * (DomelMotor.Inverter.NominalPower * FreqHz * TorqueRatio) /
-                                (DomelMotor.Inverter.NominalPower * FreqHz * TorqueRatio + (14 + (0.022 * DomelMotor.Inverter.NominalPower * TorqueRatio)));
+            double EInverter = 100 * (DomelMotor.Inverter.NominalPower * FrequencyRatio * TorqueRatio) /
+                                (DomelMotor.Inverter.NominalPower * FrequencyRatio * TorqueRatio + (14 + (0.022 * DomelMotor.Inverter.NominalPower * TorqueRatio)));
 
             double EParam = 100 * PShaft / DomelMotor.NominalPower;
 
@@ -344,7 +344,7 @@ namespace SelleRo.Calculate
 
                 DomelMotor.Inverter.Type,
                 DomelMotor.Inverter.NominalPower,
-                FreqHz,
+                FrequencyRatio,
                 TorqueRatio,
                 EInverter,
                 EAll,
