@@ -299,7 +299,7 @@ namespace SelleRo.Calculate
             // part-load and gearbox efficiencies.
             double EAll = 100 * q / (EInverter * ECoef * EGearBox); // % all, % 
 
-            double N = RPM / 60 * ((double)DomelMotor.Poles / 2);
+            double MotorFrequency = RPM / 60 * ((double)DomelMotor.Poles / 2);
 
             // Specific power in kW per m³/s of the flow through one fan.
             double P = (EAll / (FlowPerFan / 3600)) / 1000; // kWt / (m3 / s)
@@ -335,7 +335,7 @@ namespace SelleRo.Calculate
                 DomelMotor.Torque,
                 DomelMotor.Poles,
                 DomelMotor.Sleeve_diam,
-                N,
+                MotorFrequency,
                 P,
                 TotalPressure,
                 DynamicPressure,
