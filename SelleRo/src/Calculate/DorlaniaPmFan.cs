@@ -313,7 +313,7 @@ namespace SelleRo.Calculate
             //Mass
             double Mass = DomelMotor.Mass + DomelMotor.Inverter.Mass + ZiehlAbeggImpeller.Mass;
             //Legacy
-            double LW = 1000 * Math.Pow(StaticPressure / 450.0, 0.925) * Math.Pow(AirFlowrate / 3600.0 + 0.08, 0.95);
+            double K = 1000 * Math.Pow(StaticPressure / 450.0, 0.925) * Math.Pow(AirFlowrate / 3600.0 + 0.08, 0.95);
 
             return new DorlaniaPmFanResponse(
                 ZiehlAbeggFanResponse.ErrorCode,
@@ -358,7 +358,7 @@ namespace SelleRo.Calculate
                 Price,
                 Mass,
                 FansInSeriesCount,
-                LW,
+                K,
                 ZiehlAbeggImpeller.Material
                 );
         }
