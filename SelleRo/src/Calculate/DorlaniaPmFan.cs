@@ -217,7 +217,7 @@ namespace SelleRo.Calculate
             if (FanCalculationsInit.ZiehlAbeggInitializeTask.IsFaulted)
                 return new DorlaniaPmFanResponse(-1);
 
-            double q = 0;
+            double MotorInputPower = 0;
 
             ZiehlAbeggFan ZiehlAbeggFanCalculation = new ZiehlAbeggFan(
                 AirFlowrate, StaticPressure, ZiehlAbeggImpeller.Art_id,
@@ -241,7 +241,7 @@ namespace SelleRo.Calculate
             double[] LW5_OCT = ZiehlAbeggFanResponse.LW5_OCT;
             double[] LW6_OCT = ZiehlAbeggFanResponse.LW6_OCT;
 
-            CalcDomel(DomelMotor, RPM, PShaft, CorrCoef, ref q);
+            CalcDomel(DomelMotor, RPM, PShaft, CorrCoef, ref MotorInputPower);
             // Torque in N·m from power in W and speed in rpm: T = P / (2π·n/60); for example 1000
             // W at 3000 rpm gives about 3.18 N·m.
             double Torque = PShaft / ((2 * Math.PI) * (RPM / 60));
@@ -257,12 +257,12 @@ namespace SelleRo.Calculate
             // zero PShaft would divide into a zero torque and a meaningless efficiency.
             if ((RPM > MaxMotorRPM || Torque > MaxMotorTorque || PShaft == 0)) //overheat
             {
-                q = 0;
+                MotorInputPower = 0;
                 return null;
             }
-            // CalcDomel fills q through the ref argument before this line, so the step order
-            // matters; motor efficiency in percent is shaft power over q.
-            double EMotor = PShaft * 100 / q;
+            // CalcDomel fills MotorInputPower through the ref argument before this line, so the
+            // step order matters; motor efficiency in percent is shaft power over MotorInputPower.
+            double EMotor = PShaft * 100 / MotorInputPower;
             // Flow per fan used for the air power figures; for more than one fan in series it is
             // the total flow divided by the fan count.
             double FlowPerFan = AirFlowrate;
@@ -295,9 +295,9 @@ namespace SelleRo.Calculate
                 ECoef = 1;
 
             double EGearBox = 0.98;
-            // Total electrical input power grows out of q after dividing by the inverter,
-            // part-load and gearbox efficiencies.
-            double EAll = 100 * q / (EInverter * ECoef * EGearBox); // % all, % 
+            // Total electrical input power grows out of MotorInputPower after dividing by the
+            // inverter, part-load and gearbox efficiencies.
+            double EAll = 100 * MotorInputPower / (EInverter * ECoef * EGearBox); // % all, % 
 
             double MotorFrequency = RPM / 60 * ((double)DomelMotor.Poles / 2);
 
@@ -325,7 +325,7 @@ namespace SelleRo.Calculate
                 ImpellerEfficiencyTotal,
                 ImpellerEfficiencyStatic,
                 ZiehlAbeggFanResponse.MaxRPM,
-                q,
+                MotorInputPower,
                 EMotor,
                 DomelMotor.NominalEfficiency,
                 DomelMotor.NominalPower,
