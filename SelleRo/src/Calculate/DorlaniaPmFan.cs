@@ -688,8 +688,7 @@ namespace SelleRo.Calculate
                 ZiehlAbeggFanResponse ZiehlAbeggFanResponse = ZiehlAbeggFanCalculation.Response;
                 double RPM = ZiehlAbeggFanResponse.WorkPointRPM;
                 double PShaft = ZiehlAbeggFanResponse.ShaftActualPower;
-                double Torque = PShaft / ((2 * Math.PI) * (RPM / 60));
-                trq = Torque;
+                trq = PShaft / ((2 * Math.PI) * (RPM / 60));
             }
             return trq;
         }
