@@ -571,7 +571,7 @@ namespace SelleRo.Calculate
                 }
             }
             // Duplicate flows keep their first pressure, then the curve is sorted by flow.
-            suitablePoints = suitablePoints.GroupBy(point => point.X).Select(yy => yy.First()).ToList();
+            suitablePoints = suitablePoints.GroupBy(point => point.X).Select(group => group.First()).ToList();
             MaxCurvePoints = suitablePoints.OrderBy(point => point.X).ToList();
 
             //Вычисление минимальной кривой
