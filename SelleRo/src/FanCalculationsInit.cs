@@ -344,7 +344,7 @@ namespace SelleRo
         /// </summary>
         private static void InitializeZA()
         {            
-            string v = InitializeUnmanagedLibrary(CurrentPath, "FANselect.dll");
+            InitializeUnmanagedLibrary(CurrentPath, "FANselect.dll");
             try
             {
                 GC.GetTotalMemory(false);
