@@ -775,12 +775,12 @@ namespace SelleRo
             CAT_SEARCH(q, p, 5000, speedRPM, 5000,
                            1.2, diam, diam, 0, 1500,
                            -1, 0, 0, (Int32)group + 3, 0, 1, 1, ref count);
-            int res2 = 0;
+            int pointCount = 0;
             // Up to 100 curve points are taken from result 0 of the last search; the point count
-            // written to res2 is not returned, so unused trailing entries stay 0.
+            // written to pointCount is not returned, so unused trailing entries stay 0.
             double[] x = new double[100];
             double[] y = new double[100];
-            CAT_KENNL(0, 1, ref res2, ref x[0], ref y[0]);
+            CAT_KENNL(0, 1, ref pointCount, ref x[0], ref y[0]);
             xPoints = x;
             yPoints = y;
         }
