@@ -198,8 +198,8 @@ namespace SelleRo.Calculate
                     TextVerticalAlignment = VerticalAlignment.Bottom,
                     TextHorizontalAlignment = HorizontalAlignment.Right,
                     Shape = MarkerType.None,
-                    X = Convert.ToDouble(refpoint.X),
-                    Y = Convert.ToDouble(refpoint.Y) + 90,
+                    X = refpoint.X,
+                    Y = refpoint.Y + 90,
                     Text = $"{Math.Round(refpoint.X, 0, MidpointRounding.AwayFromZero)} m³/h"
                 };
 
@@ -208,8 +208,8 @@ namespace SelleRo.Calculate
                     TextVerticalAlignment = VerticalAlignment.Middle,
                     TextHorizontalAlignment = HorizontalAlignment.Right,
                     Shape = MarkerType.None,
-                    X = Convert.ToDouble(refpoint.X),
-                    Y = Convert.ToDouble(refpoint.Y) + 60,
+                    X = refpoint.X,
+                    Y = refpoint.Y + 60,
                     Text = $"{Math.Round(refpoint.Y, 0, MidpointRounding.AwayFromZero)} Pa"
                 };
 
