@@ -45,7 +45,7 @@ namespace SelleRo.Calculate
         /// </summary>
         public string GetChart(string filename = "chart", string extension = "svg")
         {
-            var x = string.Empty;
+            var fullPath = string.Empty;
             try
             {
 
@@ -280,13 +280,13 @@ namespace SelleRo.Calculate
                     }
                     xDoc.Save(filename);
                 }
-                x = Path.GetFullPath(filename);
+                fullPath = Path.GetFullPath(filename);
             }
             catch (Exception e)
             {
                 return "Error:" + e.ToString();
             }
-            return x;
+            return fullPath;
         }
 
 
