@@ -186,12 +186,12 @@ namespace SelleRo.Calculate
             // absent, both arrays stay all zeros.
             if (vd.CALC_LW5_OKT != null)
             {
-                string[] temp = vd.CALC_LW5_OKT.Split(',');
+                string[] lw5Texts = vd.CALC_LW5_OKT.Split(',');
                 string[] lw6Texts = vd.CALC_LW6_OKT.Split(',');
 
                 for (int i = 0; i < 8; i++)
                 {
-                    lw5[i] = Double.Parse(temp[i], CultureInfo.InvariantCulture);
+                    lw5[i] = Double.Parse(lw5Texts[i], CultureInfo.InvariantCulture);
                     lw6[i] = Double.Parse(lw6Texts[i], CultureInfo.InvariantCulture);
                 }
             }
