@@ -28,10 +28,10 @@ namespace QuavaVio
         public string[] AccCodesHPInverter;
         internal double x0_Heating;
         internal double x1_Heating;
-        internal double CurveShit_Heating;
+        internal double CurveShift_Heating;
         internal double x0_Cooling;
         internal double x1_Cooling;
-        internal double CurveShit_Cooling;
+        internal double CurveShift_Cooling;
         internal CompressorSizeType CompressorSizeType;
         internal double[] MinSpeed;
         internal double[] MaxSpeed;

@@ -745,13 +745,13 @@ namespace QuavaVio
             {
                 x0 = this.HeatPumpData.x0_Cooling;
                 x1 = this.HeatPumpData.x1_Cooling;
-                curveShift = this.HeatPumpData.CurveShit_Cooling;
+                curveShift = this.HeatPumpData.CurveShift_Cooling;
             }
             else
             {
                 x0 = this.HeatPumpData.x0_Heating;
                 x1 = this.HeatPumpData.x1_Heating;
-                curveShift = this.HeatPumpData.CurveShit_Heating;
+                curveShift = this.HeatPumpData.CurveShift_Heating;
             }
 
 

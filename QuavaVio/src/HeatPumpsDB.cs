@@ -129,10 +129,10 @@ namespace QuavaVio
                 FreonMass = Enumerable.Repeat(freonMass, count).ToArray(),
                 x1_Heating = x1,
                 x0_Heating = 100 - x1 * midFlow,
-                CurveShit_Heating = 1,
+                CurveShift_Heating = 1,
                 x1_Cooling = x1,
                 x0_Cooling = 100 - x1 * midFlow,
-                CurveShit_Cooling = 1
+                CurveShift_Cooling = 1
             };
         }
 
