@@ -128,27 +128,27 @@ namespace QuavaVio
             // The record order is a contract with callers reading by index. Condenser fields come
             // first, then evaporator (indices 7 to 12), refrigerant (13 to 18) and compressor (19
             // to 25).
-            outString.Append(((FreonCoil)hpuVerso.Condenser).FreonResults.AirVelocity).Append(';');
+            outString.Append(hpuVerso.Condenser.FreonResults.AirVelocity).Append(';');
             outString.Append(((GenericCoil)hpuVerso.Condenser).UsageData.CoilCapacity).Append(';');
             outString.Append(((GenericCoil)hpuVerso.Condenser).InputData.AirParametersOut.Temperature).Append(';');
             outString.Append(((GenericCoil)hpuVerso.Condenser).InputData.AirParametersOut.RelHumidity).Append(';');
-            outString.Append(((FreonCoil)hpuVerso.Condenser).FreonResults.CalculatedAirWetPressureDrop).Append(';');
-            outString.Append((int)((FreonCoil)hpuVerso.Condenser).UsageDataFreon.StepsConfiguration).Append(';');
+            outString.Append(hpuVerso.Condenser.FreonResults.CalculatedAirWetPressureDrop).Append(';');
+            outString.Append((int)hpuVerso.Condenser.UsageDataFreon.StepsConfiguration).Append(';');
 
-            outString.Append(((FreonCoil)hpuVerso.Evaporator).FreonResults.AirVelocity).Append(';');
+            outString.Append(hpuVerso.Evaporator.FreonResults.AirVelocity).Append(';');
             outString.Append(((GenericCoil)hpuVerso.Evaporator).UsageData.CoilCapacity).Append(';');
             outString.Append(((GenericCoil)hpuVerso.Evaporator).InputData.AirParametersOut.Temperature).Append(';');
             outString.Append(((GenericCoil)hpuVerso.Evaporator).InputData.AirParametersOut.RelHumidity).Append(';');
-            outString.Append(((FreonCoil)hpuVerso.Evaporator).FreonResults.CalculatedAirWetPressureDrop).Append(';');
-            outString.Append((int)((FreonCoil)hpuVerso.Evaporator).UsageDataFreon.StepsConfiguration).Append(';');
+            outString.Append(hpuVerso.Evaporator.FreonResults.CalculatedAirWetPressureDrop).Append(';');
+            outString.Append((int)hpuVerso.Evaporator.UsageDataFreon.StepsConfiguration).Append(';');
 
             // The refrigerant cycle values are read from the evaporator's freon data. Only the hot
             // gas temperature comes from the condenser.
-            outString.Append(((FreonCoil)hpuVerso.Evaporator).UsageDataFreon.CondensationTemperature).Append(';');
-            outString.Append(((FreonCoil)hpuVerso.Evaporator).UsageDataFreon.EvaporationTemperature).Append(';');
-            outString.Append(((FreonCoil)hpuVerso.Evaporator).UsageDataFreon.Subcooling).Append(';');
-            outString.Append(((FreonCoil)hpuVerso.Evaporator).UsageDataFreon.Superheating).Append(';');
-            outString.Append(((FreonCoil)hpuVerso.Condenser).UsageDataFreon.HotGasTemperature).Append(';');
+            outString.Append(hpuVerso.Evaporator.UsageDataFreon.CondensationTemperature).Append(';');
+            outString.Append(hpuVerso.Evaporator.UsageDataFreon.EvaporationTemperature).Append(';');
+            outString.Append(hpuVerso.Evaporator.UsageDataFreon.Subcooling).Append(';');
+            outString.Append(hpuVerso.Evaporator.UsageDataFreon.Superheating).Append(';');
+            outString.Append(hpuVerso.Condenser.UsageDataFreon.HotGasTemperature).Append(';');
             // Freon masses are joined with '+' so several values stay in one ';' field. For
             // example, 1.2 and 0.8 give "1.2+0.8".
             outString.Append(string.Join("+", ((IEnumerable<double>)hpuVerso.HeatPumpData.FreonMass).Select(p => p.ToString()).ToArray())).Append(';');
@@ -213,25 +213,25 @@ namespace QuavaVio
                 rhpString = outString.ToString();
                 return;
             }
-            outString.Append(((FreonCoil)hpuDomekt.Condenser).FreonResults.AirVelocity).Append(';');
+            outString.Append(hpuDomekt.Condenser.FreonResults.AirVelocity).Append(';');
             outString.Append(((GenericCoil)hpuDomekt.Condenser).UsageData.CoilCapacity).Append(';');
             outString.Append(((GenericCoil)hpuDomekt.Condenser).InputData.AirParametersOut.Temperature).Append(';');
             outString.Append(((GenericCoil)hpuDomekt.Condenser).InputData.AirParametersOut.RelHumidity).Append(';');
-            outString.Append(((FreonCoil)hpuDomekt.Condenser).FreonResults.CalculatedAirWetPressureDrop).Append(';');
-            outString.Append((int)((FreonCoil)hpuDomekt.Condenser).UsageDataFreon.StepsConfiguration).Append(';');
+            outString.Append(hpuDomekt.Condenser.FreonResults.CalculatedAirWetPressureDrop).Append(';');
+            outString.Append((int)hpuDomekt.Condenser.UsageDataFreon.StepsConfiguration).Append(';');
 
-            outString.Append(((FreonCoil)hpuDomekt.Evaporator).FreonResults.AirVelocity).Append(';');
+            outString.Append(hpuDomekt.Evaporator.FreonResults.AirVelocity).Append(';');
             outString.Append(((GenericCoil)hpuDomekt.Evaporator).UsageData.CoilCapacity).Append(';');
             outString.Append(((GenericCoil)hpuDomekt.Evaporator).InputData.AirParametersOut.Temperature).Append(';');
             outString.Append(((GenericCoil)hpuDomekt.Evaporator).InputData.AirParametersOut.RelHumidity).Append(';');
-            outString.Append(((FreonCoil)hpuDomekt.Evaporator).FreonResults.CalculatedAirWetPressureDrop).Append(';');
-            outString.Append((int)((FreonCoil)hpuDomekt.Evaporator).UsageDataFreon.StepsConfiguration).Append(';');
+            outString.Append(hpuDomekt.Evaporator.FreonResults.CalculatedAirWetPressureDrop).Append(';');
+            outString.Append((int)hpuDomekt.Evaporator.UsageDataFreon.StepsConfiguration).Append(';');
 
-            outString.Append(((FreonCoil)hpuDomekt.Evaporator).UsageDataFreon.CondensationTemperature).Append(';');
-            outString.Append(((FreonCoil)hpuDomekt.Evaporator).UsageDataFreon.EvaporationTemperature).Append(';');
-            outString.Append(((FreonCoil)hpuDomekt.Evaporator).UsageDataFreon.Subcooling).Append(';');
-            outString.Append(((FreonCoil)hpuDomekt.Evaporator).UsageDataFreon.Superheating).Append(';');
-            outString.Append(((FreonCoil)hpuDomekt.Condenser).UsageDataFreon.HotGasTemperature).Append(';');
+            outString.Append(hpuDomekt.Evaporator.UsageDataFreon.CondensationTemperature).Append(';');
+            outString.Append(hpuDomekt.Evaporator.UsageDataFreon.EvaporationTemperature).Append(';');
+            outString.Append(hpuDomekt.Evaporator.UsageDataFreon.Subcooling).Append(';');
+            outString.Append(hpuDomekt.Evaporator.UsageDataFreon.Superheating).Append(';');
+            outString.Append(hpuDomekt.Condenser.UsageDataFreon.HotGasTemperature).Append(';');
             outString.Append(string.Join("+", ((IEnumerable<double>)hpuDomekt.HeatPumpData.FreonMass).Select(p => p.ToString()).ToArray())).Append(';');
 
             outString.Append((hpuDomekt.comprCapacity.Sum() + hpuDomekt.comprInput.Sum())).Append(';');
