@@ -151,7 +151,7 @@ namespace QuavaVio
             outString.Append(hpuVerso.Condenser.UsageDataFreon.HotGasTemperature).Append(';');
             // Freon masses are joined with '+' so several values stay in one ';' field. For
             // example, 1.2 and 0.8 give "1.2+0.8".
-            outString.Append(string.Join("+", ((IEnumerable<double>)hpuVerso.HeatPumpData.FreonMass).Select(p => p.ToString()).ToArray())).Append(';');
+            outString.Append(string.Join("+", hpuVerso.HeatPumpData.FreonMass.Select(p => p.ToString()).ToArray())).Append(';');
 
             // Total is compressor capacity plus input power. For example, capacity 8.0 and input
             // 2.5 give 10.5.
@@ -161,7 +161,7 @@ namespace QuavaVio
             // Mode 0 reports COP; any other mode reports EER.
             outString.Append((mode == 0 ? hpuVerso.COP : hpuVerso.EER)).Append(';');
             // Only non-empty compressor names are counted.
-            outString.Append(((IEnumerable<string>)hpuVerso.HeatPumpData.Compressor).Count(s => s != "")).Append(';');
+            outString.Append(hpuVerso.HeatPumpData.Compressor.Count(s => s != "")).Append(';');
             outString.Append(hpuVerso.HeatPumpData.MaxCurrent).Append(';');
             outString.Append(hpuVerso.CompressorUsed).Append(';');
 
@@ -232,13 +232,13 @@ namespace QuavaVio
             outString.Append(hpuDomekt.Evaporator.UsageDataFreon.Subcooling).Append(';');
             outString.Append(hpuDomekt.Evaporator.UsageDataFreon.Superheating).Append(';');
             outString.Append(hpuDomekt.Condenser.UsageDataFreon.HotGasTemperature).Append(';');
-            outString.Append(string.Join("+", ((IEnumerable<double>)hpuDomekt.HeatPumpData.FreonMass).Select(p => p.ToString()).ToArray())).Append(';');
+            outString.Append(string.Join("+", hpuDomekt.HeatPumpData.FreonMass.Select(p => p.ToString()).ToArray())).Append(';');
 
             outString.Append((hpuDomekt.comprCapacity.Sum() + hpuDomekt.comprInput.Sum())).Append(';');
             outString.Append(hpuDomekt.comprCapacity.Sum()).Append(';');
             outString.Append(hpuDomekt.comprInput.Sum()).Append(';');
             outString.Append((mode == 0 ? hpuDomekt.COP : hpuDomekt.EER)).Append(';');
-            outString.Append(((IEnumerable<string>)hpuDomekt.HeatPumpData.Compressor).Count(s => s != "")).Append(';');
+            outString.Append(hpuDomekt.HeatPumpData.Compressor.Count(s => s != "")).Append(';');
             outString.Append(hpuDomekt.HeatPumpData.MaxCurrent).Append(';');
             outString.Append(hpuDomekt.CompressorUsed).Append(';');
 
