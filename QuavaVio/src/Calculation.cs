@@ -84,8 +84,8 @@ namespace QuavaVio
 
         public static void ExtCalculateRHP([MarshalAs(UnmanagedType.LPWStr)] ref string rhpString)
         {
-            string nCurrencySeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
-            rhpString = rhpString.Replace(",", nCurrencySeparator).Replace(".", nCurrencySeparator);
+            string decimalSeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+            rhpString = rhpString.Replace(",", decimalSeparator).Replace(".", decimalSeparator);
             string[] dataString = rhpString.Split(';');
 
             // Fields are read by position: 0 size, 1-2 supply air in (t, RH), 3-4 exhaust air in
@@ -173,8 +173,8 @@ namespace QuavaVio
 
         public static void ExtCalculateDomektRHP([MarshalAs(UnmanagedType.LPWStr)] ref string rhpString)
         {
-            string nCurrencySeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
-            rhpString = rhpString.Replace(",", nCurrencySeparator).Replace(".", nCurrencySeparator);
+            string decimalSeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+            rhpString = rhpString.Replace(",", decimalSeparator).Replace(".", decimalSeparator);
             string[] dataString = rhpString.Split(';');
 
             int _ahuSize = Convert.ToInt32(dataString[0]);
@@ -314,8 +314,8 @@ namespace QuavaVio
             if (winterStringBackup.Split(';').Length > 10 && winterStringBackup.Split(';')[10] == "1"
                 && summerStringBackup.Split(';').Length > 10 && summerStringBackup.Split(';')[10] == "1")
             {
-                string nCurrencySeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
-                winterStringBackup = winterStringBackup.Replace(",", nCurrencySeparator).Replace(".", nCurrencySeparator);
+                string decimalSeparator = NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+                winterStringBackup = winterStringBackup.Replace(",", decimalSeparator).Replace(".", decimalSeparator);
                 string[] dataString = winterStringBackup.Split(';');
 
                 // All seasonal inputs except the summer supply outlet temperature come from the
@@ -349,7 +349,7 @@ namespace QuavaVio
                 winterString += hpuVersoWinter.SCOP[0] + ";" + hpuVersoWinter.SCOP[1] + ";" + hpuVersoWinter.SCOP[2]
                     + ";" + "0" + ";";
 
-                summerStringBackup = summerStringBackup.Replace(",", nCurrencySeparator).Replace(".", nCurrencySeparator);
+                summerStringBackup = summerStringBackup.Replace(",", decimalSeparator).Replace(".", decimalSeparator);
                 // The summer string supplies only its target supply temperature, reused here for
                 // CalcSeer.
                 _tAirOutSupply = Convert.ToDouble(summerStringBackup.Split(';')[5]);
