@@ -193,20 +193,20 @@ namespace QuavaVio
                 // reachable and ErrorCode 9 is set.
                 double Qh_min = CondenserCapacityHeating(UsageData.tAirInSupply + 5 + 5);
 
-                if((double)Condenser.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply)
+                if(Condenser.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply)
                 {
                     ErrorCode = 9;
-                    UsageData.tAirOutSupply = (double)Condenser.InputData.AirParametersOut.Temperature.Value;
+                    UsageData.tAirOutSupply = Condenser.InputData.AirParametersOut.Temperature.Value;
                 }
 
                 // Highest condenser capacity, capped at 70 °C condensing. If the target outlet
                 // cannot be reached, it is lowered to the reachable value and ErrorCode 10 is set.
                 double Qh_max = CondenserCapacityHeating(Math.Min(hotGasTemp - 3, 70));
 
-                if ((double)Condenser.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply)
+                if (Condenser.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply)
                 {
                     ErrorCode = 10;
-                    UsageData.tAirOutSupply = (double)Condenser.InputData.AirParametersOut.Temperature.Value;
+                    UsageData.tAirOutSupply = Condenser.InputData.AirParametersOut.Temperature.Value;
                 }
 
                 // The first pass (pReikalaujama still 0) uses a coarser tolerance.
@@ -328,20 +328,20 @@ namespace QuavaVio
                 // ErrorCode 7 is set.
                 double Qcool_min = EvaporatorCapacity(UsageData.tAirInSupply - 6, Math.Min(hotGasTemp - 3, 70));
 
-                if ((double)Evaporator.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply)
+                if (Evaporator.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply)
                 {
                     ErrorCode = 7;
-                    UsageData.tAirOutSupply = (double)Evaporator.InputData.AirParametersOut.Temperature.Value;
+                    UsageData.tAirOutSupply = Evaporator.InputData.AirParametersOut.Temperature.Value;
                 }
 
                 // Largest cooling at -15 °C evaporating. If the target is colder than reachable,
                 // it is adjusted and ErrorCode 8 is set.
                 double Qcool_max = EvaporatorCapacity(-15, UsageData.tAirInExhaust + 5 + 5);
 
-                if ((double)Evaporator.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply)
+                if (Evaporator.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply)
                 {
                     ErrorCode = 8;
-                    UsageData.tAirOutSupply = (double)Evaporator.InputData.AirParametersOut.Temperature.Value;
+                    UsageData.tAirOutSupply = Evaporator.InputData.AirParametersOut.Temperature.Value;
                 }
 
                 double tol = (pReikalaujama == 0) ? 0.02 : 0.005;
