@@ -200,12 +200,12 @@ namespace QuavaVio
                 // plus 10 K. If even that heats the air past the requested outlet, the outlet is
                 // raised to what the coil delivers and code 9 is flagged.
                 double supPowerOutOfX = CondenserCapacityHeating(UsageData.tAirInSupply + 5 + 5);
-                if (Condenser.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply) { ErrorCode = 9; UsageData.tAirOutSupply = (double)Condenser.InputData.AirParametersOut.Temperature.Value; }     //maža kondensacija kei įsiurbimo oro t >= 35 C Nr. 3321
+                if (Condenser.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply) { ErrorCode = 9; UsageData.tAirOutSupply = Condenser.InputData.AirParametersOut.Temperature.Value; }     //maža kondensacija kei įsiurbimo oro t >= 35 C Nr. 3321
                 // This is the condenser output at the highest condensing temperature, hot gas
                 // minus 3, capped at 70 °C. If that still falls short of the requested outlet, the
                 // outlet is lowered to the reachable value and code 10 is flagged.
                 double supPowerOutOfY = CondenserCapacityHeating(Math.Min(hotGasTemp - 3, 70)); //maksimali galia veikiant lygiam t_cond_max Nr. 3441 + temperature minimum limit
-                if (Condenser.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply) { ErrorCode = 10; UsageData.tAirOutSupply = (double)Condenser.InputData.AirParametersOut.Temperature.Value; }
+                if (Condenser.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply) { ErrorCode = 10; UsageData.tAirOutSupply = Condenser.InputData.AirParametersOut.Temperature.Value; }
 
                 // The first pass uses a looser 2 % tolerance while pReikalaujama is still 0. Later
                 // passes tighten it to 1 %.
@@ -432,12 +432,12 @@ namespace QuavaVio
                 // K. If the air already leaves colder than requested, the target is raised to that
                 // value and code 7 is flagged.
                 double supPowerOutOfX = EvaporatorCapacity(UsageData.tAirInSupply - 6, Math.Min(hotGasTemp - 3, 70));    //2021117 Nr. 4441/3412 + temperature minimum limit
-                if (Evaporator.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply) { ErrorCode = 7; UsageData.tAirOutSupply = (double)Evaporator.InputData.AirParametersOut.Temperature.Value; }     //2021117 Nr. 4441/3412/3441/3437
+                if (Evaporator.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply) { ErrorCode = 7; UsageData.tAirOutSupply = Evaporator.InputData.AirParametersOut.Temperature.Value; }     //2021117 Nr. 4441/3412/3441/3437
                 // This is the evaporator output at -15 °C evaporation. If it cannot reach the
                 // requested outlet, the target is relaxed to the reachable value and code 8 is
                 // flagged.
                 double supPowerOutOfY = EvaporatorCapacity(-15, UsageData.tAirInExhaust + 5 + 5);   //2021117 Nr. 4441 + temperature minimum limit
-                if (Evaporator.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply) { ErrorCode = 8; UsageData.tAirOutSupply = (double)Evaporator.InputData.AirParametersOut.Temperature.Value; }     //2021117 Nr. 4441/3412/3441/3437
+                if (Evaporator.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply) { ErrorCode = 8; UsageData.tAirOutSupply = Evaporator.InputData.AirParametersOut.Temperature.Value; }     //2021117 Nr. 4441/3412/3441/3437
                 double relTol = pReikalaujama == 0 ? 0.02 : 0.01;
                 // The evaporating temperature stays at least 7 K below the supply inlet air.
                 // Evaporating roots are searched with the fourth argument set to false, and
