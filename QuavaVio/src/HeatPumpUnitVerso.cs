@@ -178,18 +178,18 @@ namespace QuavaVio
             evapTemp = UsageData.tAirInExhaust - 8;
             hotGasTemp = 80;
             speed = HeatPumpData.MaxSpeed;
-            double temp = hotGasTemp;
+            double oldHotGasTemp = hotGasTemp;
             double convFactor = 0.4;
             do
             {
-                // On the first pass temp equals hotGasTemp, so this adds nothing. Later passes add
-                // 15 % of the previous change as a small overshoot to speed convergence.
-                hotGasTemp += 0.15 * (hotGasTemp - temp);
+                // On the first pass oldHotGasTemp equals hotGasTemp, so this adds nothing. Later
+                // passes add 15 % of the previous change as a small overshoot to speed convergence.
+                hotGasTemp += 0.15 * (hotGasTemp - oldHotGasTemp);
                 // This is a floor of supply inlet plus 13 K. The condensing search below is capped
                 // at hotGasTemp minus 3, and its lower bound is supply inlet plus 10, so the floor
                 // keeps that range from inverting.
                 hotGasTemp = Math.Max(hotGasTemp, UsageData.tAirInSupply + 5 + 5 + 3); //maža kondensacija kai įsiurbimo oro t >= 35 C Nr. 3321 + temperature minimum limit
-                temp = hotGasTemp;
+                oldHotGasTemp = hotGasTemp;
                 // The convergence tolerance loosens by 0.1 K per pass, from 0.5 up to 1.5. Because
                 // the loop also requires convFactor < 1.5, it ends after at most 11 passes even
                 // without convergence.
@@ -357,10 +357,10 @@ namespace QuavaVio
                     Console.WriteLine("refr_flow = {0} kg/s", refrFlow.Sum());
                     #endregion Capacities consumption calculation
                 } while (Math.Abs((comprCapacity.Sum() + comprInput.Sum() - pReikalaujama) / pReikalaujama) > 0.03);
-                temp = hotGasTemp;
+                oldHotGasTemp = hotGasTemp;
                 CalculateHotGasTemp();
                 Console.WriteLine("******************************************************************\n");
-            } while (Math.Abs(hotGasTemp - temp) > convFactor && convFactor < 1.5);
+            } while (Math.Abs(hotGasTemp - oldHotGasTemp) > convFactor && convFactor < 1.5);
 
             Console.WriteLine("");
             Console.WriteLine("1. Qh = {0} W", (comprCapacity.Sum() + comprInput.Sum()));
@@ -419,12 +419,12 @@ namespace QuavaVio
             condTemp = UsageData.tAirInExhaust + 5 + 5;
             hotGasTemp = 80;
             speed = HeatPumpData.MaxSpeed;
-            double temp = hotGasTemp;
+            double oldHotGasTemp = hotGasTemp;
             double convFactor = 0.4;    //20211223 Nr. 3437
             do
             {
-                hotGasTemp += 0.15 * (hotGasTemp - temp);
-                temp = hotGasTemp;
+                hotGasTemp += 0.15 * (hotGasTemp - oldHotGasTemp);
+                oldHotGasTemp = hotGasTemp;
                 convFactor += 0.1;
                 convFactor = Math.Min(1.5, convFactor);
 
@@ -666,7 +666,7 @@ namespace QuavaVio
                     CalculateHotGasTemp();
                     Console.WriteLine("******************************************************************\n");
                 }
-            } while (Math.Abs(hotGasTemp - temp) > convFactor && convFactor < 1.5);
+            } while (Math.Abs(hotGasTemp - oldHotGasTemp) > convFactor && convFactor < 1.5);
 
             Console.WriteLine("");
             Console.WriteLine("1. Qh = {0} W", (comprCapacity.Sum() + comprInput.Sum()));
