@@ -199,7 +199,7 @@ namespace QuavaVio
                 // This is the condenser output at the lowest allowed condensing temperature, inlet
                 // plus 10 K. If even that heats the air past the requested outlet, the outlet is
                 // raised to what the coil delivers and code 9 is flagged.
-                double supPowerOutOfX = CondenserCapacityHeating(UsageData.tAirInSupply + 5 + 5);
+                double supPowerMin = CondenserCapacityHeating(UsageData.tAirInSupply + 5 + 5);
                 if (Condenser.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply) { ErrorCode = 9; UsageData.tAirOutSupply = Condenser.InputData.AirParametersOut.Temperature.Value; }     //maža kondensacija kei įsiurbimo oro t >= 35 C Nr. 3321
                 // This is the condenser output at the highest condensing temperature, hot gas
                 // minus 3, capped at 70 °C. If that still falls short of the requested outlet, the
@@ -298,7 +298,7 @@ namespace QuavaVio
                         // Code 3: the lowest-condensing output still exceeds full capacity with
                         // every compressor running. Code 4: the highest-condensing output is below
                         // minimum-speed capacity, so the supply air needs extra heating.
-                        if (supPowerOutOfX > capacity1 && enabledCompressors == HeatPumpData.Compressor.Count(s => s != ""))
+                        if (supPowerMin > capacity1 && enabledCompressors == HeatPumpData.Compressor.Count(s => s != ""))
                         {
                             ErrorCode = 3;
                             return;
@@ -431,7 +431,7 @@ namespace QuavaVio
                 // This is the evaporator output at the warmest allowed evaporation, inlet minus 6
                 // K. If the air already leaves colder than requested, the target is raised to that
                 // value and code 7 is flagged.
-                double supPowerOutOfX = EvaporatorCapacity(UsageData.tAirInSupply - 6, Math.Min(hotGasTemp - 3, 70));    //2021117 Nr. 4441/3412 + temperature minimum limit
+                double supPowerMin = EvaporatorCapacity(UsageData.tAirInSupply - 6, Math.Min(hotGasTemp - 3, 70));    //2021117 Nr. 4441/3412 + temperature minimum limit
                 if (Evaporator.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply) { ErrorCode = 7; UsageData.tAirOutSupply = Evaporator.InputData.AirParametersOut.Temperature.Value; }     //2021117 Nr. 4441/3412/3441/3437
                 // This is the evaporator output at -15 °C evaporation. If it cannot reach the
                 // requested outlet, the target is relaxed to the reachable value and code 8 is
@@ -573,7 +573,7 @@ namespace QuavaVio
                             // Code 5: the warmest-evaporation output exceeds full capacity with
                             // every compressor running. Code 6: the coldest-evaporation output is
                             // below minimum-speed capacity.
-                            if (supPowerOutOfX > coolingCapacity1 && enabledCompressors == HeatPumpData.Compressor.Count(s => s != "")) { ErrorCode = 5; return; }
+                            if (supPowerMin > coolingCapacity1 && enabledCompressors == HeatPumpData.Compressor.Count(s => s != "")) { ErrorCode = 5; return; }
                             if (supPowerOutOfY < coolingCapacity0)
                             {
                                 ErrorCode = 6;
