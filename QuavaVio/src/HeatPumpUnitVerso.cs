@@ -204,7 +204,7 @@ namespace QuavaVio
                 // This is the condenser output at the highest condensing temperature, hot gas
                 // minus 3, capped at 70 °C. If that still falls short of the requested outlet, the
                 // outlet is lowered to the reachable value and code 10 is flagged.
-                double supPowerOutOfY = CondenserCapacityHeating(Math.Min(hotGasTemp - 3, 70)); //maksimali galia veikiant lygiam t_cond_max Nr. 3441 + temperature minimum limit
+                double supPowerMax = CondenserCapacityHeating(Math.Min(hotGasTemp - 3, 70)); //maksimali galia veikiant lygiam t_cond_max Nr. 3441 + temperature minimum limit
                 if (Condenser.InputData.AirParametersOut.Temperature.Value < UsageData.tAirOutSupply) { ErrorCode = 10; UsageData.tAirOutSupply = Condenser.InputData.AirParametersOut.Temperature.Value; }
 
                 // The first pass uses a looser 2 % tolerance while pReikalaujama is still 0. Later
@@ -303,7 +303,7 @@ namespace QuavaVio
                             ErrorCode = 3;
                             return;
                         }
-                        if (supPowerOutOfY < capacity0) //įpūtimo orą reikia šildyti sekcija (t2out < maksimalios t2out)
+                        if (supPowerMax < capacity0) //įpūtimo orą reikia šildyti sekcija (t2out < maksimalios t2out)
                         {
                             ErrorCode = 4;
                             return;
@@ -436,7 +436,7 @@ namespace QuavaVio
                 // This is the evaporator output at -15 °C evaporation. If it cannot reach the
                 // requested outlet, the target is relaxed to the reachable value and code 8 is
                 // flagged.
-                double supPowerOutOfY = EvaporatorCapacity(-15, UsageData.tAirInExhaust + 5 + 5);   //2021117 Nr. 4441 + temperature minimum limit
+                double supPowerMax = EvaporatorCapacity(-15, UsageData.tAirInExhaust + 5 + 5);   //2021117 Nr. 4441 + temperature minimum limit
                 if (Evaporator.InputData.AirParametersOut.Temperature.Value > UsageData.tAirOutSupply) { ErrorCode = 8; UsageData.tAirOutSupply = Evaporator.InputData.AirParametersOut.Temperature.Value; }     //2021117 Nr. 4441/3412/3441/3437
                 double relTol = pReikalaujama == 0 ? 0.02 : 0.01;
                 // The evaporating temperature stays at least 7 K below the supply inlet air.
@@ -574,7 +574,7 @@ namespace QuavaVio
                             // every compressor running. Code 6: the coldest-evaporation output is
                             // below minimum-speed capacity.
                             if (supPowerMin > coolingCapacity1 && enabledCompressors == HeatPumpData.Compressor.Count(s => s != "")) { ErrorCode = 5; return; }
-                            if (supPowerOutOfY < coolingCapacity0)
+                            if (supPowerMax < coolingCapacity0)
                             {
                                 ErrorCode = 6;
                                 return;
