@@ -31,12 +31,12 @@ namespace ARotor
             var FoilCode = InputData[0];
             var PriceCode = InputData[1];
             var PriceCoefficient = default(double); 
-            // A failed TryParse leaves 0. For flowrates and pressure, 0 falls below the range
-            // checks further down and yields a status. For temperatures and humidities, 0 is
-            // accepted as a real value.
+            // A failed TryParse leaves 0. For the diameter, flowrates and pressure, 0 falls below
+            // the range checks further down and yields a status. For temperatures and humidities,
+            // 0 is accepted as a real value.
             double.TryParse(InputData[2], out PriceCoefficient);
-            var SupplyFlowrate = default(int); 
-            int.TryParse(InputData[3], out SupplyFlowrate);
+            var Diameter = default(int); 
+            int.TryParse(InputData[3], out Diameter);
             var WaveCode = InputData[4];
             var ExhaustFlowrate = default(int); 
             int.TryParse(InputData[5], out ExhaustFlowrate);
@@ -60,7 +60,7 @@ namespace ARotor
             int.TryParse(InputData[15], out ContinuousRunningLong);
             var CasingWidth = 0; var CasingHeight = 0; var CasingDepth = 0; var IsCoated = 0;
             // An empty or missing field ends up as 0, and for casing sizes 0 means "derive from
-            // the supply flowrate" below.
+            // the wheel diameter" below.
             try { CasingWidth = int.Parse(InputData[16]); }
             catch (Exception e) { }
 
@@ -304,26 +304,26 @@ namespace ARotor
                     return returnStatus;
                 }
 
-                // A width or height of 0 is derived from the supply flowrate plus 100. For
-                // example, a flowrate of 1000 gives 1100.
+                // A width or height of 0 is derived from the wheel diameter plus 100. For
+                // example, a diameter of 1000 gives 1100.
                 if (CasingWidth == 0)
-                    Housing.CasingWidth = SupplyFlowrate + 100;
+                    Housing.CasingWidth = Diameter + 100;
                 else
                     Housing.CasingWidth = CasingWidth;
 
 
                 if (CasingHeight == 0)
-                    Housing.CasingHeight = SupplyFlowrate + 100;
+                    Housing.CasingHeight = Diameter + 100;
                 else
                     Housing.CasingHeight = CasingHeight;
 
                 if (CasingDepth == 0)
                 {
-                    // Default depth by supply flowrate: below 1300 gives 290, 1300 to 2199 gives
+                    // Default depth by wheel diameter: below 1300 gives 290, 1300 to 2199 gives
                     // 310, and 2200 or more gives 330.
-                    if (SupplyFlowrate < 1300)
+                    if (Diameter < 1300)
                         Housing.CasingDepth = 290;
-                    else if (SupplyFlowrate >= 2200)
+                    else if (Diameter >= 2200)
                         Housing.CasingDepth = 330;
                     else
                         Housing.CasingDepth = 310;
@@ -333,33 +333,33 @@ namespace ARotor
 
                 Housing.IsCoated = IsCoated == 1;
 
-                // Allowed supply flowrate per drive: ST at least 1000, VM from 600 to below 2600,
+                // Allowed wheel diameter per drive: ST at least 1000, VM from 600 to below 2600,
                 // MM at least 2600, SZ at most 610, SP/SPT from 500 to below 1000. This sets
                 // status 21 only. Any failing check below overwrites it.
                 switch (Housing.DriveType)
                 {
                     case DriveType.ST:
-                        if (SupplyFlowrate < 1000)
+                        if (Diameter < 1000)
                             returnStatus = 21;
                         break;
                     case DriveType.VM:
-                        if (SupplyFlowrate < 600 || SupplyFlowrate >= 2600)
+                        if (Diameter < 600 || Diameter >= 2600)
                             returnStatus = 21;
                         break;
                     case DriveType.MM:
-                        if (SupplyFlowrate < 2600)
+                        if (Diameter < 2600)
                             returnStatus = 21;
                         break;
                     case DriveType.SZ:
-                        if (SupplyFlowrate > 610)
+                        if (Diameter > 610)
                             returnStatus = 21;
                         break;
                     case DriveType.SP:
-                        if (SupplyFlowrate < 500 || SupplyFlowrate >= 1000)
+                        if (Diameter < 500 || Diameter >= 1000)
                             returnStatus = 21;
                         break;
                     case DriveType.SPT:
-                        if (SupplyFlowrate < 500 || SupplyFlowrate >= 1000)
+                        if (Diameter < 500 || Diameter >= 1000)
                             returnStatus = 21;
                         break;
                 }
@@ -368,10 +368,10 @@ namespace ARotor
             // These checks do not return early. Each failure overwrites returnStatus, so when
             // several values are out of range, the last failing check (the highest code) is
             // reported.
-            if (SupplyFlowrate < 400)
+            if (Diameter < 400)
                 returnStatus = 2;
 
-            if (SupplyFlowrate > 3000)
+            if (Diameter > 3000)
                 returnStatus = 3;
 
             if (ExhaustFlowrate < 400)
@@ -428,7 +428,7 @@ namespace ARotor
 
             // Drive-position limits are checked only after the range checks pass. Without a
             // housing, the defaults (ST, BottomLeft) never trigger status 22.
-            if (Housing.DriveType == DriveType.ST && SupplyFlowrate > 1700
+            if (Housing.DriveType == DriveType.ST && Diameter > 1700
                 && Housing.DrivePosition == DrivePosition.TopLeft)
                 returnStatus = 22;
 
@@ -467,7 +467,7 @@ namespace ARotor
                 AtmPressure = ContinuousRunningShort
             };
 
-            var Calc = new Calculation(SupplyIndoorIceland, ExhaustOutmIceland, ExhaustIndoorRekj, SupplyFlowrate, Foil, Housing,
+            var Calc = new Calculation(SupplyIndoorIceland, ExhaustOutmIceland, ExhaustIndoorRekj, Diameter, Foil, Housing,
                 ContinuousRunningLong, new PricePassword() { PriceCode = PriceCode, PriceCoefficient = PriceCoefficient }, 0d);
 
             // Appending doubles uses the current culture, so decimals in the output carry the

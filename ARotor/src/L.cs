@@ -148,7 +148,7 @@ namespace ARotor
         public DrivePosition DrivePosition;
         public DriveType DriveType;
         /// <summary>
-        /// A value of 0 here means the size is derived from the supply flowrate when the input is
+        /// A value of 0 here means the size is derived from the wheel diameter when the input is
         /// parsed.
         /// </summary>
         public int CasingWidth; //Casing size
