@@ -38,8 +38,8 @@ namespace ARotor
             var Diameter = default(int); 
             int.TryParse(InputData[3], out Diameter);
             var WaveCode = InputData[4];
-            var ExhaustFlowrate = default(int); 
-            int.TryParse(InputData[5], out ExhaustFlowrate);
+            var SupplyFlowrate = default(int); 
+            int.TryParse(InputData[5], out SupplyFlowrate);
             var OtdoorT = default(double); 
             double.TryParse(InputData[6], out OtdoorT);
             var OtdoorRelH = default(double); 
@@ -374,10 +374,10 @@ namespace ARotor
             if (Diameter > 3000)
                 returnStatus = 3;
 
-            if (ExhaustFlowrate < 400)
+            if (SupplyFlowrate < 400)
                 returnStatus = 5;
 
-            if (ExhaustFlowrate > 63000)
+            if (SupplyFlowrate > 63000)
                 returnStatus = 6;
 
             if (ExhaustFlowrateN < 400)
@@ -455,7 +455,7 @@ namespace ARotor
 
             var ExhaustOutmIceland = new AirStateData()
             {
-                VolumeFlowrateStandard = ExhaustFlowrate,
+                VolumeFlowrateStandard = SupplyFlowrate,
                 AtmPressure = ContinuousRunningShort
             };
 
