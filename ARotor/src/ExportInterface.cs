@@ -44,8 +44,8 @@ namespace ARotor
             double.TryParse(InputData[6], out OtdoorT);
             var OtdoorRelH = default(double); 
             double.TryParse(InputData[7], out OtdoorRelH);
-            var ExhaustFlowrateN = default(int); 
-            int.TryParse(InputData[8], out ExhaustFlowrateN);
+            var ExhaustFlowrate = default(int); 
+            int.TryParse(InputData[8], out ExhaustFlowrate);
             var ExhaustInT = default(double); 
             double.TryParse(InputData[9], out ExhaustInT);
             var ExhaustRelH = default(double); 
@@ -380,10 +380,10 @@ namespace ARotor
             if (SupplyFlowrate > 63000)
                 returnStatus = 6;
 
-            if (ExhaustFlowrateN < 400)
+            if (ExhaustFlowrate < 400)
                 returnStatus = 7;
 
-            if (ExhaustFlowrateN > 63000)
+            if (ExhaustFlowrate > 63000)
                 returnStatus = 8;
 
 
@@ -463,7 +463,7 @@ namespace ARotor
             {
                 Temperature = ExhaustInT,
                 RelHumidity = ExhaustRelH,
-                VolumeFlowrateStandard = ExhaustFlowrateN,
+                VolumeFlowrateStandard = ExhaustFlowrate,
                 AtmPressure = ContinuousRunningShort
             };
 
