@@ -54,8 +54,8 @@ namespace ARotor
             var DriveInstalation = InputData[12];
             var IsHousing = default(int); 
             int.TryParse(InputData[13], out IsHousing);
-            var ContinuousRunningShort = default(int); 
-            int.TryParse(InputData[14], out ContinuousRunningShort);
+            var Pressure = default(int); 
+            int.TryParse(InputData[14], out Pressure);
             var ContinuousRunningLong = default(int); 
             int.TryParse(InputData[15], out ContinuousRunningLong);
             var CasingWidth = 0; var CasingHeight = 0; var CasingDepth = 0; var IsCoated = 0;
@@ -414,10 +414,10 @@ namespace ARotor
 
             // Field 14 is the atmospheric pressure passed to every air state, and it is accepted
             // only from 90000 to 102000. An unparseable value becomes 0 and gives status 17.
-            if (ContinuousRunningShort < 90000)
+            if (Pressure < 90000)
                 returnStatus = 17;
 
-            if (ContinuousRunningShort > 102000)
+            if (Pressure > 102000)
                 returnStatus = 18;
 
             if (returnStatus != 0)
@@ -450,13 +450,13 @@ namespace ARotor
             {
                 Temperature = OtdoorT,
                 RelHumidity = OtdoorRelH,
-                AtmPressure = ContinuousRunningShort
+                AtmPressure = Pressure
             };
 
             var ExhaustOutmIceland = new AirStateData()
             {
                 VolumeFlowrateStandard = SupplyFlowrate,
-                AtmPressure = ContinuousRunningShort
+                AtmPressure = Pressure
             };
 
             var ExhaustIndoorRekj = new AirStateData()
@@ -464,7 +464,7 @@ namespace ARotor
                 Temperature = ExhaustInT,
                 RelHumidity = ExhaustRelH,
                 VolumeFlowrateStandard = ExhaustFlowrate,
-                AtmPressure = ContinuousRunningShort
+                AtmPressure = Pressure
             };
 
             var Calc = new Calculation(SupplyIndoorIceland, ExhaustOutmIceland, ExhaustIndoorRekj, Diameter, Foil, Housing,
