@@ -56,8 +56,8 @@ namespace ARotor
             int.TryParse(InputData[13], out IsHousing);
             var Pressure = default(int); 
             int.TryParse(InputData[14], out Pressure);
-            var ContinuousRunningLong = default(int); 
-            int.TryParse(InputData[15], out ContinuousRunningLong);
+            var WheelDepthCode = default(int); 
+            int.TryParse(InputData[15], out WheelDepthCode);
             var CasingWidth = 0; var CasingHeight = 0; var CasingDepth = 0; var IsCoated = 0;
             // An empty or missing field ends up as 0, and for casing sizes 0 means "derive from
             // the wheel diameter" below.
@@ -468,7 +468,7 @@ namespace ARotor
             };
 
             var Calc = new Calculation(SupplyIndoorIceland, ExhaustOutmIceland, ExhaustIndoorRekj, Diameter, Foil, Housing,
-                ContinuousRunningLong, new PricePassword() { PriceCode = PriceCode, PriceCoefficient = PriceCoefficient }, 0d);
+                WheelDepthCode, new PricePassword() { PriceCode = PriceCode, PriceCoefficient = PriceCoefficient }, 0d);
 
             // Appending doubles uses the current culture, so decimals in the output carry the
             // local separator, not necessarily '.'.
