@@ -446,7 +446,7 @@ namespace ARotor
 
             // Only outdoor supply, exhaust outlet flow and indoor exhaust states are given.
             // Calculation derives the remaining states from these and the pressure.
-            var SupplyIndoorIceland = new AirStateData()
+            var SupplyOutdoor = new AirStateData()
             {
                 Temperature = OtdoorT,
                 RelHumidity = OtdoorRelH,
@@ -467,7 +467,7 @@ namespace ARotor
                 AtmPressure = Pressure
             };
 
-            var Calc = new Calculation(SupplyIndoorIceland, ExhaustOutmIceland, ExhaustIndoorRekj, Diameter, Foil, Housing,
+            var Calc = new Calculation(SupplyOutdoor, ExhaustOutmIceland, ExhaustIndoorRekj, Diameter, Foil, Housing,
                 WheelDepthCode, new PricePassword() { PriceCode = PriceCode, PriceCoefficient = PriceCoefficient }, 0d);
 
             // Appending doubles uses the current culture, so decimals in the output carry the
