@@ -453,7 +453,7 @@ namespace ARotor
                 AtmPressure = Pressure
             };
 
-            var ExhaustOutmIceland = new AirStateData()
+            var SupplyFlow = new AirStateData()
             {
                 VolumeFlowrateStandard = SupplyFlowrate,
                 AtmPressure = Pressure
@@ -467,7 +467,7 @@ namespace ARotor
                 AtmPressure = Pressure
             };
 
-            var Calc = new Calculation(SupplyOutdoor, ExhaustOutmIceland, ExhaustIndoorRekj, Diameter, Foil, Housing,
+            var Calc = new Calculation(SupplyOutdoor, SupplyFlow, ExhaustIndoorRekj, Diameter, Foil, Housing,
                 WheelDepthCode, new PricePassword() { PriceCode = PriceCode, PriceCoefficient = PriceCoefficient }, 0d);
 
             // Appending doubles uses the current culture, so decimals in the output carry the
