@@ -459,7 +459,7 @@ namespace ARotor
                 AtmPressure = Pressure
             };
 
-            var ExhaustIndoorRekj = new AirStateData()
+            var ExhaustIndoor = new AirStateData()
             {
                 Temperature = ExhaustInT,
                 RelHumidity = ExhaustRelH,
@@ -467,7 +467,7 @@ namespace ARotor
                 AtmPressure = Pressure
             };
 
-            var Calc = new Calculation(SupplyOutdoor, SupplyFlow, ExhaustIndoorRekj, Diameter, Foil, Housing,
+            var Calc = new Calculation(SupplyOutdoor, SupplyFlow, ExhaustIndoor, Diameter, Foil, Housing,
                 WheelDepthCode, new PricePassword() { PriceCode = PriceCode, PriceCoefficient = PriceCoefficient }, 0d);
 
             // Appending doubles uses the current culture, so decimals in the output carry the
