@@ -444,7 +444,7 @@ namespace ARotor
                 return returnStatus;
             }
 
-            // Only outdoor supply, exhaust outlet flow and indoor exhaust states are given.
+            // Only the outdoor supply state, the supply flow and the indoor exhaust state are given.
             // Calculation derives the remaining states from these and the pressure.
             var SupplyOutdoor = new AirStateData()
             {
