@@ -26,8 +26,7 @@ namespace ZentaTia.Interface
         public static FanOutputData Calculate(FanInputData input)
         {
             FanSetCalculation fanCalc = new FanSetCalculation();
-            FanOutputData output = fanCalc.CalculatePoint(input);
-            return output;
+            return fanCalc.CalculatePoint(input);
         }
 
         public static string GetDllVersion()
@@ -37,8 +36,7 @@ namespace ZentaTia.Interface
 
         public static string[] GetFanModels()
         {
-            string[] fanList = FanDataFactory.FanModels();
-            return fanList;
+            return FanDataFactory.FanModels();
         }
 
         /// <summary>
@@ -502,8 +500,7 @@ namespace ZentaTia.Interface
             // Round to 4 decimal places.
             output.densityRatio = Math.Round(output.densityRatio, 4);
             // Adjust the input method from the site being used for the other model of the fan.
-            double outputPressue = input.pressure / output.densityRatio;
-            return outputPressue;
+            return input.pressure / output.densityRatio;
         }
 
         private FanOutputData GetOutputSelection(FanInputData input, FanOutputData output)
