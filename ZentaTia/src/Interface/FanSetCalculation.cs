@@ -218,7 +218,7 @@ namespace ZentaTia.Interface
                 }
             }
 
-            output.calculationTime = (long) stopWatch.ElapsedMilliseconds;
+            output.calculationTime = stopWatch.ElapsedMilliseconds;
         }
 
         /// <summary>
