@@ -100,14 +100,14 @@ namespace ZentaTia.Interface
                     }
                     // The total airflow is kept because each fan is sized for its share and the
                     // total is restored afterwards.
-                    double temp = input.airVolume;
+                    double totalAirVolume = input.airVolume;
                     FanArrayFormula formula = new FanArrayFormula();
                     // Each fan gets an equal share, e.g. 12000 split over 2 x 3 fans is 2000 per
                     // fan.
                     input.airVolume = input.airVolume / (input.numberx * input.numbery);
                     output.airVolume = input.airVolume;
                     CalculateFan(input,output);
-                    output.airVolume = temp;
+                    output.airVolume = totalAirVolume;
                     foreach (CalculatedFanData fan in output.calculatedFanData)
                     {
                         if (fan.errors > 0)
