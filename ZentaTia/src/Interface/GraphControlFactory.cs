@@ -11,7 +11,7 @@ namespace ZentaTia.Interface
         {
             // Loads a fresh GraphControl on every call, so the layout fields set below never leak
             // between callers. Returns null for any units value other than Metric or Imperial.
-            GraphControl graph = FanDataFactory.getInstance.GetFanDataFactory(calculationUnits);
+            GraphControl graph = FanDataFactory.getInstance.LoadGraphControl(calculationUnits);
             if (graph == null)
             {
                 return null;

@@ -91,7 +91,7 @@ namespace ZentaTia.Models
         /// <summary>
         /// Deserialises the graph layout on every call, so each caller gets its own copy to change.
         /// </summary>
-        internal GraphControl GetFanDataFactory(CalculationUnits calculationUnits)
+        internal GraphControl LoadGraphControl(CalculationUnits calculationUnits)
         {
             string datarecord = null;
 
