@@ -50,7 +50,7 @@ namespace ZentaTia.Interface
 
             // Font size grows linearly with dpi; with factor 13, dpi 975 gives 13 and dpi 1950
             // gives 26.
-            graphControl.baseFontSize = (double)dpi / (975.0 / graphControl.baseFontSizeFactor);
+            graphControl.baseFontSize = dpi / (975.0 / graphControl.baseFontSizeFactor);
             graphControl.showWorkingPoint = showWorkingPoint;
 
             graphControl.graphType = graphType;
