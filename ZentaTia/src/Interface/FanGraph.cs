@@ -24,8 +24,7 @@ namespace ZentaTia.Interface
         {
             // The efficiency chart reuses the whole pressure-curve pipeline, then hands the raw
             // pressure curves to the converter instead of drawing them.
-            var drw = GetStaticPressureDrawing(calculatedFanData, graphControl, ConvertToEfficiencyDrawing);
-            return drw;
+            return GetStaticPressureDrawing(calculatedFanData, graphControl, ConvertToEfficiencyDrawing);
         }
 
         /// <summary>
@@ -309,8 +308,7 @@ namespace ZentaTia.Interface
                 // for drawing.
                 if (factorsOrder > 0)
                 {
-                    var result2 = Fit.Polynomial(tmpPointArrayX, tmpPointArrayY, factorsOrder, FanFormula.regressionMethod);
-                    polynomeList.Add(result2);
+                    polynomeList.Add(Fit.Polynomial(tmpPointArrayX, tmpPointArrayY, factorsOrder, FanFormula.regressionMethod));
                 }
 
                 for (int i = 0; i < px.Length; i++)
@@ -619,8 +617,7 @@ namespace ZentaTia.Interface
             // and yM set by PrecalculateDrawingArea, so it must be called after it.
             double mapX = gc.xMargin + (gc.xM * x) + gc.yLegendSpace;
             double mapY = gc.drawingSizeY - gc.yMargin - (gc.yM * y) - gc.xLegendSpace;
-            PointF res = new PointF((float)mapX, (float)mapY);
-            return res;
+            return new PointF((float)mapX, (float)mapY);
         }
 
         protected virtual double[] GenerateParameterSerie(double minValue, double maxValue, double step)
@@ -832,8 +829,7 @@ namespace ZentaTia.Interface
         /// </summary>
         public static Bitmap GetDrawingStatic(CalculatedFanData calculatedFanData, bool showWorkingPoint = true, int dpi = 975, GraphType graphType = GraphType.StaticPressure)
         {
-            var ret = instance.GetDrawingCustom(calculatedFanData, showWorkingPoint, dpi, graphType);
-            return ret;
+            return instance.GetDrawingCustom(calculatedFanData, showWorkingPoint, dpi, graphType);
         }
 
         public Bitmap GetDrawingCustom(CalculatedFanData calculatedFanData,  bool showWorkingPoint = true, int dpi = 975, GraphType graphType = GraphType.StaticPressure)
