@@ -728,8 +728,8 @@ namespace ZentaTia.Interface
             graphControl.dwawingAreaY = dY;
 
             // Pixels per data unit. A maxX or maxY of zero makes these infinite.
-            var xM = ((double)dX) / maxX;
-            var yM = ((double)dY) / maxY;
+            var xM = dX / maxX;
+            var yM = dY / maxY;
 
             graphControl.xM = xM;
             graphControl.yM = yM;
