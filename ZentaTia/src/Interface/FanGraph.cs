@@ -728,11 +728,8 @@ namespace ZentaTia.Interface
             graphControl.dwawingAreaY = dY;
 
             // Pixels per data unit. A maxX or maxY of zero makes these infinite.
-            var xM = dX / maxX;
-            var yM = dY / maxY;
-
-            graphControl.xM = xM;
-            graphControl.yM = yM;
+            graphControl.xM = dX / maxX;
+            graphControl.yM = dY / maxY;
         }
 
         private double FindnewMaxValue(double min, double max, double step)
