@@ -41,7 +41,7 @@ namespace ZentaTia.Interface
             double airAFlow;
             double staticPressure;
             double staticEfficiency;
-            double airAFlowWorking;
+            double efficiencyWorking;
             var wCurves = new List<Curve>();
             Curve wCurve;
 
@@ -87,9 +87,9 @@ namespace ZentaTia.Interface
             // matching the working curve.
             staticPower = fanFormula.CalculatePower(calculatedFanData.airFlow / workingArea, calculatedFanData.rpmWorking, densityRatio, calculatedFanData.belowWorkingArea) * workingArea;
             staticEfficiency = (((calculatedFanData.airFlow / 3600d) * calculatedFanData.actualPressure) / staticPower) / 10d;
-            // This holds the efficiency value, the Y coordinate of the working point, despite its
-            // name. The X coordinate comes from the pressure working point passed in.
-            airAFlowWorking = staticEfficiency;
+            // The efficiency is the Y coordinate of the working point. The X coordinate comes from
+            // the pressure working point passed in.
+            efficiencyWorking = staticEfficiency;
 
             // Set before the area is precalculated and drawn, because axis labels, header and step
             // scaling are looked up by graph type. The graph control arrives configured for static
@@ -99,7 +99,7 @@ namespace ZentaTia.Interface
             this.PrecalculateDrawingArea(wCurves, graphControl, g, workingArea);
             this.PrepareDrawingArea(g, graphControl, calculatedFanData.productCode);
             this.DrawCurves(g, wCurves, graphControl);
-            this.DrawWorkingPoint(g, workingPoint.X, (float)airAFlowWorking, graphControl, CurveType.StaticEfficiencyLineWorkingPointLines, CurveType.StaticEfficiencyLineWorkingPoint, Value.AirFlow, Value.Efficiency);
+            this.DrawWorkingPoint(g, workingPoint.X, (float)efficiencyWorking, graphControl, CurveType.StaticEfficiencyLineWorkingPointLines, CurveType.StaticEfficiencyLineWorkingPoint, Value.AirFlow, Value.Efficiency);
 
             return imagePrint;
         }
