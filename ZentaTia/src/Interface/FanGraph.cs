@@ -179,8 +179,8 @@ namespace ZentaTia.Interface
         {
             Bitmap imagePrint = new Bitmap(graphControl.drawingSizeX, graphControl.drawingSizeY);
             Graphics g = Graphics.FromImage(imagePrint);
-            double arg1 = 0;
-            double arg2 = 0;
+            double workingAirFlow = 0;
+            double workingPressure = 0;
             double step;
 
 
@@ -242,17 +242,17 @@ namespace ZentaTia.Interface
                 CurveType.StaticPressureLineWorking,
                 formula.fanData.staticPressureRpmOrder,calculatedFanData.belowWorkingArea
             ));
-            arg1 = calculatedFanData.airFlow;
+            workingAirFlow = calculatedFanData.airFlow;
             // The polynomial was fitted on per-second airflow, so the hourly airflow is divided by
             // 3600 before it is evaluated.
-            arg2 = Polynomial.Evaluate(calculatedFanData.airFlow / 3600, polynome);       // Prestupny bod v m3/s
+            workingPressure = Polynomial.Evaluate(calculatedFanData.airFlow / 3600, polynome);       // Prestupny bod v m3/s
 
 
             // When a converter is given, it draws the whole image and the pressure chart and
             // tolerance box are never drawn. The bitmap created above is then replaced.
             if (graphDataModificationProc != null)
             {
-                var workingPoint = new PointF((float)arg1, (float)arg2);
+                var workingPoint = new PointF((float)workingAirFlow, (float)workingPressure);
                 imagePrint = graphDataModificationProc(curves, workingPoint, calculatedFanData,formula, graphControl, calculatedFanData.densityRatio);
             }             
             else
@@ -264,7 +264,7 @@ namespace ZentaTia.Interface
                 this.PrepareDrawingArea(g, graphControl, calculatedFanData.productCode);
 
                 this.DrawCurves(g, curves, graphControl);
-                this.DrawWorkingPoint(g, arg1, arg2, graphControl, CurveType.StaticPressureLineWorkingPointLines, CurveType.StaticPressureLineWorkingPoint, Value.AirFlow, Value.Pressure);
+                this.DrawWorkingPoint(g, workingAirFlow, workingPressure, graphControl, CurveType.StaticPressureLineWorkingPointLines, CurveType.StaticPressureLineWorkingPoint, Value.AirFlow, Value.Pressure);
                 this.DrawRequestedPointTolerances(g, calculatedFanData.overloadSolution, graphControl, CurveType.WorkingPointTolerances);
 
             }  
