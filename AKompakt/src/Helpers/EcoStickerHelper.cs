@@ -19,8 +19,8 @@ namespace AKompakt.Helpers
         public Paragraph GenerateEcoSticker(EuroData ReportData, bool isOtk, bool isSmall)
         {
             var container = new InlineUIContainer();
-            const string otk = @"AKompakt;component/Resources/Images/eurologo.xaml";
-            var rs = Application.GetResourceStream(new Uri(otk, UriKind.Relative));
+            const string stickerUri = @"AKompakt;component/Resources/Images/eurologo.xaml";
+            var rs = Application.GetResourceStream(new Uri(stickerUri, UriKind.Relative));
             var url = new XmlTextReader(rs.Stream);
             var viewBox = (Viewbox)XamlReader.Load(url);
             // The small and full sizes keep the same ratio of roughly 2:1, height to width.
