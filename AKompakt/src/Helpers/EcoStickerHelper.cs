@@ -21,8 +21,8 @@ namespace AKompakt.Helpers
             var container = new InlineUIContainer();
             const string stickerUri = @"AKompakt;component/Resources/Images/eurologo.xaml";
             var rs = Application.GetResourceStream(new Uri(stickerUri, UriKind.Relative));
-            var url = new XmlTextReader(rs.Stream);
-            var viewBox = (Viewbox)XamlReader.Load(url);
+            var reader = new XmlTextReader(rs.Stream);
+            var viewBox = (Viewbox)XamlReader.Load(reader);
             // The small and full sizes keep the same ratio of roughly 2:1, height to width.
             viewBox.Height = isSmall ? 290 : 567;
             viewBox.Width = isSmall ? 145 : 284;
