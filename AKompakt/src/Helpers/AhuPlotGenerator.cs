@@ -106,7 +106,7 @@ namespace AKompakt.Helpers
 
             // Read only on the boundary-curve branch, where it must hold at least four values,
             // highest power first.
-            var stepNumber = coef[6].Split(';');
+            var boundaryCubic = coef[6].Split(';');
 
             double p = 0;
 
@@ -139,7 +139,7 @@ namespace AKompakt.Helpers
                     z = 0;
 
                     for (byte i = 0; i <= 3; i++)
-                        y += double.Parse(stepNumber[i])*System.Math.Pow(x, 3 - i);
+                        y += double.Parse(boundaryCubic[i])*System.Math.Pow(x, 3 - i);
 
                     (AhuPlotModel.Series[3] as LineSeries).Points.Add(new DataPoint(x, y));
                     (AhuPlotModel.Series[4] as AreaSeries).Points.Add(new DataPoint(x, y));
