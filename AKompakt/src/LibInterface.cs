@@ -698,7 +698,7 @@ namespace AKompakt
             double winterWaterOutTemperature, double winterSetPointTemperature, double summerOutdoorTemperature, double summerOutdoorRH, double summerIndoorTemperature, double summerIndoorRH, double summerWaterInTemperature, double summerWaterOutTemperature, 
             double summerSetPointTemperature, double dcfCondensingTemperature, double dcfEvaporationTemperature, int fluidTypeWater, double glycolRatio, int freonType)
         {
-            var rpsClass = (int)AhuClass.Domekt;
+            var ahuClass = (int)AhuClass.Domekt;
             int ahuType;
             if (isOtk)
             {
@@ -771,7 +771,7 @@ namespace AKompakt
             int p4 = p2;
             // The inspection side is passed one higher than the web value, so web side 0 becomes 1
             // here.
-            var ret = Search(rpsClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, GPRSIndicator, ahuController, 
+            var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, GPRSIndicator, ahuController, 
                 reserve, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, extraInfo, 
                 q3, p3, q4, p4, isSummer);
             var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
