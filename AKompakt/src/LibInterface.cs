@@ -729,27 +729,27 @@ namespace AKompakt
             // Freon is the default heater; only duct cooler type 1 switches it to water.
             int ahuHeater = (int)AhuHeater.DX; //Default
 
-            int ahuController;
+            int ductCooler;
             switch (ductCoolerType)
             {
                 case 0:
-                    ahuController = (int) WebDuctCooler.DcwWatercooler;
+                    ductCooler = (int) WebDuctCooler.DcwWatercooler;
                     break;
                 case 1:
                     ahuHeater = (int)AhuHeater.Water;
-                    ahuController = (int)WebDuctCooler.DcwWatercooler;
+                    ductCooler = (int)WebDuctCooler.DcwWatercooler;
                     break;
                 case 2:
-                    ahuController = (int)WebDuctCooler.DcfFreoncooler;
+                    ductCooler = (int)WebDuctCooler.DcfFreoncooler;
                     break;
                 case 3:
-                    ahuController = (int)WebDuctCooler.DcfFreonheater;
+                    ductCooler = (int)WebDuctCooler.DcfFreonheater;
                     break;
                 case 4:
-                    ahuController = (int)WebDuctCooler.DcwAirBeforeCoil;
+                    ductCooler = (int)WebDuctCooler.DcwAirBeforeCoil;
                     break;
                 default:
-                    ahuController = (int)WebDuctCooler.DcwWatercooler;
+                    ductCooler = (int)WebDuctCooler.DcwWatercooler;
                     break;
             }
 
@@ -771,7 +771,7 @@ namespace AKompakt
             int p4 = p2;
             // The inspection side is passed one higher than the web value, so web side 0 becomes 1
             // here.
-            var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, GPRSIndicator, ahuController, 
+            var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, GPRSIndicator, ductCooler, 
                 reserve, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, extraInfo, 
                 q3, p3, q4, p4, isSummer);
             var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
