@@ -754,7 +754,7 @@ namespace AKompakt
             }
 
             int ahuMotor = (int) AhuMotor.Ec;
-            int GPRSIndicator = (int) AhuController.C6;
+            int ahuController = (int) AhuController.C6;
             int q3 = q1;
             bool rotorWithPurgeSection = false;
             double compressorTypeRHP = 0;
@@ -771,7 +771,7 @@ namespace AKompakt
             int p4 = p2;
             // The inspection side is passed one higher than the web value, so web side 0 becomes 1
             // here.
-            var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, GPRSIndicator, ductCooler, 
+            var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, ahuController, ductCooler, 
                 reserve, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, extraInfo, 
                 q3, p3, q4, p4, isSummer);
             var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
