@@ -760,10 +760,10 @@ namespace AKompakt
             double compressorTypeRHP = 0;
             bool extraInfo = true;
 
-            int reserve = (int) RecuperatorType.Reserved;
+            int rotorWave = (int) RecuperatorType.Reserved;
             if (humidityFunction)
             {
-                reserve = (int)RecuperatorType.Humidity;
+                rotorWave = (int)RecuperatorType.Humidity;
             }
 
             int p3 = p1;
@@ -772,7 +772,7 @@ namespace AKompakt
             // The inspection side is passed one higher than the web value, so web side 0 becomes 1
             // here.
             var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, ahuController, ductCooler, 
-                reserve, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, extraInfo, 
+                rotorWave, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, extraInfo, 
                 q3, p3, q4, p4, isSummer);
             var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
 
