@@ -758,7 +758,7 @@ namespace AKompakt
             int q3 = q1;
             bool rotorWithPurgeSection = false;
             double compressorTypeRHP = 0;
-            bool extraInfo = true;
+            bool isWinter = true;
 
             int rotorWave = (int) RecuperatorType.Reserved;
             if (humidityFunction)
@@ -772,7 +772,7 @@ namespace AKompakt
             // The inspection side is passed one higher than the web value, so web side 0 becomes 1
             // here.
             var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, ahuController, ductCooler, 
-                rotorWave, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, extraInfo, 
+                rotorWave, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, isWinter, 
                 q3, p3, q4, p4, isSummer);
             var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
 
