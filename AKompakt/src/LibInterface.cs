@@ -352,11 +352,11 @@ namespace AKompakt
                     lastGoodIds = JsonConvert.DeserializeObject<string[]>(ret).Select(x => int.Parse(x.Split('_')[0])).ToList();
                 }
                 lastAhuDataFromSearch = new List<AhuDataFromSearch>();
-                var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
-                if (extraInfo && strtempc != null)
+                var resultParts = JsonConvert.DeserializeObject<string[]>(ret);
+                if (extraInfo && resultParts != null)
                 {
-                    var arrAhuCodes = JsonConvert.DeserializeObject<string[]>(strtempc[0]);
-                    var arrAhuData = JsonConvert.DeserializeObject<string[]>(strtempc[1]);
+                    var arrAhuCodes = JsonConvert.DeserializeObject<string[]>(resultParts[0]);
+                    var arrAhuData = JsonConvert.DeserializeObject<string[]>(resultParts[1]);
                     for (int i = 0; i < arrAhuCodes.Length; i++)
                     {
                         lastAhuDataFromSearch.Add(new AhuDataFromSearch(arrAhuCodes[i], arrAhuData[i]));
@@ -774,13 +774,13 @@ namespace AKompakt
             var ret = Search(ahuClass, ahuType, ahuVersion, ahuHeater, ahuInspSide + 1, ahuMotor, ahuController, ductCooler, 
                 rotorWave, rotorWithPurgeSection, compressorTypeRHP, filterClassSupply, filterClassExhaust, q1, p1, q2, p2, isWinter, 
                 q3, p3, q4, p4, isSummer);
-            var strtempc = JsonConvert.DeserializeObject<string[]>(ret);
+            var resultParts = JsonConvert.DeserializeObject<string[]>(ret);
 
             List<AhuDataFromSearch> lastAhuDataFromSearch = new List<AhuDataFromSearch>();
-            if (strtempc != null)
+            if (resultParts != null)
             {
-                var arrAhuCodes = JsonConvert.DeserializeObject<string[]>(strtempc[0]);
-                var arrAhuData = JsonConvert.DeserializeObject<string[]>(strtempc[1]);
+                var arrAhuCodes = JsonConvert.DeserializeObject<string[]>(resultParts[0]);
+                var arrAhuData = JsonConvert.DeserializeObject<string[]>(resultParts[1]);
                 for (int i = 0; i < arrAhuCodes.Length; i++)
                 {
                     lastAhuDataFromSearch.Add(new AhuDataFromSearch(arrAhuCodes[i], arrAhuData[i]));
