@@ -63,17 +63,17 @@ namespace AKompakt
             patternLayout.ConversionPattern = "%date | %-5level | %property{machine} | %message%newline%exception";
             patternLayout.ActivateOptions();
 
-            FileAppender roller = new FileAppender();
+            FileAppender fileAppender = new FileAppender();
             // The log file is truncated every time logging is configured. It is relative to the
             // working directory, not to CurrentPath.
-            roller.AppendToFile = false;
-            roller.File = "libinfo.log";
-            roller.Layout = patternLayout;
+            fileAppender.AppendToFile = false;
+            fileAppender.File = "libinfo.log";
+            fileAppender.Layout = patternLayout;
             // MinimalLock releases the file between writes, so File.ReadAllText can read it while
             // the appender is active.
-            roller.LockingModel = new FileAppender.MinimalLock();
-            roller.ActivateOptions();
-            hierarchy.Root.AddAppender(roller);
+            fileAppender.LockingModel = new FileAppender.MinimalLock();
+            fileAppender.ActivateOptions();
+            hierarchy.Root.AddAppender(fileAppender);
 
             HttpAppender httpAppender = new HttpAppender();
             httpAppender.Name = "HttpAppender";
