@@ -197,7 +197,7 @@ namespace AKompakt.Classes
 			if (SelectUnitData == null) return;
 			int errorCode = 0;
 			double ductCoolerAirPressDrop = 0;
-			double windChangeoverDuctAirPressDrop = 0;
+			double changeoverDuctAirPressDrop = 0;
 			double dxAirPressDrop = 0;
 			bool isRhp = ahuType == AhuType.Rhp;
 			CalculationUnitData = new CalculationUnitData();
@@ -312,7 +312,7 @@ namespace AKompakt.Classes
 					// In winter this variable is overwritten only when winter uses a changeover
 					// coil. Otherwise the summer value carries over into the winter fan
 					// calculation.
-					windChangeoverDuctAirPressDrop = CalculationUnitData.SummerDuctChangeoverDHCW.AirPressDrop;
+					changeoverDuctAirPressDrop = CalculationUnitData.SummerDuctChangeoverDHCW.AirPressDrop;
 				}
 
 				CalculationUnitData.SummerHcd.GetData(CalculationUnitData.UnitOperationData.SummerFlowPressData,
@@ -360,7 +360,7 @@ namespace AKompakt.Classes
 					CalculationUnitData.UnitOperationData.SummerTempHumidData, _fanManufacturer, _fanId, _fanModel, _kFactor, _fanDataPM, _wheelDiameter,
 					_fanPolynom, _casingPolynom, _filterClassSupply, _filterClassExhaust, _filterSupplyPolynom, _filterExhaustPolynom, _filterArea, _kWater, ductCoolerAirPressDrop, _kRotor,
 					_suppressionElements, SelectUnitData.AhuShortCode, _panelThickness, CalculationUnitData.SummerHed, CalculationUnitData.SummerHcd.AirPressDrop, false, isRhp,
-					windChangeoverDuctAirPressDrop + dxAirPressDrop, 0, 0, SelectUnitData.AhuGeneralData.DuctConnection);
+					changeoverDuctAirPressDrop + dxAirPressDrop, 0, 0, SelectUnitData.AhuGeneralData.DuctConnection);
 
 				// The pump unit needs a water heater. Valve type 2 excludes it.
 				if (_waterheaterId > 0 && CalculationUnitData.UnitOperationData.SummerTempHumidData.PPUvalveType != 2)
@@ -383,7 +383,7 @@ namespace AKompakt.Classes
 						CalculationUnitData.UnitOperationData.WinterTempHumidData, CalculationUnitData.WinterHed,
 						_dhcwCalcString, _dhcwModel, true, _dhcwkHW);
 
-					windChangeoverDuctAirPressDrop = CalculationUnitData.WinterDuctChangeoverDHCW.AirPressDrop;
+					changeoverDuctAirPressDrop = CalculationUnitData.WinterDuctChangeoverDHCW.AirPressDrop;
 				}
 
 
@@ -407,7 +407,7 @@ namespace AKompakt.Classes
 					CalculationUnitData.UnitOperationData.WinterTempHumidData, _fanManufacturer, _fanId, _fanModel, _kFactor, _fanDataPM, _wheelDiameter,
 					_fanPolynom, _casingPolynom, _filterClassSupply, _filterClassExhaust, _filterSupplyPolynom, _filterExhaustPolynom, _filterArea, _kWater, ductCoolerAirPressDrop, _kRotor,
 					_suppressionElements, SelectUnitData.AhuShortCode, _panelThickness, CalculationUnitData.WinterHed, CalculationUnitData.WinterHcd.AirPressDrop, true, isRhp,
-					windChangeoverDuctAirPressDrop + dxAirPressDrop, isSummerModeUsed ? CalculationUnitData.SummerHed.SupplyAirPressureDropRHP : 0,
+					changeoverDuctAirPressDrop + dxAirPressDrop, isSummerModeUsed ? CalculationUnitData.SummerHed.SupplyAirPressureDropRHP : 0,
 					isSummerModeUsed ? CalculationUnitData.SummerHed.ExhaustAirPressureDropRHP : 0, SelectUnitData.AhuGeneralData.DuctConnection);
 
 				if (_waterheaterId > 0 && CalculationUnitData.UnitOperationData.WinterTempHumidData.PPUvalveType != 2)
