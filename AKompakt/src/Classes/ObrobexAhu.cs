@@ -227,7 +227,7 @@ namespace AKompakt.Classes
 				// The electric pre-heater is only modelled in winter, when the unit has pre-heat
 				// power and the outdoor temperature is below -3. Example: at -10 with
 				// ElPreHeatPower 1.2 it is used; at -2 it is not.
-				isPreHeaterUsedInWinter = _elPreHeatPower != 0 && CalculationUnitData.UnitOperationData.WinterTempHumidData.OutdoorTemp < -3;
+				isPreHeaterUsedInWinter = _elPreHeatPower != 0 && CalculationUnitData.UnitOperationData.WinterTempHumidData.OutdoorTemp < PreHeaterData.SetPoint;
 				CalculationUnitData.SetWinterMode();
 
 				// The pre-heater must be calculated before the winter heat exchanger, because its
