@@ -600,7 +600,7 @@ namespace AKompakt.Classes
         /// and exponent 0.75 gives about 1074.1, and p = 200 with exponent 1.5 gives about 230.7.
         /// Negative percentages reduce the value, and 0 returns it unchanged.
         /// </summary>
-        private static double SomeCalc(int reserveOverflow, double fakt, double coefficient)
+        private static double ScaleByPercent(int reserveOverflow, double fakt, double coefficient)
         {
             if (reserveOverflow != 0)
             {
@@ -632,10 +632,10 @@ namespace AKompakt.Classes
             {
                 return 1;
             }
-            double q_atsarga = SomeCalc(_reserve, q_fakt, 0.75);
-            double p_atsarga = SomeCalc(_reserve, p_fakt, 1.5);
-            double q_perteklius = SomeCalc(_overflow, q_fakt, 0.75);
-            double p_perteklius = SomeCalc(_overflow, p_fakt, 1.5);
+            double q_atsarga = ScaleByPercent(_reserve, q_fakt, 0.75);
+            double p_atsarga = ScaleByPercent(_reserve, p_fakt, 1.5);
+            double q_perteklius = ScaleByPercent(_overflow, q_fakt, 0.75);
+            double p_perteklius = ScaleByPercent(_overflow, p_fakt, 1.5);
 
             // Finds where the fan max curve, minus casing, filter, rotor and water losses and a
             // 100 margin, meets zero, searching x from 0 to 10 in steps of 0.01. The result is
