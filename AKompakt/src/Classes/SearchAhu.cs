@@ -613,7 +613,7 @@ namespace AKompakt.Classes
         /// Internal loss = rotor (linear) + water coil (quadratic) + filter quadratic term + filter
         /// linear term, all evaluated at the given flow.
         /// </summary>
-        private static double SomeCalc2(double kRotor, double flow, double kWater, double kFilter0, double kFilter1)
+        private static double InternalPressureLoss(double kRotor, double flow, double kWater, double kFilter0, double kFilter1)
         {
             return kRotor * flow + kWater * flow * flow + kFilter0 * flow * flow + kFilter1 * flow;
         }
@@ -708,14 +708,14 @@ namespace AKompakt.Classes
             }
             var tpromin1 = double.Parse(_kFilter[0]);
             var tpromin2 = double.Parse(_kFilter[1]);
-            casePressureLoss += SomeCalc2(_kRot, q_fakt, _kWater, tpromin1, tpromin2);
+            casePressureLoss += InternalPressureLoss(_kRot, q_fakt, _kWater, tpromin1, tpromin2);
             if (_reserve != 0)
             {
-                casePressureLoss_atsarga += SomeCalc2(_kRot, q_atsarga, _kWater, tpromin1, tpromin2);
+                casePressureLoss_atsarga += InternalPressureLoss(_kRot, q_atsarga, _kWater, tpromin1, tpromin2);
             }
             if (_overflow != 0)
             {
-                casePressureLoss_perteklius += SomeCalc2(_kRot, q_perteklius, _kWater, tpromin1, tpromin2);
+                casePressureLoss_perteklius += InternalPressureLoss(_kRot, q_perteklius, _kWater, tpromin1, tpromin2);
             }
             // For "7000" units the filter loss term is replaced by half of (filter loss + 150).
             // For example, a filter loss of 80 becomes 0.5 × 230 = 115.
