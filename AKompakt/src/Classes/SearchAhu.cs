@@ -706,33 +706,33 @@ namespace AKompakt.Classes
                     casePressureLoss_perteklius += tpromin * Math.Pow(q_perteklius, 6 - j);
                 }
             }
-            var tpromin1 = double.Parse(_kFilter[0]);
-            var tpromin2 = double.Parse(_kFilter[1]);
-            casePressureLoss += InternalPressureLoss(_kRot, q_fakt, _kWater, tpromin1, tpromin2);
+            var kFilter0 = double.Parse(_kFilter[0]);
+            var kFilter1 = double.Parse(_kFilter[1]);
+            casePressureLoss += InternalPressureLoss(_kRot, q_fakt, _kWater, kFilter0, kFilter1);
             if (_reserve != 0)
             {
-                casePressureLoss_atsarga += InternalPressureLoss(_kRot, q_atsarga, _kWater, tpromin1, tpromin2);
+                casePressureLoss_atsarga += InternalPressureLoss(_kRot, q_atsarga, _kWater, kFilter0, kFilter1);
             }
             if (_overflow != 0)
             {
-                casePressureLoss_perteklius += InternalPressureLoss(_kRot, q_perteklius, _kWater, tpromin1, tpromin2);
+                casePressureLoss_perteklius += InternalPressureLoss(_kRot, q_perteklius, _kWater, kFilter0, kFilter1);
             }
             // For "7000" units the filter loss term is replaced by half of (filter loss + 150).
             // For example, a filter loss of 80 becomes 0.5 × 230 = 115.
             if (_r7000) // Pasikeiteme 2015-10-27 vietoj 0,00005 parasiau 0,5
             {
-                casePressureLoss -= tpromin1 * q_fakt * q_fakt + tpromin2 * q_fakt;
-                casePressureLoss += 0.5 * (tpromin1 * q_fakt * q_fakt + tpromin2 * q_fakt + 150);
+                casePressureLoss -= kFilter0 * q_fakt * q_fakt + kFilter1 * q_fakt;
+                casePressureLoss += 0.5 * (kFilter0 * q_fakt * q_fakt + kFilter1 * q_fakt + 150);
 
                 if (_reserve != 0)
                 {
-                    casePressureLoss_atsarga -= tpromin1 * q_atsarga * q_atsarga + tpromin2 * q_atsarga;
-                    casePressureLoss_atsarga += 0.5 * (tpromin1 * q_atsarga * q_atsarga + tpromin2 * q_atsarga + 150);
+                    casePressureLoss_atsarga -= kFilter0 * q_atsarga * q_atsarga + kFilter1 * q_atsarga;
+                    casePressureLoss_atsarga += 0.5 * (kFilter0 * q_atsarga * q_atsarga + kFilter1 * q_atsarga + 150);
                 }
                 if (_overflow != 0)
                 {
-                    casePressureLoss_perteklius -= tpromin1 * q_perteklius * q_perteklius + tpromin2 * q_perteklius;
-                    casePressureLoss_perteklius += 0.5 * (tpromin1 * q_perteklius * q_perteklius + tpromin2 * q_perteklius + 150);
+                    casePressureLoss_perteklius -= kFilter0 * q_perteklius * q_perteklius + kFilter1 * q_perteklius;
+                    casePressureLoss_perteklius += 0.5 * (kFilter0 * q_perteklius * q_perteklius + kFilter1 * q_perteklius + 150);
                 }
             }
             double unitPressure_fakt = q - casePressureLoss;
