@@ -682,28 +682,28 @@ namespace AKompakt.Classes
             // assumes 7, giving exponent 6 - j.
             for (byte j = 0; j < _fanMaxPerformance.Length; j++)
             {
-                double tpromin = double.Parse(_fanMaxPerformance[j]);
-                q += tpromin * Math.Pow(q_fakt, 10 - j);
+                double coefficient = double.Parse(_fanMaxPerformance[j]);
+                q += coefficient * Math.Pow(q_fakt, 10 - j);
                 if (_reserve != 0)
                 {
-                    r += tpromin * Math.Pow(q_atsarga, 10 - j);
+                    r += coefficient * Math.Pow(q_atsarga, 10 - j);
                 }
                 if (_overflow != 0)
                 {
-                    s += tpromin * Math.Pow(q_perteklius, 10 - j);
+                    s += coefficient * Math.Pow(q_perteklius, 10 - j);
                 }
             }
             for (byte j = 0; j < _casingPd.Length; j++)
             {
-                var tpromin = double.Parse(_casingPd[j]);
-                casePressureLoss += tpromin * Math.Pow(q_fakt, 6 - j);
+                var coefficient = double.Parse(_casingPd[j]);
+                casePressureLoss += coefficient * Math.Pow(q_fakt, 6 - j);
                 if (_reserve != 0)
                 {
-                    casePressureLoss_atsarga += tpromin * Math.Pow(q_atsarga, 6 - j);
+                    casePressureLoss_atsarga += coefficient * Math.Pow(q_atsarga, 6 - j);
                 }
                 if (_overflow != 0)
                 {
-                    casePressureLoss_perteklius += tpromin * Math.Pow(q_perteklius, 6 - j);
+                    casePressureLoss_perteklius += coefficient * Math.Pow(q_perteklius, 6 - j);
                 }
             }
             var kFilter0 = double.Parse(_kFilter[0]);
