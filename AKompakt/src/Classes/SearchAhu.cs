@@ -293,7 +293,6 @@ namespace AKompakt.Classes
                         aVersion = (AhuVersion)Convert.ToInt32(dr["AhuVersion"]);
                         electricSum = Convert.ToDouble(dr["ElHeatPower"]) + 0;
                         elPreHeatPower = Convert.ToDouble(dr["ElPreHeatPower"]);
-                        string dhCodeField = dhCode;
                         aInspSide = (AhuInspSide)Convert.ToInt32(dr["AhuInspSide"]);
                         _ahuController = (AhuController)Convert.ToInt32(dr["AhuController"]);
 
@@ -321,7 +320,7 @@ namespace AKompakt.Classes
                         if (flowOut == 4 || flowOut == 5)
                         {
                             string newCode = SetNewCode(_ahuId, ahuCode, rotorWaveEnum, compressorTypeRHP, ahuTypeEnum, _ahuClass, _filterClassSupply, _filterClassExhaust,
-                                aVersion, aHeater, aInspSide, _ahuController, electricSum, elPreHeatPower, dhCodeField, isCooverSql, ductCooler, bypass3p1, marketId);
+                                aVersion, aHeater, aInspSide, _ahuController, electricSum, elPreHeatPower, dhCode, isCooverSql, ductCooler, bypass3p1, marketId);
                             ahuCodesSql.Add(_ahuId + "_" + newCode);
                             if (extraInfo)
                             {
