@@ -71,7 +71,7 @@ namespace AKompakt.Classes
             AhuHeater aHeater;
             AhuType ahuTypeEnum;
             AhuInspSide aInspSide;
-            bool isCooverSql, isNO120;
+            bool isChangeOver, isNO120;
             RotorWave rotorWaveEnum = (RotorWave)rotorWave;
             _filterClassSupply = (FilterClass)filterClassSupply;
             _filterClassExhaust = (FilterClass)filterClassExhaust;
@@ -206,7 +206,7 @@ namespace AKompakt.Classes
                         isRHP = ahuTypeEnum == AhuType.Rhp;
                         ahuCode = dr["AhuCode"].ToString();
                         dhCode = dr["DHcode"].ToString();
-                        isCooverSql = Convert.ToBoolean(dr["ChangeOver"]);
+                        isChangeOver = Convert.ToBoolean(dr["ChangeOver"]);
                         _kRot = 0;
                         // The rotor loss coefficient is only used for Rego and RHP. For every
                         // other type it stays 0, so the rotor term drops out of the pressure
@@ -320,7 +320,7 @@ namespace AKompakt.Classes
                         if (flowOut == 4 || flowOut == 5)
                         {
                             string newCode = SetNewCode(_ahuId, ahuCode, rotorWaveEnum, compressorTypeRHP, ahuTypeEnum, _ahuClass, _filterClassSupply, _filterClassExhaust,
-                                aVersion, aHeater, aInspSide, _ahuController, electricSum, elPreHeatPower, dhCode, isCooverSql, ductCooler, bypass3p1, marketId);
+                                aVersion, aHeater, aInspSide, _ahuController, electricSum, elPreHeatPower, dhCode, isChangeOver, ductCooler, bypass3p1, marketId);
                             ahuCodesSql.Add(_ahuId + "_" + newCode);
                             if (extraInfo)
                             {
