@@ -340,8 +340,8 @@ namespace AKompakt.Classes
                 }
                 // Unsorted copies are kept so that extSql can be rearranged afterwards to follow
                 // the sorted order of the codes.
-                var ch = new List<string>(ahuCodesSql);
-                var ch1 = new List<string>(extSql);
+                var unsortedCodes = new List<string>(ahuCodesSql);
+                var unsortedExtSql = new List<string>(extSql);
                 ahuCodesSql.Sort(new AlphanumComparator());
                 // When no type filter is given, codes whose second dash-separated part is "R" are
                 // moved to the front, and "CF" codes are placed right after them. The part before
@@ -391,9 +391,9 @@ namespace AKompakt.Classes
                 {
                     for (short j = 0; j < extSql.Count; j++)
                     {
-                        if (ahuCodesSql[k].Equals(ch[j]))
+                        if (ahuCodesSql[k].Equals(unsortedCodes[j]))
                         {
-                            extSql[k] = ch1[j];
+                            extSql[k] = unsortedExtSql[j];
                         }
                     }
                 }
