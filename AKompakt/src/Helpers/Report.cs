@@ -512,11 +512,11 @@ namespace AKompakt.Helpers
 				ppuIsSelected =
 				(
 					(
-						((int)valveType == (int)AhuValveType.TwoWay)
+						(valveType == AhuValveType.TwoWay)
 						&& ((isWinter && (obrobexAhu.CalculationUnitData.WinterPPU.Valve != null))
 						|| (isSummer & summerIsChangeOver && !isWinter && (obrobexAhu.CalculationUnitData.SummerPPU.Valve != null)))
 					) || (
-						((int)valveType != (int)AhuValveType.TwoWay)
+						(valveType != AhuValveType.TwoWay)
 						&& ((isWinter && (obrobexAhu.CalculationUnitData.WinterPPU.PumpFullCode != null))
 						|| (isSummer & summerIsChangeOver && !isWinter && (obrobexAhu.CalculationUnitData.SummerPPU.PumpFullCode != null)))
 					)
@@ -1357,7 +1357,7 @@ namespace AKompakt.Helpers
 					WriteText(selectTable, repDict["repWaterMixingPoint"].ToString(), "", "", "", "", "", true, true);
 					if (ppuIsSelected)
 					{
-						if ((int)valveType == (int)AhuValveType.ThreeWay)
+						if (valveType == AhuValveType.ThreeWay)
 						{
 							// The three-way mixing-point code appears in the winter column only
 							// when there is no summer changeover, and in the summer column only
@@ -1368,7 +1368,7 @@ namespace AKompakt.Helpers
 						WriteTextWinterSummerFourColumns(selectTable, "Kvs", M3_H, (isWinter ? RoundAndConvertToString(obrobexAhu.CalculationUnitData.WinterPPU.Kvs, 2) : ""), (isSummer & summerIsChangeOver ? RoundAndConvertToString(obrobexAhu.CalculationUnitData.SummerPPU.Kvs, 2) : ""));
 						WriteTextWinterSummerFourColumns(selectTable, repDict["repValvePressureDrop"].ToString(), KPA, (isWinter ? RoundAndConvertToString(obrobexAhu.CalculationUnitData.WinterPPU.FinvalValvePD, 2) : ""), (isSummer & summerIsChangeOver ? RoundAndConvertToString(obrobexAhu.CalculationUnitData.SummerPPU.FinvalValvePD, 2) : ""));
 						WriteTextWinterSummerFourColumns(selectTable, repDict["repValveAuthority"].ToString(), "", (isWinter ? RoundAndConvertToString(obrobexAhu.CalculationUnitData.WinterPPU.Authority, 2) : ""), (isSummer & summerIsChangeOver ? RoundAndConvertToString(obrobexAhu.CalculationUnitData.SummerPPU.Authority, 2) : ""));
-						if ((int)valveType == (int)AhuValveType.TwoWay)
+						if (valveType == AhuValveType.TwoWay)
 						{	
 							WriteTextWinterSummerFourColumns(selectTable, repDict["repValve"].ToString(), "", (isWinter ? obrobexAhu.CalculationUnitData.WinterPPU.Valve : ""), (isSummer & summerIsChangeOver & !isWinter ? obrobexAhu.CalculationUnitData.SummerPPU.Valve : ""));
 							WriteTextWinterSummerFourColumns(selectTable, repDict["repActuator"].ToString(), "", (isWinter ? obrobexAhu.CalculationUnitData.WinterPPU.Actuator : ""), (isSummer & summerIsChangeOver & !isWinter ? obrobexAhu.CalculationUnitData.SummerPPU.Actuator : ""));
