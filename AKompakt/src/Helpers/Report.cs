@@ -2025,10 +2025,8 @@ namespace AKompakt.Helpers
 				documentPageVisual.Children.Add(footerVisual);
 
 				//Creation à la volée d’une page basée sur le contenu de la page réelle auquel on ajout celui des visuels
-				DocumentPage p_1 = new DocumentPage(documentPageVisual, thisPage.Size, thisPage.BleedBox, contentBox);
-
 				//Renvoi de la page créé
-				return p_1;
+				return new DocumentPage(documentPageVisual, thisPage.Size, thisPage.BleedBox, contentBox);
 			}
 		}
 	}
