@@ -632,7 +632,7 @@ namespace AKompakt.Helpers
 			string sketch = obrobexAhu.SelectUnitData.AhuGeneralData.Sketch;
 			if (sketch != "")
 			{
-				Paragraph paragraph208 = new Paragraph() { Margin = new Thickness(0), TextAlignment = TextAlignment.Center };
+				Paragraph sketchParagraph = new Paragraph() { Margin = new Thickness(0), TextAlignment = TextAlignment.Center };
 				var sketchElement = new InlineUIContainer();
 				// The sketch resource may parse either to a DrawingImage or to a Viewbox. Vertical
 				// units are limited by height (420) so they fit the page; others take the full 655
@@ -663,10 +663,10 @@ namespace AKompakt.Helpers
 					}
 					sketchElement.Child = (Viewbox)obj;
 				}
-				paragraph208.Inlines.Add(sketchElement);
+				sketchParagraph.Inlines.Add(sketchElement);
 				genTable.RowGroups[0].Rows.Add(new TableRow());
 				row = genTable.RowGroups[0].Rows[genTable.RowGroups[0].Rows.Count - 1];
-				row.Cells.Add(new TableCell(paragraph208));
+				row.Cells.Add(new TableCell(sketchParagraph));
 			}
 			// The warning footnotes are exclusive, and the most specific combination wins. Duct
 			// cooler with a DH coil comes first, then duct cooler alone, then DH alone, then
