@@ -1593,7 +1593,7 @@ namespace AKompakt.Helpers
 			WriteTextOneColumn(plotTable, repDict["repPlot"].ToString().ToUpper(), "", true, false, false);
 			EmptyRow(plotTable);
 
-			var iaq = new InlineUIContainer();
+			var plotCell = new InlineUIContainer();
 			Canvas ch9 = new Canvas();
 			// The chart is read from "tmpchart.xaml" in the working directory. FileMode.Open
 			// throws if that file is missing, and the report is not produced.
@@ -1602,7 +1602,7 @@ namespace AKompakt.Helpers
 				ch9 = (Canvas)XamlReader.Load(fs);
 			}
 			ch9.Width = 608;
-			iaq.Child = ch9;
+			plotCell.Child = ch9;
 
 			var seasonsCell = new InlineUIContainer();
 			var seasonsDrawingImage = (DrawingImage)XamlReader.Load(new XmlTextReader(Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/seasons.xaml")).Stream));
@@ -1613,7 +1613,7 @@ namespace AKompakt.Helpers
 			plotTable.RowGroups[0].Rows.Add(new TableRow());
 			row = plotTable.RowGroups[0].Rows[plotTable.RowGroups[0].Rows.Count - 1];
 			row.Cells.Add(new TableCell(new Paragraph(seasonsCell)));
-			row.Cells.Add(new TableCell(new Paragraph(iaq)));
+			row.Cells.Add(new TableCell(new Paragraph(plotCell)));
 
 			// The plot table is wrapped in a Figure inside a KeepTogether paragraph, so the
 			// heading and chart are not split across pages.
