@@ -1594,15 +1594,15 @@ namespace AKompakt.Helpers
 			EmptyRow(plotTable);
 
 			var plotCell = new InlineUIContainer();
-			Canvas ch9 = new Canvas();
+			Canvas plotCanvas = new Canvas();
 			// The chart is read from "tmpchart.xaml" in the working directory. FileMode.Open
 			// throws if that file is missing, and the report is not produced.
 			using (FileStream fs = new FileStream("tmpchart.xaml", FileMode.Open, FileAccess.Read))
 			{
-				ch9 = (Canvas)XamlReader.Load(fs);
+				plotCanvas = (Canvas)XamlReader.Load(fs);
 			}
-			ch9.Width = 608;
-			plotCell.Child = ch9;
+			plotCanvas.Width = 608;
+			plotCell.Child = plotCanvas;
 
 			var seasonsCell = new InlineUIContainer();
 			var seasonsDrawingImage = (DrawingImage)XamlReader.Load(new XmlTextReader(Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/seasons.xaml")).Stream));
