@@ -1617,16 +1617,16 @@ namespace AKompakt.Helpers
 
 			// The plot table is wrapped in a Figure inside a KeepTogether paragraph, so the
 			// heading and chart are not split across pages.
-			Figure fig9 = new Figure(plotTable);
-			fig9.WrapDirection = WrapDirection.None;
-			fig9.CanDelayPlacement = false;
-			fig9.Margin = new Thickness(0, 0, 0, 0);
-			fig9.Padding = new Thickness(0, 0, 0, 0);
+			Figure plotFigure = new Figure(plotTable);
+			plotFigure.WrapDirection = WrapDirection.None;
+			plotFigure.CanDelayPlacement = false;
+			plotFigure.Margin = new Thickness(0, 0, 0, 0);
+			plotFigure.Padding = new Thickness(0, 0, 0, 0);
 
 			Paragraph par2111 = new Paragraph();
 			par2111.Margin = new Thickness(0, 0, 0, 0);
 			par2111.KeepTogether = true;
-			par2111.Inlines.Add(fig9);
+			par2111.Inlines.Add(plotFigure);
 			#endregion
 			#region Manuals
 			string manualVersion = "";
