@@ -1623,10 +1623,10 @@ namespace AKompakt.Helpers
 			plotFigure.Margin = new Thickness(0, 0, 0, 0);
 			plotFigure.Padding = new Thickness(0, 0, 0, 0);
 
-			Paragraph par2111 = new Paragraph();
-			par2111.Margin = new Thickness(0, 0, 0, 0);
-			par2111.KeepTogether = true;
-			par2111.Inlines.Add(plotFigure);
+			Paragraph plotParagraph = new Paragraph();
+			plotParagraph.Margin = new Thickness(0, 0, 0, 0);
+			plotParagraph.KeepTogether = true;
+			plotParagraph.Inlines.Add(plotFigure);
 			#endregion
 			#region Manuals
 			string manualVersion = "";
@@ -1851,7 +1851,7 @@ namespace AKompakt.Helpers
 			reportDocument.Blocks.Add(inputTable);
 			reportDocument.Blocks.Add(selectTable);
 			reportDocument.Blocks.Add(acousticsTable);
-			reportDocument.Blocks.Add(par2111);
+			reportDocument.Blocks.Add(plotParagraph);
 			reportDocument.Blocks.Add(manualTable);
 			if (isSpecificationShown)
 			{
