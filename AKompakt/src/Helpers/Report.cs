@@ -1855,13 +1855,13 @@ namespace AKompakt.Helpers
 			reportDocument.Blocks.Add(manualTable);
 			if (isSpecificationShown)
 			{
-				var sect100 = new Section();
+				var specificationSection = new Section();
 				// The specification always starts on a new page.
-				sect100.BreakPageBefore = true;
+				specificationSection.BreakPageBefore = true;
 
-				sect100.Blocks.Add(specificationPage);
-				sect100.Blocks.Add(indexTable);
-				reportDocument.Blocks.Add(sect100);
+				specificationSection.Blocks.Add(specificationPage);
+				specificationSection.Blocks.Add(indexTable);
+				reportDocument.Blocks.Add(specificationSection);
 			}
 			#endregion
 
