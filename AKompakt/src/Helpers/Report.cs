@@ -1867,7 +1867,7 @@ namespace AKompakt.Helpers
 
 			// The paginator reads only the FlowDocument, so the XPS package and stream can be
 			// closed before the PDF is made.
-			ReportPaginator ppag1 = new ReportPaginator(reportDocument);
+			ReportPaginator reportPaginator = new ReportPaginator(reportDocument);
 			doc.Close();
 			package.Close();
 			ms.Close();
@@ -1875,7 +1875,7 @@ namespace AKompakt.Helpers
 			var creator = new PdfCreatingHelper();
 			// The PDF helper decides whether to open or save. Its chosen file name is exposed
 			// through the static pdfFileName.
-			creator.CreateOpenOrSavePDF(ppag1, obrobexAhu.ReportData.AhuCode, "");
+			creator.CreateOpenOrSavePDF(reportPaginator, obrobexAhu.ReportData.AhuCode, "");
 			// get the file name
 			pdfFileName = creator.fileName;
 		}
