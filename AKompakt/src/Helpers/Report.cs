@@ -1917,8 +1917,8 @@ namespace AKompakt.Helpers
 				// création d’un conteneur (visual parent des éléments souhaités)
 				ContainerVisual documentPageVisual = new ContainerVisual();
 
-				DrawingVisual visual1 = new DrawingVisual();
-				using (DrawingContext ctx = visual1.RenderOpen())
+				DrawingVisual headerVisual = new DrawingVisual();
+				using (DrawingContext ctx = headerVisual.RenderOpen())
 				{
 					ImageSource logoImage = new DrawingImage((((ResourceDictionary)XamlReader.Load(new XmlTextReader(Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/komfologo.xaml")).Stream)))["KomfoLogo"] as DrawingImage).Drawing);
 					// The logo is right-aligned to the text margin: on A4, 793.7 − 175 − 67.2 ≈
@@ -1958,7 +1958,7 @@ namespace AKompakt.Helpers
 					}
 				}
 				// Ajout de l’élément
-				documentPageVisual.Children.Add(visual1);
+				documentPageVisual.Children.Add(headerVisual);
 				// récupération de la page en cours
 				thisPage = _flowDocumentpaginator.GetPage(pageNumber);
 
