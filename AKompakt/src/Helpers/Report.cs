@@ -1944,13 +1944,13 @@ namespace AKompakt.Helpers
 					// only later pages print it in the header.
 					if (pageNumber != 0)
 					{
-						Typeface typeface22 = new Typeface(new FontFamily(FONT_NAME), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
+						Typeface codeTypeface = new Typeface(new FontFamily(FONT_NAME), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
 						FormattedText formattedText21 = new FormattedText
 						(
 							_ahuCode,
 							CultureInfo.CurrentCulture,
 							FlowDirection.LeftToRight,
-							typeface22,
+							codeTypeface,
 							FONT_SIZE,
 							Brushes.Black
 						);
