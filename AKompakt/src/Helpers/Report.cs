@@ -1945,7 +1945,7 @@ namespace AKompakt.Helpers
 					if (pageNumber != 0)
 					{
 						Typeface codeTypeface = new Typeface(new FontFamily(FONT_NAME), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
-						FormattedText formattedText21 = new FormattedText
+						FormattedText formattedCode = new FormattedText
 						(
 							_ahuCode,
 							CultureInfo.CurrentCulture,
@@ -1954,7 +1954,7 @@ namespace AKompakt.Helpers
 							FONT_SIZE,
 							Brushes.Black
 						);
-						ctx.DrawText(formattedText21, new Point(LEFT_SIDE_EDGE, 100));
+						ctx.DrawText(formattedCode, new Point(LEFT_SIDE_EDGE, 100));
 					}
 				}
 				// Ajout de l’élément
