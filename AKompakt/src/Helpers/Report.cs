@@ -1985,7 +1985,7 @@ namespace AKompakt.Helpers
 							Brushes.Black
 						);
 					ctx.DrawText(formattedText, new Point(LEFT_SIDE_EDGE, thisPage.Size.Height - 71));
-					FormattedText formattedText22 = new FormattedText
+					FormattedText formattedLink = new FormattedText
 						(
 							"https://www.obrobex.example",
 							CultureInfo.CurrentCulture,
@@ -1996,7 +1996,7 @@ namespace AKompakt.Helpers
 						);
 					// The link is placed 5 units after the measured width of the first footer
 					// text, so it follows it on the same line at any font size.
-					ctx.DrawText(formattedText22, new Point(LEFT_SIDE_EDGE + formattedText.Width + 5, thisPage.Size.Height - 71));
+					ctx.DrawText(formattedLink, new Point(LEFT_SIDE_EDGE + formattedText.Width + 5, thisPage.Size.Height - 71));
 
 					formattedText = new FormattedText
 						(
