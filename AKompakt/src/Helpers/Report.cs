@@ -1924,8 +1924,8 @@ namespace AKompakt.Helpers
 					// The logo is right-aligned to the text margin: on A4, 793.7 − 175 − 67.2 ≈
 					// 551.5.
 					ctx.DrawImage(logoImage, new Rect(thisPage.Size.Width - 175.0 - LEFT_SIDE_EDGE, 47, 175, 29));
-					ImageSource myImage = new DrawingImage((((ResourceDictionary)XamlReader.Load(new XmlTextReader(Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/DomektIcon.xaml")).Stream)))["DomektIcon"] as DrawingImage).Drawing);
-					ctx.DrawImage(myImage, new Rect(70, 39, 43, 43));
+					ImageSource iconImage = new DrawingImage((((ResourceDictionary)XamlReader.Load(new XmlTextReader(Application.GetResourceStream(new Uri("pack://application:,,,/AKompakt;component/Resources/Images/DomektIcon.xaml")).Stream)))["DomektIcon"] as DrawingImage).Drawing);
+					ctx.DrawImage(iconImage, new Rect(70, 39, 43, 43));
 					FormattedText formattedDomekt = new FormattedText
 						(
 							"DOMEKT",
