@@ -461,7 +461,7 @@ namespace AKompakt.Helpers
 			
 			bool silencerIsUsed = silencerTypeSupplyInlet != "" || silencerTypeSupplyOutlet != "" || silencerTypeExhaustInlet != "" || silencerTypeExhaustOutlet != "";
 			bool HCelectric = false;
-			bool DCWgrooved = false;
+			bool winterHCelectric = false;
 			string dcwHCcode = "";
 			if (obrobexAhu.CalculationUnitData.SummerHcd != null)
 			{
@@ -475,7 +475,7 @@ namespace AKompakt.Helpers
 			// the winter code wins.
 			if (obrobexAhu.CalculationUnitData.WinterHcd != null)
 			{
-				DCWgrooved = obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.Electric;
+				winterHCelectric = obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.Electric;
 				if (obrobexAhu.CalculationUnitData.WinterHcd.CoilData.DHcode != null)
 				{
 					dcwHCcode = obrobexAhu.CalculationUnitData.WinterHcd.CoilData.DHcode;
@@ -502,7 +502,7 @@ namespace AKompakt.Helpers
 			AhuValveType valveType = (AhuValveType)obrobexAhu.CalculationUnitData.UnitOperationData.WinterTempHumidData.PPUvalveType;
 			// The mixing point is considered only for water-type coils (neither electric flag
 			// set), with a valve chosen, and with an active heater/cooler section.
-			bool isPPUbuh = !(DCWgrooved | HCelectric) & (valveType != AhuValveType.None) & isCoolerOrHeater;
+			bool isPPUbuh = !(winterHCelectric | HCelectric) & (valveType != AhuValveType.None) & isCoolerOrHeater;
 			bool ppuIsSelected = false;
 			if (isPPUbuh)
 			{
@@ -1238,9 +1238,9 @@ namespace AKompakt.Helpers
 			}
 			if (isCoolerOrHeater && !isDX)
 			{
-				// Precedence: (!isDCWused) || (DCWgrooved | HCelectric). The coil block is skipped
+				// Precedence: (!isDCWused) || (winterHCelectric | HCelectric). The coil block is skipped
 				// only when a duct changeover is used and neither coil is electric.
-				if (!isDCWused || DCWgrooved | HCelectric)
+				if (!isDCWused || winterHCelectric | HCelectric)
 				{
 					// The order matters: a changeover coil is reported as changeover even if the
 					// other season's coil is of another type.
