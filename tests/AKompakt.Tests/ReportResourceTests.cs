@@ -52,7 +52,7 @@ namespace AKompakt.Tests
                 "AKompakt", "src", "Helpers", "Report.cs"));
             var keys = new HashSet<string>();
             foreach (var pattern in new[] { @"repDict\[""(\w+)""\]", @"repDict\[[^\]]*\?\s*""(\w+)""\s*:\s*""(\w+)""\s*\]",
-                @"(?:ahuTypeStr|numberShortDescr)\s*=\s*""(\w+)""", @"return\s+""(\w+)""" })
+                @"(?:resourceKey|numberShortDescr)\s*=\s*""(\w+)""", @"return\s+""(\w+)""" })
                 foreach (Match match in Regex.Matches(report, pattern))
                     foreach (Group group in match.Groups.Cast<Group>().Skip(1).Where(g => g.Success))
                         keys.Add(group.Value);

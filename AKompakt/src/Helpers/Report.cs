@@ -724,8 +724,8 @@ namespace AKompakt.Helpers
 			WriteTextOneColumn(specTable, repDict["repTechnicalSpecification"].ToString().ToUpper(), "", true, false, false);
 			EmptyRow(specTable);
 
-			string ahuTypeStr = "";
-			// RHP units skip the category, type and heat-recovery rows. The ahuTypeStr key below
+			string resourceKey = "";
+			// RHP units skip the category, type and heat-recovery rows. The resourceKey below
 			// must therefore be set again before every later lookup.
 			if (!isRHP)
 			{
@@ -739,25 +739,25 @@ namespace AKompakt.Helpers
 				switch (obrobexAhu.SelectUnitData.AhuOptionsData.AhuType)
 				{
 					case AhuType.Otk:
-						ahuTypeStr = "TypeSelectNone";
+						resourceKey = "TypeSelectNone";
 						break;
 					case AhuType.Rhp:
-						ahuTypeStr = "repRotorHeatExchanger";
+						resourceKey = "repRotorHeatExchanger";
 						break;
 					case AhuType.Rego:
-						ahuTypeStr = "repRotorHeatExchanger";
+						resourceKey = "repRotorHeatExchanger";
 						break;
 					case AhuType.Recu:
-						ahuTypeStr = "repPlateHeatExchanger";
+						resourceKey = "repPlateHeatExchanger";
 						break;
 					case AhuType.Cf:
-						ahuTypeStr = "repContorFlowHeatExchanger";
+						resourceKey = "repContorFlowHeatExchanger";
 						break;
 					case AhuType.CFER:
-						ahuTypeStr = "repContorFlowHeatExchanger";
+						resourceKey = "repContorFlowHeatExchanger";
 						break;
 				}
-				WriteText(specTable, repDict["repTypeOfHRS"].ToString(), "", repDict[ahuTypeStr].ToString(), 
+				WriteText(specTable, repDict["repTypeOfHRS"].ToString(), "", repDict[resourceKey].ToString(), 
 					"", "", "");
 			}
 
@@ -783,36 +783,36 @@ namespace AKompakt.Helpers
 
 			if (obrobexAhu.SelectUnitData.AhuOptionsData.AhuVersion == AhuVersion.Horizontal)
 			{
-				ahuTypeStr = "repHorizontal";
+				resourceKey = "repHorizontal";
 			}
 			else if (obrobexAhu.SelectUnitData.AhuOptionsData.AhuVersion == AhuVersion.Vertical)
 			{
-				ahuTypeStr = "repVertical";
+				resourceKey = "repVertical";
 			}
 			else if (obrobexAhu.SelectUnitData.AhuOptionsData.AhuVersion == AhuVersion.FalseCeiling)
 			{
-				ahuTypeStr = "repFalseCeil";
+				resourceKey = "repFalseCeil";
 			}
 			
-			// If the version is none of the three listed, ahuTypeStr still holds the previous key
+			// If the version is none of the three listed, resourceKey still holds the previous key
 			// and that text is printed.
-			WriteText(specTable, repDict["repAhuVersion"].ToString(), "", repDict[ahuTypeStr].ToString(), 
+			WriteText(specTable, repDict["repAhuVersion"].ToString(), "", repDict[resourceKey].ToString(), 
 				"", "", "");
 
 			if (obrobexAhu.SelectUnitData.AhuOptionsData.AhuInspSide == AhuInspSide.Left)
 			{
-				ahuTypeStr = "repLeftInspSide";
+				resourceKey = "repLeftInspSide";
 			}
 			else if (obrobexAhu.SelectUnitData.AhuOptionsData.AhuInspSide == AhuInspSide.Right)
 			{
-				ahuTypeStr = "repRightInspSide";
+				resourceKey = "repRightInspSide";
 			}
 			else if (obrobexAhu.SelectUnitData.AhuOptionsData.AhuInspSide == AhuInspSide.None)
 			{
-				ahuTypeStr = "repNoneInspSide";
+				resourceKey = "repNoneInspSide";
 			}
 
-			WriteText(specTable, repDict["repAhuInspSide"].ToString(), "", repDict[ahuTypeStr].ToString(), 
+			WriteText(specTable, repDict["repAhuInspSide"].ToString(), "", repDict[resourceKey].ToString(), 
 				"", "", "");
 
 			if (obrobexAhu.SelectUnitData.AhuOptionsData.AhuHeater == AhuHeater.Electric)
@@ -826,16 +826,16 @@ namespace AKompakt.Helpers
 			switch (obrobexAhu.SelectUnitData.AhuOptionsData.AhuMotor)
 			{
 				case AhuMotor.Ec:
-					ahuTypeStr = "repECmotor";
+					resourceKey = "repECmotor";
 					break;
 				case AhuMotor.Ac:
-					ahuTypeStr = "repACmotor";
+					resourceKey = "repACmotor";
 					break;
 				case AhuMotor.Pm:
-					ahuTypeStr = "repPMmotor";
+					resourceKey = "repPMmotor";
 					break;
 			}
-			WriteText(specTable, repDict["repAhuMotorType"].ToString(), "", repDict[ahuTypeStr].ToString(), "", "", "");
+			WriteText(specTable, repDict["repAhuMotorType"].ToString(), "", repDict[resourceKey].ToString(), "", "", "");
 
 			WriteText(specTable, repDict["repAhuController"].ToString(), "", 
 				obrobexAhu.SelectUnitData.AhuOptionsData.AhuController.Description(), 
@@ -1247,23 +1247,23 @@ namespace AKompakt.Helpers
 					if ((isWinter && obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.WaterChangeOver)
 					|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd.HeaterCoolerType == AhuHeaterCooler.WaterChangeOver))
 					{
-						ahuTypeStr = "repChangeOverData";
+						resourceKey = "repChangeOverData";
 					}
 					else if (isWinter && obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.WaterDh
 					|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd.HeaterCoolerType == AhuHeaterCooler.WaterDh))
 					{
 						isDH = true;
-						ahuTypeStr = "repDHData";
+						resourceKey = "repDHData";
 					}
 					else if (isWinter && obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.Electric
 					|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd.HeaterCoolerType == AhuHeaterCooler.Electric))
 					{
-						ahuTypeStr = "repElHeaterData";
+						resourceKey = "repElHeaterData";
 					}
 					else if (isWinter && obrobexAhu.CalculationUnitData.WinterHcd.HeaterCoolerType == AhuHeaterCooler.Water
 					|| (isSummer && obrobexAhu.CalculationUnitData.SummerHcd.HeaterCoolerType == AhuHeaterCooler.Water))
 					{
-						ahuTypeStr = "repWaterHeaterData";
+						resourceKey = "repWaterHeaterData";
 					}
 					EmptyRow(selectTable);
 					// The DH coil code is preferred. Without it, the summer nomenclature is used,
@@ -1280,7 +1280,7 @@ namespace AKompakt.Helpers
 							coilCode = obrobexAhu.CalculationUnitData.WinterHcd.CoilData.Nomenclature;
 						}
 					}
-					WriteTextOneLongColumn(selectTable, repDict[ahuTypeStr].ToString() + " " + coilCode);
+					WriteTextOneLongColumn(selectTable, repDict[resourceKey].ToString() + " " + coilCode);
 					WriteTextWinterSummerSixColumns(selectTable, "", "", repDict["GeneralWinter"].ToString(), "", repDict["GeneralSummer"].ToString(), "", isWinter, isSummer & summerIsChangeOver, isOtk);
 					// Summer coil columns are shown only for changeover coils; a summer-only
 					// heating coil has no summer output.
