@@ -214,7 +214,7 @@ namespace Winpoly.Net.Tests
 				if (produktId == "wpcx")
 				{
 					// The counterflow design with a central bypass (its defaults are not written).
-					ImDialog<frmBypassMitBildAuswahl>(() => Feld<Button>((Control)ProduktControl(fenster), "buttonBypass").PerformClick(), bypass =>
+					ImDialog<frmBypassMitBildAuswahl>(() => Feld<Button>(ProduktControl(fenster), "buttonBypass").PerformClick(), bypass =>
 					{
 						Klicke(Feld<BypassItemContainer>(bypass, "bypassItemsBypassPosition").Controls.OfType<BypassItem>().Single(p => p.Id.Contains("Mittig")));
 						Feld<Button>(bypass, "buttonÜbernehmen").PerformClick();
@@ -412,7 +412,7 @@ namespace Winpoly.Net.Tests
 		static void SucheTyp(frmMain fenster, Func<IProdukt, string> typ)
 		{
 			string gewählt = null;
-			ImDialog<frmTypSuche>(() => Feld<Button>((Control)ProduktControl(fenster), "buttonTypSuchen").PerformClick(), suche =>
+			ImDialog<frmTypSuche>(() => Feld<Button>(ProduktControl(fenster), "buttonTypSuchen").PerformClick(), suche =>
 			{
 				var resultate = Feld<ListView>(suche, "Resultate");
 				Assert.True(resultate.Items.Count > 1);
@@ -456,7 +456,7 @@ namespace Winpoly.Net.Tests
 				BerechneFall1(fenster, "wca", null);
 				string typOhneBypass = ((HE)Feld<IProdukt>(fenster, "m_Produkt").HoleDatenObjekt(false)).GetProduktTyp();
 				string titelOhneBypass = null, titelMitBypass = null;
-				ImDialog<frmBypass>(() => Feld<Button>((Control)ProduktControl(fenster), "buttonBypass").PerformClick(), bypass =>
+				ImDialog<frmBypass>(() => Feld<Button>(ProduktControl(fenster), "buttonBypass").PerformClick(), bypass =>
 				{
 					var titel = Feld<GroupBox>(bypass, "groupBoxBild");
 					titelOhneBypass = titel.Text;
@@ -484,7 +484,7 @@ namespace Winpoly.Net.Tests
 				BerechneFall1(fenster, "wpcx", ProduktKategorie.Enthalpie);
 				Assert.False(((Gegenstrom)Feld<IProdukt>(fenster, "m_Produkt").HoleDatenObjekt(false)).Bypass.MitBypass);
 				string bypassTyp = null;
-				ImDialog<frmBypassMitBildAuswahl>(() => Feld<Button>((Control)ProduktControl(fenster), "buttonBypass").PerformClick(), bypass =>
+				ImDialog<frmBypassMitBildAuswahl>(() => Feld<Button>(ProduktControl(fenster), "buttonBypass").PerformClick(), bypass =>
 				{
 					var bild = Feld<TauscherBildControl>(bypass, "tauscherBildControl");
 					var titel = Feld<GroupBox>(bypass, "groupBoxBild");
