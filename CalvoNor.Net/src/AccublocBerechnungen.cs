@@ -950,7 +950,7 @@ namespace CalvoNor.Net
 
 		private static bool IstGeteilt(Accubloc accubloc)
 		{
-			double querschnittInMM = HoleQuerschnittInQuadratMeter(accubloc);
+			double querschnittInQuadratmeter = HoleQuerschnittInQuadratMeter(accubloc);
 			bool istGeteilt = false;
 			if (accubloc.Höhe > 2400)
 			{
@@ -960,7 +960,7 @@ namespace CalvoNor.Net
 			{
 				// Reached only for heights up to 2400 mm; the lookup needs L to be 400, 500 or
 				// 600. Example: L 500, 2000 × 1300 mm = 2.6 m² ≥ 2.48, so split.
-				if (querschnittInMM >= m_MinQuerschnitteFürTeilung[System.Convert.ToInt32(accubloc.L)])
+				if (querschnittInQuadratmeter >= m_MinQuerschnitteFürTeilung[System.Convert.ToInt32(accubloc.L)])
 				{
 					istGeteilt = true;
 				}
