@@ -1002,9 +1002,9 @@ namespace CalvoNor.Net
 
 				// Power at test conditions, from the cold-side enthalpy change times its mass
 				// flow.
-				var leitung = (at.h21 - at.h22) * at.M21;
+				var leistung = (at.h21 - at.h22) * at.M21;
 
-				UIUtilities.Berechne13053Effizienz(at.RWZ, at.M21, at.DruckverlustAbluft, at.DruckverlustAussenluft, leitung, out tauscher.HKlasse, out tauscher.LeistungsEffizienz);
+				UIUtilities.Berechne13053Effizienz(at.RWZ, at.M21, at.DruckverlustAbluft, at.DruckverlustAussenluft, leistung, out tauscher.HKlasse, out tauscher.LeistungsEffizienz);
 
 				if (tauscher.LeistungsEffizienz > m_MaxRückWärmezahl * 100.0)
 				{
