@@ -902,10 +902,10 @@ namespace CalvoNor.Net
 				return false;
 			}
 			bool istGeteilt = IstGeteilt(accubloc);
-			string posNameGewicht = "GG 2 Speicher";
+			string posNameGewicht = ACGewichte.Grundgewicht2Speicher;
 			if (istGeteilt)
 			{
-				posNameGewicht = "GG 4 Speicher";
+				posNameGewicht = ACGewichte.Grundgewicht4Speicher;
 			}
 
 			ACGewichte.ACGewichtPosition positionGewicht = ACGewichte.HolePosition(produktTyp, posNameGewicht);
@@ -920,7 +920,7 @@ namespace CalvoNor.Net
 				return false;
 			}
 
-			ACGewichte.ACGewichtPosition positionGewichtProQM = ACGewichte.HolePosition(produktTyp, "Gewicht/m2");
+			ACGewichte.ACGewichtPosition positionGewichtProQM = ACGewichte.HolePosition(produktTyp, ACGewichte.GewichtProQm);
 			if (positionGewichtProQM == null)
 			{
 				return false;
