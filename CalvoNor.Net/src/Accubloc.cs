@@ -891,8 +891,7 @@ namespace CalvoNor.Net
         /// <returns>Druckverlust in Pa</returns>
         public static double Druckverlust(string accublocTyp, double v, double rho)
         {
-            double druckverlust = AccublocDatenpunkte.HoleDruckverlust(accublocTyp, rho, v);
-            return druckverlust;
+            return AccublocDatenpunkte.HoleDruckverlust(accublocTyp, rho, v);
         }
 
 
