@@ -37,8 +37,7 @@ namespace CalvoNor.Net
             }
 
             // Returns a copy, so callers cannot change the cache.
-            List<string> kopie = new List<string>(m_AlleTypen);
-            return kopie;
+            return new List<string>(m_AlleTypen);
         }
 
         public static double HoleRWZ(string typ, double vAnström)
