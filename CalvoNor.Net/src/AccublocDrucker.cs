@@ -105,8 +105,7 @@ namespace CalvoNor.Net
 
         protected override Image HoleBild()
         {
-            Image bild = AccublocUtilities.HoleTauscherBild(m_Tauscher);
-            return bild;
+            return AccublocUtilities.HoleTauscherBild(m_Tauscher);
         }
 
         /// <summary>
