@@ -334,7 +334,7 @@ namespace CalvoNor.Net
             doc.AppendChild(root);
 
             // errorCode 0 marks success; error results use 2.
-            root.SetAttribute("errorCode", 0.ToString(CultureInfo.InvariantCulture));
+            root.SetAttribute("errorCode", ((int)ErrorCode.Succeeded).ToString(CultureInfo.InvariantCulture));
 
             List<Meldung> warnungen = AccublocUtilities.HoleAktuelleWarnungen(null, accubloc);
             // Warning and note attributes are written only when at least one message exists.
@@ -449,7 +449,7 @@ namespace CalvoNor.Net
             XmlElement root = doc.CreateElement("AccublocResult");
             doc.AppendChild(root);
 
-            root.SetAttribute("errorCode", 2.ToString(CultureInfo.InvariantCulture));
+            root.SetAttribute("errorCode", ((int)ErrorCode.CalculationError).ToString(CultureInfo.InvariantCulture));
             if (calculationErrorCode != null)
             {
                 root.SetAttribute("calculationErrorCode", calculationErrorCode.Value.ToString(CultureInfo.InvariantCulture));
