@@ -116,8 +116,7 @@ namespace CalvoNor.Net
                 }
                 else if (ex is ArgumentException)
                 {
-                    ArgumentException aex = (ArgumentException)ex;
-                    return PlateHeatExchangerHelper.GetErrorXml(aex.Message, ErrorCode.XmlParsingError);
+                    return PlateHeatExchangerHelper.GetErrorXml(ex.Message, ErrorCode.XmlParsingError);
                 }
                 else
                 {
