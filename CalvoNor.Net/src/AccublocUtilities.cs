@@ -200,7 +200,7 @@ namespace CalvoNor.Net
         {
             string Ergebnis = null;
 
-            bool ZeitKannAngezeigtWerden = true;
+            bool GewichtKannAngezeigtWerden = true;
             double GesuchtesGewicht = tauscher.Gewicht;
             // A set alternative weight is used whenever the calculated weight is not requested,
             // even if the calculated weight is zero.
@@ -212,10 +212,10 @@ namespace CalvoNor.Net
             {
                 // The int cast truncates, so calculated weights below 1, such as 0.7, count as
                 // missing and give the fallback text.
-                ZeitKannAngezeigtWerden = false;
+                GewichtKannAngezeigtWerden = false;
             }
 
-            if (ZeitKannAngezeigtWerden)
+            if (GewichtKannAngezeigtWerden)
             {
                 Ergebnis = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Weight, GesuchtesGewicht);
             }
