@@ -121,8 +121,7 @@ namespace CalvoNor.Net
         {
             // Same length rule as the type code: a negative manual length falls back to the built
             // length.
-            double Ergebnis = tauscher.LängeManuell >= 0 ? tauscher.LängeManuell : tauscher.Baulänge;
-            return Ergebnis;
+            return tauscher.LängeManuell >= 0 ? tauscher.LängeManuell : tauscher.Baulänge;
         }
 
         /**
@@ -140,9 +139,7 @@ namespace CalvoNor.Net
           */
         public static List<Meldung> HoleAktuelleWarnungen(UnitSystemManager unitSystemManager, Accubloc tauscher)
         {
-            List<Meldung> Ergebnis = new List<Meldung>();
-
-            return Ergebnis;
+            return new List<Meldung>();
         }
 
         /**
