@@ -21,7 +21,7 @@ namespace CalvoNor.Net
         /// </summary>
         /// <param name="stromTyp"></param>
         /// <returns></returns>
-        public static string HoleFowTypeVonStromTyp(VolumenstromTyp stromTyp)
+        public static string HoleFlowTypeVonStromTyp(VolumenstromTyp stromTyp)
         {
             try
             {

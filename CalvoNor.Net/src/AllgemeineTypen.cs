@@ -15,7 +15,7 @@ namespace CalvoNor.Net
         }
 
         [ExcludeFromCodeCoverage]
-        public static string HoleFowTypeVonStromTyp(AllgemeineTypen.VolumenstromTyp stromTyp)
+        public static string HoleFlowTypeVonStromTyp(AllgemeineTypen.VolumenstromTyp stromTyp)
         {
             try
             {

@@ -304,7 +304,7 @@ namespace CalvoNor.Net
 			if (!tauscher.DichteDefiniert)
 				entry.SetAttribute("level", tauscher.level.ToString(CultureInfo.InvariantCulture));
 			entry.SetAttribute("pressureDifference", tauscher.DifferenzDruck.ToString(CultureInfo.InvariantCulture));
-			entry.SetAttribute("flowType", HoleFowTypeVonStromTyp(tauscher.m_StromTyp));
+			entry.SetAttribute("flowType", HoleFlowTypeVonStromTyp(tauscher.m_StromTyp));
 			// Fall 1
 			XmlElement case1 = UIUtilities.CreateChildElement(entry, "Case1");
 			XmlElement med1 = UIUtilities.CreateChildElement(case1, "Medium1");
@@ -388,7 +388,7 @@ namespace CalvoNor.Net
 		/// This is the inverse of HoleStromTypVonFlowType. Every type other than Massenstrom is
 		/// stored as "Volume".
 		/// </summary>
-		private static string HoleFowTypeVonStromTyp(AllgemeineTypen.VolumenstromTyp stromTyp)
+		private static string HoleFlowTypeVonStromTyp(AllgemeineTypen.VolumenstromTyp stromTyp)
 		{
 			const string cVolume = "Volume";
 			const string cMass = "Mass";

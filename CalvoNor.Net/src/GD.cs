@@ -311,7 +311,7 @@ namespace CalvoNor.Net
             elementB.SetAttribute("pressureDifference", tauscher.DifferenzDruck.ToString(NumberFormatInfo.InvariantInfo));
             // Only two flow types survive a save and load. Every type other than Massenstrom is
             // written as "Volume" and comes back as EffektivesVolumen.
-            elementB.SetAttribute("flowType", HoleFowTypeVonStromTyp(tauscher.m_StromTyp));
+            elementB.SetAttribute("flowType", HoleFlowTypeVonStromTyp(tauscher.m_StromTyp));
 
             XmlElement case1Element = UIUtilities.CreateChildElement(elementB, "Case1");
             XmlElement medium1Case1Element = UIUtilities.CreateChildElement(case1Element, "Medium1");
@@ -399,7 +399,7 @@ namespace CalvoNor.Net
 
         #region Deserialize
 
-        private static string HoleFowTypeVonStromTyp(AllgemeineTypen.VolumenstromTyp stromTyp)
+        private static string HoleFlowTypeVonStromTyp(AllgemeineTypen.VolumenstromTyp stromTyp)
         {
             return stromTyp == AllgemeineTypen.VolumenstromTyp.Massenstrom ? "Mass" : "Volume";
         }

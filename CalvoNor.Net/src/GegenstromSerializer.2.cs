@@ -90,7 +90,7 @@ namespace CalvoNor.Net
             XmlElement environmentElem = UIUtilities.CreateChildElement(root, "Environment");
             environmentElem.SetAttribute("level", tauscher.Level.ToString(CultureInfo.InvariantCulture));
             environmentElem.SetAttribute("pressureDifference", tauscher.DifferenzDruck.ToString(CultureInfo.InvariantCulture));
-            environmentElem.SetAttribute("flowType", AllgemeineTypen.HoleFowTypeVonStromTyp(tauscher.StromTyp));
+            environmentElem.SetAttribute("flowType", AllgemeineTypen.HoleFlowTypeVonStromTyp(tauscher.StromTyp));
 
             XmlElement flowParamElem = UIUtilities.CreateChildElement(root, "FlowParameters");
             XmlElement supplyElement = UIUtilities.CreateChildElement(flowParamElem, "Supply");

@@ -137,7 +137,7 @@ namespace CalvoNor.Net
             XmlElement environmentElement = UIUtilities.CreateChildElement(root, "Environment");
             environmentElement.SetAttribute("level", tauscher.Level.ToString(CultureInfo.InvariantCulture));
             environmentElement.SetAttribute("pressureDifference", tauscher.DifferenzDruck.ToString(CultureInfo.InvariantCulture));
-            environmentElement.SetAttribute("flowType", AllgemeineTypen.HoleFowTypeVonStromTyp(tauscher.StromTyp));
+            environmentElement.SetAttribute("flowType", AllgemeineTypen.HoleFlowTypeVonStromTyp(tauscher.StromTyp));
             #endregion
 
             #region Flow
