@@ -34,8 +34,7 @@ namespace CalvoNor.Net
             try
             {
                 var netStromTyp = (FlowType)Enum.Parse(typeof(FlowType), flowType);
-                var cppStromTyp = (AllgemeineTypen.VolumenstromTyp)netStromTyp;
-                return cppStromTyp;
+                return (AllgemeineTypen.VolumenstromTyp)netStromTyp;
             }
             catch (Exception)
             {
