@@ -22,27 +22,21 @@ namespace CalvoNor.Net
         /// <summary>Returns the path of the normal exe</summary>
         public static string NormalExePath {
             get {
-                string appPathToUse = Application.StartupPath;
-                string ownPathExe = Path.Combine(appPathToUse, "Winpoly.Net.exe");
-                return ownPathExe;
+                return Path.Combine(Application.StartupPath, "Winpoly.Net.exe");
             }
         }
 
         /// <summary>Returns the path of the Update exe</summary>
         public static string UpdateExePath {
             get {
-                string appPathToUse = Application.StartupPath;
-                string ownPathExe = Path.Combine(appPathToUse, "Winpoly.Net.Update.exe");
-                return ownPathExe;
+                return Path.Combine(Application.StartupPath, "Winpoly.Net.Update.exe");
             }
         }
 
         /// <summary>Returns the path of the temporarily saved Update exe</summary>
         public static string TempUpdateExePath {
             get {
-                string appPathToUse = AllgemeineParameter.CurrentUserPath;
-                string ownPathExe = Path.Combine(appPathToUse, "Winpoly.Net.Update.exe");
-                return ownPathExe;
+                return Path.Combine(AllgemeineParameter.CurrentUserPath, "Winpoly.Net.Update.exe");
             }
         }
 
