@@ -224,21 +224,21 @@ namespace CalvoNor.Net
             commandArgs.RemoveAt(0);
             if(commandArgs.Count == 0) return null;
             
-            StringBuilder links = null;
+            StringBuilder argumente = null;
             foreach(string arg in commandArgs) {
-                if(links == null) {
-                    links = new StringBuilder();
-                    links.Append('\"');
-                    links.Append(arg);
-                    links.Append('\"');
+                if(argumente == null) {
+                    argumente = new StringBuilder();
+                    argumente.Append('\"');
+                    argumente.Append(arg);
+                    argumente.Append('\"');
                 } else {
-                    links.Append(' ');
-                    links.Append('\"');
-                    links.Append(arg);
-                    links.Append('\"');
+                    argumente.Append(' ');
+                    argumente.Append('\"');
+                    argumente.Append(arg);
+                    argumente.Append('\"');
                 }
             }
-            return links.ToString();
+            return argumente.ToString();
         }
 
         /// <summary>Versucht mit Adminstrator Rechten neu zu starten</summary>
