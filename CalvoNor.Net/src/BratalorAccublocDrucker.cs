@@ -92,18 +92,18 @@ namespace CalvoNor.Net
 				e.PageSettings.Landscape ? printableArea.Width : printableArea.Height
 			);
 			printableAreaInMillimeters = DruckFunktionen.Zoll100StelRechteckInMillimeterRechteckUmwandeln(printableAreaInMillimeters);
-			float sehndrucker_RandLinks = printableAreaInMillimeters.Left;
-			float sehndrucker_RandRechts = boundsInMillimeters.Right - printableAreaInMillimeters.Right;
-			float sehndrucker_RandOben = printableAreaInMillimeters.Top;
-			float sehndrucker_RandUnten = boundsInMillimeters.Bottom - printableAreaInMillimeters.Bottom;
+			float druckerRandLinks = printableAreaInMillimeters.Left;
+			float druckerRandRechts = boundsInMillimeters.Right - printableAreaInMillimeters.Right;
+			float druckerRandOben = printableAreaInMillimeters.Top;
+			float druckerRandUnten = boundsInMillimeters.Bottom - printableAreaInMillimeters.Bottom;
 			// Margins are made symmetric: the larger of the two opposing unprintable margins plus
 			// 1 mm. Example: left 4.2 mm and right 3.6 mm give 5.2 mm on both sides. Inflate below
 			// enforces at least 3 mm.
-			float sehndrucker_RandX = Math.Max(sehndrucker_RandLinks, sehndrucker_RandRechts) + 1f;
-			float sehndrucker_RandY = Math.Max(sehndrucker_RandOben, sehndrucker_RandUnten) + 1f;
+			float druckerRandX = Math.Max(druckerRandLinks, druckerRandRechts) + 1f;
+			float druckerRandY = Math.Max(druckerRandOben, druckerRandUnten) + 1f;
 
 			RectangleF contentBoundsInMillimeters = boundsInMillimeters;
-			contentBoundsInMillimeters.Inflate(-Math.Max(3f, sehndrucker_RandX), -Math.Max(3f, sehndrucker_RandY));
+			contentBoundsInMillimeters.Inflate(-Math.Max(3f, druckerRandX), -Math.Max(3f, druckerRandY));
 
 			GraphicsContainer graphicsContainer = e.Graphics.BeginContainer();
 			e.Graphics.PageUnit = GraphicsUnit.Millimeter;
