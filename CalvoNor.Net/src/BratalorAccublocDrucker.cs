@@ -471,10 +471,9 @@ namespace CalvoNor.Net
 
 			using (Pen pen3 = new Pen(Color.Black, pen2Breite / 3))
 			{
-				// Despite its name, this is a y position: the thin line runs under the
-				// winter/summer header row.
-				float xLine = y + m_Zeilenhöhe;
-				m_Graphics.DrawLine(pen3, rect1.X, xLine, rect1.X + 2 * fallBreite, xLine);
+				// The thin line runs under the winter/summer header row.
+				float yLinie = y + m_Zeilenhöhe;
+				m_Graphics.DrawLine(pen3, rect1.X, yLinie, rect1.X + 2 * fallBreite, yLinie);
 			}
 		}
 
