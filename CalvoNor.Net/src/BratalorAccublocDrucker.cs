@@ -947,8 +947,8 @@ namespace CalvoNor.Net
 			// A height of 0 means no height limit, so linesFilled counts every wrapped line.
 			SizeF gezeichnet = m_Graphics.MeasureString(spezifikationsText, BratalorPrintingHelper.DefaultFont, new SizeF(breite, 0), new StringFormat(), out charsFitted, out linesFilled);
 			m_Graphics.DrawString(spezifikationsText, BratalorPrintingHelper.DefaultFont, Brushes.Black, new RectangleF(x, y, breite, gezeichnet.Height));
-			// This returns the advance in mm at 4 mm per line, the same as m_Zeilenhöhe.
-			return linesFilled * 4f;
+			// This returns the advance in mm, one row height per line.
+			return linesFilled * m_Zeilenhöhe;
 		}
 
 		/// <summary>
