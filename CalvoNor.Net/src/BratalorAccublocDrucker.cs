@@ -716,11 +716,11 @@ namespace CalvoNor.Net
 
 		private float HoleFallBreite()
 		{
-			const float _VGabBreite = 2;
+			const float abstandsBreite = 2;
 			// This is the value area right of the label, minus a 2 mm gap, split into winter and
 			// summer. Example: 215.9 - 110.2 - 2 - 40 = 63.7 mm, so 31.85 mm per case and about
 			// 15.9 mm per air stream.
-			return (HoleRechtenRand() - m_RechteSpalteX - _VGabBreite - m_RechteSpalteLabelBreite) / 2;
+			return (HoleRechtenRand() - m_RechteSpalteX - abstandsBreite - m_RechteSpalteLabelBreite) / 2;
 		}
 
 		private float PerformanceZeileAusgeben(string name, float y,
