@@ -825,8 +825,7 @@ namespace CalvoNor.Net
 		private static string GetText(string textId)
 		{
 			// Texts are looked up by key, using the current UI language's two-letter code.
-			string text = UiCustomization.Instance.GetText(TextService.Instance.CurrentLanguage.TwoLetterIsoCode, textId);
-			return text;
+			return UiCustomization.Instance.GetText(TextService.Instance.CurrentLanguage.TwoLetterIsoCode, textId);
 		}
 
 		private static string GetPrjText(string textId)
@@ -859,16 +858,14 @@ namespace CalvoNor.Net
 			Stream resource = UiCustomization.Instance.GetResource(resourceId);
 			// GDI+ needs the source stream for as long as the Image is used, so the stream is not
 			// disposed here.
-			Image image = Image.FromStream(resource);
-			return image;
+			return Image.FromStream(resource);
 		}
 
 		private double BerechneNennvolumen(TauscherParameter.AustrittsParameter strom, double höheÜberMeer)
 		{
 			// Mass flow times 3600, divided by the nominal density at the given elevation.
 			// Example: 2.4 with density 1.2 gives 7200.
-			double nennvolumen = (strom.Massenstrom * 3600) / HXFormeln.BerechneNennvolumenDichte(höheÜberMeer);
-			return nennvolumen;
+			return (strom.Massenstrom * 3600) / HXFormeln.BerechneNennvolumenDichte(höheÜberMeer);
 		}
 
 		private string HoleTypNummer()
@@ -891,8 +888,7 @@ namespace CalvoNor.Net
 			typNummerBuilder.Append("/");
 			typNummerBuilder.Append(MillimeterInZollUmwandeln(m_Tauscher.Breite).ToString("0.0", CultureInfo.InvariantCulture));
 			typNummerBuilder.Append(m_Tauscher.AnordnungLiegend ? "C" : "D");
-			string typNummer = typNummerBuilder.ToString();
-			return typNummer;
+			return typNummerBuilder.ToString();
 		}
 
 		private double MillimeterInZollUmwandeln(double längeInMillimeter)
