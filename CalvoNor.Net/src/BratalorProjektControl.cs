@@ -132,7 +132,7 @@ namespace CalvoNor.Net
             TextBox txt = (TextBox)sender;
             // Every keystroke is written into the tagged field. Reset must have run first, because
             // m_ProjektDaten is null until then.
-            typeof(ProjektDaten).GetField((String)txt.Tag).SetValue(m_ProjektDaten, (String)txt.Text);
+            typeof(ProjektDaten).GetField((String)txt.Tag).SetValue(m_ProjektDaten, txt.Text);
         }
 
         #endregion
