@@ -408,24 +408,24 @@ namespace CalvoNor.Net
 
 			// Without a flap the first three parts are fixed as "0", "0" and "B". An undef drive
 			// position, as happens when the drive is not selectable, yields "?".
-			string bypassPosition = "0";
+			string antriebspositionKennung = "0";
 			if (!OhneKlappe)
 			{
 				switch (Antriebsposition)
 				{
 					case BypassTypen.BypassAntriebsposition.AussenliegendeAntriebswelleBypassseiteOderHinten:
-						bypassPosition = "A";
+						antriebspositionKennung = "A";
 						break;
 					case BypassTypen.BypassAntriebsposition.AussenliegendeAntriebswelleTauscherseiteOderVorne:
-						bypassPosition = "B";
+						antriebspositionKennung = "B";
 						break;
 					case BypassTypen.BypassAntriebsposition.InnenliegendeAntriebswelle:
-						bypassPosition = plattenanordnung == PlattentauscherTypen.Plattenanordnung.Stehend
+						antriebspositionKennung = plattenanordnung == PlattentauscherTypen.Plattenanordnung.Stehend
 							? "D"
 							: "E";
 						break;
 					default:
-						bypassPosition = "?";
+						antriebspositionKennung = "?";
 						break;
 				}
 			}
@@ -504,7 +504,7 @@ namespace CalvoNor.Net
 			// Rundung entspricht dem Altprogramm.
 			string bypassBreiteString = bypassBreite != null ? Convert.ToInt32(bypassBreite).ToString(CultureInfo.InvariantCulture) : "???";
 
-			return bypassPosition + laenge + bypassMaterial + bypassMitteln + bypassBreiteString;
+			return antriebspositionKennung + laenge + bypassMaterial + bypassMitteln + bypassBreiteString;
 		}
 
 		/// <summary>
