@@ -479,32 +479,32 @@ namespace CalvoNor.Net
 				}
 			}
 
-			string bypassMitteln;
+			string bypassPositionKennung;
 			// The same position gives a different letter with and without a flap, so the flap
 			// state is readable from this part alone.
 			switch (BypassPosition)
 			{
 				case BypassTypen.BypassPosition.Seitlich:
-					bypassMitteln = OhneKlappe ? "S" : "P";
+					bypassPositionKennung = OhneKlappe ? "S" : "P";
 					break;
 				case BypassTypen.BypassPosition.Mittig:
-					bypassMitteln = OhneKlappe ? "Z" : "C";
+					bypassPositionKennung = OhneKlappe ? "Z" : "C";
 					break;
 				case BypassTypen.BypassPosition.A:
-					bypassMitteln = OhneKlappe ? "K" : "L";
+					bypassPositionKennung = OhneKlappe ? "K" : "L";
 					break;
 				case BypassTypen.BypassPosition.B:
-					bypassMitteln = OhneKlappe ? "F" : "R";
+					bypassPositionKennung = OhneKlappe ? "F" : "R";
 					break;
 				default:
-					bypassMitteln = "?";
+					bypassPositionKennung = "?";
 					break;
 			}
 
 			// Rundung entspricht dem Altprogramm.
 			string bypassBreiteString = bypassBreite != null ? Convert.ToInt32(bypassBreite).ToString(CultureInfo.InvariantCulture) : "???";
 
-			return antriebspositionKennung + laenge + bypassMaterial + bypassMitteln + bypassBreiteString;
+			return antriebspositionKennung + laenge + bypassMaterial + bypassPositionKennung + bypassBreiteString;
 		}
 
 		/// <summary>
