@@ -184,7 +184,7 @@ namespace CalvoNor.Net
                             g.DrawImage(m_Image, new RectangleF(imageStartPunkt, neueBildgröße));
                         }
                     }
-                    ControlPaint.DrawImageDisabled(e.Graphics, m_DisabledImage, 0, Convert.ToInt32(yOffset), Color.Transparent);
+                    ControlPaint.DrawImageDisabled(e.Graphics, m_DisabledImage, 0, yOffset, Color.Transparent);
                 }
 
                 if (!string.IsNullOrEmpty(m_Description))
