@@ -17,7 +17,7 @@ namespace CalvoNor.Net
             // The area is h × 246 plus four triangles with legs h/2 and (A − 246)/2. Dividing by
             // 10^6 turns square millimetres into square metres. For example, h = 500 and A = 746
             // give 123000 + 4 × 31250 = 248000 mm², i.e. 0.248 m².
-            var h = (double) HoleH(typ);
+            var h = HoleH(typ);
             var hAlle = h * 246;
             var einSteg = ((h / 2d) * ((HoleA(typ) - 246d) / 2d)) / 2d;
             var lsklAbzug = einSteg * 4d;
@@ -29,7 +29,7 @@ namespace CalvoNor.Net
         {
             // Both lengths are divided by 1000 before multiplying, giving square metres from
             // millimetres: height 400 and width 600 give 0.24.
-            var value = (double)(HoleAnströmhöhe(typ) / 1000) * (aktiveBreite / 1000);
+            var value = (HoleAnströmhöhe(typ) / 1000) * (aktiveBreite / 1000);
             return value;
         }
 
