@@ -21,16 +21,14 @@ namespace CalvoNor.Net
             var hAlle = h * 246;
             var einSteg = ((h / 2d) * ((HoleA(typ) - 246d) / 2d)) / 2d;
             var lsklAbzug = einSteg * 4d;
-            var value = (hAlle + lsklAbzug) / 1000000d;
-            return value;
+            return (hAlle + lsklAbzug) / 1000000d;
         }
 
         internal static double HoleAnströmfläche(GegenstromTypBeschreibung typ, double aktiveBreite)
         {
             // Both lengths are divided by 1000 before multiplying, giving square metres from
             // millimetres: height 400 and width 600 give 0.24.
-            var value = (HoleAnströmhöhe(typ) / 1000) * (aktiveBreite / 1000);
-            return value;
+            return (HoleAnströmhöhe(typ) / 1000) * (aktiveBreite / 1000);
         }
 
         public static void HoleAbmessungen(GegenstromTypBeschreibung typ, bool mitKlappe, out double a, out double h, out double d, out double? f)
@@ -72,8 +70,7 @@ namespace CalvoNor.Net
         {
             var typDaten = GegenstromDatenpunkte.HoleGegenstromTypDaten(typ);
             // A type counts as combined solely when TeilTyp1 is set; TeilTyp2 is not checked.
-            bool IstTauscherKombiniert = typDaten.TeilTyp1.HasValue;
-            return IstTauscherKombiniert;
+            return typDaten.TeilTyp1.HasValue;
         }
 
         /// <summary>
