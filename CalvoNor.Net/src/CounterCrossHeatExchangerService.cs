@@ -89,10 +89,10 @@ namespace CalvoNor.Net
 				return null;
 			}
 
-			PlattentauscherTypen.Gehäusetyp casingMaterial = (PlattentauscherTypen.Gehäusetyp)casingType;
+			PlattentauscherTypen.Gehäusetyp gehäusetyp = (PlattentauscherTypen.Gehäusetyp)casingType;
 			// Plate length types are offered only for the Einbautyp casing; every other casing
 			// gives null.
-			if (casingMaterial != PlattentauscherTypen.Gehäusetyp.Einbautyp)
+			if (gehäusetyp != PlattentauscherTypen.Gehäusetyp.Einbautyp)
 			{
 				return null;
 			}
