@@ -380,10 +380,10 @@ namespace CalvoNor.Net
 			catch (Exception ex)
 			{
 				WinpolyException winpolyEx = ex as WinpolyException;
-				// A WinpolyException whose type number is 35 is not reported as an error. The list
+				// A WinpolyException of type keineLösung is not reported as an error. The list
 				// stays null and the method goes on to return a results root with no
 				// PlateHeatExchangerResult children.
-				if (winpolyEx == null || winpolyEx.ExceptionTypeAsInt32 != 35)
+				if (winpolyEx == null || winpolyEx.ExceptionTypeAsInt32 != (int)WinpolyExceptionType.keineLösung)
 				{
 					if (winpolyEx != null)
 					{
@@ -434,7 +434,7 @@ namespace CalvoNor.Net
 
 			// Every result element written here carries errorCode 0. Failures never reach this
 			// method.
-			heatXchangerResultElement.SetAttribute("errorCode", (0).ToString(CultureInfo.InvariantCulture));
+			heatXchangerResultElement.SetAttribute("errorCode", ((int)ErrorCode.Succeeded).ToString(CultureInfo.InvariantCulture));
 
 			List<Meldung> warnungen = GegenstromUtilities.HoleAktuelleWarnungen(null, tauscher, true);
 			// The warningCodes and noteCodes attributes are left out entirely when there is
