@@ -99,8 +99,7 @@ namespace CalvoNor.Net
 
 			List<int> plateLengthTypes = new List<int>(GegenstromUtilities.HoleMöglicheHöhenTypen(series, blockMaterial));
 
-			string possiblePlateLengthTypes = Utilities.ConvertInt32ListToString(plateLengthTypes);
-			return possiblePlateLengthTypes;
+			return Utilities.ConvertInt32ListToString(plateLengthTypes);
 		}
 
 		/// <summary>
@@ -128,8 +127,7 @@ namespace CalvoNor.Net
 
 			List<int> plateDistanceTypes = GegenstromUtilities.HoleMöglichePlattenabstandTypen(series, plateLengthType);
 
-			string possiblePlateDistances = Utilities.ConvertInt32ListToString(plateDistanceTypes);
-			return possiblePlateDistances;
+			return Utilities.ConvertInt32ListToString(plateDistanceTypes);
 		}
 
 		/// <summary>
