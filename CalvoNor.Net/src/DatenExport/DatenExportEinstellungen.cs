@@ -115,12 +115,11 @@ namespace CalvoNor.Net.DatenExport {
                 var x = new XmlSerializer(typeof(DatenExportEinstellungen));
                 TextWriter writer = new StreamWriter(quellDatei);
 
-                var obj = this;
                 var nameSpace = new XmlSerializerNamespaces();
                 // The empty prefix mapping keeps the xsi and xsd namespace declarations off the
                 // root element.
                 nameSpace.Add(string.Empty, string.Empty);
-                x.Serialize(writer, obj, nameSpace);
+                x.Serialize(writer, this, nameSpace);
                 writer.Close();
             }
             catch (Exception ex) {
