@@ -6,7 +6,7 @@ using System.Linq;
 namespace CalvoNor.Net.DatenExport {
     /// <summary>
     /// Export strategy for one counterflow series. Gap velocity is always twice the value the flow
-    /// formulas use (spaltHöhe = v / 2 throughout).
+    /// formulas use (anströmgeschwindigkeit = v / 2 throughout).
     /// </summary>
     internal class GegenstromDatenExportStrategy : DatenExportStrategy {
         private readonly GegenstromTypen.Baureihe m_Baureihe;
@@ -126,8 +126,8 @@ namespace CalvoNor.Net.DatenExport {
             // The 3600 factors cancel, so this is v / 2 × height × width in metres × density.
             // Example: v = 4, height 500 mm, width 1000 mm and density 1.2 give 2 × 0.5 × 1.0 ×
             // 1.2 = 1.2.
-            double spaltHöhe = spaltGeschwindigkeit / 2;
-            double volumenStrom = spaltHöhe * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
+            double anströmgeschwindigkeit = spaltGeschwindigkeit / 2;
+            double volumenStrom = anströmgeschwindigkeit * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
             double dichte = this.HoleEffektiveLuftstromDichte();
             double massenstrom = volumenStrom * dichte / 3600.0;
 
@@ -190,9 +190,9 @@ namespace CalvoNor.Net.DatenExport {
             // This inverts BerechneMassenstrom without the density. Volume per hour is divided by
             // area × 3600, then doubled back to gap velocity. Example: 3600 with 500 mm × 1000 mm
             // gives 2, returned as 4.
-            double spaltHöhe = stdVolume / ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
+            double anströmgeschwindigkeit = stdVolume / ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
 
-            return spaltHöhe * 2;
+            return anströmgeschwindigkeit * 2;
         }
 
         /// <summary>
@@ -201,9 +201,9 @@ namespace CalvoNor.Net.DatenExport {
         /// </summary>
         private Gegenstrom BerechneTauscher(int abstandTyp, int kantenTyp, double spaltGeschwindigkeit, double aktiveBreite, EnvironmentMode mode, bool berechneOhneDruckverlustGrenzprüfung = false) {
             Gegenstrom tauscher = new Gegenstrom();
-            double spaltHöhe = spaltGeschwindigkeit / 2;
+            double anströmgeschwindigkeit = spaltGeschwindigkeit / 2;
             double anströmhöhe = CRUtilities.HoleAnströmhöhe(new GegenstromTypBeschreibung(m_Baureihe, kantenTyp, abstandTyp));
-            double anströmquerschnitt = spaltHöhe * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0));
+            double anströmquerschnitt = anströmgeschwindigkeit * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0));
             // Despite its name this is a mass flow (area × density, no 3600 factor). It matches
             // StromTyp Massenstrom and equals BerechneMassenstrom.
             double volumenStrom = (anströmquerschnitt * this.HoleEffektiveLuftstromDichte());
