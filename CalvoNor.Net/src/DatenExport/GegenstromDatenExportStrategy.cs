@@ -203,10 +203,10 @@ namespace CalvoNor.Net.DatenExport {
             Gegenstrom tauscher = new Gegenstrom();
             double anströmgeschwindigkeit = spaltGeschwindigkeit / 2;
             double anströmhöhe = CRUtilities.HoleAnströmhöhe(new GegenstromTypBeschreibung(m_Baureihe, kantenTyp, abstandTyp));
-            double anströmquerschnitt = anströmgeschwindigkeit * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0));
-            // Despite its name this is a mass flow (area × density, no 3600 factor). It matches
+            double volumenStromProSekunde = anströmgeschwindigkeit * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0));
+            // A mass flow (volume flow per second × density, no 3600 factor). It matches
             // StromTyp Massenstrom and equals BerechneMassenstrom.
-            double volumenStrom = (anströmquerschnitt * this.HoleEffektiveLuftstromDichte());
+            double massenstrom = (volumenStromProSekunde * this.HoleEffektiveLuftstromDichte());
 
             tauscher.GegenstromTyp = new GegenstromTypBeschreibung(m_Baureihe, kantenTyp, abstandTyp);
             tauscher.Breite = aktiveBreite + HoleBodenAbzugVonAktiverBreite(tauscher.GegenstromTyp.PlattenabstandTyp, tauscher.GegenstromTyp.HöhenTyp, aktiveBreite);
@@ -220,12 +220,12 @@ namespace CalvoNor.Net.DatenExport {
             // The chosen stream gets the computed flow. The other is multiplied by R for Abluft
             // and divided by R otherwise; with R = 1 both are equal.
             if (this.LuftTyp == LuftTyp.Abluft) {
-                tauscher.Menge11 = volumenStrom;
-                tauscher.Menge21 = volumenStrom * this.R;
+                tauscher.Menge11 = massenstrom;
+                tauscher.Menge21 = massenstrom * this.R;
             }
             else {
-                tauscher.Menge11 = volumenStrom / this.R;
-                tauscher.Menge21 = volumenStrom;
+                tauscher.Menge11 = massenstrom / this.R;
+                tauscher.Menge21 = massenstrom;
             }
             tauscher.Blockmaterial = GegenstromUtilities.HoleStandardBlockMaterial(m_Baureihe, kantenTyp, abstandTyp);
             tauscher.Gehäusematerial = GegenstromUtilities.HoleMöglicheGehäuseMaterialen(this.m_Baureihe, kantenTyp, abstandTyp).First();
