@@ -75,8 +75,7 @@ namespace CalvoNor.Net.DatenExport {
             GegenstromTypBeschreibung beschreibung = new GegenstromTypBeschreibung(m_Baureihe, kantenTyp, abstandTyp);
             // Materials and arrangement are fixed (aluminium block and housing, undef
             // arrangement), so the key never varies with a material choice.
-            string schlüssel = beschreibung.HoleProduktTyp(breite, false, null, null, PlattentauscherTypen.Plattenanordnung.undef, PlattentauscherTypen.Blockmaterial.Aluminium, PlattentauscherTypen.Gehäusematerial.Aluminium, false);
-            return schlüssel;
+            return beschreibung.HoleProduktTyp(breite, false, null, null, PlattentauscherTypen.Plattenanordnung.undef, PlattentauscherTypen.Blockmaterial.Aluminium, PlattentauscherTypen.Gehäusematerial.Aluminium, false);
         }
 
         public override double BerechneTrockenWirkungsgrad(int abstandTyp, int kantenTyp, double aktiveBreite, double spaltGeschwindigkeit, EnvironmentMode environmentMode) {
@@ -129,9 +128,7 @@ namespace CalvoNor.Net.DatenExport {
             double anströmgeschwindigkeit = spaltGeschwindigkeit / 2;
             double volumenStrom = anströmgeschwindigkeit * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
             double dichte = this.HoleEffektiveLuftstromDichte();
-            double massenstrom = volumenStrom * dichte / 3600.0;
-
-            return massenstrom;
+            return volumenStrom * dichte / 3600.0;
         }
 
         public override double BerechnekWert(int abstandTyp, int kantenTyp, double aktiveBreite, double spaltGeschwindigkeit, EnvironmentMode environmentMode) {
