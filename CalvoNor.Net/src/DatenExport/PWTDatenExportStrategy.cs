@@ -25,8 +25,7 @@ namespace CalvoNor.Net.DatenExport {
 
         public override List<string> HoleMöglichePlattenabstände() {
             HE he = ErzeugeTauscher();
-            List<string> result = HoleAbständeAsString(he, null);
-            return result;
+            return HoleAbständeAsString(he, null);
         }
 
         public override List<string> HoleMöglicheKanten(int aktuellerAbstand) {
@@ -50,8 +49,7 @@ namespace CalvoNor.Net.DatenExport {
             // Spacing appears twice, as in the Polybloctyp format below. Example: CT, spacing 5,
             // edge 4 and width 600 give "CT_0505.040600". A fractional width adds its own decimal
             // point.
-            string result = this.m_Typ.ToString() + "_" + abstandTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + abstandTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + "." + kantenTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + aktiveBreite.ToString(CultureInfo.InvariantCulture).PadLeft(4, '0');
-            return result;
+            return this.m_Typ.ToString() + "_" + abstandTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + abstandTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + "." + kantenTyp.ToString(CultureInfo.InvariantCulture).PadLeft(2, '0') + aktiveBreite.ToString(CultureInfo.InvariantCulture).PadLeft(4, '0');
         }
 
         public override double BerechneTrockenWirkungsgrad(int abstandTyp, int kantenTyp, double aktiveBreite, double spaltGeschwindigkeit, EnvironmentMode environmentMode) {
@@ -99,20 +97,16 @@ namespace CalvoNor.Net.DatenExport {
             // Example: v = 4, width 1000 mm, edge 500 mm and density 1.2 give 4 × 0.5 × 0.5 × 1.2
             // = 1.2. There is no 3600 factor here, unlike BerechneSpaltGeschwindigkeitBeiVolumen.
             double volumenStrom = ((spaltGeschwindigkeit) * (aktiveBreite / 2.0 / 1000.0)) * (kantenlänge / 1000.0);
-            double massenstrom = volumenStrom;
             double dichte = this.HoleEffektiveLuftstromDichte();
 
-            massenstrom = massenstrom * dichte;
-
-            return massenstrom;
+            return volumenStrom * dichte;
         }
 
         public override double BerechnekWert(int abstandTyp, int kantenTyp, double aktiveBreite, double spaltGeschwindigkeit, EnvironmentMode environmentMode) {
             var konstanten = PWTTechnischeKonstanten.HoleTypKonstanten(abstandTyp, kantenTyp, this.HoleGewähltenTypString());
             // k = aK·v^eK + bK·v + cK from the type constants; this needs no exchanger
             // calculation.
-            double kFaktor = konstanten.aK * Math.Pow(spaltGeschwindigkeit, konstanten.eK) + konstanten.bK * spaltGeschwindigkeit + konstanten.cK;
-            return kFaktor;
+            return konstanten.aK * Math.Pow(spaltGeschwindigkeit, konstanten.eK) + konstanten.bK * spaltGeschwindigkeit + konstanten.cK;
         }
 
         public override double BerechneDruckverlustErhöhung(int abstandTyp, int kantenTyp, double aktiveBreite, double spaltGeschwindigkeit, EnvironmentMode environmentMode) {
