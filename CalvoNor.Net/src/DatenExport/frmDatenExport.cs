@@ -666,23 +666,23 @@ namespace CalvoNor.Net.DatenExport
             {
                 bis = double.Parse(txtXBis.Text);
             }
-            double shittweite = 1.0;
+            double schrittweite = 1.0;
             if (von != bis)
             {
-                shittweite = double.Parse(txtXSchrittWeite.Text);
+                schrittweite = double.Parse(txtXSchrittWeite.Text);
             }
 
             var result = new List<double>();
             result.Add(von);
 
-            double xWert = von+shittweite;
+            double xWert = von+schrittweite;
             // The small tolerance keeps bis despite accumulated rounding: 0.5 to 9 in steps of 0.5
             // gives all 18 values.
-            while (shittweite >= 0.0 && xWert <= bis + (1.0E-7))
+            while (schrittweite >= 0.0 && xWert <= bis + (1.0E-7))
             {
                 result.Add(xWert);
-                xWert += shittweite;
-                if (shittweite == 0.0)
+                xWert += schrittweite;
+                if (schrittweite == 0.0)
                 {
                     break;
                 }
