@@ -576,12 +576,12 @@ namespace CalvoNor.Net.DatenExport
                     return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, x);
                 case DatenExportGrösseTypen.Nennvolumen:
                     {
-                        double nennLuftstromDichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
+                        double effektiveLuftstromDichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                         double standardDichte = HXFormeln.BerechneNennvolumenDichte(m_DatenExportStrategy.HöheÜberMeer);
 
                         // Turns the nominal volume into the operating volume for the same mass
                         // flow, using the ratio of standard to actual density.
-                        double nennvolumen = x * (standardDichte / nennLuftstromDichte);
+                        double nennvolumen = x * (standardDichte / effektiveLuftstromDichte);
 
                         double p = m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, nennvolumen);
                         return p;
