@@ -581,9 +581,9 @@ namespace CalvoNor.Net.DatenExport
 
                         // Turns the nominal volume into the operating volume for the same mass
                         // flow, using the ratio of standard to actual density.
-                        double nennvolumen = x * (standardDichte / effektiveLuftstromDichte);
+                        double betriebsvolumenstrom = x * (standardDichte / effektiveLuftstromDichte);
 
-                        double p = m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, nennvolumen);
+                        double p = m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
                         return p;
                     }
                 case DatenExportGrösseTypen.MassenstromProSekunde:
