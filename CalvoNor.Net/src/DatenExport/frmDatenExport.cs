@@ -540,8 +540,8 @@ namespace CalvoNor.Net.DatenExport
         private double BerechneSpaltGeschwindigkeitBeiX(int abstandTyp, int kante, double aktiveBreite, double x)
         {
 
-            var yGrösseEintrag = (DatenExportGrösseEintrag)cbXAchse.SelectedItem;
-            switch (yGrösseEintrag.TypedValue)
+            var xGrösseEintrag = (DatenExportGrösseEintrag)cbXAchse.SelectedItem;
+            switch (xGrösseEintrag.TypedValue)
             {
                 case DatenExportGrösseTypen.Druckverlust:
                     return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiDruckverlust(abstandTyp, kante, aktiveBreite, x, false, HoleEnvironmentMode());
