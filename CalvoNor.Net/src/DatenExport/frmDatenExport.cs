@@ -400,20 +400,20 @@ namespace CalvoNor.Net.DatenExport
                 {
                     // Each failure, in this conversion or in the y calculation, is caught below.
                     // It only empties that cell and keeps the rest of the row.
-                    double p = this.BerechneSpaltGeschwindigkeitBeiX(abstand, kante, aktiveBreite, x);
+                    double spaltGeschwindigkeit = this.BerechneSpaltGeschwindigkeitBeiX(abstand, kante, aktiveBreite, x);
 
                     var grösseEintrag = (DatenExportGrösseEintrag)cbYAchse.SelectedItem;
                     switch (grösseEintrag.TypedValue)
                     {
                         case DatenExportGrösseTypen.Druckverlust:
-                            yWert = m_DatenExportStrategy.BerechneDruckverlust(abstand, kante, aktiveBreite, p, false, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneDruckverlust(abstand, kante, aktiveBreite, spaltGeschwindigkeit, false, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.StdDruckverlust:
-                            yWert = m_DatenExportStrategy.BerechneDruckverlust(abstand, kante, aktiveBreite, p, true, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneDruckverlust(abstand, kante, aktiveBreite, spaltGeschwindigkeit, true, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.Betriebsvolumen:
                             {
-                                double massenstrom = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, p, aktiveBreite);
+                                double massenstrom = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, spaltGeschwindigkeit, aktiveBreite);
                                 double luftstromDichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                                 // kg/s to m3/h at operating density: 0.5 kg/s at 1.2 kg/m3 gives
                                 // 0.5 * 3600 / 1.2 = 1500 m3/h.
@@ -422,7 +422,7 @@ namespace CalvoNor.Net.DatenExport
                             break;
                         case DatenExportGrösseTypen.Nennvolumen:
                             {
-                                double massenstrom = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, p, aktiveBreite);
+                                double massenstrom = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, spaltGeschwindigkeit, aktiveBreite);
 
                                 // Nominal volume uses the nominal density for the altitude handed
                                 // over in ÜbernehmeEintrittswerte.
@@ -431,31 +431,31 @@ namespace CalvoNor.Net.DatenExport
                             }
                             break;
                         case DatenExportGrösseTypen.MassenstromProSekunde:
-                            yWert = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, p, aktiveBreite);
+                            yWert = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, spaltGeschwindigkeit, aktiveBreite);
                             break;
                         case DatenExportGrösseTypen.MassenstromProStunde:
-                            yWert = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, p, aktiveBreite) * 3600;
+                            yWert = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, spaltGeschwindigkeit, aktiveBreite) * 3600;
                             break;
                         case DatenExportGrösseTypen.RWZTrocken:
-                            yWert = m_DatenExportStrategy.BerechneTrockenWirkungsgrad(abstand, kante, aktiveBreite, p, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneTrockenWirkungsgrad(abstand, kante, aktiveBreite, spaltGeschwindigkeit, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.RWZFeucht:
-                            yWert = m_DatenExportStrategy.BerechneFeuchtWirkungsgrad(abstand, kante, aktiveBreite, p, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneFeuchtWirkungsgrad(abstand, kante, aktiveBreite, spaltGeschwindigkeit, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.Rückfeuchtzahl:
-                            yWert = m_DatenExportStrategy.BerechneRückfeuchtzahl(abstand, kante, aktiveBreite, p, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneRückfeuchtzahl(abstand, kante, aktiveBreite, spaltGeschwindigkeit, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.RückfeuchtzahlWinterKurve:
-                            yWert = m_DatenExportStrategy.BerechneRFZKurvenwert(abstand, kante, aktiveBreite, p, false, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneRFZKurvenwert(abstand, kante, aktiveBreite, spaltGeschwindigkeit, false, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.RückfeuchtzahlSommerKurve:
-                            yWert = m_DatenExportStrategy.BerechneRFZKurvenwert(abstand, kante, aktiveBreite, p, true, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneRFZKurvenwert(abstand, kante, aktiveBreite, spaltGeschwindigkeit, true, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.KWert:
-                            yWert = m_DatenExportStrategy.BerechnekWert(abstand, kante, aktiveBreite, p, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechnekWert(abstand, kante, aktiveBreite, spaltGeschwindigkeit, HoleEnvironmentMode());
                             break;
                         case DatenExportGrösseTypen.DruckverlustErhöhung:
-                            yWert = m_DatenExportStrategy.BerechneDruckverlustErhöhung(abstand, kante, aktiveBreite, p, HoleEnvironmentMode());
+                            yWert = m_DatenExportStrategy.BerechneDruckverlustErhöhung(abstand, kante, aktiveBreite, spaltGeschwindigkeit, HoleEnvironmentMode());
                             break;
                         default:
                             // Velocity types, kept out of the y-axis list, land here and yield
