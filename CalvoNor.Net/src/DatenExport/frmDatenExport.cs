@@ -308,20 +308,20 @@ namespace CalvoNor.Net.DatenExport
                 }
             }
 
+            var builderCsv = new StringBuilder();
             var builderTab = new StringBuilder();
-            var builderSemiColon = new StringBuilder();
 
             // The first two lines record version, mode and entry conditions, so a pasted table
             // shows what it was computed for.
             string loggingText = "Winpoly.Net V" + AppUpdaterUtilities.GetApplicationVersion() + " " + HoleEnvironmentMode().ToString() + Environment.NewLine;
 
+            builderCsv.Append(loggingText);
             builderTab.Append(loggingText);
-            builderSemiColon.Append(loggingText);
 
             string environmentData = HoleUmgebungsdaten() +Environment.NewLine;
 
+            builderCsv.Append(environmentData);
             builderTab.Append(environmentData);
-            builderSemiColon.Append(environmentData);
 
 
             foreach (var data in datenreihen)
@@ -329,24 +329,24 @@ namespace CalvoNor.Net.DatenExport
                 for (int i = 0; i < data.Count; i++)
                 {
                     var dataElement = data[i];
+                    builderCsv.Append(dataElement);
                     builderTab.Append(dataElement);
-                    builderSemiColon.Append(dataElement);
 
                     if (i < data.Count - 1)
                     {
-                        // builderTab gets the culture's list separator and builderSemiColon the
-                        // tab; the two texts are passed in that order below.
-                        builderTab.Append(CultureInfo.CurrentCulture.TextInfo.ListSeparator);
-                        builderSemiColon.Append('\t');
+                        // builderCsv gets the culture's list separator and builderTab the
+                        // tab.
+                        builderCsv.Append(CultureInfo.CurrentCulture.TextInfo.ListSeparator);
+                        builderTab.Append('\t');
                     }
                 }
+                builderCsv.Append(Environment.NewLine);
                 builderTab.Append(Environment.NewLine);
-                builderSemiColon.Append(Environment.NewLine);
             }
 
             // The tab-separated text goes as the first argument, the list-separated text as the
             // second.
-            ClipbardUtilities.SetToClipboard(builderSemiColon.ToString(), builderTab.ToString());
+            ClipbardUtilities.SetToClipboard(builderTab.ToString(), builderCsv.ToString());
         }
 
         private string HoleUmgebungsdaten()
