@@ -141,7 +141,7 @@ namespace CalvoNor.Net.DatenExport
         /// Any exception from Berechnen, for example an unparsable x range, is shown in a message
         /// box instead of escaping the event.
         /// </summary>
-        private void button4_Click(object sender, EventArgs e)
+        private void buttonInZwischenablage_Click(object sender, EventArgs e)
         {
             try
             {

@@ -111,7 +111,7 @@ namespace CalvoNor.Net.DatenExport
             this.buttonInZwischenablage.TabIndex = 18;
             this.buttonInZwischenablage.Text = "Datenreihen in Zwischenablage";
             this.buttonInZwischenablage.UseVisualStyleBackColor = true;
-            this.buttonInZwischenablage.Click += new System.EventHandler(this.button4_Click);
+            this.buttonInZwischenablage.Click += new System.EventHandler(this.buttonInZwischenablage_Click);
             // 
             // label1
             // 

@@ -195,7 +195,7 @@ namespace CalvoNor.Net.DatenExport
         /// <summary>
         /// Any error from the calculation is shown in a message box instead of ending the dialog.
         /// </summary>
-        private void button4_Click(object sender, EventArgs e)
+        private void buttonInZwischenablage_Click(object sender, EventArgs e)
         {
             try
             {
@@ -209,7 +209,7 @@ namespace CalvoNor.Net.DatenExport
 
         /// <summary>
         /// Does nothing until a type is selected; parse errors from the x range or the box texts
-        /// reach button4_Click as exceptions.
+        /// reach buttonInZwischenablage_Click as exceptions.
         /// </summary>
         private void Berechnen()
         {
@@ -258,7 +258,7 @@ namespace CalvoNor.Net.DatenExport
                 double eingegebneBreite1 = eingegebneBreite;
                 try
                 {
-                    // The cursor is reset in finally, so an exception reaching button4_Click does
+                    // The cursor is reset in finally, so an exception reaching buttonInZwischenablage_Click does
                     // not leave the wait cursor.
                     Cursor = Cursors.WaitCursor;
 
@@ -1173,7 +1173,7 @@ namespace CalvoNor.Net.DatenExport
             this.buttonInZwischenablage.TabIndex = 20;
             this.buttonInZwischenablage.Text = "Datenreihen in Zwischenablage";
             this.buttonInZwischenablage.UseVisualStyleBackColor = true;
-            this.buttonInZwischenablage.Click += new System.EventHandler(this.button4_Click);
+            this.buttonInZwischenablage.Click += new System.EventHandler(this.buttonInZwischenablage_Click);
             // 
             // label1
             // 
