@@ -557,8 +557,7 @@ namespace CalvoNor.Net.DatenExport
                     double luftstromDichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                     const double stdLuftstromDichte = 1.2;
 
-                    double x2 = x * 2;
-                    return x2 * (stdLuftstromDichte / luftstromDichte);
+                    return x * 2 * (stdLuftstromDichte / luftstromDichte);
 
                 case DatenExportGrösseTypen.Spaltgeschwindigkeit:
                     return x;
@@ -567,10 +566,7 @@ namespace CalvoNor.Net.DatenExport
                         double luftstromDichte1 = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                         const double stdLuftstromDichte1 = 1.2;
 
-                        double x1 = x;
-                        double std = x1 * (stdLuftstromDichte1 / luftstromDichte1);
-
-                        return std;
+                        return x * (stdLuftstromDichte1 / luftstromDichte1);
                     }
                 case DatenExportGrösseTypen.Betriebsvolumen:
                     return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, x);
@@ -583,8 +579,7 @@ namespace CalvoNor.Net.DatenExport
                         // flow, using the ratio of standard to actual density.
                         double betriebsvolumenstrom = x * (standardDichte / effektiveLuftstromDichte);
 
-                        double p = m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
-                        return p;
+                        return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
                     }
                 case DatenExportGrösseTypen.MassenstromProSekunde:
                     {
@@ -593,8 +588,7 @@ namespace CalvoNor.Net.DatenExport
                         double dichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                         // Example: 0.6 kg/s at density 1.2 gives 0.6 / 1.2 * 3600 = 1800 m3/h.
                         double betriebsvolumenstrom = massenstrom / dichte * 3600;
-                        double p = m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
-                        return p;
+                        return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
                     }
                 case DatenExportGrösseTypen.MassenstromProStunde:
                     {
@@ -604,8 +598,7 @@ namespace CalvoNor.Net.DatenExport
                         // No factor of 3600 because x is already per hour: 1200 kg/h at density
                         // 1.2 gives 1000 m3/h.
                         double betriebsvolumenstrom = massenstrom / dichte;
-                        double p = m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
-                        return p;
+                        return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
                     }
                 default:
                     throw new ArgumentOutOfRangeException();
