@@ -136,8 +136,6 @@ namespace CalvoNor.Net
                 // gets no message at all.
                 if(quellDatei.EndsWith("GT.DAT", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    string destFile = vollerQuellDateinamen;
-
                     try
                     {
                         // The flag is cleared before copying, so a failed copy or deserialize
@@ -148,9 +146,9 @@ namespace CalvoNor.Net
                         // On the server standard path a plain copy is not used; the file goes
                         // through the privileged copy instead.
                         if(!istServerStandardPfad)
-                            File.Copy(destFile, AllgemeineParameter.KundentypenFilename, true);
+                            File.Copy(vollerQuellDateinamen, AllgemeineParameter.KundentypenFilename, true);
                         else
-                            Utilities.CopyFilePrivileged(destFile, AllgemeineParameter.KundentypenFilename);
+                            Utilities.CopyFilePrivileged(vollerQuellDateinamen, AllgemeineParameter.KundentypenFilename);
                     }
                     catch(Exception)
                     {
