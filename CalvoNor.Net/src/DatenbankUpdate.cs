@@ -210,11 +210,11 @@ namespace CalvoNor.Net
                     //try to load the table..
                     try
                     {
-                        string com = AllgemeineParameter.LadePreisfaktorenTabelle(null, datenbankPfad, preisFaktorenTyp);
+                        string geladeneDatei = AllgemeineParameter.LadePreisfaktorenTabelle(null, datenbankPfad, preisFaktorenTyp);
 
                         // An empty result tells the user a more current price file already exists,
                         // and is not counted as a success.
-                        if(!string.IsNullOrEmpty(com))
+                        if(!string.IsNullOrEmpty(geladeneDatei))
                             bDateiUpdatedErfolgreich = true;
                         else
                         {
