@@ -43,7 +43,7 @@ namespace CalvoNor.Net
 		{
 			// wird bei AC benutzt um den richtigen Flächen typ zu finden - der theoretisch nie null sein darf
 			int? durchEativität = null;
-			int? durchEativitätKleinerAlsFlächenTyp = null;
+			int? grössterFlächenTypKleinerAlsFlächenTyp = null;
 
 			foreach (TypDichtigkeitsdaten position in DichtigkeitsdatenPositionen)
 			{
@@ -64,10 +64,10 @@ namespace CalvoNor.Net
 
 					if (position.FlächenTyp < flächenTyp)
 					{
-						if (durchEativitätKleinerAlsFlächenTyp == null || (position.FlächenTyp > durchEativitätKleinerAlsFlächenTyp))
+						if (grössterFlächenTypKleinerAlsFlächenTyp == null || (position.FlächenTyp > grössterFlächenTypKleinerAlsFlächenTyp))
 						{
 							// hole den größen Eativitäts Typen unter dem Angegebenen
-							durchEativitätKleinerAlsFlächenTyp = position.FlächenTyp;
+							grössterFlächenTypKleinerAlsFlächenTyp = position.FlächenTyp;
 						}
 
 					}
@@ -76,9 +76,9 @@ namespace CalvoNor.Net
 			}
 
 			// bis hier hin müsste er kommen falls er keine passende Position gefunden hat
-			if (durchEativitätKleinerAlsFlächenTyp != null)
+			if (grössterFlächenTypKleinerAlsFlächenTyp != null)
 			{
-				return durchEativitätKleinerAlsFlächenTyp.Value;
+				return grössterFlächenTypKleinerAlsFlächenTyp.Value;
 			}
 			else
 			{
