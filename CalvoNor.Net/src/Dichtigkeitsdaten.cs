@@ -42,7 +42,7 @@ namespace CalvoNor.Net
 		public static int HoleBestenFlächenTypFürAC(int flächenTyp)
 		{
 			// wird bei AC benutzt um den richtigen Flächen typ zu finden - der theoretisch nie null sein darf
-			int? durchEativität = null;
+			int? kleinsterFlächenTyp = null;
 			int? grössterFlächenTypKleinerAlsFlächenTyp = null;
 
 			foreach (TypDichtigkeitsdaten position in DichtigkeitsdatenPositionen)
@@ -55,10 +55,10 @@ namespace CalvoNor.Net
 						return flächenTyp;
 
 					}
-					else if (durchEativität == null || (position.FlächenTyp < durchEativität))
+					else if (kleinsterFlächenTyp == null || (position.FlächenTyp < kleinsterFlächenTyp))
 					{
 						// hole den kleinsten Typ für den Fall keine Position zu finden ist.
-						durchEativität = position.FlächenTyp;
+						kleinsterFlächenTyp = position.FlächenTyp;
 					}
 
 
@@ -83,7 +83,7 @@ namespace CalvoNor.Net
 			else
 			{
 				// With no AC entry at all this throws InvalidOperationException.
-				return durchEativität.Value;
+				return kleinsterFlächenTyp.Value;
 			}
 		}
 
