@@ -53,7 +53,7 @@ namespace CalvoNor.Net
             // Subscribes through the PrintDocument property, which returns m_PrintDocument, so
             // this must stay after the document is created.
             PrintDocument.BeginPrint += PrintDocument_BeginPrint;
-            m_PrintDocument.PrintPage += new PrintPageEventHandler(this.printDocument1_PrintPage);
+            m_PrintDocument.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
             // With false, drawing coordinates start at the printable area of the page, not at the
             // margins.
             m_PrintDocument.OriginAtMargins = false;
@@ -182,7 +182,7 @@ namespace CalvoNor.Net
         /// <summary>
         /// Runs once per page. HasMorePages is never set, so every job has exactly one page.
         /// </summary>
-        private void printDocument1_PrintPage( object sender, PrintPageEventArgs e )
+        private void PrintDocument_PrintPage( object sender, PrintPageEventArgs e )
         {
             // Without a product the page stays blank.
             if( m_Context.Produkt == null )
