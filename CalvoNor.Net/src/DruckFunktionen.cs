@@ -175,7 +175,7 @@ namespace CalvoNor.Net
                             // A height of 0 leaves the height unlimited, so the text wraps within
                             // the width. l reports how many lines it needs.
                             SizeF sizeTextAusgabe = g.MeasureString(text, standard_Schrift,
-                                new SizeF(maxX.Value - (float)x, 0), format, out c, out l);
+                                new SizeF(maxX.Value - x, 0), format, out c, out l);
                             zeilen = l;
                             if (!nurZeilenBerechnen) { 
                                 g.DrawString(text, standard_Schrift, pinsel,
