@@ -62,10 +62,8 @@ namespace CalvoNor.Net
             // One hundredth of an inch is 0.254 mm, so 100 units become 25.4 mm.
             const float UMRECHNER = 0.254f;
 
-            System.Drawing.RectangleF result = new RectangleF(rect.Left * UMRECHNER, rect.Top * UMRECHNER,
+            return new RectangleF(rect.Left * UMRECHNER, rect.Top * UMRECHNER,
                 rect.Width * UMRECHNER, rect.Height * UMRECHNER);
-
-            return result;
         }
 
 
@@ -111,8 +109,7 @@ namespace CalvoNor.Net
 
             using (Font fo = HoleFont(textTyp))
             {
-                SizeF text_size = g.MeasureString(text, fo);
-                return text_size;
+                return g.MeasureString(text, fo);
             }
         }
 
@@ -220,8 +217,7 @@ namespace CalvoNor.Net
         {
             // The three heading types are bold, all others regular. All use Tahoma 9 pt.
             FontStyle style = (typ == TextTyp.FarbigeÜberschrift || typ == TextTyp.Überschrift || typ == TextTyp.ÜberschriftWeiss ? FontStyle.Bold : FontStyle.Regular);
-            Font result = new Font("Tahoma", 9, style);
-            return result;
+            return new Font("Tahoma", 9, style);
         }
 
     }
