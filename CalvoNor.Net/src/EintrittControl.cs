@@ -430,7 +430,7 @@ namespace CalvoNor.Net
         /// Gibt die Id der Meldung zurück, die angezeigt werden soll, falls nicht alle Bedingungen
         /// für die Fortluft und Außenluft erfüllt sind.
         /// </summary>
-        public string HohleFehlendeEingabeMeldungId()
+        public string HoleFehlendeEingabeMeldungId()
         {
             // Checks the exhaust air first, then the outside air. Within each stream the order is
             // flow, temperature, alternative humidity, absolute humidity. Only the first missing

@@ -151,11 +151,11 @@ namespace CalvoNor.Net
             string textId;
             if (fall == Fall.Fall1)
             {
-                textId = eintrittControlFall1.HohleFehlendeEingabeMeldungId();
+                textId = eintrittControlFall1.HoleFehlendeEingabeMeldungId();
             }
             else
             {
-                textId = eintrittControlFall2.HohleFehlendeEingabeMeldungId();
+                textId = eintrittControlFall2.HoleFehlendeEingabeMeldungId();
             }
 
             if (string.IsNullOrEmpty(textId))

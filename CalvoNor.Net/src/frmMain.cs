@@ -305,11 +305,11 @@ namespace CalvoNor.Net
 
 			if (fall == Fall.Fall1)
 			{
-				meldungId = eintrittControlFall1.HohleFehlendeEingabeMeldungId();
+				meldungId = eintrittControlFall1.HoleFehlendeEingabeMeldungId();
 			}
 			else
 			{
-				meldungId = eintrittControlFall2.HohleFehlendeEingabeMeldungId();
+				meldungId = eintrittControlFall2.HoleFehlendeEingabeMeldungId();
 			}
 
 			if (String.IsNullOrEmpty(meldungId))
