@@ -1054,26 +1054,26 @@ namespace CalvoNor.Net
                 {
                         // in m³ pro h ==> m³ pro s:
                     const double dichteStd = 1.200;
-                    // Despite its name, this holds alteMenge * 1.2 / HourToSeconds. That is the
-                    // same scale the Massenstrom branch multiplies back out, and it is returned
-                    // unchanged when the target is mass flow.
-                    double massenStromKgProH = alteMenge / Constants.HourToSeconds * dichteStd;
+                    // This holds alteMenge * 1.2 / HourToSeconds. That is the same scale the
+                    // Massenstrom branch multiplies back out, and it is returned unchanged when
+                    // the target is mass flow.
+                    double massenStromKgProS = alteMenge / Constants.HourToSeconds * dichteStd;
 
                     if (neuerTyp == AllgemeineTypen.VolumenstromTyp.EffektivesVolumen)
                     {
                         double effDichte = HXFormeln.BerechneDichteMitRelativerFeuchte(temp, m_Tauscher.Umgebung.Level, relFeuchte);
-                        double umgerechneterEffVolumenstrom = massenStromKgProH * Constants.HourToSeconds / effDichte;
+                        double umgerechneterEffVolumenstrom = massenStromKgProS * Constants.HourToSeconds / effDichte;
                         return umgerechneterEffVolumenstrom;
                     }
                     else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.NennVolumen)
                     {
                         double nennDichte = HXFormeln.BerechneNennvolumenDichte(m_Tauscher.Umgebung.Level);
-                        double umgerechneterNennVolumenstrom = massenStromKgProH * Constants.HourToSeconds / nennDichte;
+                        double umgerechneterNennVolumenstrom = massenStromKgProS * Constants.HourToSeconds / nennDichte;
                         return umgerechneterNennVolumenstrom;
                     }
                     else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.Massenstrom)
                     {
-                        return massenStromKgProH;
+                        return massenStromKgProS;
                     }
                     else
                     {
