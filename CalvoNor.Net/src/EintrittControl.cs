@@ -1062,14 +1062,12 @@ namespace CalvoNor.Net
                     if (neuerTyp == AllgemeineTypen.VolumenstromTyp.EffektivesVolumen)
                     {
                         double effDichte = HXFormeln.BerechneDichteMitRelativerFeuchte(temp, m_Tauscher.Umgebung.Level, relFeuchte);
-                        double umgerechneterEffVolumenstrom = massenStromKgProS * Constants.HourToSeconds / effDichte;
-                        return umgerechneterEffVolumenstrom;
+                        return massenStromKgProS * Constants.HourToSeconds / effDichte;
                     }
                     else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.NennVolumen)
                     {
                         double nennDichte = HXFormeln.BerechneNennvolumenDichte(m_Tauscher.Umgebung.Level);
-                        double umgerechneterNennVolumenstrom = massenStromKgProS * Constants.HourToSeconds / nennDichte;
-                        return umgerechneterNennVolumenstrom;
+                        return massenStromKgProS * Constants.HourToSeconds / nennDichte;
                     }
                     else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.Massenstrom)
                     {
@@ -1100,8 +1098,7 @@ namespace CalvoNor.Net
 
                         // This is the inverse of the factor the volume branches use, so a round
                         // trip through mass flow returns the starting value.
-                        double umgerechneterVolumenstrom = alteMenge * Constants.HourToSeconds / dichte;
-                        return umgerechneterVolumenstrom;
+                        return alteMenge * Constants.HourToSeconds / dichte;
 
                     }
                 case AllgemeineTypen.VolumenstromTyp.EffektivesVolumen:
@@ -1113,14 +1110,12 @@ namespace CalvoNor.Net
                         if (neuerTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
                         {
                             const double dichteStd = 1.200;
-                            double umgerechneterCStdVolumenstrom = massenStromKgProS * Constants.HourToSeconds / dichteStd;
-                            return umgerechneterCStdVolumenstrom;
+                            return massenStromKgProS * Constants.HourToSeconds / dichteStd;
                         }
                         else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.NennVolumen)
                         {
                             double nennDichte = HXFormeln.BerechneNennvolumenDichte(m_Tauscher.Umgebung.Level);
-                            double umgerechneterNennVolumenstrom = massenStromKgProS * Constants.HourToSeconds / nennDichte;
-                            return umgerechneterNennVolumenstrom;
+                            return massenStromKgProS * Constants.HourToSeconds / nennDichte;
                         }
                         else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.Massenstrom)
                         {
@@ -1140,14 +1135,12 @@ namespace CalvoNor.Net
                         if (neuerTyp == AllgemeineTypen.VolumenstromTyp.EffektivesVolumen)
                         {
                             double effDichte = HXFormeln.BerechneDichteMitRelativerFeuchte(temp, m_Tauscher.Umgebung.Level, relFeuchte);
-                            double umgerechneterEffVolumenstrom = massenStromKgProS * Constants.HourToSeconds / effDichte;
-                            return umgerechneterEffVolumenstrom;
+                            return massenStromKgProS * Constants.HourToSeconds / effDichte;
                         }
                         else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
                         {
                             const double dichteStd = 1.200;
-                            double umgerechneterCStdVolumenstrom = massenStromKgProS * Constants.HourToSeconds / dichteStd;
-                            return umgerechneterCStdVolumenstrom;
+                            return massenStromKgProS * Constants.HourToSeconds / dichteStd;
                         }
                         else if (neuerTyp == AllgemeineTypen.VolumenstromTyp.Massenstrom)
                         {
