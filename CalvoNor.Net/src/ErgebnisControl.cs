@@ -117,7 +117,7 @@ namespace CalvoNor.Net
                 {
                     ausw.Precision = zeile.AusgabeInfos[0].Genauigkeit;
                     ausw.PhysicalQuantityType = zeile.AusgabeInfos[0].Grösse;
-                    ausw.Value = (double?)wert;
+                    ausw.Value = wert;
                     if (zweiter != null)
                     {
                         // AusgabeInfos[0] describes the main value and AusgabeInfos[1] the second
@@ -150,7 +150,7 @@ namespace CalvoNor.Net
                 {
                     abw.Precision = zeile.AusgabeInfos[0].Genauigkeit;
                     abw.PhysicalQuantityType = zeile.AusgabeInfos[0].Grösse;
-                    abw.Value = (double?)wert;
+                    abw.Value = wert;
                     if (zweiter != null)
                     {
                         NumberValueOutputDescription wertBeschreibung = new NumberValueOutputDescription(
