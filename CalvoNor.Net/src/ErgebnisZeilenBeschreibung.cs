@@ -49,9 +49,7 @@ namespace CalvoNor.Net
         /// </summary>
         internal bool IstFallUnterstützt( Fall fall )
         {
-            var result = (UnterstützteFälle == Fall.Beide) || (UnterstützteFälle == fall);
-
-            return result;
+            return (UnterstützteFälle == Fall.Beide) || (UnterstützteFälle == fall);
         }
 
         #endregion
@@ -62,8 +60,7 @@ namespace CalvoNor.Net
         /// </summary>
         internal bool IstLuftTypUnterstützt( LuftTyp luftTyp )
         {
-            var result = UnterstützteLuftTypen == LuftTyp.Beide || UnterstützteLuftTypen == luftTyp;
-            return result;
+            return UnterstützteLuftTypen == LuftTyp.Beide || UnterstützteLuftTypen == luftTyp;
         }
     }
 
