@@ -336,7 +336,7 @@ namespace CalvoNor.Net
                 double flansch = txtFlansch.Value;
                 if (!txtFlansch.IsValid)
                 {
-                    flansch = 25;
+                    flansch = GD.DefaultFlanschBreite;
                     txtFlansch.Value = flansch;
                 }
                 m_Fall1Tauscher.m_Flansch = flansch;
