@@ -221,12 +221,12 @@ namespace CalvoNor.Net
         /// A standard entry matches only when both the name and the exact conductivity agree;
         /// otherwise the material counts as custom and -1 is returned.
         /// </summary>
-        private int SucheMaterialIndex(GD m_Fall1Tauscher)
+        private int SucheMaterialIndex(GD tauscher)
         {
             int index = 0;
             foreach (MaterialEintrag eintrag in cbGDMaterial.Items)
             {
-                if (eintrag.IstMaterial(m_Fall1Tauscher.Material) && eintrag.Wärmeleitfähigkeit == m_Fall1Tauscher.lambda_mat)
+                if (eintrag.IstMaterial(tauscher.Material) && eintrag.Wärmeleitfähigkeit == tauscher.lambda_mat)
                 {
                     return index;
                 }
