@@ -112,8 +112,7 @@ namespace CalvoNor.Net
 
 		protected override Image HoleBild()
 		{
-			Image bild = GDUtilities.HoleTauscherBild(m_Tauscher);
-			return bild;
+			return GDUtilities.HoleTauscherBild(m_Tauscher);
 		}
 
 		/// <summary>
