@@ -329,7 +329,7 @@ namespace CalvoNor.Net
 				m_Fall1Tauscher.Material = "Edelstahl 1.4301";
 				m_Fall2Tauscher.Material = m_Fall1Tauscher.Material;
 
-				m_Fall1Tauscher.lambda_mat = 20.8;
+				m_Fall1Tauscher.lambda_mat = GDUtilities.StandardLeitfähigkeit;
 				m_Fall2Tauscher.lambda_mat = m_Fall1Tauscher.lambda_mat;
 			}
 
@@ -381,7 +381,7 @@ namespace CalvoNor.Net
 				m_Fall1Tauscher.Material = "Edelstahl 1.4301";
 				m_Fall2Tauscher.Material = m_Fall1Tauscher.Material;
 
-				m_Fall1Tauscher.lambda_mat = 20.8;
+				m_Fall1Tauscher.lambda_mat = GDUtilities.StandardLeitfähigkeit;
 				m_Fall2Tauscher.lambda_mat = m_Fall1Tauscher.lambda_mat;
 			}
 
