@@ -92,8 +92,7 @@ namespace CalvoNor.Net
 
 		public IProduktDatenObjekt Deserialize(Stream stream)
 		{
-			GD tauscher = GD.Deserialize(stream);
-			return tauscher;
+			return GD.Deserialize(stream);
 		}
 	}
 }
