@@ -19,8 +19,7 @@ namespace CalvoNor.Net
             var formatter = new BinaryFormatter();
             formatter.AssemblyFormat = FormatterAssemblyStyle.Simple;
             formatter.Binder = new SimpleBinder();
-            var datenObjekt = (IProduktDatenObjekt)formatter.Deserialize(stream);
-            return datenObjekt;
+            return (IProduktDatenObjekt)formatter.Deserialize(stream);
         }
     }
 }
