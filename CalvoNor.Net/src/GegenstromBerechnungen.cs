@@ -447,10 +447,10 @@ namespace CalvoNor.Net
             tauscher.AustrittAussenluftFeuchtTemperatur = hx.FeuchtTemperaturBeiTrockenTemperaturUndAbsoluterFeuchte(temperatur22, absoluteFeuchte22);
             tauscher.AustrittAbluftFeuchtTemperatur = hx.FeuchtTemperaturBeiTrockenTemperaturUndAbsoluterFeuchte(temperatur12, absoluteFeuchte12);
 
-            var berechneEvrerelTemperaturen = tauscher.GegenstromTyp.Baureihe == GegenstromTypen.Baureihe.CV;
+            var mitFeuchteÜbertragung = tauscher.GegenstromTyp.Baureihe == GegenstromTypen.Baureihe.CV;
 
             double rückfeuchteZahlAussenluft = 0;
-            if (berechneEvrerelTemperaturen)
+            if (mitFeuchteÜbertragung)
             {
                 rückfeuchteZahlAussenluft = BerechneRFZAussenluft(absoluteFeuchte11, absoluteFeuchte21, absoluteFeuchte22);
             }
@@ -458,7 +458,7 @@ namespace CalvoNor.Net
             double leistungFeucht;
             double leistungTrocken;
 
-            if (berechneEvrerelTemperaturen)
+            if (mitFeuchteÜbertragung)
             {   
                 double enthalpieAussenluft21 = GegenstromUtilities.BerechneEnthalpieAusTempUndFeuchte(tauscher.T21, absoluteFeuchte21);
                 double enthalpieAussenluft22 = GegenstromUtilities.BerechneEnthalpieAusTempUndFeuchte(temperatur22, absoluteFeuchte22);
@@ -620,7 +620,7 @@ namespace CalvoNor.Net
             tauscher.ErgebnisAussenluftSensibleEffektivitätTrocken = BerechneSensibleEffektivität(tauscher.EintrittAussenluftMassenstrom, tauscher.EintrittAbluftMassenstrom, tauscher.ErgebnisAussenluftRückwärmezahlTrocken);
             tauscher.ErgebnisAussenluftSensibleEffektivitätFeucht = BerechneSensibleEffektivität(tauscher.EintrittAussenluftMassenstrom, tauscher.EintrittAbluftMassenstrom, tauscher.ErgebnisAussenluftRückwärmezahlFeucht);
 
-            if (berechneEvrerelTemperaturen)
+            if (mitFeuchteÜbertragung)
             {
                 tauscher.ErgebnisAussenluftLatenteEffektivität = BerechneLatenteEffektivität(tauscher.EintrittAussenluftMassenstrom, tauscher.EintrittAbluftMassenstrom, tauscher.ErgebnisAussenluftRückfeuchtezahl);
             }
@@ -1384,11 +1384,11 @@ namespace CalvoNor.Net
                 massenstromVerhältnis = 1 / massenstromVerhältnis;
             }
 
-            var berechneEvrerelTemperaturen = typ.Baureihe == GegenstromTypen.Baureihe.CV;
+            var mitFeuchteÜbertragung = typ.Baureihe == GegenstromTypen.Baureihe.CV;
 
             //Ausströmung
             t22Trocken = (t11 - t21) * rwzTrockenErwärmendeSeite + t21; //I42
-            if (berechneEvrerelTemperaturen)
+            if (mitFeuchteÜbertragung)
             {
                 t22 = t22Trocken;
             }
@@ -1399,7 +1399,7 @@ namespace CalvoNor.Net
 
             double absoluteFeuchte22Theoretisch = 0;
 
-            if (berechneEvrerelTemperaturen)
+            if (mitFeuchteÜbertragung)
             {
                 var dichteAbluft = GegenstromUtilities.BerechneDichte(t11, höheÜberMeer, absoluteFeuchte11);
                 var dichteAuenluft = GegenstromUtilities.BerechneDichte(t21, höheÜberMeer, absoluteFeuchte21);
@@ -1463,10 +1463,10 @@ namespace CalvoNor.Net
                 // warm side carries, that is when no condensate can form. For the CV series the
                 // theoretical humidity after moisture transfer is compared instead of the inlet
                 // humidity.
-                bool wartungsmodus = maximalAbsoluteFeuchte > (berechneEvrerelTemperaturen ? absoluteFeuchte22Theoretisch : absoluteFeuchte11);
+                bool wartungsmodus = maximalAbsoluteFeuchte > (mitFeuchteÜbertragung ? absoluteFeuchte22Theoretisch : absoluteFeuchte11);
 
-                double rlf = rechner.RLFBerechnenAusEnthalpieUndFeuchte(enthalpieAußenluft, berechneEvrerelTemperaturen ? absoluteFeuchte22Theoretisch : absoluteFeuchte11);
-                if (berechneEvrerelTemperaturen)
+                double rlf = rechner.RLFBerechnenAusEnthalpieUndFeuchte(enthalpieAußenluft, mitFeuchteÜbertragung ? absoluteFeuchte22Theoretisch : absoluteFeuchte11);
+                if (mitFeuchteÜbertragung)
                 {
                     t12 = t12Trocken;
                 }
@@ -1511,12 +1511,12 @@ namespace CalvoNor.Net
                         kondensatMenge12 = 0;
 
                         t12 = t12Trocken;
-                        absoluteFeuchte12 = berechneEvrerelTemperaturen ? absoluteFeuchte22Theoretisch : absoluteFeuchte11;
+                        absoluteFeuchte12 = mitFeuchteÜbertragung ? absoluteFeuchte22Theoretisch : absoluteFeuchte11;
                     }
                 }
                 else
                 {
-                    double feuchteDelta = (berechneEvrerelTemperaturen ? absoluteFeuchte22Theoretisch : absoluteFeuchte11)  - absoluteFeuchte12;
+                    double feuchteDelta = (mitFeuchteÜbertragung ? absoluteFeuchte22Theoretisch : absoluteFeuchte11)  - absoluteFeuchte12;
                     // With humidity in g/kg and mass flow in kg/s, the factor 3.6 (3600 / 1000)
                     // gives the condensate in kg/h.
                     kondensatMenge12 = feuchteDelta * masse11 * 3.6; //G42
