@@ -1402,8 +1402,8 @@ namespace CalvoNor.Net
             if (mitFeuchteÜbertragung)
             {
                 var dichteAbluft = GegenstromUtilities.BerechneDichte(t11, höheÜberMeer, absoluteFeuchte11);
-                var dichteAuenluft = GegenstromUtilities.BerechneDichte(t21, höheÜberMeer, absoluteFeuchte21);
-                var rückfeuchtezahl = BerechneTheoretischeRückfeuchtzahl(typ, aktiveBreite, t11, masse11, dichteAbluft, t21, masse21, dichteAuenluft, mode);
+                var dichteAussenluft = GegenstromUtilities.BerechneDichte(t21, höheÜberMeer, absoluteFeuchte21);
+                var rückfeuchtezahl = BerechneTheoretischeRückfeuchtzahl(typ, aktiveBreite, t11, masse11, dichteAbluft, t21, masse21, dichteAussenluft, mode);
                 var feuchteDelta = swapNeeded ? (absoluteFeuchte11 - absoluteFeuchte21) : (absoluteFeuchte11 - absoluteFeuchte21);
                 var feuchteDeltaTheoretisch = (absoluteFeuchte11 - absoluteFeuchte21) / massenstromVerhältnis;
 
