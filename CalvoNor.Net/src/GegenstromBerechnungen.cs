@@ -1282,13 +1282,13 @@ namespace CalvoNor.Net
 
             // Only the width without bypass is split. Example with a limit of 1000: 900 gives 0,
             // 1800 gives 1, and 2600 gives 2, or 3 with a centred bypass.
-            double minusWas = breite - bypassBreite;
-            if (minusWas <= grenzeZumGroßen4erAnstatt5er)
+            double breiteOhneBypass = breite - bypassBreite;
+            if (breiteOhneBypass <= grenzeZumGroßen4erAnstatt5er)
             {
                 // nur ein Produkt
                 return 0;
             }
-            if (minusWas <= 2 * grenzeZumGroßen4erAnstatt5er)
+            if (breiteOhneBypass <= 2 * grenzeZumGroßen4erAnstatt5er)
             {
                 // zwei Produkte
                 return 1;
@@ -1298,7 +1298,7 @@ namespace CalvoNor.Net
             // stay within the limit.
             if (bypassMitte == true)
             {
-                if (minusWas / 4 > grenzeZumGroßen4erAnstatt5er)
+                if (breiteOhneBypass / 4 > grenzeZumGroßen4erAnstatt5er)
                 {
                     //Breite überschritten
                     throw new WinpolyException(WinpolyExceptionType.BreiteUngültig);
@@ -1306,7 +1306,7 @@ namespace CalvoNor.Net
                 return 3;
             }
 
-            if (minusWas / 3 > grenzeZumGroßen4erAnstatt5er)
+            if (breiteOhneBypass / 3 > grenzeZumGroßen4erAnstatt5er)
             {
                 //Breite überschritten
                 throw new WinpolyException(WinpolyExceptionType.BreiteUngültig);
