@@ -1420,8 +1420,7 @@ namespace CalvoNor.Net
                 {
                     // Notwendig wenn die absolute Feuchte auf der Außenluftseite auf den Max-Wert begrenzt wird.
                     // Beeinflusst absoluteFeuchte12 27.10.2013
-                    var test = (absoluteFeuchte21 - absoluteFeuchte22) / (absoluteFeuchte21 - absoluteFeuchte11);
-                    rückfeuchtezahl = test;
+                    rückfeuchtezahl = (absoluteFeuchte21 - absoluteFeuchte22) / (absoluteFeuchte21 - absoluteFeuchte11);
                 }
 
                 absoluteFeuchte22Theoretisch = absoluteFeuchte11 - feuchteDeltaTheoretisch * rückfeuchtezahl;
