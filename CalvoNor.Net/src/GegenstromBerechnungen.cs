@@ -1186,7 +1186,7 @@ namespace CalvoNor.Net
                 return null;
             }
 
-            korpus = ((double)korpusGewicht.GrundGewicht) + ((double)teilBreite) * ((double)korpusGewicht.MillimeterGewicht);
+            korpus = ((double)korpusGewicht.GrundGewicht) + teilBreite * ((double)korpusGewicht.MillimeterGewicht);
             double bypassKorpus = 0;
             double bypassKlappe = 0;
             double bypassKon = 0;
@@ -1199,7 +1199,7 @@ namespace CalvoNor.Net
                 bypassKorpus = ((double)korpusGewicht.BypassGrundGewicht) + (((double)korpusGewicht.BypassMillimeterGewicht) * ((double)bypassBreite));
                 // The flap spans all parts plus the bypass, so its length is the part width times
                 // the part count plus the bypass width.
-                double länge = ((double)teilBreite) * anzahlTeilProdukte + ((double)bypassBreite);
+                double länge = teilBreite * anzahlTeilProdukte + ((double)bypassBreite);
                 if (bypass.OhneKlappe == false)
                 {
                     // Flap materials other than the three listed are looked up under "UNBEKANNT".
@@ -1215,7 +1215,7 @@ namespace CalvoNor.Net
                     {
                         return null;
                     }
-                    bypassKlappe = ((double)klappenGewicht.GrundGewicht) + ((double)länge) * ((double)klappenGewicht.MillimeterGewicht);
+                    bypassKlappe = ((double)klappenGewicht.GrundGewicht) + länge * ((double)klappenGewicht.MillimeterGewicht);
                     if (bypass.Antriebsposition == BypassTypen.BypassAntriebsposition.InnenliegendeAntriebswelle)
                     {
                         var konGewicht = GegenstromGewichte.HoleGewichtPosition(typ, GegenstromGewichte.GruppenTyp.BypKonsole);
