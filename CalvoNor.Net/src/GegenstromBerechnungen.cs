@@ -896,8 +896,7 @@ namespace CalvoNor.Net
             double kWertABL = BerechneKWert(typ, spaltABL, environmentMode);
             double gemittelterKWert = BerechneGemitteltenKWert(kWertAUL, kWertABL);
             double heizflächeInQuadratmeter = BerechneHeizflächeInQuadratmeter(typ, aktiveBreite);
-            double wirkungsgrad = BerechneWirkungsgrad(gemittelterKWert, heizflächeInQuadratmeter, masseAUL, masseABL, berechneAULWirkungsgrad);
-            return wirkungsgrad;
+            return BerechneWirkungsgrad(gemittelterKWert, heizflächeInQuadratmeter, masseAUL, masseABL, berechneAULWirkungsgrad);
         }
 
         /// <summary>
@@ -1026,8 +1025,7 @@ namespace CalvoNor.Net
             // deduction (10 mm without flap), both given in mm. The flow is divided by 3600 to get
             // it per second.
             double daMaxAußen = (außenLuftHöhe - außenluftklappenhöhenabzug) / 1000 * (außenBreite / 1000); // 10 rechenblatt S.60
-            double bypassgeschwindigkeit = volumenstrom / 3600 / daMaxAußen;
-            return bypassgeschwindigkeit;
+            return volumenstrom / 3600 / daMaxAußen;
         }
 
         /// <summary>
@@ -1142,8 +1140,7 @@ namespace CalvoNor.Net
             double dichte)
         {
             // The gap velocity is twice the face velocity.
-            double spaltgeschwindigkeit = BerechneAnströmGeschwindigkeit(typ, aktiveBreite, masseProSekunde, dichte) * 2;
-            return spaltgeschwindigkeit;
+            return BerechneAnströmGeschwindigkeit(typ, aktiveBreite, masseProSekunde, dichte) * 2;
         }
 
         internal static double BerechneAnströmGeschwindigkeit(GegenstromTypBeschreibung typ, double aktiveBreite, double masseProSekunde,
@@ -1153,8 +1150,7 @@ namespace CalvoNor.Net
             // face area gives the face velocity.
             double volumenStromProSekunde = masseProSekunde / dichte;
             double anströmfläche = BerechneAnströmfläche(typ, aktiveBreite);
-            double anströmgeschwindigkeit = volumenStromProSekunde / anströmfläche;
-            return anströmgeschwindigkeit;
+            return volumenStromProSekunde / anströmfläche;
         }
 
         private static double BerechneAnströmfläche(GegenstromTypBeschreibung typ, double aktiveBreite)
@@ -1163,8 +1159,7 @@ namespace CalvoNor.Net
         }
         private static double BerechneHeizflächeInQuadratmeter(GegenstromTypBeschreibung typ, double aktiveBreite)
         {
-            double heizflächeInQuadratmeter = GegenstromUtilities.HoleHeizflächeInQuadratmeter(typ, aktiveBreite);
-            return heizflächeInQuadratmeter;
+            return GegenstromUtilities.HoleHeizflächeInQuadratmeter(typ, aktiveBreite);
         }
 
         private static double BerechneGemitteltenKWert(double kWert1, double kWert2)
@@ -1230,8 +1225,7 @@ namespace CalvoNor.Net
 
             // Example: a base of 10, 0.02 per mm, a part width of 800 and two parts give 2 × (10 +
             // 16) = 52 before the bypass items.
-            double gesamtGewicht = anzahlTeilProdukte * korpus + bypassKorpus + bypassKlappe + bypassKon;
-            return gesamtGewicht;
+            return anzahlTeilProdukte * korpus + bypassKorpus + bypassKlappe + bypassKon;
         }
 
         private static double BerechneRWZFeuchtFaktor(GegenstromTypBeschreibung typ)
@@ -2031,8 +2025,7 @@ namespace CalvoNor.Net
 
         private static double HoleBypassRahmenAbzug(bool ohneKlappe)
         {
-            double rahmenAbzug = !ohneKlappe ? BypassMitKlappenabzug : BypassOhneKlappenabzug;
-            return rahmenAbzug;
+            return !ohneKlappe ? BypassMitKlappenabzug : BypassOhneKlappenabzug;
         }
 
         internal static double HoleRahmenAbzug(GegenstromTypBeschreibung typ, BypassBeschreibung bypass, int anzahlTeilungen)
@@ -2042,8 +2035,7 @@ namespace CalvoNor.Net
                 int anzahlBlockprodukte = anzahlTeilungen + 1;
                 // Types below 106 lose two floor heights per block. Example: a floor height of 25
                 // and one division give 2 × (2 × 25) = 100.
-                double rahmenAbzug = anzahlBlockprodukte * (2 * HoleBodenHöhe(typ));
-                return rahmenAbzug;
+                return anzahlBlockprodukte * (2 * HoleBodenHöhe(typ));
             }
 
             // From 106 fixed deductions apply: 100, 150 with a centred bypass, and 200 once the
@@ -2085,8 +2077,7 @@ namespace CalvoNor.Net
             int anzahlTeilungen = BerechneAnzahlTeilungen(typ, breite, 0, false);
             double rahmenAbzug = HoleRahmenAbzug(typ, null, anzahlTeilungen);
             double internerRahmenAbzug = HoleInternenRahmenAbzug(typ, breite - rahmenAbzug);
-            double aktiveBreiteFinal = breite - (rahmenAbzug + internerRahmenAbzug);
-            return aktiveBreiteFinal;
+            return breite - (rahmenAbzug + internerRahmenAbzug);
         }
 
         private static double? BerechneEinfriergrenze(Gegenstrom tauscher)
