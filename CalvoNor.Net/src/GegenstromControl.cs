@@ -407,8 +407,7 @@ namespace CalvoNor.Net
 		{
 			// Produces "<case title>: <original text>"; id, type and data are kept.
 			string text = HoleFallTitel(fall) + ": " + meldung.Text;
-			Meldung ahriMeldung = new Meldung(meldung.MeldungsId, text, meldung.Typ, meldung.Daten);
-			return ahriMeldung;
+			return new Meldung(meldung.MeldungsId, text, meldung.Typ, meldung.Daten);
 		}
 
 		private string HoleFallTitel(Fall fall)
