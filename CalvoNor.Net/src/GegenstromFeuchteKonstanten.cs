@@ -45,8 +45,7 @@ namespace CalvoNor.Net
 				// .Value on an empty nullable throws.
 				GegenstromTypBeschreibung typBeschreibung = new GegenstromTypBeschreibung(typ.Baureihe.Value, typ.HöhenTyp.Value, typ.PlattenabstandTyp.Value);
 				var aktiveBreite = GegenstromBerechnungen.BerechneAktiveBreite(typBeschreibung, breite);
-				var anströmGeschwindigkeit = GegenstromBerechnungen.BerechneAnströmGeschwindigkeit(typBeschreibung, aktiveBreite, masseProSekunde, dichte);
-				return anströmGeschwindigkeit;
+				return GegenstromBerechnungen.BerechneAnströmGeschwindigkeit(typBeschreibung, aktiveBreite, masseProSekunde, dichte);
 			}
 
 			/// <summary>
@@ -59,8 +58,7 @@ namespace CalvoNor.Net
 				GegenstromTypBeschreibung typBeschreibung = new GegenstromTypBeschreibung(typ.Baureihe.Value, typ.HöhenTyp.Value, typ.PlattenabstandTyp.Value);
 				var aktiveBreite = GegenstromBerechnungen.BerechneAktiveBreite(typBeschreibung, breiteOderAktiveBreite);
 				// The last argument is always true, whatever istWinterfall holds.
-				double rwzFaktor = GegenstromFeuchteKonstanten.BerechneRWZFaktor(typBeschreibung, aktiveBreite, masseAUL, dichteAUL, masseABL, dichteABL, true, environmentMode);
-				return rwzFaktor;
+				return GegenstromFeuchteKonstanten.BerechneRWZFaktor(typBeschreibung, aktiveBreite, masseAUL, dichteAUL, masseABL, dichteABL, true, environmentMode);
 			}
 
 			#endregion Methods
@@ -117,8 +115,7 @@ namespace CalvoNor.Net
 			// The flows are passed in the order 2 then 1, so the factor's "AUL" side here is flow
 			// 2.
 			var rwzFactor = BerechneRWZFaktor(typ, aktiveBreite, masse21, dichte21, masse11, dichte11, true, environmentMode);
-			var wertSommer = rfzRawValue / rwzFactor;
-			return wertSommer;
+			return rfzRawValue / rwzFactor;
 		}
 
 		internal static double BerechneRückfeuchtzahlKurvenwert(int abstandTyp, int kantenlängeTyp, double aktiveBreite, double spaltGeschwindigkeit, bool istSommerfall, EnvironmentMode environmentMode)
@@ -150,8 +147,7 @@ namespace CalvoNor.Net
 			// divided by the efficiency at the actual ABL mass. For example, 0.80 / 0.75 ≈ 1.067.
 			var wirkungsgradMesspunkt1 = GegenstromBerechnungen.BerechneTrockenWirkungsgrad(typ, aktiveBreite, masseAUL, dichteAUL, masseAUL, dichteABL, true, environmentMode);
 			var wirkungsgradMesspunkt2 = GegenstromBerechnungen.BerechneTrockenWirkungsgrad(typ, aktiveBreite, masseAUL, dichteAUL, masseABL, dichteABL, berechneAULWirkungsgrad, environmentMode);
-			var wert = wirkungsgradMesspunkt1 / wirkungsgradMesspunkt2;
-			return wert;
+			return wirkungsgradMesspunkt1 / wirkungsgradMesspunkt2;
 		}
 
 		/// <summary>
