@@ -46,8 +46,7 @@ namespace CalvoNor.Net
 		{
 			GegenstromTypBeschreibung typ = new GegenstromTypBeschreibung(GegenstromAufbau.TypFilter.Baureihe.Value, GegenstromAufbau.TypFilter.HöhenTyp.Value, GegenstromAufbau.TypFilter.PlattenabstandTyp.Value);
 			var aktiveBreite = GegenstromBerechnungen.BerechneAktiveBreite(typ, GegenstromAufbau.Breite);
-			var spaltGeschwindigkeit = GegenstromBerechnungen.BerechneAnströmGeschwindigkeit(typ, aktiveBreite, masseProSekunde, dichte);
-			return spaltGeschwindigkeit;
+			return GegenstromBerechnungen.BerechneAnströmGeschwindigkeit(typ, aktiveBreite, masseProSekunde, dichte);
 		}
 
 		#endregion Methods
