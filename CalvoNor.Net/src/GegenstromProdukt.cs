@@ -362,9 +362,7 @@ namespace CalvoNor.Net
             datenbankVersion = regler + " " + datenbankVersion;
          }
 
-         GegenstromDrucker erg = new GegenstromDrucker(this, fall1T, fall2T, fall1P, fall2P, m_ProjektDaten, AustrittsAngabeTyp, UIUtilities.HoleAlleMeldungen(HoleProduktControl()), ErgebnisZeilen, m_EnvironmentMode, datenbankVersion, m_Context.UnitSystemManager);
-
-         return erg;
+         return new GegenstromDrucker(this, fall1T, fall2T, fall1P, fall2P, m_ProjektDaten, AustrittsAngabeTyp, UIUtilities.HoleAlleMeldungen(HoleProduktControl()), ErgebnisZeilen, m_EnvironmentMode, datenbankVersion, m_Context.UnitSystemManager);
       }
       #endregion
 
