@@ -44,8 +44,7 @@ namespace CalvoNor.Net
         /// <exception cref="ArgumentNullException"></exception>
         public IProduktDatenObjekt Deserialize(Stream stream)
         {
-            var tauscher = DeserializeInternal(stream);
-            return tauscher;
+            return DeserializeInternal(stream);
         }
 
         /// <summary>
@@ -110,8 +109,7 @@ namespace CalvoNor.Net
                 // Save leaves the position at the end, so the stream must be rewound before
                 // reading.
                 stream.Seek(0, SeekOrigin.Begin);
-                var result = DeserializeInternal(stream,false, fürSuche, fehlerIgnorieren);
-                return result;
+                return DeserializeInternal(stream,false, fürSuche, fehlerIgnorieren);
             }      
         }
 
