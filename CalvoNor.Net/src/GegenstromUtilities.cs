@@ -16,8 +16,7 @@ namespace CalvoNor.Net
 			// Solves the balanced counterflow relation ε = NTU/(1+NTU) for NTU = rwz/(1−rwz), then
 			// k = NTU·C/A with C = cp·ṁ. Example: ṁ = 1 kg/s, rwz = 0.8, A = 100 m² gives 4 · 1004
 			// / 100 = 40.16 W/m²K. rwz = 1 or a zero area yields infinity.
-			double kwert = rwz / (1 - rwz) * (leistung / heizflächeInQuadratmeter);
-			return kwert;
+			return rwz / (1 - rwz) * (leistung / heizflächeInQuadratmeter);
 		}
 
 		public static double HoleMaxTauscherBreite(GegenstromTypBeschreibung typ)
@@ -34,16 +33,14 @@ namespace CalvoNor.Net
 			HX hx = new HX(level);
 			// Pressure and humidity are both scaled by 1/1000 before the call, so pass humidity in
 			// the unit used throughout this class.
-			double dichte = HXFormeln.rho(hx.P0 / 1000.0, absoluteFeuchte / 1000.0, temperatur);
-			return dichte;
+			return HXFormeln.rho(hx.P0 / 1000.0, absoluteFeuchte / 1000.0, temperatur);
 		}
 
 		public static double BerechneEnthalpieAusTempUndFeuchte(double t, double x)
 		{
 			// With x in g/kg, the moisture term is in kJ/kg. Example: t = 20, x = 10 gives 10 ·
 			// (0.0372 + 2.5) = 25.372, which is added to cpLuft · 20.
-			double enthalpie = HX.cpLuft * t + x * (0.00186 * t + 2.500);
-			return enthalpie;
+			return HX.cpLuft * t + x * (0.00186 * t + 2.500);
 		}
 
 		public static double BerechneRLFAusTemperaturUndFeuchte(double t, double x, double level)
@@ -76,8 +73,7 @@ namespace CalvoNor.Net
 		public static double BerechneAbsoluteFeuchte(double t, double rlf, double level)
 		{
 			HX hx = new HX(level);
-			double absoluteFeuchte = HX.FeuchteBerechnen(t, rlf, hx.p0);
-			return absoluteFeuchte;
+			return HX.FeuchteBerechnen(t, rlf, hx.p0);
 		}
 
 		public static double BerechneMassenstrom(double menge, AllgemeineTypen.VolumenstromTyp volumenstromTyp, double effektiveDichte, double level)
@@ -198,8 +194,7 @@ namespace CalvoNor.Net
 
 		public static string HoleGehäuseMaterial(Gegenstrom tauscher)
 		{
-			string text = TextService.Get(GegenstromUtilities.HoleGehäuseMaterialEintrag(tauscher.Gehäusematerial).TextId);
-			return text;
+			return TextService.Get(GegenstromUtilities.HoleGehäuseMaterialEintrag(tauscher.Gehäusematerial).TextId);
 		}
 
 		public static string HoleEinbaulage(Gegenstrom tauscher)
@@ -243,8 +238,7 @@ namespace CalvoNor.Net
 
 		public static string HoleBlockMaterial(Gegenstrom tauscher)
 		{
-			string text = TextService.Get(GegenstromUtilities.HoleBlockMaterialEintrag(tauscher.Blockmaterial).TextId);
-			return text;
+			return TextService.Get(GegenstromUtilities.HoleBlockMaterialEintrag(tauscher.Blockmaterial).TextId);
 		}
 
 		public static GegenstromControl.TypEintrag HoleTypEintrag(int typ)
@@ -350,14 +344,12 @@ namespace CalvoNor.Net
 
 		public static List<int> HoleCRHöhenTypen(int? plattenabstandTyp = null)
 		{
-			List<int> höhentypen = new List<int>(GegenstromDatenpunkte.HoleAlleHöhenTypen(GegenstromTypen.Baureihe.CR, plattenabstandTyp));
-			return höhentypen;
+			return new List<int>(GegenstromDatenpunkte.HoleAlleHöhenTypen(GegenstromTypen.Baureihe.CR, plattenabstandTyp));
 		}
 
 		public static List<int> HoleCKGrundTypen(int? plattenabstandTyp = null)
 		{
-			List<int> höhentypen = new List<int>(GegenstromDatenpunkte.HoleAlleHöhenTypen(GegenstromTypen.Baureihe.CK, plattenabstandTyp));
-			return höhentypen;
+			return new List<int>(GegenstromDatenpunkte.HoleAlleHöhenTypen(GegenstromTypen.Baureihe.CK, plattenabstandTyp));
 		}
 
 		public static IEnumerable<PlattentauscherTypen.Blockmaterial> HoleMöglicheBlockmaterialien(GegenstromTypen.Baureihe baureihe, int? typ, int? plattenabstandTyp = null)
@@ -419,13 +411,11 @@ namespace CalvoNor.Net
 					// ABS blocks go only with the steel-housing heights and PP blocks only with
 					// the rest. The split uses the given plattenabstandTyp, so with null, height
 					// 36 counts as steel.
-					List<int> stahlGehäuseTypen = typen.Where(a => IstCVMitStahlGehäuse(GegenstromTypen.Baureihe.CV, a, plattenabstandTyp)).ToList();
-					return stahlGehäuseTypen;
+					return typen.Where(a => IstCVMitStahlGehäuse(GegenstromTypen.Baureihe.CV, a, plattenabstandTyp)).ToList();
 				}
 				else if (blockmaterial == PlattentauscherTypen.Blockmaterial.PolymerPP)
 				{
-					List<int> aluGehäuseTypen = typen.Where(a => IstCVMitStahlGehäuse(GegenstromTypen.Baureihe.CV, a, plattenabstandTyp) == false).ToList();
-					return aluGehäuseTypen;
+					return typen.Where(a => IstCVMitStahlGehäuse(GegenstromTypen.Baureihe.CV, a, plattenabstandTyp) == false).ToList();
 				}
 			}
 
@@ -929,9 +919,7 @@ namespace CalvoNor.Net
 			double plattenAussenfläche = 2.0 * CRUtilities.HolePlattenflächeInQuadratmeter(typ);
 			// One pair fewer than counted contributes area. A width below two pitches gives zero
 			// or a negative area.
-			double fläche = plattenAussenfläche * (anzahl - 1.0);
-
-			return fläche;
+			return plattenAussenfläche * (anzahl - 1.0);
 		}
 
 		internal static bool IstPositionFürTyp(GegenstromTypBeschreibung typBeschreibung, GegenstromTypFilter positionsTyp, int? mittelTeil = null)
@@ -959,8 +947,7 @@ namespace CalvoNor.Net
 
 		private static int HoleAnzahlWärmetauscher(Gegenstrom tauscher)
 		{
-			int anzahl = tauscher.AnzahlTeilungen + 1;
-			return anzahl;
+			return tauscher.AnzahlTeilungen + 1;
 		}
 
 		public static string HoleLieferbestandteile(Gegenstrom tauscher)
