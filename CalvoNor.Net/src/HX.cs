@@ -429,16 +429,14 @@ namespace CalvoNor.Net
         /// </summary>
         public static double BerechneHöheÜberMeer(double umgebungsDruck)
         {
-            double d = 44330.76923076923 * (1 - System.Math.Pow(umgebungsDruck / 1013.25, 0.19029495718363464911368929966401));
-            return d;
+            return 44330.76923076923 * (1 - System.Math.Pow(umgebungsDruck / 1013.25, 0.19029495718363464911368929966401));
         }
 
         public static double BerechneUmgebungsdruck(double höheÜberMeer)
         {
             // Barometric formula in mbar; 1000 m gives about 898.8 mbar. At 44330 m and above the
             // base is zero or negative.
-            double d = 1013.25 * System.Math.Pow(1 - (0.0065 * höheÜberMeer / 288.15), 5.255);
-            return d;
+            return 1013.25 * System.Math.Pow(1 - (0.0065 * höheÜberMeer / 288.15), 5.255);
         }
 
         #endregion
@@ -463,8 +461,7 @@ namespace CalvoNor.Net
             double psd = Sättigungsdruck(t);
             // Result in kg/kg: 0.00622 * rlf equals 0.622 times rlf as a fraction.
             double x = (0.00622 * rlf * psd / (p0 - rlf * psd / 100));
-            double res = (cpLuft * t) + x * (1.86 * t + 2500);
-            return res;
+            return (cpLuft * t) + x * (1.86 * t + 2500);
         }
 
         ///<summary>absolute Feuchte g/kg aus Trockentemperatur und relativer Feuchte (berechnet nach VDI-Wärmeatlas)</summary>
@@ -484,8 +481,7 @@ namespace CalvoNor.Net
             double psT = Sättigungsdruck(t);
             // Result in g/kg. Example at 20 °C, 50 % and 1013.25 mbar: 6.22 * 50 * 23.37 /
             // (1013.25 - 11.685) = 7.26 g/kg.
-            double res = 6.22 * rlf * psT / (p0 - rlf * psT / 100);
-            return res;
+            return 6.22 * rlf * psT / (p0 - rlf * psT / 100);
         }
 
         ///<summary>relative Feuchte % aus Trockentemperatur und absoluter Feuchte (x= [g/kg])</summary>
