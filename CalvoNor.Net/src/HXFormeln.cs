@@ -210,8 +210,7 @@ namespace CalvoNor.Net
             double level, double absoluteFeuchte)
         {
             HX hx = new HX(level);
-            double d = HXFormeln.rho(hx.P0 / 1000.0, absoluteFeuchte / 1000.0, temperatur);
-            return d;
+            return HXFormeln.rho(hx.P0 / 1000.0, absoluteFeuchte / 1000.0, temperatur);
         }
 
         internal static double BerechneDichteMitRelativerFeuchte(double temperatur,
