@@ -493,8 +493,7 @@ namespace CalvoNor.Net
                 byte[] dataToDeserialize = Convert.FromBase64String(daten);
                 using (MemoryStream buffer = new MemoryStream(dataToDeserialize))
                 {
-                    IProduktDatenObjekt result = serial.Deserialize(buffer);
-                    return result;
+                    return serial.Deserialize(buffer);
                 }
             }
             catch (System.Exception)
