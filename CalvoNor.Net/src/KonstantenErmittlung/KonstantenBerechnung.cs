@@ -237,8 +237,8 @@ namespace CalvoNor.Net.KonstantenErmittlung
                     double faktorInGleichung = 1 - x0_fkt(C, NG) * Math.Exp(-NG - C) / C;
                     double rueckwaermZahlBerechnet = faktorInGleichung * h;
                     deltaRückWärmzahl = rückWärmzahlSoll - rueckwaermZahlBerechnet;
-                    double spruchWeitenKorrektur = 1.5*deltaRückWärmzahl;
-                    NG += spruchWeitenKorrektur;
+                    double sprungWeitenKorrektur = 1.5*deltaRückWärmzahl;
+                    NG += sprungWeitenKorrektur;
                     C = BerechnenC(h, NG);
                 } while (Math.Abs(deltaRückWärmzahl) > 0.0001);
             }
