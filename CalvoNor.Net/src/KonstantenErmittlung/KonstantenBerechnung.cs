@@ -287,7 +287,7 @@ namespace CalvoNor.Net.KonstantenErmittlung
                 {
 
                     Zähler2 = Zähler2 * l;
-                    Über_1 = Math.Pow(nC, (double)l) * (l - k) / Zähler2;
+                    Über_1 = Math.Pow(nC, l) * (l - k) / Zähler2;
                     Über = Über + Über_1;
                     if (Über_1 <= Über / 10000)
                     {
@@ -296,11 +296,11 @@ namespace CalvoNor.Net.KonstantenErmittlung
                 }
                 if (k > 0)
                 {
-                    x0 = Über * Math.Pow(nG, (double)k) / Zähler1;
+                    x0 = Über * Math.Pow(nG, k) / Zähler1;
                 }
                 else
                 {
-                    x0 = Über * Math.Pow(nG, (double)k);
+                    x0 = Über * Math.Pow(nG, k);
                 }
                 x0Summe = x0Summe + x0;
                 if (x0 <= x0Summe / 10000)
