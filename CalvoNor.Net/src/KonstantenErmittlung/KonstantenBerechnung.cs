@@ -254,10 +254,7 @@ namespace CalvoNor.Net.KonstantenErmittlung
         private static double BerechnenC(double h, double testnG)
         {
 
-            double c;
-            c = h * testnG;
-
-            return c;
+            return h * testnG;
 
         }
 
