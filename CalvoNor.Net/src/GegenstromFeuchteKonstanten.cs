@@ -186,11 +186,11 @@ namespace CalvoNor.Net
 					bool[] seiteList = new[] { false, true };
 					List<RfzMesspunkt> typWinterMesspunkte = new List<RfzMesspunkt>();
 					List<RfzMesspunkt> typSommerMesspunkte = new List<RfzMesspunkt>();
-					foreach (bool istWinterFall in seiteList)
+					foreach (bool istSommerFall in seiteList)
 					{
 						// Attributes prefixed "s" fill the Sommer list and "w" the Winter list.
 						// Each needs points 1 to 3, for example s1MasseAUL up to w3Rfz.
-						string seitenBezeichner = istWinterFall ? @"s" : @"w";
+						string seitenBezeichner = istSommerFall ? @"s" : @"w";
 
 						for (int index = 1; index <= 3; index++)
 						{
@@ -204,8 +204,8 @@ namespace CalvoNor.Net
 							double dichteABL = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"DichteABL"), System.Globalization.CultureInfo.InvariantCulture);
 							double konstante = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"Rfz"), System.Globalization.CultureInfo.InvariantCulture);
 							// The last flag is true for points read with the "w" prefix.
-							RfzMesspunkt punkt = new RfzMesspunkt(masseAUL, dichteAUL, masseABL, dichteABL, konstante, !istWinterFall);
-							if (istWinterFall)
+							RfzMesspunkt punkt = new RfzMesspunkt(masseAUL, dichteAUL, masseABL, dichteABL, konstante, !istSommerFall);
+							if (istSommerFall)
 							{
 								typSommerMesspunkte.Add(punkt);
 							}
