@@ -372,28 +372,28 @@ namespace CalvoNor.Net
             // multiplied back by the part count further down.
             double effektiverVolumenstromAbluftProTeilProdukt = tauscher.Menge11 / tauscher.AnzahlTeilProdukte;
             double effektiverVolumenstromAussenluftProTeilProdukt = tauscher.Menge21 / tauscher.AnzahlTeilProdukte;
-            double dichteAUL = GegenstromUtilities.BerechneDichte(tauscher.T11, tauscher.Level, absoluteFeuchte11);
-            double dichteABL = GegenstromUtilities.BerechneDichte(tauscher.T21, tauscher.Level, absoluteFeuchte21);
-            double massenstromAUL = GegenstromUtilities.BerechneMassenstrom(effektiverVolumenstromAbluftProTeilProdukt, tauscher.StromTyp, dichteAUL, tauscher.Level);
-            double massenstromABL = GegenstromUtilities.BerechneMassenstrom(effektiverVolumenstromAussenluftProTeilProdukt, tauscher.StromTyp, dichteABL, tauscher.Level);
-            double kWert = BerechneTrockenWirkungsgrad(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, dichteABL, massenstromAUL, dichteAUL, tauscher.T11 > tauscher.T21, environmentMode);
+            double dichteABL = GegenstromUtilities.BerechneDichte(tauscher.T11, tauscher.Level, absoluteFeuchte11);
+            double dichteAUL = GegenstromUtilities.BerechneDichte(tauscher.T21, tauscher.Level, absoluteFeuchte21);
+            double massenstromABL = GegenstromUtilities.BerechneMassenstrom(effektiverVolumenstromAbluftProTeilProdukt, tauscher.StromTyp, dichteABL, tauscher.Level);
+            double massenstromAUL = GegenstromUtilities.BerechneMassenstrom(effektiverVolumenstromAussenluftProTeilProdukt, tauscher.StromTyp, dichteAUL, tauscher.Level);
+            double kWert = BerechneTrockenWirkungsgrad(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, dichteAUL, massenstromABL, dichteABL, tauscher.T11 > tauscher.T21, environmentMode);
             // The relative humidity of the warmer inlet enters the wet ratio.
             double phi = tauscher.T11 > tauscher.T21 ? tauscher.Phi11 : tauscher.Phi21;
             double typFaktor = BerechneRWZFeuchtFaktor(tauscher.GegenstromTyp);
             double feuchtRWZ = BerechneFeuchtWirkungsgrad(kWert, tauscher.T11 - tauscher.T21, phi, typFaktor);
 
-            double spaltGeschwindigkeit11 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, dichteAUL);
-            double druckverlust11 = BerechneDruckverlust(tauscher.GegenstromTyp, spaltGeschwindigkeit11, dichteAUL, environmentMode);
-            double spaltGeschwindigkeit21 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, dichteABL);
-            double druckverlust21 = BerechneDruckverlust(tauscher.GegenstromTyp, spaltGeschwindigkeit21, dichteABL, environmentMode);
+            double spaltGeschwindigkeit11 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, dichteABL);
+            double druckverlust11 = BerechneDruckverlust(tauscher.GegenstromTyp, spaltGeschwindigkeit11, dichteABL, environmentMode);
+            double spaltGeschwindigkeit21 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, dichteAUL);
+            double druckverlust21 = BerechneDruckverlust(tauscher.GegenstromTyp, spaltGeschwindigkeit21, dichteAUL, environmentMode);
 
             // Standard pressure losses repeat the calculation at a fixed density of 1.2, so they
             // do not depend on inlet temperature or altitude. The search compares nominal-volume
             // input against them.
             double standardDichte = 1.2;
-            double massenstromBeiStandardDichte = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, standardDichte);
+            double massenstromBeiStandardDichte = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, standardDichte);
             double standardDruckverlust11 = BerechneDruckverlust(tauscher.GegenstromTyp, massenstromBeiStandardDichte, standardDichte, environmentMode);
-            double standardMassenstromBeiStandardDichte = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, standardDichte);
+            double standardMassenstromBeiStandardDichte = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, standardDichte);
             double standardDruckverlust21 = BerechneDruckverlust(tauscher.GegenstromTyp, standardMassenstromBeiStandardDichte, standardDichte, environmentMode);
 
             WinpolyExceptionType standardError = PrüfeMinMaxStandardDruckverlust(
@@ -441,7 +441,7 @@ namespace CalvoNor.Net
 
             // feuchtRWZ is passed by ref and may come back equal to the dry ratio when no
             // condensate forms. The power calculation below must run after this call.
-            BerechneAustrittsWerte(tauscher.GegenstromTyp, absoluteFeuchte11, massenstromAUL, tauscher.T11, absoluteFeuchte21, massenstromABL, tauscher.T21, ref feuchtRWZ, kWert, tauscher.Level, aktiveBreiteFinal, environmentMode,
+            BerechneAustrittsWerte(tauscher.GegenstromTyp, absoluteFeuchte11, massenstromABL, tauscher.T11, absoluteFeuchte21, massenstromAUL, tauscher.T21, ref feuchtRWZ, kWert, tauscher.Level, aktiveBreiteFinal, environmentMode,
                 out absoluteFeuchte12, out kondensatMenge12, out temperatur12, out temperaturTrocken12, out absoluteFeuchte22, out kondensatMenge22, out temperatur22, out temperaturTrocken22);
 
             tauscher.AustrittAussenluftFeuchtTemperatur = hx.FeuchtTemperaturBeiTrockenTemperaturUndAbsoluterFeuchte(temperatur22, absoluteFeuchte22);
@@ -464,12 +464,12 @@ namespace CalvoNor.Net
                 double enthalpieAussenluft22 = GegenstromUtilities.BerechneEnthalpieAusTempUndFeuchte(temperatur22, absoluteFeuchte22);
                 // Diese Berechnung ist nicht direkt korrekt für den CV, da die absolute feuchte von teils kondensierter Luft im AUL-Austritt nicht beachtet wird.
                 // Vgl. Story #3604
-                BerechneLeistungÜberEnthalpien(massenstromABL, enthalpieAussenluft21, enthalpieAussenluft22, out leistungFeucht, out leistungTrocken);
+                BerechneLeistungÜberEnthalpien(massenstromAUL, enthalpieAussenluft21, enthalpieAussenluft22, out leistungFeucht, out leistungTrocken);
             }
             else
             {
                 // Uses feuchtRWZ as it was updated by BerechneAustrittsWerte.
-                BerechneLeistungÜberTemperaturen(tauscher.T11, temperatur12, massenstromAUL, tauscher.T21, temperatur22, massenstromABL, kWert, feuchtRWZ, out leistungFeucht, out leistungTrocken);
+                BerechneLeistungÜberTemperaturen(tauscher.T11, temperatur12, massenstromABL, tauscher.T21, temperatur22, massenstromAUL, kWert, feuchtRWZ, out leistungFeucht, out leistungTrocken);
             }
 
             double teilAnströmBreite = innenBreite;
@@ -628,7 +628,7 @@ namespace CalvoNor.Net
             SetzeWarnungenUndHinweise(tauscher, environmentMode);
             // Efficiency is rated for one part's outdoor mass flow under fixed reference
             // conditions, independent of the entered temperatures.
-            BerechneEffizienz(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, tauscher.AustrittAussenluftMassenstrom, out var lEffizienz, out var hKlass, out var erfüllt, out var erpEff, environmentMode);
+            BerechneEffizienz(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, tauscher.AustrittAussenluftMassenstrom, out var lEffizienz, out var hKlass, out var erfüllt, out var erpEff, environmentMode);
 
             tauscher.ErgebnisAussenluftLeistungsEffizienz = lEffizienz;
             tauscher.ErgebnisAussenluftHKlasse = hKlass;
