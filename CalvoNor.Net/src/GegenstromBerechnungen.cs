@@ -391,10 +391,10 @@ namespace CalvoNor.Net
             // do not depend on inlet temperature or altitude. The search compares nominal-volume
             // input against them.
             double standardDichte = 1.2;
-            double massenstromBeiStandardDichte = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, standardDichte);
-            double standardDruckverlust11 = BerechneDruckverlust(tauscher.GegenstromTyp, massenstromBeiStandardDichte, standardDichte, environmentMode);
-            double standardMassenstromBeiStandardDichte = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, standardDichte);
-            double standardDruckverlust21 = BerechneDruckverlust(tauscher.GegenstromTyp, standardMassenstromBeiStandardDichte, standardDichte, environmentMode);
+            double standardSpaltGeschwindigkeit11 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, standardDichte);
+            double standardDruckverlust11 = BerechneDruckverlust(tauscher.GegenstromTyp, standardSpaltGeschwindigkeit11, standardDichte, environmentMode);
+            double standardSpaltGeschwindigkeit21 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, standardDichte);
+            double standardDruckverlust21 = BerechneDruckverlust(tauscher.GegenstromTyp, standardSpaltGeschwindigkeit21, standardDichte, environmentMode);
 
             WinpolyExceptionType standardError = PrüfeMinMaxStandardDruckverlust(
                  environmentMode, standardDruckverlust11, standardDruckverlust21, throwExceptions);
