@@ -367,7 +367,7 @@ namespace CalvoNor.Net
             double innenBreite = tauscher.TeilBreite;
             // The lamella overlap deduction comes off the active width before flows and efficiency
             // are computed.
-            double laNuAbzug = aktiveBreiteFinal - HoleLamellenüberdeckungsAbzug(tauscher.GegenstromTyp, tauscher.Bypass);
+            double aktiveBreiteNachLamellenabzug = aktiveBreiteFinal - HoleLamellenüberdeckungsAbzug(tauscher.GegenstromTyp, tauscher.Bypass);
             // Everything below rates one part with its share of the flow. Condensate and power are
             // multiplied back by the part count further down.
             double effektiverVolumenstromAbluftProTeilProdukt = tauscher.Menge11 / tauscher.AnzahlTeilProdukte;
@@ -376,24 +376,24 @@ namespace CalvoNor.Net
             double dichteAUL = GegenstromUtilities.BerechneDichte(tauscher.T21, tauscher.Level, absoluteFeuchte21);
             double massenstromABL = GegenstromUtilities.BerechneMassenstrom(effektiverVolumenstromAbluftProTeilProdukt, tauscher.StromTyp, dichteABL, tauscher.Level);
             double massenstromAUL = GegenstromUtilities.BerechneMassenstrom(effektiverVolumenstromAussenluftProTeilProdukt, tauscher.StromTyp, dichteAUL, tauscher.Level);
-            double kWert = BerechneTrockenWirkungsgrad(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, dichteAUL, massenstromABL, dichteABL, tauscher.T11 > tauscher.T21, environmentMode);
+            double kWert = BerechneTrockenWirkungsgrad(tauscher.GegenstromTyp, aktiveBreiteNachLamellenabzug, massenstromAUL, dichteAUL, massenstromABL, dichteABL, tauscher.T11 > tauscher.T21, environmentMode);
             // The relative humidity of the warmer inlet enters the wet ratio.
             double phi = tauscher.T11 > tauscher.T21 ? tauscher.Phi11 : tauscher.Phi21;
             double typFaktor = BerechneRWZFeuchtFaktor(tauscher.GegenstromTyp);
             double feuchtRWZ = BerechneFeuchtWirkungsgrad(kWert, tauscher.T11 - tauscher.T21, phi, typFaktor);
 
-            double spaltGeschwindigkeit11 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, dichteABL);
+            double spaltGeschwindigkeit11 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, aktiveBreiteNachLamellenabzug, massenstromABL, dichteABL);
             double druckverlust11 = BerechneDruckverlust(tauscher.GegenstromTyp, spaltGeschwindigkeit11, dichteABL, environmentMode);
-            double spaltGeschwindigkeit21 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, dichteAUL);
+            double spaltGeschwindigkeit21 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, aktiveBreiteNachLamellenabzug, massenstromAUL, dichteAUL);
             double druckverlust21 = BerechneDruckverlust(tauscher.GegenstromTyp, spaltGeschwindigkeit21, dichteAUL, environmentMode);
 
             // Standard pressure losses repeat the calculation at a fixed density of 1.2, so they
             // do not depend on inlet temperature or altitude. The search compares nominal-volume
             // input against them.
             double standardDichte = 1.2;
-            double standardSpaltGeschwindigkeit11 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromABL, standardDichte);
+            double standardSpaltGeschwindigkeit11 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, aktiveBreiteNachLamellenabzug, massenstromABL, standardDichte);
             double standardDruckverlust11 = BerechneDruckverlust(tauscher.GegenstromTyp, standardSpaltGeschwindigkeit11, standardDichte, environmentMode);
-            double standardSpaltGeschwindigkeit21 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, standardDichte);
+            double standardSpaltGeschwindigkeit21 = BerechneSpaltGeschwindigkeit(tauscher.GegenstromTyp, aktiveBreiteNachLamellenabzug, massenstromAUL, standardDichte);
             double standardDruckverlust21 = BerechneDruckverlust(tauscher.GegenstromTyp, standardSpaltGeschwindigkeit21, standardDichte, environmentMode);
 
             WinpolyExceptionType standardError = PrüfeMinMaxStandardDruckverlust(
@@ -628,7 +628,7 @@ namespace CalvoNor.Net
             SetzeWarnungenUndHinweise(tauscher, environmentMode);
             // Efficiency is rated for one part's outdoor mass flow under fixed reference
             // conditions, independent of the entered temperatures.
-            BerechneEffizienz(tauscher.GegenstromTyp, laNuAbzug, massenstromAUL, tauscher.AustrittAussenluftMassenstrom, out var lEffizienz, out var hKlass, out var erfüllt, out var erpEff, environmentMode);
+            BerechneEffizienz(tauscher.GegenstromTyp, aktiveBreiteNachLamellenabzug, massenstromAUL, tauscher.AustrittAussenluftMassenstrom, out var lEffizienz, out var hKlass, out var erfüllt, out var erpEff, environmentMode);
 
             tauscher.ErgebnisAussenluftLeistungsEffizienz = lEffizienz;
             tauscher.ErgebnisAussenluftHKlasse = hKlass;
