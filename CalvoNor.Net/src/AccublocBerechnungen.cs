@@ -62,12 +62,12 @@ namespace CalvoNor.Net
 					// operating volume then uses the real inlet density. Example: 3600 m³/h gives
 					// 1.2 kg/s, and at 1.15 kg/m³ about 3757 m³/h.
 					tauscher.rho11 = HXFormeln.rho(tauscher.p, tauscher.x11 / 1000.0, tauscher.t11);
-					tauscher.M11 = tauscher.V11 * 1.2 / 3600.0;
+					tauscher.M11 = tauscher.V11 * 1.2 / Constants.HourToSeconds;
 					tauscher.rho21 = HXFormeln.rho(tauscher.p, tauscher.x21 / 1000.0, tauscher.t21);
-					tauscher.M21 = tauscher.V21 * 1.2 / 3600.0;
+					tauscher.M21 = tauscher.V21 * 1.2 / Constants.HourToSeconds;
 
-					tauscher.BetriebsvolumenAbluft = tauscher.M11 * 3600.0 / tauscher.rho11;
-					tauscher.BetriebsvolumenAussenluft = tauscher.M21 * 3600.0 / tauscher.rho21;
+					tauscher.BetriebsvolumenAbluft = tauscher.M11 * Constants.HourToSeconds / tauscher.rho11;
+					tauscher.BetriebsvolumenAussenluft = tauscher.M21 * Constants.HourToSeconds / tauscher.rho21;
 
 					break;
 				case AllgemeineTypen.VolumenstromTyp.Massenstrom:
@@ -82,9 +82,9 @@ namespace CalvoNor.Net
 					tauscher.rho11 = HXFormeln.rho(tauscher.p, tauscher.x11 / 1000.0, tauscher.t11);
 					// Here the given mass flow defines V11 and V21 at real density, and those are
 					// the operating volumes.
-					tauscher.V11 = tauscher.M11 * 3600.0 / tauscher.rho11;
+					tauscher.V11 = tauscher.M11 * Constants.HourToSeconds / tauscher.rho11;
 					tauscher.rho21 = HXFormeln.rho(tauscher.p, tauscher.x21 / 1000.0, tauscher.t21);
-					tauscher.V21 = tauscher.M21 * 3600.0 / tauscher.rho21;
+					tauscher.V21 = tauscher.M21 * Constants.HourToSeconds / tauscher.rho21;
 
 					tauscher.BetriebsvolumenAbluft = tauscher.V11;
 					tauscher.BetriebsvolumenAussenluft = tauscher.V21;
@@ -104,14 +104,14 @@ namespace CalvoNor.Net
 					// 1.2.
 					double nominalVolumeDensity = HXFormeln.BerechneNennvolumenDichte(tauscher.Level);
 
-					tauscher.M11 = tauscher.V11 * nominalVolumeDensity / 3600.0;
-					tauscher.M21 = tauscher.V21 * nominalVolumeDensity / 3600.0;
+					tauscher.M11 = tauscher.V11 * nominalVolumeDensity / Constants.HourToSeconds;
+					tauscher.M21 = tauscher.V21 * nominalVolumeDensity / Constants.HourToSeconds;
 
 					tauscher.rho11 = HXFormeln.rho(tauscher.p, tauscher.x11 / 1000.0, tauscher.t11);
 					tauscher.rho21 = HXFormeln.rho(tauscher.p, tauscher.x21 / 1000.0, tauscher.t21);
 
-					tauscher.BetriebsvolumenAbluft = tauscher.M11 * 3600.0 / tauscher.rho11;
-					tauscher.BetriebsvolumenAussenluft = tauscher.M21 * 3600.0 / tauscher.rho21;
+					tauscher.BetriebsvolumenAbluft = tauscher.M11 * Constants.HourToSeconds / tauscher.rho11;
+					tauscher.BetriebsvolumenAussenluft = tauscher.M21 * Constants.HourToSeconds / tauscher.rho21;
 
 					break;
 			}
@@ -168,8 +168,8 @@ namespace CalvoNor.Net
 
 			rho = 1.2;
 			// Standard pressure drops use the same mass flows at 1.2 kg/m³.
-			double vaStandard = BerechneGeschwindigkeit(tauscher.M11 * 3600.0 / rho, tauscher.Af);
-			double vaStandardEin = BerechneGeschwindigkeit(tauscher.M21 * 3600.0 / rho, tauscher.Af);
+			double vaStandard = BerechneGeschwindigkeit(tauscher.M11 * Constants.HourToSeconds / rho, tauscher.Af);
+			double vaStandardEin = BerechneGeschwindigkeit(tauscher.M21 * Constants.HourToSeconds / rho, tauscher.Af);
 			tauscher.StandardDruckverlustAbluft = Accubloc.Druckverlust(tauscher.AccublocTyp, vaStandard, rho);
 			tauscher.StandardDruckverlustAussenluft = Accubloc.Druckverlust(tauscher.AccublocTyp, vaStandardEin, rho);
 
@@ -226,10 +226,10 @@ namespace CalvoNor.Net
 						// Mass is conserved on each side; outlet volumes use outlet density.
 						tauscher.M12 = tauscher.M11;
 						tauscher.rho12 = HXFormeln.rho(tauscher.p, tauscher.x12 / 1000.0, tauscher.t12);
-						tauscher.V12 = tauscher.M12 * 3600.0 / tauscher.rho12;
+						tauscher.V12 = tauscher.M12 * Constants.HourToSeconds / tauscher.rho12;
 						tauscher.M22 = tauscher.M21;
 						tauscher.rho22 = HXFormeln.rho(tauscher.p, tauscher.x22 / 1000.0, tauscher.t22);
-						tauscher.V22 = tauscher.M22 * 3600.0 / tauscher.rho22;
+						tauscher.V22 = tauscher.M22 * Constants.HourToSeconds / tauscher.rho22;
 						break;
 					default:
 						break;
@@ -251,7 +251,7 @@ namespace CalvoNor.Net
 
 		private static double BerechneGeschwindigkeit(double volumen, double af)
 		{
-			return volumen / 3600.0 / af;
+			return volumen / Constants.HourToSeconds / af;
 		}
 
 		private static void BerechneKondensation(Accubloc accubloc)
