@@ -177,7 +177,7 @@ namespace CalvoNor.Net
             // In standard mode the effective volume is ignored. Example: a mass flow of 0.5 gives
             // 0.5 * 3600 / 1.2 = 1500. In the other mode the mass flow is ignored.
             if (m_VolumenstromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
-                return masse * 3600 / 1.2;
+                return masse * Constants.HourToSeconds / 1.2;
             else
                 return effektivesVolumen;
         }
