@@ -865,7 +865,7 @@ namespace CalvoNor.Net
 		{
 			// Mass flow times 3600, divided by the nominal density at the given elevation.
 			// Example: 2.4 with density 1.2 gives 7200.
-			return (strom.Massenstrom * 3600) / HXFormeln.BerechneNennvolumenDichte(höheÜberMeer);
+			return (strom.Massenstrom * Constants.HourToSeconds) / HXFormeln.BerechneNennvolumenDichte(höheÜberMeer);
 		}
 
 		private string HoleTypNummer()
