@@ -126,9 +126,9 @@ namespace CalvoNor.Net.DatenExport {
             // Example: v = 4, height 500 mm, width 1000 mm and density 1.2 give 2 × 0.5 × 1.0 ×
             // 1.2 = 1.2.
             double anströmgeschwindigkeit = spaltGeschwindigkeit / 2;
-            double volumenStrom = anströmgeschwindigkeit * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
+            double volumenStrom = anströmgeschwindigkeit * ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * Constants.HourToSeconds);
             double dichte = this.HoleEffektiveLuftstromDichte();
-            return volumenStrom * dichte / 3600.0;
+            return volumenStrom * dichte / Constants.HourToSeconds;
         }
 
         public override double BerechnekWert(int abstandTyp, int kantenTyp, double aktiveBreite, double spaltGeschwindigkeit, EnvironmentMode environmentMode) {
@@ -187,7 +187,7 @@ namespace CalvoNor.Net.DatenExport {
             // This inverts BerechneMassenstrom without the density. Volume per hour is divided by
             // area × 3600, then doubled back to gap velocity. Example: 3600 with 500 mm × 1000 mm
             // gives 2, returned as 4.
-            double anströmgeschwindigkeit = stdVolume / ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
+            double anströmgeschwindigkeit = stdVolume / ((anströmhöhe / 1000.0) * (aktiveBreite / 1000.0) * Constants.HourToSeconds);
 
             return anströmgeschwindigkeit * 2;
         }
