@@ -140,7 +140,7 @@ namespace CalvoNor.Net.DatenExport {
 
             // Volume per hour is divided by edge × width × 3600, then doubled. Example: 3600 with
             // 500 mm × 1000 mm gives 2, returned as 4.
-            double anströmgeschwindigkeit = effektivesVolumen / ((kantenlänge / 1000.0) * (aktiveBreite / 1000.0) * 3600.0);
+            double anströmgeschwindigkeit = effektivesVolumen / ((kantenlänge / 1000.0) * (aktiveBreite / 1000.0) * Constants.HourToSeconds);
 
             return anströmgeschwindigkeit * 2;
         }
