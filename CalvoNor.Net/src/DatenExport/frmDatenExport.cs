@@ -417,7 +417,7 @@ namespace CalvoNor.Net.DatenExport
                                 double luftstromDichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                                 // kg/s to m3/h at operating density: 0.5 kg/s at 1.2 kg/m3 gives
                                 // 0.5 * 3600 / 1.2 = 1500 m3/h.
-                                yWert = (massenstrom * 3600) / luftstromDichte;
+                                yWert = (massenstrom * Constants.HourToSeconds) / luftstromDichte;
                             }
                             break;
                         case DatenExportGrösseTypen.Nennvolumen:
@@ -427,14 +427,14 @@ namespace CalvoNor.Net.DatenExport
                                 // Nominal volume uses the nominal density for the altitude handed
                                 // over in ÜbernehmeEintrittswerte.
                                 double standardDichte = HXFormeln.BerechneNennvolumenDichte(m_DatenExportStrategy.HöheÜberMeer);
-                                yWert = (massenstrom * 3600) / standardDichte;
+                                yWert = (massenstrom * Constants.HourToSeconds) / standardDichte;
                             }
                             break;
                         case DatenExportGrösseTypen.MassenstromProSekunde:
                             yWert = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, spaltGeschwindigkeit, aktiveBreite);
                             break;
                         case DatenExportGrösseTypen.MassenstromProStunde:
-                            yWert = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, spaltGeschwindigkeit, aktiveBreite) * 3600;
+                            yWert = m_DatenExportStrategy.BerechneMassenstrom(abstand, kante, spaltGeschwindigkeit, aktiveBreite) * Constants.HourToSeconds;
                             break;
                         case DatenExportGrösseTypen.RWZTrocken:
                             yWert = m_DatenExportStrategy.BerechneTrockenWirkungsgrad(abstand, kante, aktiveBreite, spaltGeschwindigkeit, HoleEnvironmentMode());
@@ -587,7 +587,7 @@ namespace CalvoNor.Net.DatenExport
                         double massenstrom = x;
                         double dichte = m_DatenExportStrategy.HoleEffektiveLuftstromDichte();
                         // Example: 0.6 kg/s at density 1.2 gives 0.6 / 1.2 * 3600 = 1800 m3/h.
-                        double betriebsvolumenstrom = massenstrom / dichte * 3600;
+                        double betriebsvolumenstrom = massenstrom / dichte * Constants.HourToSeconds;
                         return m_DatenExportStrategy.BerechneSpaltGeschwindigkeitBeiVolumen(abstandTyp, kante, aktiveBreite, betriebsvolumenstrom);
                     }
                 case DatenExportGrösseTypen.MassenstromProStunde:
