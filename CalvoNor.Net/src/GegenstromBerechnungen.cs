@@ -963,7 +963,7 @@ namespace CalvoNor.Net
                 // The face area comes back in m² and the width is in mm, so multiplying by 10^6
                 // gives the inflow height in mm.
                 double anströmhöheInMillimeter = anströmfläche / effektiveBreite * Math.Pow(10, 6);
-                double anströmgeschwindigkeit = volumenstrom / 3600 / anströmfläche;
+                double anströmgeschwindigkeit = volumenstrom / Constants.HourToSeconds / anströmfläche;
                 // The curve lookup takes the gap velocity, which is twice the face velocity, as in
                 // BerechneSpaltGeschwindigkeit.
                 double druckverlust = anströmgeschwindigkeit * 2;
@@ -978,7 +978,7 @@ namespace CalvoNor.Net
                 // flap) times the bypass width, both converted from mm. The full volume flow is
                 // used, so the bypass is sized to carry all of it by itself.
                 double daMaxAußen = (anströmhöheInMillimeter - bypassklappenhöhenabzug) / 1000 * (bypassBreite / 1000);
-                double außenluftströmung = volumenstrom / 3600 / daMaxAußen; //U27 Bypassgeschwindigkeit
+                double außenluftströmung = volumenstrom / Constants.HourToSeconds / daMaxAußen; //U27 Bypassgeschwindigkeit
 
                 double dpBypass = BerechneBypassDruckverlust(außenluftströmung, dichte); //Bypassdruckverlust
                 // Bypass pressure loss grows with the square of the velocity, so it scales with 1
@@ -1025,7 +1025,7 @@ namespace CalvoNor.Net
             // deduction (10 mm without flap), both given in mm. The flow is divided by 3600 to get
             // it per second.
             double daMaxAußen = (außenLuftHöhe - außenluftklappenhöhenabzug) / 1000 * (außenBreite / 1000); // 10 rechenblatt S.60
-            return volumenstrom / 3600 / daMaxAußen;
+            return volumenstrom / Constants.HourToSeconds / daMaxAußen;
         }
 
         /// <summary>
