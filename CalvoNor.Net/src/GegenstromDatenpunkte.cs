@@ -553,7 +553,7 @@ namespace CalvoNor.Net
                             {
                                 // Dividing by 3600 turns an hourly value into a per-second one,
                                 // for example 7200 becomes 2.0. Densities are read unchanged.
-                                double masseDruckverlust = double.Parse(eltön.GetAttribute("pMasse" + indexSTR), CultureInfo.InvariantCulture) / 3600.0;
+                                double masseDruckverlust = double.Parse(eltön.GetAttribute("pMasse" + indexSTR), CultureInfo.InvariantCulture) / Constants.HourToSeconds;
                                 double dichteDruckverlust = double.Parse(eltön.GetAttribute("pDichte" + indexSTR), CultureInfo.InvariantCulture);
                                 double druckverlust = double.Parse(eltön.GetAttribute("pDruckverlust" + indexSTR), CultureInfo.InvariantCulture);
 
@@ -561,9 +561,9 @@ namespace CalvoNor.Net
 
                                 // Both air streams get the same per-hour to per-second conversion
                                 // as the pressure-loss mass.
-                                double masseAussenluftWirkung = double.Parse(eltön.GetAttribute("wMasseAUL" + indexSTR), CultureInfo.InvariantCulture) / 3600.0;
+                                double masseAussenluftWirkung = double.Parse(eltön.GetAttribute("wMasseAUL" + indexSTR), CultureInfo.InvariantCulture) / Constants.HourToSeconds;
                                 double dichteAussenluftWirkung = double.Parse(eltön.GetAttribute("wDichteAUL" + indexSTR), CultureInfo.InvariantCulture);
-                                double masseAbluftWirkung = double.Parse(eltön.GetAttribute("wMasseABL" + indexSTR), CultureInfo.InvariantCulture) / 3600.0;
+                                double masseAbluftWirkung = double.Parse(eltön.GetAttribute("wMasseABL" + indexSTR), CultureInfo.InvariantCulture) / Constants.HourToSeconds;
                                 double dichteAbluftWirkung = double.Parse(eltön.GetAttribute("wDichteABL" + indexSTR), CultureInfo.InvariantCulture);
                                 double wirkungsgradAussenluft = double.Parse(eltön.GetAttribute("wRWZ" + indexSTR), CultureInfo.InvariantCulture);
                                 WirkungsgradMesspunkt wirkungsgradMesspunkt = new WirkungsgradMesspunkt(masseAussenluftWirkung,
