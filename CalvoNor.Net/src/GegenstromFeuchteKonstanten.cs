@@ -198,9 +198,9 @@ namespace CalvoNor.Net
 							var dbFeld = seitenBezeichner + anfahrtString;
 							// Table masses are per hour and are divided by 3600 to get per-second
 							// values. For example, 7200 becomes 2.
-							double masseAUL = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"MasseAUL"), System.Globalization.CultureInfo.InvariantCulture) / 3600;
+							double masseAUL = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"MasseAUL"), System.Globalization.CultureInfo.InvariantCulture) / Constants.HourToSeconds;
 							double dichteAUL = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"DichteAUL"), System.Globalization.CultureInfo.InvariantCulture);
-							double masseABL = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"MasseABL"), System.Globalization.CultureInfo.InvariantCulture) / 3600;
+							double masseABL = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"MasseABL"), System.Globalization.CultureInfo.InvariantCulture) / Constants.HourToSeconds;
 							double dichteABL = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"DichteABL"), System.Globalization.CultureInfo.InvariantCulture);
 							double konstante = Double.Parse(typKonstanten.GetAttribute(dbFeld + @"Rfz"), System.Globalization.CultureInfo.InvariantCulture);
 							// The last flag is true for points read with the "w" prefix.
