@@ -84,18 +84,18 @@ namespace CalvoNor.Net
 			if (volumenstromTyp == AllgemeineTypen.VolumenstromTyp.NennVolumen)
 			{
 				double nennvolumenDichte = HXFormeln.BerechneNennvolumenDichte(level);
-				return menge * nennvolumenDichte / 3600.0;
+				return menge * nennvolumenDichte / Constants.HourToSeconds;
 			}
 			if (volumenstromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
 			{
 				double standardmassenstromDichte = 1.2;
-				return menge * standardmassenstromDichte / 3600.0;
+				return menge * standardmassenstromDichte / Constants.HourToSeconds;
 			}
 			if (volumenstromTyp == AllgemeineTypen.VolumenstromTyp.Massenstrom)
 			{
 				return menge;
 			}
-			return menge * effektiveDichte / 3600.0;
+			return menge * effektiveDichte / Constants.HourToSeconds;
 		}
 
 		public static double BerechneEffektivesVolumen(double menge, AllgemeineTypen.VolumenstromTyp volumenstromTyp, double effektiveDichte, double level)
@@ -119,7 +119,7 @@ namespace CalvoNor.Net
 			{
 				// Mass flow in kg/s is converted to m³/h. A zero effective density yields
 				// infinity.
-				return menge * 3600.0 / effektiveDichte;
+				return menge * Constants.HourToSeconds / effektiveDichte;
 			}
 
 			return menge;
