@@ -203,7 +203,7 @@ namespace CalvoNor.Net
         /// <returns>Wärmestrom</returns>
         public static double Q(double MP, double dh)
         {
-            return MP * dh / 3600.0;
+            return MP * dh / Constants.HourToSeconds;
         }
 
         internal static double BerechneDichteMitAbsoluterFeuchte(double temperatur,
