@@ -133,7 +133,7 @@ namespace CalvoNor.Net.KonstantenErmittlung
 
             for (int i = 0; i < 3; i++)
             {
-                v[i] = V[i] / 3600 / n / Abstand / Kantenlaenge;
+                v[i] = V[i] / Constants.HourToSeconds / n / Abstand / Kantenlaenge;
             }
             ep = Math.Round((Math.Log(p1) - Math.Log(p2)) / (Math.Log(v[1]) - Math.Log(v[2])), 10);
             ap = Math.Round(p1 / Math.Pow(v[1], ep) / rhoAUL[1] / Kantenlaenge, 10);
@@ -150,8 +150,8 @@ namespace CalvoNor.Net.KonstantenErmittlung
             Abstand = AbstandBerechnen(typ);
             for (int i = 1; i < 4; i++)
             {
-                mAUL[i] = mAUL[i] / 3600;
-                mABL[i] = mABL[i] / 3600;
+                mAUL[i] = mAUL[i] / Constants.HourToSeconds;
+                mABL[i] = mABL[i] / Constants.HourToSeconds;
                 hMassenfaktoren[i] = mABL[i] / mAUL[i];
             }
 
