@@ -872,7 +872,7 @@ namespace CalvoNor.Net
 			{
 				return m_Fall2Tauscher.ProduktTyp;
 			}
-			return (string)null;
+			return null;
 		}
 
 		#endregion Berechnung
