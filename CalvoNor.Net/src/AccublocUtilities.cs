@@ -271,7 +271,7 @@ namespace CalvoNor.Net
                 return null;
 
             // Falls die Höhe genau die Standardhöhe hat, dann muss nicht interpoliert werden.
-            if (System.Convert.ToInt32(Höhenkategorie) == System.Convert.ToInt32(höheInMillimeter) || interpolieren == false)
+            if (Höhenkategorie == System.Convert.ToInt32(höheInMillimeter) || interpolieren == false)
                 return StandardKonstante;
 
             // KLärung, ob die Höhenkategorie den minimalen oder den maximalen Wert hat.
