@@ -135,10 +135,10 @@ namespace CalvoNor.Net
             double result;
             if (PlattentauscherTypen.IstKunststoffBlock(tauscher.Blockmaterial))
             {
-                double num;
-                double num2;
-                NTypen.HoleKunststoffMasse(tauscher, kantenlänge, out num, out num2);
-                result = num;
+                double a1;
+                double a2;
+                NTypen.HoleKunststoffMasse(tauscher, kantenlänge, out a1, out a2);
+                result = a1;
             }
             else
             {
@@ -171,10 +171,10 @@ namespace CalvoNor.Net
             double result;
             if (PlattentauscherTypen.IstKunststoffBlock(tauscher.Blockmaterial))
             {
-                double num;
-                double num2;
-                NTypen.HoleKunststoffMasse(tauscher, kantenlänge, out num, out num2);
-                result = num2;
+                double a1;
+                double a2;
+                NTypen.HoleKunststoffMasse(tauscher, kantenlänge, out a1, out a2);
+                result = a2;
             }
             else
             {
