@@ -152,9 +152,9 @@ namespace CalvoNor.Net
                 }
                 else if (kantenlänge > 14)
                 {
-                    result = (double)(kantenlänge * 100 + 200);
+                    result = kantenlänge * 100 + 200;
                 }
-                else result = (double)(kantenlänge * 100 + 100);
+                else result = kantenlänge * 100 + 100;
             }
             return result;
         }
