@@ -305,10 +305,9 @@ namespace CalvoNor.Net
         /// </summary>
         private static void AddNKonstante(int[] kantenlängen, PlattentauscherTypen.Baureihe baureihe, double[] nWerte)
         {
-            int[] array = kantenlängen;
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < kantenlängen.Length; i++)
             {
-                int kantenlänge = array[i];
+                int kantenlänge = kantenlängen[i];
                 NTypen.AddNKonstante(kantenlänge, baureihe, PlattentauscherTypen.Blockmaterial.Aluminium, nWerte[0]);
                 NTypen.AddNKonstante(kantenlänge, baureihe, PlattentauscherTypen.Blockmaterial.AluminiumHydrophil, nWerte[0]);
                 NTypen.AddNKonstante(kantenlänge, baureihe, PlattentauscherTypen.Blockmaterial.AluminiumEpoxy, nWerte[1]);
