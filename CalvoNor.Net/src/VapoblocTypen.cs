@@ -175,33 +175,33 @@ namespace CalvoNor.Net
         /// </summary>
         private static double HoleAufschlag(int kantenlänge, int gehäuseAufschlag)
         {
-            bool flag = VapoblocTypen.IstKombiKante(kantenlänge);
-            if (flag)
+            bool istKombiKante = VapoblocTypen.IstKombiKante(kantenlänge);
+            if (istKombiKante)
             {
                 kantenlänge = VapoblocTypen.HoleTeilKantentypFürKombi(kantenlänge);
             }
-            double num = (double)((kantenlänge < 10) ? gehäuseAufschlag : (2 * gehäuseAufschlag));
-            if (flag)
+            double aufschlag = (double)((kantenlänge < 10) ? gehäuseAufschlag : (2 * gehäuseAufschlag));
+            if (istKombiKante)
             {
-                num *= 2.0;
+                aufschlag *= 2.0;
             }
-            return num;
+            return aufschlag;
         }
         /// <summary>
         /// Uses the full edge, not the part edge, plus the surcharge. Example: 24 gives 2400 + 4s.
         /// </summary>
         public static double HoleKantenlängeInMillimeter(int kantenlänge, PlattentauscherTypen.Gehäusematerial? gehäusematerial = null)
         {
-            int num = PlattentauscherBerechnungen.GehäuseKantenlängenAufschlag(gehäusematerial);
-            double num2 = VapoblocTypen.HoleKantenlängeFürBerechnung(kantenlänge, true);
-            double num3 = VapoblocTypen.HoleAufschlag(kantenlänge, num);
-            return num2 + num3;
+            int gehäuseAufschlag = PlattentauscherBerechnungen.GehäuseKantenlängenAufschlag(gehäusematerial);
+            double kantenlängeFürAbmessung = VapoblocTypen.HoleKantenlängeFürBerechnung(kantenlänge, true);
+            double aufschlag = VapoblocTypen.HoleAufschlag(kantenlänge, gehäuseAufschlag);
+            return kantenlängeFürAbmessung + aufschlag;
         }
         public static void HoleAbmessungen(int kantenlänge, PlattentauscherTypen.Gehäusematerial gehäusematerial, out double höhe, out double länge, out double diagonale)
         {
-            double num = VapoblocTypen.HoleKantenlängeInMillimeter(kantenlänge, new PlattentauscherTypen.Gehäusematerial?(gehäusematerial));
-            höhe = num;
-            länge = num;
+            double kantenlängeInMillimeter = VapoblocTypen.HoleKantenlängeInMillimeter(kantenlänge, new PlattentauscherTypen.Gehäusematerial?(gehäusematerial));
+            höhe = kantenlängeInMillimeter;
+            länge = kantenlängeInMillimeter;
             // Unlike the plastic dimensions, this diagonal is not rounded.
             diagonale = Math.Sqrt(höhe * höhe + länge * länge);
         }
