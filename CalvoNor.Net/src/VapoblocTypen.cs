@@ -155,7 +155,7 @@ namespace CalvoNor.Net
             {
                 return 3000.0;
             }
-            return (double)(kantenlänge * 100);
+            return kantenlänge * 100;
         }
         /// <summary>
         /// Edge 30 splits into 16, not 15. Other edges are halved: 20 gives 10, 24 gives 12.
@@ -180,7 +180,7 @@ namespace CalvoNor.Net
             {
                 kantenlänge = VapoblocTypen.HoleTeilKantentypFürKombi(kantenlänge);
             }
-            double aufschlag = (double)((kantenlänge < 10) ? gehäuseAufschlag : (2 * gehäuseAufschlag));
+            double aufschlag = (kantenlänge < 10) ? gehäuseAufschlag : (2 * gehäuseAufschlag);
             if (istKombiKante)
             {
                 aufschlag *= 2.0;
@@ -199,7 +199,7 @@ namespace CalvoNor.Net
         }
         public static void HoleAbmessungen(int kantenlänge, PlattentauscherTypen.Gehäusematerial gehäusematerial, out double höhe, out double länge, out double diagonale)
         {
-            double kantenlängeInMillimeter = VapoblocTypen.HoleKantenlängeInMillimeter(kantenlänge, new PlattentauscherTypen.Gehäusematerial?(gehäusematerial));
+            double kantenlängeInMillimeter = VapoblocTypen.HoleKantenlängeInMillimeter(kantenlänge, gehäusematerial);
             höhe = kantenlängeInMillimeter;
             länge = kantenlängeInMillimeter;
             // Unlike the plastic dimensions, this diagonal is not rounded.
