@@ -15,7 +15,7 @@ namespace CalvoNor.Net
             result.SetAttribute("errorCode", ((int)errorCode).ToString(CultureInfo.InvariantCulture));
             if (calculationErrorCode.HasValue)
             {
-                result.SetAttribute("calculationErrorCode", ((int)calculationErrorCode.Value).ToString(CultureInfo.InvariantCulture));
+                result.SetAttribute("calculationErrorCode", calculationErrorCode.Value.ToString(CultureInfo.InvariantCulture));
             }
             result.SetAttribute("message", text);
 
