@@ -1776,7 +1776,7 @@ namespace CalvoNor.Net
                 return "";
             }
 
-            var maxDifferenzDruck = (Double)tauscher.MaxDifferenzDruck;
+            var maxDifferenzDruck = tauscher.MaxDifferenzDruck;
             var textId = "Allgemein.Ausdruck.MaxDifferenzDruck";
             var wert = unitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, maxDifferenzDruck);
 
