@@ -2475,9 +2475,7 @@ namespace CalvoNor.Net
 					PlattentauscherTypen.IstVapoblocBlock(m_Fall1Tauscher.Blockmaterial) ||
 					m_Fall1Tauscher.IstSoftcoolProdukt;
 
-			bool sync = alternativ;
-
-			return sync;
+			return alternativ;
 		}
 
 		/// <summary>
