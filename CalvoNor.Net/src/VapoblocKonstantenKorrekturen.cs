@@ -79,11 +79,11 @@ namespace CalvoNor.Net
 			/// </summary>
 			protected override string LeseTyp(XmlElement element)
 			{
-				int bl = int.Parse(element.GetAttribute("KL"),  System.Globalization.CultureInfo.InvariantCulture);
-				double level = double.Parse(element.GetAttribute("P"),  System.Globalization.CultureInfo.InvariantCulture);
+				int kantenlängeTyp = int.Parse(element.GetAttribute("KL"),  System.Globalization.CultureInfo.InvariantCulture);
+				double plattenabstandInMillimeter = double.Parse(element.GetAttribute("P"),  System.Globalization.CultureInfo.InvariantCulture);
 
 
-				VapoblocTyp typ = new VapoblocTyp(bl, level);
+				VapoblocTyp typ = new VapoblocTyp(kantenlängeTyp, plattenabstandInMillimeter);
 
 				return typ.ToString();
 			}
