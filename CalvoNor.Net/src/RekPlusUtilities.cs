@@ -60,9 +60,9 @@ namespace CalvoNor.Net
         {
             List<int> plattenabstände = new List<int>();
 
-            foreach (GegenstromTypDaten kvp in m_RekPlusGegenstromTypen.Values)
+            foreach (GegenstromTypDaten typDaten in m_RekPlusGegenstromTypen.Values)
             {
-                int plattenabstand = kvp.PlattenabstandTyp;
+                int plattenabstand = typDaten.PlattenabstandTyp;
                 if (!plattenabstände.Contains(plattenabstand))
                 {
                     plattenabstände.Add(plattenabstand);
