@@ -30,7 +30,7 @@ namespace CalvoNor.Net
 
 		internal void SchreibePunkt(VorgabePunkt2 punkt)
 		{
-			double hilf = this.BerechneY(punkt.X1, punkt.X2);
+			this.BerechneY(punkt.X1, punkt.X2);
 		}
 
 		public Potenzfunktion2(VorgabePunkt2 punkt1, VorgabePunkt2 punkt2)
