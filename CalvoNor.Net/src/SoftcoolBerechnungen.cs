@@ -79,7 +79,7 @@ namespace CalvoNor.Net {
             }
 
             // Edge length type in tenths of a metre, e.g. 6 gives 0.6 m.
-            double kantenLóngeM_m = softcool.KantenLängeTyp / 10.0;
+            double kantenLänge_m = softcool.KantenLängeTyp / 10.0;
             double abluftStdVol_m3ph = softcool.AbluftStandardVolumen;
             double aussenLuftStdVol_m3ph = softcool.AussenluftStandardVolumen;
             double abluftStdVol_m3_s = abluftStdVol_m3ph / 3600;
@@ -92,7 +92,7 @@ namespace CalvoNor.Net {
             double aussenluftAbsolutfeucht_kg_kg = softcool.AussenluftAbsoluteFeuchte / 1000.0;
             double abLuftVerwZeit_s, auLuftVerwZeit_s, abLuftSpaltGeschw_m_s, auLuftSpaltGeschw_m_s;
 
-            BerechneSpaltgeschwindigkeitundVerweilzeiten(softcool.AktiveBreite, kantenLóngeM_m, abluftStdVol_m3_s, aussenLuftStdVol_m3_s,
+            BerechneSpaltgeschwindigkeitundVerweilzeiten(softcool.AktiveBreite, kantenLänge_m, abluftStdVol_m3_s, aussenLuftStdVol_m3_s,
                 out abLuftSpaltGeschw_m_s, out auLuftSpaltGeschw_m_s, out abLuftVerwZeit_s, out auLuftVerwZeit_s);
 
             double auLuftTempAbk_K, auLuftTempAus_C, auLuftAbsFeuAus_kgperkg, auLuftRelFeuAus, abLuftFeuchtKugelTempEin_C;
@@ -141,8 +141,8 @@ namespace CalvoNor.Net {
 
             // From t = L / v and v = 2V / (L * B) follows B = t * 2V / L². E.g. V = 1 m³/s and L =
             // 0.6 m give B between 0.0556 m and 8.33 m, reported as mm.
-            double minAktiveBreite = C_MinVerweilzeit_s * ((aussenLuftStdVol_m3_s) * 2) / (kantenLóngeM_m * kantenLóngeM_m);
-            double maxAktiveBreite = C_MaxVerweilzeit_s   * ((aussenLuftStdVol_m3_s) * 2) / (kantenLóngeM_m * kantenLóngeM_m);
+            double minAktiveBreite = C_MinVerweilzeit_s * ((aussenLuftStdVol_m3_s) * 2) / (kantenLänge_m * kantenLänge_m);
+            double maxAktiveBreite = C_MaxVerweilzeit_s   * ((aussenLuftStdVol_m3_s) * 2) / (kantenLänge_m * kantenLänge_m);
 
             // The wet-bulb temperature is passed into the parameter named abluftTaupunkt.
             softcool.SetzeErgebnis(abLuftVerwZeit_s, auLuftVerwZeit_s, auLuftTempAbk_K, auLuftTempAus_C, abLuftFeuchtKugelTempEin_C,
