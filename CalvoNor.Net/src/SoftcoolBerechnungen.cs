@@ -126,7 +126,7 @@ namespace CalvoNor.Net {
                 AbLuftMassenstr_kg_s: out abLuftMassenstr_kg_s,
                 AuLuftMassenstr_kg_s: out aussenLuftMassenstr_kg_s);
 
-            double auLuftKüldleistung_kW,wasserbedarf_kg_h;
+            double auLuftKühlleistung_kW,wasserbedarf_kg_h;
             double aussenLuftSpezEnthEin_kJ_kg = Fu_h_tx(softcool.AussenluftTemperatur, aussenluftAbsolutfeucht_kg_kg);
 
             // Exit humidity equals inlet humidity, so the enthalpy difference is purely sensible
@@ -136,7 +136,7 @@ namespace CalvoNor.Net {
                 AuLuftSpezEnthEin_kJ_kg: aussenLuftSpezEnthEin_kJ_kg,
                 AuLuftAbsFeuEin_kg_kg: auLuftAbsFeuAus_kgperkg,
                 AuLuftMassenstr_kg_s: aussenLuftMassenstr_kg_s,
-                AuLuftKühlleistung_kW: out auLuftKüldleistung_kW,
+                AuLuftKühlleistung_kW: out auLuftKühlleistung_kW,
                 WasserBedarfKühlen_kg_h: out wasserbedarf_kg_h);
 
             // From t = L / v and v = 2V / (L * B) follows B = t * 2V / L². E.g. V = 1 m³/s and L =
@@ -146,7 +146,7 @@ namespace CalvoNor.Net {
 
             // The wet-bulb temperature is passed into the parameter named abluftTaupunkt.
             softcool.SetzeErgebnis(abLuftVerwZeit_s, auLuftVerwZeit_s, auLuftTempAbk_K, auLuftTempAus_C, abLuftFeuchtKugelTempEin_C,
-                auLuftKüldleistung_kW, wasserbedarf_kg_h, minAktiveBreite * 1000, maxAktiveBreite * 1000);
+                auLuftKühlleistung_kW, wasserbedarf_kg_h, minAktiveBreite * 1000, maxAktiveBreite * 1000);
         }
 
         /// <summary>
