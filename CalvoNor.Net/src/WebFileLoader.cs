@@ -127,8 +127,6 @@ namespace CalvoNor.Net
 		private void m_WebClient_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
 		{
 			IsUpdateAvailable = false;
-			bool cancelled = e.Cancelled;
-			Exception error = e.Error;
 
 			if (e.Error == null && !e.Cancelled)
 			{
