@@ -306,9 +306,9 @@ namespace CalvoNor.Net
 				n++;
 				HE he = BerechneTauscher(abstandTyp, kantenTyp, aktiveBreite, spaltGeschwindigheit * 2, istSommerFall, AllgemeineTypen.VolumenstromTyp.StandardVolumen);
 
-				double drehUnten = he.DruckverlustAbluft;
+				double druckverlustAbluft = he.DruckverlustAbluft;
 
-				if (Math.Abs(druckVerlust - drehUnten) < 0.1)
+				if (Math.Abs(druckVerlust - druckverlustAbluft) < 0.1)
 				{
 					double dichteAUL, dichteABL;
 					
@@ -322,7 +322,7 @@ namespace CalvoNor.Net
 					return new RfzMesspunkt(he.MasseAussenluft * 3600d, dichteAUL, he.MasseFortluft * 3600d, dichteABL, rfz, !istSommerFall);
 				}
 
-				double abweichung = drehUnten - druckVerlust;
+				double abweichung = druckverlustAbluft - druckVerlust;
 
 				bool isOver = abweichung >= 0;
 
