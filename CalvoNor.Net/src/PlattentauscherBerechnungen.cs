@@ -1534,8 +1534,8 @@ namespace CalvoNor.Net
 			{
 				preisEquipFaktor = 1;
 			}
-			var kundenFaktor = HoleKundenFaktorBasis(tauscher, faktorenTabelle, gewählterTyp, out waehrung, out _, out var kamdenWachrungFaktorCHF);
-			if (kamdenWachrungFaktorCHF == null || string.IsNullOrEmpty(waehrung) || kundenFaktor == null)
+			var kundenFaktor = HoleKundenFaktorBasis(tauscher, faktorenTabelle, gewählterTyp, out waehrung, out _, out var kundenWährungsfaktorCHF);
+			if (kundenWährungsfaktorCHF == null || string.IsNullOrEmpty(waehrung) || kundenFaktor == null)
 			{
 				return false;
 			}
@@ -1556,11 +1556,11 @@ namespace CalvoNor.Net
 
 			DetailPreisHinzufügen(sb, "Kundenspez. Typ-Faktor", kundenFaktor.Value);
 			DetailPreisHinzufügen(sb, "", preisEquipFaktor);
-			DetailPreisHinzufügen(sb, "Währungsfaktor CHF", kamdenWachrungFaktorCHF.Value);
+			DetailPreisHinzufügen(sb, "Währungsfaktor CHF", kundenWährungsfaktorCHF.Value);
 			DetailPreisHinzufügen(sb, "", waehrung);
 			DetailPreisHinzufügen(sb, "Anzahl Teile bei Berechnung", teile);
 
-			preis = Math.Round(preis * kamdenWachrungFaktorCHF.Value);
+			preis = Math.Round(preis * kundenWährungsfaktorCHF.Value);
 
 			// da wir die Tauschergröße als maximale Breite eingeben,
 			// da wir den Preis des gesamten Evbetoks berechnen müssen,
