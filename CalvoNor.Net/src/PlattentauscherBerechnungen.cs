@@ -2482,8 +2482,8 @@ namespace CalvoNor.Net
 				{
 					if (p.KanteGültig(ic))
 					{
-						var hellozusammensetzung = currentKl.Substring(0, 5) + ic.ToString().PadLeft(2, '0');
-						aSource2.Add(hellozusammensetzung);
+						var typMitKante = currentKl.Substring(0, 5) + ic.ToString().PadLeft(2, '0');
+						aSource2.Add(typMitKante);
 					}
 				}
 			}
