@@ -2565,7 +2565,7 @@ namespace CalvoNor.Net
 			// Wirkungsgrad bei bestimmter Teilung wird überprüft
 			if (tauscher.lDruckTest)
 			{
-				var prLossPassssOK = true;
+				var prLossOK = true;
 				var allowedDruckverlustAbluft = tauscher.maxPrLossEA;
 				var allowedDruckverlustAußenluft = tauscher.maxPrLossSA;
 				if (tauscher.ZweiTauscherImGegensinn)
@@ -2590,17 +2590,17 @@ namespace CalvoNor.Net
 				{
 					if (1.1 * allowedDruckverlustAbluft < prLossEA || 1.1 * allowedDruckverlustAußenluft < prLossSA || prLossEA < allowedDruckverlustAbluft / tauscher.nTeilDruck || prLossSA < allowedDruckverlustAußenluft / tauscher.nTeilDruck)
 					{
-						prLossPassssOK = false;
+						prLossOK = false;
 					}
 				}
 				else
 				{
 					if (1.1 * allowedDruckverlustAbluft < prLossEA || 1.1 * allowedDruckverlustAußenluft < prLossSA)
 					{
-						prLossPassssOK = false;
+						prLossOK = false;
 					}
 				}
-				if (!prLossPassssOK)
+				if (!prLossOK)
 				{
 					if (throwException)
 					{
