@@ -3295,17 +3295,17 @@ namespace CalvoNor.Net
 				tauscher.h = tauscher.MasseFortluftFürBerechnung() / tauscher.MasseAussenluftFürBerechnung();
 			}
 
-			double headruk;
+			double massenstrom;
 			if (IstKühlgerät(tauscher))
 			{
-				headruk = tauscher.MasseAussenluftFürBerechnung();
+				massenstrom = tauscher.MasseAussenluftFürBerechnung();
 			}
 			else
 			{
-				headruk = tauscher.MasseFortluftFürBerechnung();
+				massenstrom = tauscher.MasseFortluftFürBerechnung();
 			}
 
-			var ka = k * tauscher.heizfl / ((headruk) * 1004);
+			var ka = k * tauscher.heizfl / ((massenstrom) * 1004);
 			var x = tauscher.h * ka;
 			tauscher.p = 1 - (x0_fkt(x, ka) * Math.Exp(-ka - x) / x);
 			if (IstKühlgerät(tauscher))
