@@ -3265,9 +3265,9 @@ namespace CalvoNor.Net
 		{
 			var aktiveBreite = tauscher.AktiveBreite / 1000.0;
 			var kantl = tauscher.kantl / 1000d;
-			var dummy = aktiveBreite * kantl;
-			anström1 = (tauscher.GeschwindigkeitFortluftFürBerechnung()) / dummy;
-			anström2 = (tauscher.GeschwindigkeitAussenluftFürBerechnung()) / dummy;
+			var anströmFläche = aktiveBreite * kantl;
+			anström1 = (tauscher.GeschwindigkeitFortluftFürBerechnung()) / anströmFläche;
+			anström2 = (tauscher.GeschwindigkeitAussenluftFürBerechnung()) / anströmFläche;
 		}
 
 		private static void BerechneTheoretischeWirkungsgrade(HE tauscher, PWTTypKonstanten konstantenFL, PWTTypKonstanten konstantenAL)
