@@ -1691,16 +1691,16 @@ namespace CalvoNor.Net
 			if (p == null)
 			{
 				// könnten Daten für den Mittelwert sein "0510" fehlt
-				var dummy1 = plattenabstandTyp.Substring(0, 2);
-				var dummy2 = plattenabstandTyp.Substring(2, 2);
-				if (dummy1 != dummy2)
+				var abstand1 = plattenabstandTyp.Substring(0, 2);
+				var abstand2 = plattenabstandTyp.Substring(2, 2);
+				if (abstand1 != abstand2)
 				{
-					var p1 = PWTPreise.HolePosition(dummy1 + dummy1, gruppe, material, kantenlängeTyp);
+					var p1 = PWTPreise.HolePosition(abstand1 + abstand1, gruppe, material, kantenlängeTyp);
 					if (p1 == null)
 					{
 						return null;
 					}
-					var p2 = PWTPreise.HolePosition(dummy2 + dummy2, gruppe, material, kantenlängeTyp);
+					var p2 = PWTPreise.HolePosition(abstand2 + abstand2, gruppe, material, kantenlängeTyp);
 					if (p2 == null)
 					{
 						return null;
