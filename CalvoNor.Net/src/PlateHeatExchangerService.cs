@@ -143,8 +143,8 @@ namespace CalvoNor.Net
                 if (environmentElement.HasAttribute("level"))
                 {
                     double level = XmlUtilities.GetAttributeAsDouble(environmentElement, "level", 0);
-                    HX hydroponicEnvironment = new HX(level);
-                    pressureEnvironment = hydroponicEnvironment.P0;
+                    HX hx = new HX(level);
+                    pressureEnvironment = hx.P0;
                 }
                 else
                 {
