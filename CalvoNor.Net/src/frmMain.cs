@@ -3301,12 +3301,12 @@ namespace CalvoNor.Net
 		/// </summary>
 		private void UpgradeGeräteTypenTauscher(object eintragTauscher)
 		{
-			var he53 = eintragTauscher as HE;
-			if (he53 != null)
+			var he = eintragTauscher as HE;
+			if (he != null)
 			{
-				if (he53.Methode == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
+				if (he.Methode == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
 				{
-					he53.Methode = AllgemeineTypen.VolumenstromTyp.NennVolumen;
+					he.Methode = AllgemeineTypen.VolumenstromTyp.NennVolumen;
 				}
 			}
 
