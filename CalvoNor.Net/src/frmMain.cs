@@ -3319,12 +3319,12 @@ namespace CalvoNor.Net
 				}
 			}
 
-			var Gegestrom = eintragTauscher as Gegenstrom;
-			if(Gegestrom != null)
+			var gegenstrom = eintragTauscher as Gegenstrom;
+			if(gegenstrom != null)
 			{
-				if(Gegestrom.StromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
+				if(gegenstrom.StromTyp == AllgemeineTypen.VolumenstromTyp.StandardVolumen)
 				{
-					Gegestrom.StromTyp = AllgemeineTypen.VolumenstromTyp.NennVolumen;
+					gegenstrom.StromTyp = AllgemeineTypen.VolumenstromTyp.NennVolumen;
 				}
 			}
 		}
