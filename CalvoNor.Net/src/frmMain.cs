@@ -2823,8 +2823,8 @@ namespace CalvoNor.Net
 				return;
 			}
 
-			var autstossStand = UIUtilities.GetScaledY(4);
-			var y = Math.Max(ergebnisControlFall1.Bottom, ergebnisControlFall2.Bottom) + autstossStand;
+			var abstand = UIUtilities.GetScaledY(4);
+			var y = Math.Max(ergebnisControlFall1.Bottom, ergebnisControlFall2.Bottom) + abstand;
 
 			this.lblHinweise.Top = y;
 			buttonHinweiseAnzeigen.Top = y;
@@ -2833,7 +2833,7 @@ namespace CalvoNor.Net
 			txtHinweisFall1.Top = y;
 			txtHinweisFall2.Top = y;
 
-			int height = Math.Max(0, groupBoxErgebnis.Height - autstossStand - y);
+			int height = Math.Max(0, groupBoxErgebnis.Height - abstand - y);
 			txtHinweisFall1.Height = height;
 			txtHinweisFall2.Height = height;
 		}
