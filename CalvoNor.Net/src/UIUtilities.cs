@@ -96,9 +96,9 @@ namespace CalvoNor.Net
             comboBox.Items.Clear();
             if (einträge != null)
             {
-                foreach (Object enpunkt in einträge)
+                foreach (Object eintrag in einträge)
                 {
-                    comboBox.Items.Add(enpunkt);
+                    comboBox.Items.Add(eintrag);
                 }
             }
 
