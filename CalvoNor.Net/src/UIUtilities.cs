@@ -1275,25 +1275,25 @@ namespace CalvoNor.Net
 
         public static string HoleAlleWinpolyDateienFilter()
         {
-            string diditionalFilters = null;
+            string additionalFilters = null;
             foreach (IProduktbeschreibung beschribung in AllgemeineParameter.Produktbeschreibungen)
             {
-                if (!String.IsNullOrEmpty(diditionalFilters))
+                if (!String.IsNullOrEmpty(additionalFilters))
                 {
-                    diditionalFilters += ";";
-                    diditionalFilters += "*." + beschribung.DateiErweiterung;
+                    additionalFilters += ";";
+                    additionalFilters += "*." + beschribung.DateiErweiterung;
                 }
                 else
                 {
-                    diditionalFilters = "*." +beschribung.DateiErweiterung;
+                    additionalFilters = "*." +beschribung.DateiErweiterung;
                 }
             }
-            string text = TextService.Get("Allgemein.AlleWinpolyDateien") + "  (" + diditionalFilters + ")|" + diditionalFilters;
+            string text = TextService.Get("Allgemein.AlleWinpolyDateien") + "  (" + additionalFilters + ")|" + additionalFilters;
 
             foreach (IProduktbeschreibung beschribung in AllgemeineParameter.Produktbeschreibungen)
             {
-                diditionalFilters = "*." + beschribung.DateiErweiterung;
-                text += "|" + TextService.Get(beschribung.NameId) + " (" + diditionalFilters + ")|" + diditionalFilters;
+                additionalFilters = "*." + beschribung.DateiErweiterung;
+                text += "|" + TextService.Get(beschribung.NameId) + " (" + additionalFilters + ")|" + additionalFilters;
             }
 
             return text;
