@@ -440,9 +440,9 @@ namespace CalvoNor.Net
 
 				// With nominal volume flow, the standard pressure losses are shown instead of pVEA
 				// and pVSA.
-				var drehzahlOption = m_Tauscher.Methode == AllgemeineTypen.VolumenstromTyp.NennVolumen;
-				string druckV = this.UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, (drehzahlOption) ? lösung.StandardDruckverlustAbluft : lösung.pVEA, false);
-				string druckA = this.UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, (drehzahlOption) ? lösung.StandardDruckverlustAussenluft : lösung.pVSA, false);
+				var nennVolumen = m_Tauscher.Methode == AllgemeineTypen.VolumenstromTyp.NennVolumen;
+				string druckV = this.UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, (nennVolumen) ? lösung.StandardDruckverlustAbluft : lösung.pVEA, false);
+				string druckA = this.UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.PressureLoss, (nennVolumen) ? lösung.StandardDruckverlustAussenluft : lösung.pVSA, false);
 
 				string leistung = this.UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Power, lösung.Power, false);
 
