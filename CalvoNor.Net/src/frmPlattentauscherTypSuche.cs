@@ -433,8 +433,8 @@ namespace CalvoNor.Net
 				eintraege.Add(bypassPos);
 
 				// The fractions are shown as percent. For example, 0.654 is shown as "65.4".
-				string feuchtigkeit2 = m_Tauscher.IstVapoblocProdukt ? (lösung.RFZ * 100.0).ToString("###0.0") : (lösung.HRFSAwet * 100.0).ToString("###0.0");
-				string feuchtigkeit3 = (lösung.HRFSAdry * 100.0).ToString("###0.0");
+				string rueckfeuchtezahl = m_Tauscher.IstVapoblocProdukt ? (lösung.RFZ * 100.0).ToString("###0.0") : (lösung.HRFSAwet * 100.0).ToString("###0.0");
+				string rueckwaermezahlTrocken = (lösung.HRFSAdry * 100.0).ToString("###0.0");
 
 				string temperatur = this.UnitSystemManager.ConvertToDisplayText(PhysicalQuantityType.Temperature, lösung.TSAOut, false);
 
@@ -462,7 +462,7 @@ namespace CalvoNor.Net
 					}
 				}
 
-				eintraege.AddRange(new string[] { feuchtigkeit2, feuchtigkeit3, temperatur, druckV, druckA, leistung, preis });
+				eintraege.AddRange(new string[] { rueckfeuchtezahl, rueckwaermezahlTrocken, temperatur, druckV, druckA, leistung, preis });
 
 				// This column only exists when a cooling exchanger was passed in, which matches
 				// MitAULAbkühlungsSpalte.
