@@ -168,7 +168,7 @@ namespace CalvoNor.Net
 
                         // false stands for the winter points, prefixed "w", and true for the
                         // summer points, prefixed "s". This order must match the way
-                        // ErstelleFeuchteKonstanten2 writes them.
+                        // ErstelleFeuchteKonstanten writes them.
                         var wertArten = new[] { false, true };
 
                         var wertXmlKürzel = new List<RfzMesspunkt>();
@@ -216,7 +216,7 @@ namespace CalvoNor.Net
         /// <summary>
         /// Berechnet und erstellt die Konstanten-Datei.
         /// </summary>
-        internal static void ErstelleFeuchteKonstanten2()
+        internal static void ErstelleFeuchteKonstanten()
         {
             // Writes every Vapobloc edge and spacing combination of the AN series with a fixed
             // active width of 950 mm. The attribute names must stay in step with LadeTypKurven.

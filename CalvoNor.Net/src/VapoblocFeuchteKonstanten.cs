@@ -211,7 +211,7 @@ namespace CalvoNor.Net
 		/// 1..3 suffixes must stay in step with it. The pressure drops 100, 200 and 300 Pa map to
 		/// indices 1, 2 and 3.
 		/// </summary>
-		static internal void ErstelleFeuchteKonstanten2()
+		static internal void ErstelleFeuchteKonstanten()
 		{
 			AllgemeineParameter.Load(true, false);
 
