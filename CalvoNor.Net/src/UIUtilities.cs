@@ -26,27 +26,27 @@ namespace CalvoNor.Net
 
         #region Static Felder
 
-        private static List<ErgebnisZeile> m_AussenluftAusslüsse;
-        private static List<ErgebnisZeile> m_AbluftAusslüsse;
+        private static List<ErgebnisZeile> m_AussenluftAusschlüsse;
+        private static List<ErgebnisZeile> m_AbluftAusschlüsse;
         
         #endregion
 
         static UIUtilities()
         {
-            m_AussenluftAusslüsse = new List<ErgebnisZeile>();
-            m_AussenluftAusslüsse.Add(ErgebnisZeile.Wasserbedarf);
+            m_AussenluftAusschlüsse = new List<ErgebnisZeile>();
+            m_AussenluftAusschlüsse.Add(ErgebnisZeile.Wasserbedarf);
 
-            m_AbluftAusslüsse = new List<ErgebnisZeile>();
-            m_AbluftAusslüsse.Add(ErgebnisZeile.SensibleEffektivitätFeucht);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.SensibleEffektivitätTrocken);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.RückwärmezahlFeucht);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.RückwärmezahlTrocken);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.Leistung);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.LatenteEffektivität);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.Rückfeuchtzahl);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.AussenluftAbkühlung);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.TotalEffektivität);
-            m_AbluftAusslüsse.Add(ErgebnisZeile.NettoZuluftVolumen);
+            m_AbluftAusschlüsse = new List<ErgebnisZeile>();
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.SensibleEffektivitätFeucht);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.SensibleEffektivitätTrocken);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.RückwärmezahlFeucht);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.RückwärmezahlTrocken);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.Leistung);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.LatenteEffektivität);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.Rückfeuchtzahl);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.AussenluftAbkühlung);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.TotalEffektivität);
+            m_AbluftAusschlüsse.Add(ErgebnisZeile.NettoZuluftVolumen);
         }
 
         #region Konvertierung der Spectrum Steuerparameter in Dezimalwerte
@@ -953,11 +953,11 @@ namespace CalvoNor.Net
 
         public static LuftTyp HoleErgebnisZeilenLuftTyp(ErgebnisZeile zeile)
         {
-            if (m_AbluftAusslüsse.Contains(zeile))
+            if (m_AbluftAusschlüsse.Contains(zeile))
             {
                 return LuftTyp.Aussenluft;
             }
-            else if (m_AussenluftAusslüsse.Contains(zeile))
+            else if (m_AussenluftAusschlüsse.Contains(zeile))
             {
                 return LuftTyp.Abluft;
             }
