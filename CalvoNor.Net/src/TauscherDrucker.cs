@@ -397,13 +397,13 @@ namespace CalvoNor.Net
     {
       float startY = CurrentY;
       float ausgabeHoeheInMillimeter = 0.0F;
-      float zweiteSpalteX = HoleWertSpalteStart() + FallSpaltenbreite + 4f;
+      float zweiteSpalteX = HoleWertSpalteStart() + FallSpaltenbreite + AbstandZwischenFall;
       float linkerRandX = HoleLinkenRand() - 1f;
       float rechterRand = HoleRechtenRand() + 1f;
       float obererRandY = CurrentY;
       float unterenRand = HoleUnterenRand();
       ZeichneRand(linkerRandX, rechterRand, obererRandY, unterenRand);
-      float bildSpalteX = zweiteSpalteX - 4f;
+      float bildSpalteX = zweiteSpalteX - AbstandZwischenFall;
 
       float meldungenStartY = CurrentY;
       bool zertifikatsInformationenAusgeben = HatAusgabeZertifikate();
@@ -655,7 +655,7 @@ namespace CalvoNor.Net
       m_CurrentGraphics = graphics;
       m_CurrentMarginBoundsInMillimeters = pageBoundsInMillimeters;
       m_Beschriftungsspalte1 = HoleLinkenRand();
-      m_Beschriftungsspalte2 = HoleWertSpalteStart() + FallSpaltenbreite + 4f;
+      m_Beschriftungsspalte2 = HoleWertSpalteStart() + FallSpaltenbreite + AbstandZwischenFall;
     }
 
     /// <summary>
@@ -1040,7 +1040,7 @@ namespace CalvoNor.Net
 
     protected float HoleMittelLinieX()
     {
-      return HoleWertSpalteStart() + 2F * FallSpaltenbreite + 4f + HoleAbstandVonText();
+      return HoleWertSpalteStart() + 2F * FallSpaltenbreite + AbstandZwischenFall + HoleAbstandVonText();
     }
 
     /// <summary>
@@ -1121,7 +1121,7 @@ namespace CalvoNor.Net
       float linkerRandX = HoleLinkenRand() - 1f;
       float rechterRandX = HoleRechtenRand() + 1f;
       float obenY = startY;
-      float zweiteFallSpalteX = HoleWertSpalteStart() + FallSpaltenbreite + 4f;      
+      float zweiteFallSpalteX = HoleWertSpalteStart() + FallSpaltenbreite + AbstandZwischenFall;      
       float mittelLinieX = HoleMittelLinieX();
 
       // The efficiency header row appears only with a nonzero performance efficiency and when the
@@ -1160,7 +1160,7 @@ namespace CalvoNor.Net
         if (!String.IsNullOrEmpty(hKlasse))
         {
           // The EN 13053 class is right-aligned to the end of the second case column.
-          float cellEdge = HoleWertSpalteStart() + 2F * FallSpaltenbreite + 4f;
+          float cellEdge = HoleWertSpalteStart() + 2F * FallSpaltenbreite + AbstandZwischenFall;
           const string enLabelText = "EN13053: ";
           SizeF sizeFec = DruckFunktionen.MeasureString(m_CurrentGraphics, enLabelText);
           SizeF sizeS = DruckFunktionen.MeasureString(m_CurrentGraphics, hKlasse, TextTyp.FarbigeÜberschrift);
@@ -1465,7 +1465,7 @@ namespace CalvoNor.Net
 
       SchreibeTabellenWert(ersteFallX + 16f, fall1Zuluft, format);
       SchreibeTabellenWert(ersteFallX + 32f, fall1Fortluft, format);
-      float zweiteFallX = ersteFallX + 32f + 4f;
+      float zweiteFallX = ersteFallX + FallSpaltenbreite + AbstandZwischenFall;
       if (RechterTauscher != null)
       {
         SchreibeTabellenWert(zweiteFallX + 16f, fall2Zuluft, format);
@@ -1563,7 +1563,7 @@ namespace CalvoNor.Net
         SchreibeTabellenWertFürFall(ersteMitteX, fall1Zuluft);
       }
 
-      float zweiteFallX = ersteFallX + 32f + 4f;
+      float zweiteFallX = ersteFallX + FallSpaltenbreite + AbstandZwischenFall;
       if (RechterTauscher != null)
       {
         if (typ == ErgebnisZeilenTyp.WertProFall)
