@@ -980,7 +980,7 @@ namespace CalvoNor.Net
       DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte1, CurrentY, TextTyp.Überschrift, produkt);
       DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2, CurrentY, TextTyp.Standard, TextService.Get("Allgemein.Ausdruck.Referenz"));
       float maxX = HoleRechtenRand() - 1f;
-      DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + 35f, CurrentY, TextTyp.FarbigeÜberschrift, m_ProjektDaten.Referenz, maxX, TextAusrichtung.Links, true);
+      DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + BeschriftungsspaltenBreite, CurrentY, TextTyp.FarbigeÜberschrift, m_ProjektDaten.Referenz, maxX, TextAusrichtung.Links, true);
       SchreibeZeile(1f);
       DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte1, CurrentY, TextTyp.Überschrift, typ);
       SchreibeAllgemeinSpalte2(TextService.Get("Allgemein.Ausdruck.EvbetoSachbearbeiter"), m_ProjektDaten.SachbearbeiterEvbeto, true);
@@ -998,18 +998,18 @@ namespace CalvoNor.Net
       if (!m_ProjektDaten.PreisAusblenden)
       {
         DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2, CurrentY, TextTyp.Standard, TextService.Get("Allgemein.Ausdruck.Preis"));
-        DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + 35f, CurrentY, TextTyp.FarbigeÜberschrift, preisMitWährung);
+        DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + BeschriftungsspaltenBreite, CurrentY, TextTyp.FarbigeÜberschrift, preisMitWährung);
       }
       else
       {
         DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2, CurrentY, TextTyp.Standard, TextService.Get("Allgemein.Ausdruck.Preis"));
-        DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + 35f, CurrentY, TextTyp.FarbigeÜberschrift, TextService.Get("Allgemein.Ausdruck.PreisAnfragen"));
+        DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + BeschriftungsspaltenBreite, CurrentY, TextTyp.FarbigeÜberschrift, TextService.Get("Allgemein.Ausdruck.PreisAnfragen"));
       }
       
       SchreibeAllgemeinSpalte1(TextService.Get("Allgemein.Ausdruck.Datum"), DateTime.Now.ToShortDateString(), true);
       if (!string.IsNullOrEmpty(totalPreis) && !m_ProjektDaten.PreisAusblenden)
       {
-        DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + 35f, CurrentY, TextTyp.FarbigeÜberschrift, totalPreis);
+        DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte2 + BeschriftungsspaltenBreite, CurrentY, TextTyp.FarbigeÜberschrift, totalPreis);
         SchreibeZeile(1f);
       }
 
