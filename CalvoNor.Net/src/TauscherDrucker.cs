@@ -1347,10 +1347,10 @@ namespace CalvoNor.Net
       // streams.
       using (Pen pen = new Pen(Brushes.White, 0.2f))
       {
-        m_CurrentGraphics.DrawLine(pen, new PointF(ersteFallSpalteX - 1f, luftstromKopfY), new PointF(ersteFallSpalteX + 32f + 1f, luftstromKopfY));
-        m_CurrentGraphics.DrawLine(pen, new PointF(zweiteFallSpalteX - 1f, luftstromKopfY), new PointF(zweiteFallSpalteX + 32f + 1f, luftstromKopfY));
-        m_CurrentGraphics.DrawLine(pen, new PointF(ersteFallSpalteX + 16f, luftstromKopfY), new PointF(ersteFallSpalteX + 16f, CurrentY));
-        m_CurrentGraphics.DrawLine(pen, new PointF(zweiteFallSpalteX + 16f, luftstromKopfY), new PointF(zweiteFallSpalteX + 16f, CurrentY));
+        m_CurrentGraphics.DrawLine(pen, new PointF(ersteFallSpalteX - 1f, luftstromKopfY), new PointF(ersteFallSpalteX + FallSpaltenbreite + 1f, luftstromKopfY));
+        m_CurrentGraphics.DrawLine(pen, new PointF(zweiteFallSpalteX - 1f, luftstromKopfY), new PointF(zweiteFallSpalteX + FallSpaltenbreite + 1f, luftstromKopfY));
+        m_CurrentGraphics.DrawLine(pen, new PointF(ersteFallSpalteX + WerteSpaltenBreite, luftstromKopfY), new PointF(ersteFallSpalteX + WerteSpaltenBreite, CurrentY));
+        m_CurrentGraphics.DrawLine(pen, new PointF(zweiteFallSpalteX + WerteSpaltenBreite, luftstromKopfY), new PointF(zweiteFallSpalteX + WerteSpaltenBreite, CurrentY));
       }
 
       float untenY = CurrentY;
@@ -1463,13 +1463,13 @@ namespace CalvoNor.Net
         DruckFunktionen.SchreibeText(m_CurrentGraphics, m_Beschriftungsspalte1, CurrentY, TextTyp.Standard, text);
       }
 
-      SchreibeTabellenWert(ersteFallX + 16f, fall1Zuluft, format);
-      SchreibeTabellenWert(ersteFallX + 32f, fall1Fortluft, format);
+      SchreibeTabellenWert(ersteFallX + WerteSpaltenBreite, fall1Zuluft, format);
+      SchreibeTabellenWert(ersteFallX + FallSpaltenbreite, fall1Fortluft, format);
       float zweiteFallX = ersteFallX + FallSpaltenbreite + AbstandZwischenFall;
       if (RechterTauscher != null)
       {
-        SchreibeTabellenWert(zweiteFallX + 16f, fall2Zuluft, format);
-        SchreibeTabellenWert(zweiteFallX + 32f, fall2Fortluft, format);
+        SchreibeTabellenWert(zweiteFallX + WerteSpaltenBreite, fall2Zuluft, format);
+        SchreibeTabellenWert(zweiteFallX + FallSpaltenbreite, fall2Fortluft, format);
       }
 
       CurrentY += DruckFunktionen.LineHightInMillimeters;
@@ -1554,8 +1554,8 @@ namespace CalvoNor.Net
 
       if (typ == ErgebnisZeilenTyp.WertProFall)
       {
-        SchreibeTabellenWert(ersteFallX + 16f, fall1Zuluft);
-        SchreibeTabellenWert(ersteFallX + 32f, fall1Fortluft);
+        SchreibeTabellenWert(ersteFallX + WerteSpaltenBreite, fall1Zuluft);
+        SchreibeTabellenWert(ersteFallX + FallSpaltenbreite, fall1Fortluft);
       }
       else
       {
@@ -1568,8 +1568,8 @@ namespace CalvoNor.Net
       {
         if (typ == ErgebnisZeilenTyp.WertProFall)
         {
-          SchreibeTabellenWert(zweiteFallX + 16f, fall2Zuluft);
-          SchreibeTabellenWert(zweiteFallX + 32f, fall2Fortluft);
+          SchreibeTabellenWert(zweiteFallX + WerteSpaltenBreite, fall2Zuluft);
+          SchreibeTabellenWert(zweiteFallX + FallSpaltenbreite, fall2Fortluft);
         }
         else
         {
