@@ -594,9 +594,7 @@ namespace CalvoNor.Net
 					return CalvoNor.Net.AllgemeineTypen.VolumenstromTyp.Massenstrom;
 				}
 
-				var result = ((StromEintrag)cbStrom.SelectedItem).TypedValue;
-
-				return result;
+				return ((StromEintrag)cbStrom.SelectedItem).TypedValue;
 			}
 		}
 
