@@ -533,8 +533,7 @@ namespace CalvoNor.Net
         {
             // effizienz is already in percent. Example: 72.5 and class 2 give "72.5%  H2". The
             // class number is culture-independent.
-            string result = effizienz.ToString("0.0", CultureInfo.CurrentCulture) + "%  H" + hKlasse.ToString(CultureInfo.InvariantCulture);
-            return result;
+            return effizienz.ToString("0.0", CultureInfo.CurrentCulture) + "%  H" + hKlasse.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <seealso cref="WinpolyForm.GetExcludedControls()" />
