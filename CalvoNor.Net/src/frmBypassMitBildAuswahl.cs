@@ -556,8 +556,7 @@ namespace CalvoNor.Net
 
       // ResourceManager.GetObject returns null for an unknown name, so callers can receive a null
       // image.
-      var result = (Image)Properties.Resources.ResourceManager.GetObject(itemOhneExtension, Properties.Resources.Culture);
-      return result;
+      return (Image)Properties.Resources.ResourceManager.GetObject(itemOhneExtension, Properties.Resources.Culture);
     }
 
     /// <summary>
