@@ -174,8 +174,7 @@ namespace CalvoNor.Net
             }
 
             var newType = GetEnumTypeEN(typeof(T));
-            var result = Enum.ToObject(newType, Convert.ToInt32(enumValue)).ToString();
-            return result;
+            return Enum.ToObject(newType, Convert.ToInt32(enumValue)).ToString();
         }
 
         public static T GetAttributeAsEnum<T>(this XmlElement element, string attributeName)
