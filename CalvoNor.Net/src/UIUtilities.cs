@@ -1179,8 +1179,7 @@ namespace CalvoNor.Net
 
                 using (MemoryStream ms = new MemoryStream(buffer))
                 {
-                    object result = formatter.Deserialize(ms);
-                    return result;
+                    return formatter.Deserialize(ms);
                 }
             }
             catch (Exception)
