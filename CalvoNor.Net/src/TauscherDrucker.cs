@@ -920,8 +920,7 @@ namespace CalvoNor.Net
           string path = Path.Combine(AllgemeineParameter.DatenbankPfad, "Logo.jpg");
           if (File.Exists(path))
           {
-            Bitmap result = new Bitmap(path);
-            return result;
+            return new Bitmap(path);
           }
         }
       }
