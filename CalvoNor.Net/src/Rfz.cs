@@ -264,8 +264,7 @@ namespace CalvoNor.Net
 		{
 			double breite = m_TauscherTyp.Breite;
 			object typ = m_TauscherTyp.Typ;
-			double v = m_TauscherTyp.RfzBerechnung.BerechneAnströmGeschwindigkeit(typ, breite, masseProSekunde, dichte);
-			return v;
+			return m_TauscherTyp.RfzBerechnung.BerechneAnströmGeschwindigkeit(typ, breite, masseProSekunde, dichte);
 		}
 	}
 
