@@ -92,8 +92,7 @@ namespace CalvoNor.Net
         { 
             get 
             {
-                string path = Path.Combine(Application.StartupPath, "rekplus.dll");
-                return path; 
+                return Path.Combine(Application.StartupPath, "rekplus.dll");
             } 
         }
 
