@@ -262,8 +262,7 @@ namespace CalvoNor.Net
             }
             else
             {
-                var obj = new Preferences();
-                return obj;
+                return new Preferences();
             }
         }
 
