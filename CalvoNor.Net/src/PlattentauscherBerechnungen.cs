@@ -3352,8 +3352,7 @@ namespace CalvoNor.Net
 				var product = ((1 - (Math.Exp(-NTU) * summe1)) * (1 - (Math.Exp(-(R * NTU)) * summe2)));
 				P += product;
 			}
-			var Perg = (1 / (R * NTU)) * P;
-			return Perg;
+			return (1 / (R * NTU)) * P;
 		}
 
 		private static void BerechneP_GD(double ntu1, double ntu2, out double p1, out double p2)
