@@ -491,15 +491,15 @@ namespace CalvoNor.Net
 
             // The alternative price is used only when it is positive and the computed price is not
             // requested. The currency is taken from the same source as the price.
-            bool altenativPreis = (tauscher.ProjektDaten.AlternativPreis > 0 && berechneterPreis == false);
+            bool istAlternativPreis = (tauscher.ProjektDaten.AlternativPreis > 0 && berechneterPreis == false);
 
             // lösung must not be null: its Preis and Gegenstrom are read even when the alternative
             // price is used.
-            double preisTmp = altenativPreis
+            double preisTmp = istAlternativPreis
                                 ? tauscher.ProjektDaten.AlternativPreis
                                 : lösung.Preis;
 
-            string währung = altenativPreis
+            string währung = istAlternativPreis
                                  ? tauscher.ProjektDaten.Währung
                                  : lösung.Waehrung;
 
