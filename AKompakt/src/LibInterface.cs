@@ -223,6 +223,14 @@ namespace AKompakt
             Log.Fatal("Current domain unhandled exception.", (Exception)e.ExceptionObject);
         }
 
+        /// <summary>
+        /// The log file's text for the logfile property, or an empty text when there is no log file.
+        /// </summary>
+        private static string ReadLogFile()
+        {
+            return System.IO.File.Exists("libinfo.log") ? System.IO.File.ReadAllText("libinfo.log") : "";
+        }
+
         public static void NewProject()
         {
 
@@ -368,7 +376,7 @@ namespace AKompakt
                 Log.Error("Fatal error", e);
                 // Same pattern as the unhandled exception handler: load the log text first, then
                 // log Fatal.
-                GlobalContext.Properties["logfile"] = System.IO.File.Exists("libinfo.log") ? System.IO.File.ReadAllText("libinfo.log") : "";
+                GlobalContext.Properties["logfile"] = ReadLogFile();
                 Log.Fatal("Search exception.", e);
                 // Clearing the ids makes any later SelectUnit for this search return error 200
                 // rather than reuse ids from an earlier search.
@@ -625,14 +633,14 @@ namespace AKompakt
             catch (AccessViolationException e)
             {
                 Log.Error("Fatal error", e);
-                GlobalContext.Properties["logfile"] = System.IO.File.Exists("libinfo.log") ? System.IO.File.ReadAllText("libinfo.log") : "";
+                GlobalContext.Properties["logfile"] = ReadLogFile();
                 Log.Fatal("FullCalculate AccessViolationException", e);
                 _abstractAhu.ErrorCode = 201;
             }
             catch (Exception e)
             {
                 Log.Error("Fatal error", e);
-                GlobalContext.Properties["logfile"] = System.IO.File.Exists("libinfo.log") ? System.IO.File.ReadAllText("libinfo.log") : "";
+                GlobalContext.Properties["logfile"] = ReadLogFile();
                 Log.Fatal("FullCalculate Exception", e);
                 _abstractAhu.ErrorCode = 202;
             }
