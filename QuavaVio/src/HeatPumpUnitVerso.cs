@@ -52,10 +52,11 @@ namespace QuavaVio
                 {
                     SetCompressorModels();
                     CompressorUsed = 1; //papildomo pasirinkimo pašalinimas Nr. 3412
-                    // Here ErrorCode 1 means the airflow is outside the standard set's range. With
-                    // heatPumpSelected 1 the user fixed the standard set, so this becomes the
-                    // terminal code 2 instead of falling through to the larger set.
-                    ErrorCode = CheckDefaultFlowrates();
+                    // Here ErrorCode 1 means the airflow is outside the standard set's range, or
+                    // the speed limit (code 2 from SetCompressorModels) left its compressor no
+                    // speed. With heatPumpSelected 1 the user fixed the standard set, so this
+                    // becomes the terminal code 2 instead of falling through to the larger set.
+                    ErrorCode = ErrorCode == 2 ? 1 : CheckDefaultFlowrates();
                     if (ErrorCode == 1 && UsageData.heatPumpSelected == 1)
                     {
                         ErrorCode = 2;
@@ -81,8 +82,9 @@ namespace QuavaVio
                 CompressorUsed = 2;
                 // CheckAdditionalFlowrates returns 1 on success, not 0. ErrorCode therefore stays
                 // 1 after a valid larger set is chosen, and the later "ErrorCode == 1 &&
-                // CompressorUsed == 1" retry cannot fire, because CompressorUsed is 2.
-                ErrorCode = CheckAdditionalFlowrates();
+                // CompressorUsed == 1" retry cannot fire, because CompressorUsed is 2. A code 2
+                // from the speed limit in SetCompressorModels is kept.
+                ErrorCode = Math.Max(ErrorCode, CheckAdditionalFlowrates());
                 if (ErrorCode == 2) { return; }
             }
             #endregion Additional heat pump
@@ -109,7 +111,7 @@ namespace QuavaVio
                         // set.
                         SetCompressorModels();
                         CompressorUsed = 2;
-                        ErrorCode = CheckAdditionalFlowrates();
+                        ErrorCode = Math.Max(ErrorCode, CheckAdditionalFlowrates());
                         if (ErrorCode == 2 || HeatPumpData.Equals(default(HeatPumpData)))
                         {
                             ErrorCode = 0;
@@ -135,7 +137,7 @@ namespace QuavaVio
                         HeatPumpData = VersoModels.Where(m => m.AhuSize == ahuSize && m.CompressorSizeType == CompressorSizeType.Additional).FirstOrDefault();
                         SetCompressorModels();
                         CompressorUsed = 2;
-                        ErrorCode = CheckAdditionalFlowrates();
+                        ErrorCode = Math.Max(ErrorCode, CheckAdditionalFlowrates());
                         if (ErrorCode == 2 || HeatPumpData.Equals(default(HeatPumpData)))
                         {
                             ErrorCode = 0;

@@ -66,6 +66,8 @@ namespace QuavaVio.Tests
         [Theory]
         [InlineData("0;5;60;20;40;24;500;500;0;0", false, 2)]     // airflow below every Verso 10 set
         [InlineData("15;5;60;20;40;24;10000;10000;0;1", false, 2)] // Verso 72 has no standard set
+        [InlineData("0;28;50;60;20;20;1000;1000;1;0", false, 2)]  // exhaust so warm the speed limit leaves Verso 10 no speed
+        [InlineData("9;5;60;60;20;24;1500;1500;0;2", false, 2)]   // the same for the Verso 12 larger set
         [InlineData("0;5;60;20;40;3;2000;2000;0;0", false, 11)]   // heating to below the inlet
         [InlineData("0;28;50;26;45;30;2000;2000;1;0", false, 11)] // cooling to above the inlet
         [InlineData("26;5;60;20;40;24;3000;3000;0;0", true, 2)]   // airflow above the Domekt 1500 set
