@@ -38,6 +38,17 @@ namespace SelleRo.Tests
         }
 
         [Fact]
+        public void ChartsADutyPointWhoseSystemCurveStaysBelowTheMaxCurve()
+        {
+            // the torque-limited max curve ends at about 5100 m³/h and 180 Pa, above the system curve through 3000 m³/h, 20 Pa
+            var fan = new DorlaniaPmFan(3000, 20, 400, "AZ150-45-D120A");
+            string result = fan.GetChart(Path.Combine(folder, "low"));
+
+            Assert.Equal(Path.Combine(folder, "low.svg"), result);
+            Assert.True(fan.IndividualCurvePoints[2].X > fan.MaxCurvePoints.Last().X);   // crossing found past the last point
+        }
+
+        [Fact]
         public void AFaultGivesTheErrorResult()
         {
             string result = new ZiehlAbeggFan(3000, 500, "nosuchfan").GetChart(Path.Combine(folder, "za"));

@@ -384,7 +384,7 @@ namespace SelleRo.Calculate
                 pointIndex++;
             }
 
-            rootPointIndex = Math.Max(rootPointIndex, 1);
+            rootPointIndex = Math.Min(Math.Max(rootPointIndex, 1), maxx.Length - 1);
 
             spline1dbuildcubic(maxx, maxy, out _spline);
             var xmax = NumMethods.RootFinding(x => spline1dcalc(_spline, x), maxx[rootPointIndex - 1], maxx[rootPointIndex], 0.001);
