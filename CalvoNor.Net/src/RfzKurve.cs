@@ -82,8 +82,8 @@ namespace CalvoNor.Net {
             if (m_HauptKurve == null) {
                 ErzeugeKurven();
             }
-            // The curve is indexed by the mean of both inlet speeds, matching how the points were
-            // placed in ErzeugeKurven.
+            // The curve is indexed by the mean of both inlet speeds, which callers pass as twice
+            // what BerechneAnströmGeschwindigkeit returns, matching the sum in ErzeugeKurven.
             double vMittelwert = (v11 + v21) / 2.0;
             double rfz;
             if (vMittelwert < m_HauptkurvenPunkte[0].X) {
@@ -110,7 +110,7 @@ namespace CalvoNor.Net {
                 double v11 = BerechneAnströmgeschwindigkeit(position.MasseAUL, position.DichteAUL);
                 // Both speeds use MasseAUL, each with its own density.
                 double v21 = BerechneAnströmgeschwindigkeit(position.MasseAUL, position.DichteABL);
-                double v = (v11 + v21) / 2.0;
+                double v = v11 + v21;
                 // Measured ratio is scaled by the type-specific factor before fitting; the
                 // masses and densities of both streams are passed.
                 double rfz_h = position.Rfz * m_TauscherTyp.RfzBerechnung.BerechneRWZFaktor(m_TauscherTyp.Typ, m_TauscherTyp.Breite, position.MasseAUL, position.DichteAUL, position.MasseABL, position.DichteABL, position.IstWinterfall);
