@@ -93,7 +93,21 @@ namespace AKompakt.Tests
             var flows = new FlowPressData(700, 150, 700, 150, true);
             ObrobexAhu copy = new ObrobexAhu(flows, flows, 0, 0, RotorWave.XL, true, 0, FilterClass.M5, FilterClass.M5, 1, 0).DeepCopy1();
             Assert.Equal(0, copy.ErrorCode);
-            Assert.Equal(RotorWave.XL, typeof(ObrobexAhu).GetField("_rotorWave", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            Assert.Equal(RotorWave.XL, typeof(ObrobexAhu).GetField("_rotorWave", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(copy));
+        }
+
+        [Fact]
+        public void AUnitKeepsItsOwnDataWhenAnotherIsBuilt()
+        {
+            Host.Prepare();
+            var flows = new FlowPressData(700, 150, 700, 150, true);
+            var winter = new TempHumidData(-15, 85, 22, 40, 0, 0, false, 60, 40, 20, 7, 12, 18);
+            var rotor = new ObrobexAhu(flows, new FlowPressData(), 0, 0, RotorWave.L, false, 0, FilterClass.M5, FilterClass.M5, 1, 0);
+            rotor.AhuCalculate(winter);
+            double alone = rotor.CalculationUnitData.WinterHed.BalancedEfficiency;
+            new ObrobexAhu(flows, new FlowPressData(), 0, 0, RotorWave.L, false, 0, FilterClass.M5, FilterClass.M5, 2, 0);
+            rotor.AhuCalculate(winter);
+            Assert.Equal(alone, rotor.CalculationUnitData.WinterHed.BalancedEfficiency);
         }
 
         [Fact]

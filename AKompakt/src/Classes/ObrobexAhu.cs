@@ -51,36 +51,31 @@ namespace AKompakt.Classes
 		private int _reserve;
 		private int _overflow;
 		private bool _oldController;
-		/// <summary>
-		/// Many option fields are static, so every ObrobexAhu instance shares them. Constructing
-		/// or loading a second unit overwrites these values for all existing instances, including
-		/// clones.
-		/// </summary>
-		internal static bool _rotorWithPurgeSection;
-		internal static bool _isChangeOver;
-		internal static bool _bypass3p1;
+		internal bool _rotorWithPurgeSection;
+		internal bool _isChangeOver;
+		internal bool _bypass3p1;
 		private string[] _suppressionElements = new string[5];
 		private int _maxFlow;
 		private int _maxFlow_islipduko;
 		private int _wheelDiameter;
 		private int _panelThickness;
-		internal static int _waterheaterId;
-		internal static int _DHCWid;
-		internal static int _DXid;
-		internal static int _compressorTypeRHPfromDllWinter;
-		internal static int _compressorTypeRHPfromDllSummer;
+		internal int _waterheaterId;
+		internal int _DHCWid;
+		internal int _DXid;
+		internal int _compressorTypeRHPfromDllWinter;
+		internal int _compressorTypeRHPfromDllSummer;
 		private int _kFactor;
 		private double _kRotor;
 		private double _kWater;
-		internal static double _elHeatPower;
-		internal static double _elPreHeatPower;
+		internal double _elHeatPower;
+		internal double _elPreHeatPower;
 		private double _filterArea;
-		internal static double _compressorTypeRHP;
+		internal double _compressorTypeRHP;
 		private string _fanModel;
 		private string _fanDataPM;
 		private string _heatExchModel;
-		internal static string _heatExchCalcString;
-		internal static string _waterheaterCalcString;
+		internal string _heatExchCalcString;
+		internal string _waterheaterCalcString;
 		private double[] _waterCoolerkHW = new double[3];
 		private string _dhcwCalcString;
 		private string _dhcwModel;
@@ -88,26 +83,26 @@ namespace AKompakt.Classes
 		private string _dxCalcString;
 		private string _dxModel;
 		private double _dxkHW;
-		internal static string _unitCategory;
-		internal static string _dhCode;
+		internal string _unitCategory;
+		internal string _dhCode;
 		private double[] _fanPolynom = new double[11];
 		private double[] _casingPolynom = new double[7];
 		private double[] _filterSupplyPolynom;
 		private double[] _filterExhaustPolynom;
-		internal static RotorWave _rotorWave;
-		internal static FilterClass _filterClassSupply;
-		internal static FilterClass _filterClassExhaust;
+		internal RotorWave _rotorWave;
+		internal FilterClass _filterClassSupply;
+		internal FilterClass _filterClassExhaust;
 		private FlowPressData _winterFlowPressData;
 		private FlowPressData _summerFlowPressData;
-		internal static AhuType ahuType;
-		internal static AhuClass ahuClass;
-		internal static AhuVersion ahuVersion;
-		internal static AhuHeater ahuHeater;
-		internal static AhuInspSide ahuInspSide;
-		internal static AhuController ahuController;
+		internal AhuType ahuType;
+		internal AhuClass ahuClass;
+		internal AhuVersion ahuVersion;
+		internal AhuHeater ahuHeater;
+		internal AhuInspSide ahuInspSide;
+		internal AhuController ahuController;
 		private int _ahuId;
-		internal static int _coolerType;
-		internal static int _marketId;
+		internal int _coolerType;
+		internal int _marketId;
 
 		#endregion
 
@@ -140,7 +135,7 @@ namespace AKompakt.Classes
 			SelectUnitData = new SelectUnitData(ahuID);
 			ErrorCode = SelectUnitData.ErrorCode;
 			// When the unit lookup fails, the database load is skipped. The option fields keep
-			// their defaults or the values a previous instance left in the statics.
+			// their defaults.
 			if (ErrorCode != 0) return;
 
 			GetAhuOptionsAndData();
@@ -673,16 +668,15 @@ namespace AKompakt.Classes
 
 		public ObrobexAhu Clone()
 		{
-			// This is a shallow copy. Arrays and data objects are shared with the original, and
-			// the static fields are shared regardless.
+			// This is a shallow copy. Arrays and data objects are shared with the original.
 			return (ObrobexAhu)this.MemberwiseClone();
 		}
 
 		public ObrobexAhu DeepCopy1()
 		{
 			// The constructor call passes this unit's rotor wave, purge section, compressor type
-			// and ID, so the shared values stay the same and the lookup reloads this unit before
-			// the initializer replaces SelectUnitData.
+			// and ID, so the copy's option values stay the same and the lookup reloads this unit
+			// before the initializer replaces SelectUnitData.
 			return new ObrobexAhu(_winterFlowPressData, _summerFlowPressData, _reserve, _overflow, _rotorWave, _rotorWithPurgeSection, _compressorTypeRHP, _filterClassSupply, _filterClassExhaust, _ahuId, _coolerType)
 			{
 				CalculationUnitData = CalculationUnitData,

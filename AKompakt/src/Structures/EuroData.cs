@@ -60,14 +60,14 @@ namespace AKompakt.Structures
             MaxExternalLeakage = 1.5;
             FilterWarning = "When filter gets dirty, the unit control panel notifies the user about the need to change it. Dirty filters cause increased energy consumption, which decreases performance and energy efficiency of the unit, so it is very important to change the filters regularly.";
             InternetAddress = "www.obrobex.com";
-            // The cooler code is checked in order: static cooler type 1 gives 1, type 2 gives 3,
+            // The cooler code is checked in order: the unit's cooler type 1 gives 1, type 2 gives 3,
             // otherwise the summer DuctChangeoverDHCW flag gives 2, and if none match it stays 0.
             int coolerType = 0;
-            if (ObrobexAhu._coolerType == 1)
+            if (_ahu._coolerType == 1)
             {
                 coolerType = 1;
             }
-            else if (ObrobexAhu._coolerType == 2)
+            else if (_ahu._coolerType == 2)
             {
                 coolerType = 3;
             }
@@ -76,29 +76,28 @@ namespace AKompakt.Structures
                 coolerType = 2;
             }
 
-            // The order code mixes this unit's short code and ID with static ObrobexAhu state, so
-            // that state must already match this unit before construction. The compressor type
+            // The order code mixes this unit's short code and ID with its loaded options. The compressor type
             // comes from the winter data when winter flow is in use, otherwise from summer.
             AhuCode = SearchAhu.SetNewCode(
                 ahu.SelectUnitData.AhuID,
                 AhuShortCode,
-                ObrobexAhu._rotorWave,
-                _ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.IsUsed ? ObrobexAhu._compressorTypeRHPfromDllWinter : ObrobexAhu._compressorTypeRHPfromDllSummer,
-                ObrobexAhu.ahuType,
-                ObrobexAhu.ahuClass,
-                ObrobexAhu._filterClassSupply,
-                ObrobexAhu._filterClassExhaust,
-                ObrobexAhu.ahuVersion,
-                ObrobexAhu.ahuHeater,
-                ObrobexAhu.ahuInspSide,
-                ObrobexAhu.ahuController,
-                ObrobexAhu._elHeatPower,
-                ObrobexAhu._elPreHeatPower,
-                ObrobexAhu._dhCode,
-                ObrobexAhu._isChangeOver,
+                _ahu._rotorWave,
+                _ahu.CalculationUnitData.UnitOperationData.WinterFlowPressData.IsUsed ? _ahu._compressorTypeRHPfromDllWinter : _ahu._compressorTypeRHPfromDllSummer,
+                _ahu.ahuType,
+                _ahu.ahuClass,
+                _ahu._filterClassSupply,
+                _ahu._filterClassExhaust,
+                _ahu.ahuVersion,
+                _ahu.ahuHeater,
+                _ahu.ahuInspSide,
+                _ahu.ahuController,
+                _ahu._elHeatPower,
+                _ahu._elPreHeatPower,
+                _ahu._dhCode,
+                _ahu._isChangeOver,
                 coolerType,
-                ObrobexAhu._bypass3p1,
-                ObrobexAhu._marketId);
+                _ahu._bypass3p1,
+                _ahu._marketId);
         }
     }
 }
