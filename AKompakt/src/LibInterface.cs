@@ -863,11 +863,11 @@ namespace AKompakt
                 ahus.Add(_abstractAhu.Clone());
             }
 
-            // Only units with Spi below 0.3 are kept. Of those, only non-OTK units whose winter
-            // balanced efficiency exceeds 70 survive, so OTK units are always removed here.
+            // Only units with Spi below 0.3 are kept. Of those, OTK units (no heat recovery) and
+            // units whose winter balanced efficiency exceeds 70 survive.
             ahus = ahus.Where(ahu => (ahu.ReportData as DomektSpecificData).Spi < 0.3).ToList();
-            ahus = ahus.Where(ahu => ahu.SelectUnitData.AhuOptionsData.AhuType != AhuType.Otk
-            && ahu.CalculationUnitData.WinterHed.BalancedEfficiency > 70).ToList();
+            ahus = ahus.Where(ahu => ahu.SelectUnitData.AhuOptionsData.AhuType == AhuType.Otk
+            || ahu.CalculationUnitData.WinterHed.BalancedEfficiency > 70).ToList();
             return ahus;
         }
 
