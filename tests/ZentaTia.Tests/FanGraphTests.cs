@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Xunit;
+using ZentaTia.DataModel;
 using ZentaTia.Enums;
 using ZentaTia.Interface;
 
@@ -9,6 +11,31 @@ namespace ZentaTia.Tests
     /// <summary>Charts drawn by FanGraph for a selected fan.</summary>
     public class FanGraphTests
     {
+        /// <summary>A chart with the given fixed speeds (none: the generated series) that keeps its curves and axes.</summary>
+        class ChartWithSpeeds : Interface.FanGraph
+        {
+            readonly double[] rpms;
+            public List<Curve> Curves;
+            public GraphControl Control;
+            public ChartWithSpeeds(params double[] rpms) { this.rpms = rpms.Length > 0 ? rpms : null; }
+            protected override double[] FindFixedRpms(GraphControl graphControl) => rpms;
+            protected override void PrecalculateDrawingArea(List<Curve> graphCurves, GraphControl graphControl, Graphics g, double numberOfFans)
+            {
+                base.PrecalculateDrawingArea(graphCurves, graphControl, g, numberOfFans);
+                Curves = graphCurves;
+                Control = graphControl;
+            }
+        }
+
+        static CalculatedFanData Fan(string model, int airVolume = 4000, int numberx = 1)
+        {
+            return FanSetCalculation.Calculate(new FanInputData
+            {
+                airVolume = airVolume, pressure = 500, temperature = 20, enabledModels = new[] { model },
+                calculationType = numberx > 1 ? CalculationType.multifan : CalculationType.fan, numberx = numberx,
+            }).calculatedFanData.Single();
+        }
+
         static int CountPixels(Bitmap bitmap, Color color)
         {
             int count = 0;
@@ -70,6 +97,17 @@ namespace ZentaTia.Tests
                 Assert.True(CountPixels(shown, Color.Crimson) > 50 && CountPixels(shown, Color.DarkViolet) > 50);
                 Assert.Equal(0, CountPixels(hidden, Color.Crimson) + CountPixels(hidden, Color.DarkViolet));
             }
+        }
+
+        [Fact]
+        public void DrawsTheSameCurvesWhateverTheOrderOfTheFixedSpeeds()
+        {
+            CalculatedFanData fan = Fan("SR-FS-500-A-EC-40");
+            var maxFirst = new ChartWithSpeeds(2400, 1200);
+            var maxLast = new ChartWithSpeeds(1200, 2400);
+            maxFirst.GetDrawingCustom(fan, true, 800).Dispose();
+            maxLast.GetDrawingCustom(fan, true, 800).Dispose();
+            Assert.Equal(maxLast.Curves.Last().points, maxFirst.Curves.Last().points);
         }
     }
 }

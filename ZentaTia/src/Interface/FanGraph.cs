@@ -287,12 +287,12 @@ namespace ZentaTia.Interface
             {
                 maxAirFlow = fanFormula.MaxAirflow(rpm);
                 Curve curve = new Curve() { type = curveType, xValue = Value.AirFlow, yValue = Value.Pressure, points = new List<PointF>(), rpm = rpm };
-                // At exactly maximum rpm the base points are used as they are. The temporary
-                // arrays then alias px/py, so the curve is not rescaled onto itself.
+                // At exactly maximum rpm the base points are used as they are. They are copied,
+                // so that later speeds scaled into the temporary arrays leave px/py intact.
                 if (rpm == fanFormula.fanData.rpmMax)
                 {
-                    tmpPointArrayX = px;
-                    tmpPointArrayY = py;
+                    tmpPointArrayX = (double[])px.Clone();
+                    tmpPointArrayY = (double[])py.Clone();
                 }
                 else if(belowWorkingArea){
                     // Below the working area, points are scaled from the technical-minimum data at
