@@ -109,5 +109,17 @@ namespace ZentaTia.Tests
             maxLast.GetDrawingCustom(fan, true, 800).Dispose();
             Assert.Equal(maxLast.Curves.Last().points, maxFirst.Curves.Last().points);
         }
+
+        [Theory]
+        [InlineData(GraphType.StaticPressure)]
+        [InlineData(GraphType.InputPower)]
+        public void FitsTheAxesToTheCurvesOfAFanArray(GraphType graphType)
+        {
+            var chart = new ChartWithSpeeds();
+            chart.GetDrawingCustom(Fan("SR-FS-500-A-EC-40", 8000, 2), true, 800, graphType).Dispose();
+            var points = chart.Curves.SelectMany(c => c.points).ToList();
+            Assert.InRange(chart.Control.xMax, points.Max(p => p.X), 1.5 * points.Max(p => p.X));
+            Assert.InRange(chart.Control.yMax, points.Max(p => p.Y), 1.5 * points.Max(p => p.Y));
+        }
     }
 }

@@ -674,11 +674,12 @@ namespace ZentaTia.Interface
             }
             else
             {
-                stepX = this.FindStep(0, maxX, graphControl) * numberOfFans;
-                stepY = this.FindStep(0, maxY, graphControl) * ((graphControl.graphType == GraphType.InputPower) ? numberOfFans : 1);
+                // The curve points already hold the totals of all fans, so no fan count applies.
+                stepX = this.FindStep(0, maxX, graphControl);
+                stepY = this.FindStep(0, maxY, graphControl);
                 // The axis maximum is rounded up to a whole number of grid steps.
-                maxX = this.FindnewMaxValue(0, maxX, stepX) * numberOfFans;
-                maxY = this.FindnewMaxValue(0, maxY, stepY) * ((graphControl.graphType == GraphType.InputPower) ? numberOfFans : 1);
+                maxX = this.FindnewMaxValue(0, maxX, stepX);
+                maxY = this.FindnewMaxValue(0, maxY, stepY);
             }
 
 
