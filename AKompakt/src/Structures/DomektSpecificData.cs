@@ -56,7 +56,7 @@ namespace AKompakt.Structures
     [JsonProperty("ReferPressDiff")] 
     public double ReferPressDiff { get; private set; }
     /// <summary>
-    ///   Specific Power Input at reference pressure (W / (m3 / s). (SFP_INT)
+    ///   Specific Power Input at reference pressure (W / (m3 / h). (SFP_INT)
     /// </summary>
     [JsonProperty("SPI")] 
     public double Spi { get; private set; }
@@ -783,8 +783,8 @@ namespace AKompakt.Structures
       // Short codes containing "Domekt P" use the factor 0.95; all others use 0.9.
       double correctionFactor = ahu.SelectUnitData.AhuShortCode.Contains("Domekt P") ? 0.95 : 0.9;
 
-      // Divides the kW power sum by the reference flow in m3/s. Example: 60 + 55 + 5.3 + 3.5 =
-      // 123.8 W, times 0.9 and 0.001, over 0.0972 m3/s gives ≈ 1.146.
+      // Divides the kW power sum by the reference flow in m3/h. Example: 60 + 55 + 5.3 + 3.5 =
+      // 123.8 W, times 0.9 and 0.001, over 0.0972 m3/s = 350 m3/h gives ≈ 0.000318.
       Spi = 0.001 * (hpData.SupplyFanUsablePower + hpData.ExhaustFanUsablePower + rotorcontrollerpower + automaticController) * correctionFactor / (3600 * ReferFlowRate);
 
       // Index 8 of CasingLw is taken as the L_WA value, so the array must hold at least nine
@@ -809,7 +809,7 @@ namespace AKompakt.Structures
       Sec = new double[3];
       for (byte i = 0; i < 3; i++)
       {
-        // Sec is in engineering units while Spi is still in kW/(m3/s); the rescale to W/(m3/s)
+        // Sec is in engineering units while Spi is still in kW/(m3/h); the rescale to W/(m3/h)
         // happens only at the end of the constructor, so the SEC and AEC loops must stay ahead of
         // that step or their results grow a thousandfold.
         Sec[i] = ((12526.8 / 0.4) * Math.Pow(controlFactor, 2) * Spi) - (h[i] * eta1Hot[i] * Math.Pow(0.75, -1) * 0.000344) *
@@ -862,7 +862,7 @@ namespace AKompakt.Structures
         Ahs[i] = h[i] * eta1Hot[i] * Math.Pow(0.75, -1) * 0.000344 * (2.2 - (1.3 * controlFactor * 1.1 * (1 - (0.01 * Math.Round(ThermalEfficiency, 0, MidpointRounding.AwayFromZero))))) * 100;
       }
 
-      // Converts Spi from kW/(m3/s) to W/(m3/s) for the stored value. This must stay the last
+      // Converts Spi from kW/(m3/h) to W/(m3/h) for the stored value. This must stay the last
       // step, because Sec and Aec above read the unscaled value.
       Spi *= 1000;
     }
