@@ -690,7 +690,7 @@ namespace AKompakt.Classes
 		{
 			using (var memoryStream = new System.IO.MemoryStream())
 			{
-				// XmlSerializer copies only public read/write state. Private fields, statics and
+				// XmlSerializer copies only public read/write state. Private fields and
 				// properties with private setters are not carried into the copy.
 				var xmlSerializer = new System.Xml.Serialization.XmlSerializer(this.GetType());
 				xmlSerializer.Serialize(memoryStream, this);
