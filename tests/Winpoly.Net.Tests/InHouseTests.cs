@@ -228,6 +228,27 @@ namespace Winpoly.Net.Tests
 		}
 
 		[Fact]
+		public void PriceFactorFilesAreReadWithTheTypesOfTheirFormatOnly()
+		{
+			// The sample factor file loads, and so does the table in its SOAP form.
+			string muster = Path.Combine(m_Datenbank, "Preisfaktoren", "MUSTER1AN.Dat");
+			string soap = Path.Combine(m_Ordner, "MUSTER1AN.soap");
+			KundenfaktorenDataTable tabelle = KundenfaktorenDataTable.DeserializeConfident(muster);
+			KundenfaktorenDataTable.Serialize(tabelle, soap);
+			Assert.Equal(tabelle.Rows.Cast<KundenfaktorenRow>().Select(a => a.TTP), KundenfaktorenDataTable.Deserialize(soap).Rows.Cast<KundenfaktorenRow>().Select(a => a.TTP));
+
+			// A factor file holding an object of a type its format does not use is refused.
+			KFE faktoren = KFE.Deserialize(muster);
+			faktoren.recs.Add(new System.Text.StringBuilder("W"));
+			string datei = Path.Combine(m_Ordner, "FREMD1AN.Dat");
+			using (FileStream stream = File.Create(datei))
+			{
+				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, faktoren);
+			}
+			Assert.Throws<Exception>(() => KFE.Deserialize(datei));
+		}
+
+		[Fact]
 		public void MaterialFileOfTheDatabaseFolderIsReadWithCommentsAmongTheMaterials()
 		{
 			Starte(m_Datenbank);
