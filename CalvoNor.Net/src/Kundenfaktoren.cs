@@ -332,6 +332,7 @@ namespace CalvoNor.Net
 				FileStream fs = new FileStream(Zielpfad, FileMode.Open, FileAccess.Read);
 				SoapFormatter sf = new SoapFormatter();
 				sf.TypeFormat=System.Runtime.Serialization.Formatters.FormatterTypeStyle.XsdString;
+				sf.Binder = new SimpleBinder();
 				tmp = (KundenfaktorenDataTable)sf.Deserialize(fs);
 				fs.Close();
 			}
