@@ -248,6 +248,8 @@ namespace CalvoNor.Net
 					return "Fehlermeldungen.GehäusetypUngültig";
 				case WinpolyExceptionType.DifferenzdruckZuGross:
 					return "Fehlermeldungen.DifferenzdruckZuGross";
+				case WinpolyExceptionType.LochbildNichtMöglich:
+					return "Fehlermeldungen.LochbildNichtMöglich";
 				case WinpolyExceptionType.DruckverlustZuKlein:
 					return "Fehlermeldungen.DruckverlustZuKlein";
 				case WinpolyExceptionType.NichMöglichInAHRIVersion:

@@ -182,6 +182,11 @@ namespace Winpoly.Net.Tests
 			+ "<Exhaust flow=\"2000\" temperature=\"22\" relativeHumidity=\"40\" /></FlowParameters><DeviceDescription><Type constructionType=\"Softcool_PHE\" plateLengthType=\"6\" "
 			+ "plateDistanceSupplyAirType=\"20\" plateDistanceExhaustAirType=\"20\" width=\"600\" /><Construction blocMaterialType=\"AluminiumHydrophil\" sealingType=\"PU\" "
 			+ "casingType=\"Installation\" casingMaterial=\"SteelCoated\" /></DeviceDescription></Request>", "PlateHeatExchangerResult", 2, WinpolyExceptionType.KantenlängeUngültig)]
+		// A hole pattern on an installation casing.
+		[InlineData("plate", "<Request><Environment level=\"0\" pressureDifference=\"0\" flowType=\"StdVolume\" /><FlowParameters><Supply flow=\"2000\" temperature=\"-5\" relativeHumidity=\"80\" />"
+			+ "<Exhaust flow=\"2000\" temperature=\"22\" relativeHumidity=\"40\" /></FlowParameters><DeviceDescription><Type constructionType=\"Default\" plateLengthType=\"6\" "
+			+ "plateDistanceSupplyAirType=\"20\" plateDistanceExhaustAirType=\"20\" width=\"600\" /><Construction " + PlattenKonstruktion + " holePatternType=\"1\" /></DeviceDescription></Request>",
+			"PlateHeatExchangerResult", 2, WinpolyExceptionType.LochbildNichtMöglich)]
 		// A counterflow height/spacing without data.
 		[InlineData("counterflow", "constructionType=\"CR\" plateLengthType=\"53\" plateDistanceSupplyAirType=\"26\" plateDistanceExhaustAirType=\"26\" width=\"600\"", "PlateHeatExchangerResult", 2, WinpolyExceptionType.PlattenabstandUngültig)]
 		// An Accubloc lower than 900 mm (the Accubloc service's own error result).
