@@ -89,6 +89,8 @@ namespace CalvoNor.Net
             Druckverlusterhöhungen.Reset();
 
             Dichtigkeitsdaten.Reset();
+
+            AllgemeineParameter.WärmeleitfähigkeitKonstanten = new MaterialWärmeLeitfähigkeitKonstanten(AllgemeineParameter.IstServiceMode);
         }
     }
 }

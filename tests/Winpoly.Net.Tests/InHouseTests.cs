@@ -260,6 +260,9 @@ namespace Winpoly.Net.Tests
 			var materialien = new MaterialWärmeLeitfähigkeitKonstanten(false).ToList();
 			Assert.Equal(new[] { "Kupfer", "Messing" }, materialien.Select(m => m.GetName("de")));
 			Assert.Equal(new[] { 0, 1 }, materialien.Select(m => m.Id));
+			// Re-reading the constant files also re-reads the table the program uses.
+			KonstantenUtilities.KonstantenDateienNeuEinlesen();
+			Assert.Equal(new[] { "Kupfer", "Messing" }, AllgemeineParameter.WärmeleitfähigkeitKonstanten.Select(m => m.GetName("de")));
 		}
 
 		[Fact]
