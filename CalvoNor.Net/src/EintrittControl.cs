@@ -69,7 +69,7 @@ namespace CalvoNor.Net
         public EintrittControl(TauscherParameter tauscher)
             : this()
 		{
-            Initialize(tauscher, null);
+            Initialize(tauscher, new LocalUnitSystemManager(AllgemeineParameter.GlobalUnitSystemManager.UnitSystem));
         }
 
         #endregion
