@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using CalvoNor.Net.Properties;
-using AccublocTypen;
+using static CalvoNor.Net.AccublocTypen;
 
 namespace CalvoNor.Net
 {
@@ -15,7 +15,7 @@ namespace CalvoNor.Net
 
 	    public static string HoleAccublocTyp(Accubloc verwendeterTauscher)
 		{
-			string material = (verwendeterTauscher.SpeicherMaterial == SpeicherMaterialTyp.Aluminium) ? "AC" : "AS";
+			string material = (verwendeterTauscher.SpeicherMaterial == SpeicherMaterial.Aluminium) ? "AC" : "AS";
 	        // L is divided by 100 and rounded to a two-digit field; e.g. L = 1250 gives 12 and
 	        // appears as "12".
 	        string breite = ((int) Math.Round(verwendeterTauscher.L / 100, 0)).ToString("00", CultureInfo.InvariantCulture);
