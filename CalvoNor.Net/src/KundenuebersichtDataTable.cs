@@ -680,6 +680,7 @@ namespace CalvoNor.Net {
                 System.Runtime.Serialization.Formatters.Soap.SoapFormatter formatter =new System.Runtime.Serialization.Formatters.Soap.SoapFormatter();
                 //Der Soap erhält einen Formatstyle 
                 formatter.TypeFormat = System.Runtime.Serialization.Formatters.FormatterTypeStyle.XsdString;
+                formatter.Binder = new SimpleBinder();
                 //Die Variable bekommt die DataTable aus dem Deserialize 
                 Tabelle = (KundenübersichtDataTable)formatter.Deserialize(fs);
                 
