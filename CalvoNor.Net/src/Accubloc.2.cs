@@ -571,7 +571,7 @@ namespace CalvoNor.Net
 #pragma warning restore SYSLIB0011 // Type or member is obsolete
 
                 formatter.AssemblyFormat = FormatterAssemblyStyle.Simple;
-                formatter.Binder = new AccublocBinder();
+                formatter.Binder = new SimpleBinder();
 
                 result = (Accubloc)formatter.Deserialize(fs);
                 fs.Close();
@@ -582,41 +582,6 @@ namespace CalvoNor.Net
             {
                 if (fs != null) fs.Close();
                 throw new Exception("Öffnen von " + inputPfad + " misslungen!", ex);
-            }
-        }
-
-        private sealed class AccublocBinder : SerializationBinder
-        {
-            private static readonly string[] ErlaubteSystemTypen =
-            {
-                "System.Collections.Generic.List`1",
-                "System.Collections.Generic.Dictionary`2",
-                "System.Collections.Generic.KeyValuePair`2",
-                "System.Collections.Generic.GenericEqualityComparer`1",
-                "System.Collections.Generic.ObjectEqualityComparer`1",
-                "System.Nullable`1",
-                "System.DateTime",
-                "System.TimeSpan",
-                "System.Guid",
-                "System.Decimal",
-                "System.String",
-                "System.Double",
-                "System.Int32",
-                "System.Boolean",
-                "System.Byte",
-            };
-
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                string assembly = new AssemblyName(assemblyName).Name;
-                string name = typeName.Split('[')[0];
-
-                if (assembly == typeof(Accubloc).Assembly.GetName().Name || name.StartsWith("CalvoNor.Net.", StringComparison.Ordinal))
-                    return null;
-                if ((assembly == "mscorlib" || assembly == "System.Private.CoreLib") && ErlaubteSystemTypen.Contains(name))
-                    return null;
-
-                throw new SerializationException("Typ " + typeName + " ist in Projektdateien nicht zulässig.");
             }
         }
 

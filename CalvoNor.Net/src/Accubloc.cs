@@ -730,7 +730,7 @@ namespace CalvoNor.Net
 			{
 				Accubloc _obj = null;
 				fs = new FileStream(inputPfad, FileMode.Open, FileAccess.Read);
-                var bf = new BinaryFormatter { AssemblyFormat = FormatterAssemblyStyle.Simple, Binder = new AccublocBinder() };
+                var bf = new BinaryFormatter { AssemblyFormat = FormatterAssemblyStyle.Simple, Binder = new SimpleBinder() };
                 _obj = (Accubloc) bf.Deserialize(fs);
 				fs.Close();
 				return _obj;
@@ -741,41 +741,6 @@ namespace CalvoNor.Net
 				throw new Exception("Öffnen von " + inputPfad + " misslungen!", ex);
 			}
 		}
-
-        private sealed class AccublocBinder : SerializationBinder
-        {
-            private static readonly string[] ErlaubteSystemTypen =
-            {
-                "System.Collections.Generic.List`1",
-                "System.Collections.Generic.Dictionary`2",
-                "System.Collections.Generic.KeyValuePair`2",
-                "System.Collections.Generic.GenericEqualityComparer`1",
-                "System.Collections.Generic.ObjectEqualityComparer`1",
-                "System.Nullable`1",
-                "System.DateTime",
-                "System.TimeSpan",
-                "System.Guid",
-                "System.Decimal",
-                "System.String",
-                "System.Double",
-                "System.Int32",
-                "System.Boolean",
-                "System.Byte",
-            };
-
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                string assembly = new System.Reflection.AssemblyName(assemblyName).Name;
-                string name = typeName.Split('[')[0];
-
-                if (assembly == typeof(Accubloc).Assembly.GetName().Name || name.StartsWith("CalvoNor.Net.", StringComparison.Ordinal))
-                    return null;
-                if ((assembly == "mscorlib" || assembly == "System.Private.CoreLib") && Array.IndexOf(ErlaubteSystemTypen, name) >= 0)
-                    return null;
-
-                throw new SerializationException("Typ " + typeName + " ist in Projektdateien nicht zulässig.");
-            }
-        }
 
         [OnDeserializing]
         private void BeforeDeserializing(StreamingContext context)
